@@ -1,0 +1,82 @@
+using System;
+using System.Data.Linq.Mapping;
+using System.Diagnostics;
+using Domain.entity;
+using DataAccess.Entity;
+
+namespace DataAccess.Entity
+{
+    [Table(Name = "PermissaoDeAcessoACentroDeCustos")]
+    public class PermissaoDeAcessoACentroDeCustosEntity : BasicEntity
+    {
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int id;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private byte[] timeStamp;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int idCentroDeCustos;
+
+        [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+        private int idUsuario;
+
+        #region Base Atributes
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)]
+        public override int Id
+        {
+            get { return this.id; }
+            set
+            {
+                if (this.id != value)
+                {
+                    this.id = value;
+                    this.onCodigoChanged(NomesDePropriedades.Id);
+                }
+            }
+        }
+
+        [Column(IsVersion = true)]
+        public override byte[] TimeStamp
+        {
+            get { return this.timeStamp; }
+            set
+            {
+                if (Object.Equals(this.timeStamp, value) == false)
+                {
+                    this.timeStamp = value;
+                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                }
+            }
+        }
+        #endregion
+
+        [Column]
+        public int IdCentroDeCustos
+        {
+            get { return this.idCentroDeCustos; }
+            set
+            {
+                if (this.idCentroDeCustos != value)
+                {
+                    this.idCentroDeCustos = value;
+                    this.onCodigoChanged(NomesDePropriedades.IdCentroDeCustos);
+                }
+            }
+        }
+
+        [Column]
+        public int IdUsuario
+        {
+            get { return this.idUsuario; }
+            set
+            {
+                if (this.idUsuario != value)
+                {
+                    this.idUsuario = value;
+                    this.onCodigoChanged(NomesDePropriedades.IdUsuario);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Domain.entity;
+using DataAccess.Entity;
+
+namespace DataAccess.DAO
+{
+    public class AtividadeAgricolaDAO : GenericDAO<AtividadeAgricolaEntity>
+    {
+    }
+}

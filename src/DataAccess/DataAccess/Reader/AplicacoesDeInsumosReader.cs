@@ -1,0 +1,6 @@
+namespace DataAccess.Reader
+{
+    public class AplicacoesDeInsumosReader : BasicReader
+    {
+    }
+}

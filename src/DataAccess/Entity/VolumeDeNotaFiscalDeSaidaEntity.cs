@@ -1,0 +1,128 @@
+using System;
+using System.ComponentModel;
+using System.Data.Linq.Mapping;
+using Domain.DataBaseAttribute;
+using Domain.entity;
+
+namespace DataAccess.Entity
+{
+    [Table(Name = "VolumeDeNotaFiscalDeSaida")]
+    public class VolumeDeNotaFiscalDeSaidaEntity : BasicEntity
+    {
+                
+        private int _id;
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)]
+        public override int Id
+        {
+            get { return this._id; }
+            set
+            {
+                if ((this._id != value))
+                {
+                    this._id = value;
+                    this.SendPropertyChanged(PropertyNames.Id);
+                }
+            }
+        }
+
+        private byte[] _timeStamp;
+        [Column(IsVersion = true)]
+        public override byte[] TimeStamp
+        {
+            get { return this._timeStamp; }
+            set
+            {
+                if ((object.Equals(this._timeStamp, value) == false))
+                {
+                    this._timeStamp = value;
+                    this.SendPropertyChanged(PropertyNames.TimeStamp);
+                }
+            }
+        }
+
+        private int _idNota;
+        [Column()]
+        public int IdNota
+        {
+            get { return this._idNota; }
+            set
+            {
+                if ((this._idNota != value))
+                {
+                    this._idNota = value;
+                    this.SendPropertyChanged(PropertyNames.IdNota);
+                }
+            }
+        }
+
+        private System.Nullable<int> _quantidade;
+        [Column()]
+        public System.Nullable<int> Quantidade
+        {
+            get { return this._quantidade; }
+            set
+            {
+                if ((this._quantidade != value))
+                {
+                    this._quantidade = value;
+                    this.SendPropertyChanged(PropertyNames.Quantidade);
+                }
+            }
+        }
+
+        private string _especie;
+        [Column()]
+        public string Especie
+        {
+            get { return this._especie; }
+            set
+            {
+                if ((string.Equals(this._especie, value, StringComparison.Ordinal) == false))
+                {
+                    this._especie = value;
+                    this.SendPropertyChanged(PropertyNames.Especie);
+                }
+            }
+        }
+
+        private System.Nullable<decimal> _pesoBruto;
+        [Column()]
+        public System.Nullable<decimal> PesoBruto
+        {
+            get { return this._pesoBruto; }
+            set
+            {
+                if ((this._pesoBruto != value))
+                {
+                    this._pesoBruto = value;
+                    this.SendPropertyChanged(PropertyNames.PesoBruto);
+                }
+            }
+        }
+
+        private System.Nullable<decimal> _pesoLiquido;
+        [Column()]
+        public System.Nullable<decimal> PesoLiquido
+        {
+            get { return this._pesoLiquido; }
+            set
+            {
+                if ((this._pesoLiquido != value))
+                {
+                    this._pesoLiquido = value;
+                    this.SendPropertyChanged(PropertyNames.PesoLiquido);
+                }
+            }
+        }
+
+        public void BOChanged(object sender, PropertyChangedEventArgs e)
+        {
+            try
+            {
+                if (e.PropertyName == "IdNota")
+                    IdNota = (int) sender.GetType().GetProperty(e.PropertyName).GetValue(sender, null);
+            }
+            catch { }
+        }
+    }
+}

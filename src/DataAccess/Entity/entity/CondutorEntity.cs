@@ -1,0 +1,140 @@
+using System;
+using System.Linq.Expressions;
+using System.Data.Linq.Mapping;
+using System.Diagnostics;
+using Domain.entity;
+
+namespace DataAccess.Entity
+{
+    [Table(Name = "Condutor")]
+    public class CondutorEntity : BasicEntity
+    {
+        #region campos
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int id;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private byte[] timeStamp;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int? idFornecedor;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool isAtivo;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private string cpf;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private string nome;
+
+        #endregion campos
+
+        #region propriedades
+
+        [Column( IsPrimaryKey = true, IsDbGenerated = true )]
+        public override int Id
+        {
+            get
+            {
+                return id;
+            }
+            set
+            {
+                if ( id != value )
+                {
+                    id = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                }
+            }
+        }
+
+        [Column( IsVersion = true )]
+        public override byte[] TimeStamp
+        {
+            get
+            {
+                return timeStamp;
+            }
+            set
+            {
+                if ( !Equals( timeStamp, value ) )
+                {
+                    timeStamp = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                }
+            }
+        }
+
+        [Column]
+        public int? IdFornecedor
+        {
+            get
+            {
+                return idFornecedor;
+            }
+            set
+            {
+                if ( idFornecedor != value )
+                {
+                    idFornecedor = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IdFornecedor );
+                }
+            }
+        }
+
+        [Column( DbType = "smallint" )]
+        public bool IsAtivo
+        {
+            get
+            {
+                return isAtivo;
+            }
+            set
+            {
+                if ( isAtivo != value )
+                {
+                    isAtivo = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IsAtivo );
+                }
+            }
+        }
+
+        [Column]
+        public string Cpf
+        {
+            get
+            {
+                return cpf;
+            }
+            set
+            {
+                if ( !string.Equals( cpf, value, StringComparison.Ordinal ) )
+                {
+                    cpf = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Cpf );
+                }
+            }
+        }
+
+        [Column]
+        public string Nome
+        {
+            get
+            {
+                return nome;
+            }
+            set
+            {
+                if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
+                {
+                    nome = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Nome );
+                }
+            }
+        }
+
+        #endregion propriedades
+    }
+}

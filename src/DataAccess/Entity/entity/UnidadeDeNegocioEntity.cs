@@ -1,0 +1,120 @@
+using System;
+using System.Linq.Expressions;
+using System.Data.Linq.Mapping;
+using System.Diagnostics;
+using Domain.entity;
+
+namespace DataAccess.Entity
+{
+    [Table(Name = "UnidadeDeNegocio")]
+    public class UnidadeDeNegocioEntity : BasicEntity
+    {
+        #region campos
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int id;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private byte[] timeStamp;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private string nome;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int? idUnidadeMae;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private bool ativa;
+
+        #endregion campos
+
+        #region propriedades
+
+        [Column( IsPrimaryKey = true, IsDbGenerated = true )]
+        public override int Id
+        {
+            get
+            {
+                return id;
+            }
+            set
+            {
+                if ( id != value )
+                {
+                    id = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                }
+            }
+        }
+
+        [Column( IsVersion = true )]
+        public override byte[] TimeStamp
+        {
+            get
+            {
+                return timeStamp;
+            }
+            set
+            {
+                if ( !Equals( timeStamp, value ) )
+                {
+                    timeStamp = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                }
+            }
+        }
+
+        [Column]
+        public string Nome
+        {
+            get
+            {
+                return nome;
+            }
+            set
+            {
+                if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
+                {
+                    nome = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Nome );
+                }
+            }
+        }
+
+        [Column]
+        public int? IdUnidadeMae
+        {
+            get
+            {
+                return idUnidadeMae;
+            }
+            set
+            {
+                if ( idUnidadeMae != value )
+                {
+                    idUnidadeMae = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IdUnidadeMae );
+                }
+            }
+        }
+
+        [Column( DbType = "smallint" )]
+        public bool Ativa
+        {
+            get
+            {
+                return ativa;
+            }
+            set
+            {
+                if ( ativa != value )
+                {
+                    ativa = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Ativa );
+                }
+            }
+        }
+
+        #endregion propriedades
+    }
+}

@@ -1,0 +1,132 @@
+using System.ComponentModel;
+using System.Linq.Expressions;
+using System.Data.Linq.Mapping;
+using System.Diagnostics;
+using System.Reflection;
+using Domain.entity;
+
+namespace DataAccess.Entity
+{
+    [Table( Name = "VeiculoDeMDFe" )]
+    public class VeiculoDeMDFeEntity : BasicEntity
+    {
+        #region campos
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int id;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private byte[] timeStamp;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int idMDFe;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int idVeiculo;
+
+        [DebuggerBrowsable( DebuggerBrowsableState.Never )]
+        private int idProprietario;
+
+        #endregion campos
+
+        #region propriedades
+
+        [Column( IsPrimaryKey = true, IsDbGenerated = true )]
+        public override int Id
+        {
+            get
+            {
+                return id;
+            }
+            set
+            {
+                if ( id != value )
+                {
+                    id = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                }
+            }
+        }
+
+        [Column( IsVersion = true )]
+        public override byte[] TimeStamp
+        {
+            get
+            {
+                return timeStamp;
+            }
+            set
+            {
+                if ( !Equals( timeStamp, value ) )
+                {
+                    timeStamp = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                }
+            }
+        }
+
+        [Column]
+        public int IdMDFe
+        {
+            get
+            {
+                return idMDFe;
+            }
+            set
+            {
+                if ( idMDFe != value )
+                {
+                    idMDFe = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IdMDFe );
+                }
+            }
+        }
+
+        [Column]
+        public int IdVeiculo
+        {
+            get
+            {
+                return idVeiculo;
+            }
+            set
+            {
+                if ( idVeiculo != value )
+                {
+                    idVeiculo = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IdVeiculo );
+                }
+            }
+        }
+
+        [Column]
+        public int IdProprietario
+        {
+            get
+            {
+                return idProprietario;
+            }
+            set
+            {
+                if ( idProprietario != value )
+                {
+                    idProprietario = value;
+                    __n07f2e0d28ba9804aacadc75f( fnw.IdProprietario );
+                }
+            }
+        }
+
+        #endregion propriedades
+
+        public void BOChanged( object sender, PropertyChangedEventArgs e )
+        {
+            if ( e.PropertyName != "IdMDFe" ) return;
+
+            try
+            {
+                IdMDFe = ( int )sender.GetType().GetProperty( "IdMDFe" ).GetValue( sender, null );
+            }
+            catch {}
+        }
+    }
+}

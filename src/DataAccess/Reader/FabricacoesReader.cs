@@ -1,0 +1,9 @@
+using System.Data.Linq;
+using DataTransfer.DTO;
+
+namespace DataAccess.Reader
+{
+    public class FabricacoesReader : BasicReader
+    {
+    }
+}

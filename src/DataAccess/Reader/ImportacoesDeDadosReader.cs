@@ -1,0 +1,10 @@
+using DataAccess.Entity;
+using DataTransfer.DTO;
+using Constants;
+
+namespace DataAccess.Reader
+{
+    public class ImportacoesDeDadosReader : BasicReader
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using DataAccess.entity;
+using DataAccess.Reader;
+
+namespace DataAccess.Reader
+{
+    public class ItensDePedidosDeRacaoAProgramarReader : BasicReader
+    {
+    }
+}

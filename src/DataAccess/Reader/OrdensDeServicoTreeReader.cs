@@ -1,0 +1,10 @@
+using DataTransfer.DTO;
+using System.Data.Linq;
+
+namespace DataAccess.Reader
+{
+    public class OrdensDeServicoTreeReader : BasicReader
+    {
+    }
+
+}

@@ -1,0 +1,8 @@
+using DataAccess.Entity;
+
+namespace DataAccess.Reader
+{
+    public class PermissoesDeAcessoAGranjasReader : BasicReader
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using DataTransfer.Proxy;
+using Domain.entity;
+
+namespace DataAccess.Reader
+{
+    public class TalhoesReader : BasicReader
+    {
+        
+    }
+}

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Infra;
+using Domain;
+using Domain.Administracao;
+using DataTransfer.DTO;
+using Domain.dto;
+
+namespace DataAccess.Context
+{
+    public class SessionController
+    {
+        private static readonly TimeSpan timeout = new TimeSpan(12, 0, 0);
+        private static Dictionary<string, Session> sessions = new Dictionary<string, Session>();
+
+        public static Session CreateSession(string nomeDoBancoDeDados, UsuarioBO usuario, CredenciaisDeUsuario credenciais)
+        {
+            var session = new Session
+            {
+                SessionId = Guid.NewGuid().ToString(),
+                DataEHoraDoUltimoAcesso = DateTime.Now,
+                NomeDoBancoDeDados = nomeDoBancoDeDados.Trim().ToUpper(),
+                NomeDoComputadorCliente = credenciais.NomeDoComputadorCliente,
+                EnderecoIpDoComputadorCliente = credenciais.EnderecoIpDoComputadorCliente,
+                NomeDoUsuarioNoWindows = credenciais.NomeDoUsuarioNoWindows,
+                Usuario =
+                    new UsuarioDTO
+                    {
+                        Ativo = usuario.Ativo,
+                        Email = usuario.Email,
+                        Id = usuario.Id,
+                        IdPerfil = usuario.IdPerfil,
+                        Nome = usuario.Nome,
+                        NomeDoPerfil = usuario.Perfil.Nome,
+                        Senha = usuario.Senha,
+                        TimeStamp = usuario.TimeStamp
+                    }
+            };
+
+            sessions.Add(session.SessionId, session);
+            return session;
+        }
+
+        public static void RemoveSession(Session session)
+        {
+            sessions.Remove(session.SessionId);
+        }
+
+        public static void ValidateSession(string sessionId)
+        {
+            if (sessionId == null)
+                throw new Exception("Acesso negado. Token inválido!");
+            if (!sessions.ContainsKey(sessionId))
+                throw new Exception("Acesso negado. Usuário não autenticado!");
+            var session = sessions[sessionId];
+            var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+            if (duracao > timeout)
+            {
+                sessions.Remove(sessionId);
+                throw new Exception("Acesso negado. A sessão expirou!");
+            }
+            session.DataEHoraDoUltimoAcesso = DateTime.Now;
+        }
+
+        public static Session GetSession(string sessionId)
+        {
+            return sessions.ContainsKey(sessionId) ? sessions[sessionId] : null;
+        }
+
+        public static Session GetSession(string nomeDoBancoDeDados, int idUsuario)
+        {
+            removeExpiredSessions();
+            var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && !string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
+            return p.FirstOrDefault();
+        }
+
+        public static List<Session> GetMobileSessions(string nomeDoBancoDeDados, int idUsuario)
+        {
+            removeExpiredSessions();
+            var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
+            return p.ToList();
+        }
+
+        public static int SessionsCount()
+        {
+            removeExpiredSessions();
+            return sessions.Count;
+        }
+
+        public static int ActiveSessionsCount(TimeSpan timeout)
+        {
+            var count = 0;
+            foreach (var session in sessions.Values)
+            {
+                var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+                if (duracao < timeout) count++;
+            }
+            return count;
+        }
+
+        public static void RemoveAllSessions()
+        {
+            sessions.Clear();
+        }
+
+        public static void SaveSessions()
+        {
+            try
+            {
+                var path = AppDomain.CurrentDomain.BaseDirectory + "\\sessions.xml";
+                var writer = new StreamWriter(path);
+                var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
+                serializer.Serialize(writer, sessions.Values.ToArray());
+                writer.Flush();
+                writer.Close();
+            }
+            catch (Exception ex)
+            {
+                LoggerWriter.Write("Falha ao salvar sessões: " + ex.Message);
+            }
+        }
+
+        public static void ReadSessions()
+        {
+            try
+            {
+                var path = AppDomain.CurrentDomain.BaseDirectory + "\\sessions.xml";
+                var reader = new StreamReader(path);
+                var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
+                var collection = (Session[])serializer.Deserialize(reader);
+                reader.Close();
+                var limite = DateTime.Now.AddHours(-1);
+                var lista = collection.Where(s => s.DataEHoraDoUltimoAcesso >= limite);
+                sessions = lista.ToDictionary(s => s.SessionId);
+            }
+            catch (Exception ex)
+            {
+                LoggerWriter.Write("Falha ao ler sessões: " + ex.Message);
+            }
+        }
+
+        private static void removeExpiredSessions()
+        {
+            var expired = new List<Session>();
+            foreach (var session in sessions.Values)
+            {
+                var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+                if (duracao > timeout) expired.Add(session);
+            }
+            foreach (var exp in expired) sessions.Remove(exp.SessionId);
+        }
+
+    }
+}

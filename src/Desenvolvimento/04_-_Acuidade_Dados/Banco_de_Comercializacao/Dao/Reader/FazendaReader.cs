@@ -1,0 +1,4 @@
+namespace DataAccess.Reader {
+	public class FazendaReader : BasicReader {
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Diagnostics;
+using System.Xml.Serialization;
+using DataAccess.Entity;
+using Domain.entity;
+using Infra;
+
+namespace DataAccess.Entity
+{
+	[Table(Name = "Tag")]
+	public class TagEntity : BasicEntity
+	{
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private int id;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private byte[] timeStamp;
+
+		[DebuggerBrowsable(DebuggerBrowsableState.Never)]
+		private string nome;
+
+		[Column(IsPrimaryKey = true, IsDbGenerated = true)]
+		public override int Id
+		{
+			get
+			{
+				return id;
+			}
+			set
+			{
+				if (id != value)
+				{
+					id = value;
+					OnPropertyChanged(PropertyNames.Id);
+				}
+			}
+		}
+
+		[Column(IsVersion = true)]
+		public override byte[] TimeStamp
+		{
+			get
+			{
+				return timeStamp;
+			}
+			set
+			{
+				if (!object.Equals(timeStamp, value))
+				{
+					timeStamp = value;
+					OnPropertyChanged(PropertyNames.TimeStamp);
+				}
+			}
+		}
+
+		[Column]
+		public string Nome
+		{
+			get
+			{
+				return nome;
+			}
+			set
+			{
+				if (!string.Equals(nome, value, StringComparison.Ordinal))
+				{
+					nome = value;
+					OnPropertyChanged(PropertyNames.Nome);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using DataAccess.Entity;
+using DataTransfer.DataContext;
+using DataTransfer.DTO;
+using Infra;
+
+namespace DataAccess.Reader
+{
+    public class HistoricoLCDPRReader : BasicReader
+    {
+    }
+}

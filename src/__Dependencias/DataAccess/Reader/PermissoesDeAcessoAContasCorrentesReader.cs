@@ -1,0 +1,10 @@
+using DataAccess.Context;
+using Domain.interfaces;
+
+namespace DataAccess.Reader
+{
+    public class PermissoesDeAcessoAContasCorrentesReader : BasicReader
+    {
+        readonly IRepositorio repositorio = new Repositorio();
+    }
+}

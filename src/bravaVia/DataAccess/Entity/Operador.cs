@@ -1,0 +1,103 @@
+namespace DataAccess.Entity {
+    
+    
+    [global::System.Data.Linq.Mapping.TableAttribute(Name="Operador")]
+    public class OperadorEntity : global::Domain.entity.BasicEntity {
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private int _id;
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private byte[] _timeStamp;
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private string _nome;
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private bool _ativo;
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private System.Nullable<int> _idFazenda;
+        
+        [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+        private System.Nullable<int> _idFuncionario;
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true, IsDbGenerated=true)]
+        public override int Id {
+            get {
+                return this._id;
+            }
+            set {
+                if ((this._id != value)) {
+                    this._id = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Id);
+                }
+            }
+        }
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
+        public override byte[] TimeStamp {
+            get {
+                return this._timeStamp;
+            }
+            set {
+                if ((this._timeStamp != value)) {
+                    this._timeStamp = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.TimeStamp);
+                }
+            }
+        }
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute()]
+        public string Nome {
+            get {
+                return this._nome;
+            }
+            set {
+                if ((this._nome != value)) {
+                    this._nome = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Nome);
+                }
+            }
+        }
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute(DbType="int")]
+        public bool Ativo {
+            get {
+                return this._ativo;
+            }
+            set {
+                if ((this._ativo != value)) {
+                    this._ativo = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Ativo);
+                }
+            }
+        }
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute()]
+        public System.Nullable<int> IdFazenda {
+            get {
+                return this._idFazenda;
+            }
+            set {
+                if ((this._idFazenda != value)) {
+                    this._idFazenda = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdFazenda);
+                }
+            }
+        }
+        
+        [global::System.Data.Linq.Mapping.ColumnAttribute()]
+        public System.Nullable<int> IdFuncionario {
+            get {
+                return this._idFuncionario;
+            }
+            set {
+                if ((this._idFuncionario != value)) {
+                    this._idFuncionario = value;
+                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdFuncionario);
+                }
+            }
+        }
+    }
+}

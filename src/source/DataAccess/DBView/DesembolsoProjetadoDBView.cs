@@ -1,0 +1,40 @@
+using System;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+
+namespace DataAccess.DBView
+{
+    [Table(Name = "view_desembolsoProjetado")]
+    public class DesembolsoProjetadoDBView
+    {
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public DateTime DataFluxoDeCaixa { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int IdContaAPagar { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int IdEmpresa { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int IdFornecedor { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int? IdUnidadeDeNegocio { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int IdContaContabil { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public int IdContaMae { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public decimal SaldoAPagar { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public decimal ValorDaPartida { get; set; }
+
+        [Column(UpdateCheck = UpdateCheck.Never)]
+        public decimal ValorDoLancamento { get; set; }
+    }
+}
