@@ -31,7 +31,7 @@ namespace DataAccess.Context
 
         private void atualizaEsquema()
         {
-            var scriptsPath = this.getPath() + "scripts\\";
+            var scriptsPath = this.getPath() + "scripts" + Path.DirectorySeparatorChar;
             var dir = new DirectoryInfo(scriptsPath);
             var files = new List<FileInfo>(dir.GetFiles());
             files = files.OrderBy(c => this.numeroDaVersaoFormatado(c.Name)).ToList();
@@ -140,7 +140,7 @@ namespace DataAccess.Context
         private string getPath()
         {
             var path = System.AppDomain.CurrentDomain.BaseDirectory;
-            if (!path.EndsWith("\\")) path += "\\";
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString())) path += Path.DirectorySeparatorChar;
             return path;
         }
     }

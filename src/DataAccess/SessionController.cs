@@ -110,7 +110,7 @@ namespace DataAccess.Context
         {
             try
             {
-                var path = AppDomain.CurrentDomain.BaseDirectory + "\\sessions.xml";
+                var path = AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar + "sessions.xml";
                 var writer = new StreamWriter(path);
                 var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
                 serializer.Serialize(writer, sessions.Values.ToArray());
@@ -127,7 +127,7 @@ namespace DataAccess.Context
         {
             try
             {
-                var path = AppDomain.CurrentDomain.BaseDirectory + "\\sessions.xml";
+                var path = AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar + "sessions.xml";
                 var reader = new StreamReader(path);
                 var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
                 var collection = (Session[])serializer.Deserialize(reader);

@@ -16,12 +16,14 @@ namespace DataAccess.Entity
         public override int Id
         {
             get { return base.Id; }
+            set { base.Id = value; }
         }
 
         [Column(IsVersion = true)]
         public override byte[] TimeStamp
         {
             get { return base.TimeStamp; }
+            set { base.TimeStamp = value; }
         }
 
         [Column]

@@ -129,8 +129,8 @@ namespace DataAccess.Context
         private string getPath()
         {
             string path = AppDomain.CurrentDomain.BaseDirectory;
-            if (!path.EndsWith("\\"))
-                path += "\\";
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                path += Path.DirectorySeparatorChar;
             path += "GerenteRural.xml";
             return path;
         }

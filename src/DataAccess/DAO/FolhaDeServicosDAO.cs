@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace DataAccess.DAO {
-    public class FolhaDeServicosDAO : DAO<FolhaDeServicos> {
+    public partial class FolhaDeServicosDAO : DAO<FolhaDeServicos> {
         public List<ResumoDeFolhaDeServicosDTO> ListaResumo() {
             var query = from folha in db.GetTable<FolhaDeServicos>()
                         join empresa in db.Empresas on folha.IdEmpresa equals empresa.Id

@@ -6,7 +6,7 @@ namespace DataAccess.DAO
     using Domain.entity;
     using Exception = System.Exception;
 
-    public class GranjaDAO : DAO<Granja>
+    public partial class GranjaDAO : DAO<Granja>
     {
         public static Granja Save(Granja granja)
         {

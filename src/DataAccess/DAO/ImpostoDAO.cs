@@ -6,7 +6,7 @@ namespace DataAccess.DAO
     using Domain.entity;
     using Exception = System.Exception;
 
-    public class ImpostoDAO : DAO<Imposto>
+    public partial class ImpostoDAO : DAO<Imposto>
     {
         public List<Imposto> Lista(int idEmpresa)
         {

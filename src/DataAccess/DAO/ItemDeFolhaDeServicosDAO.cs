@@ -5,7 +5,7 @@ namespace DataAccess.DAO
     using System.Linq;
     using Domain.entity;
 
-    public class ItemDeFolhaDeServicosDAO : DAO<ItemDeFolhaDeServicos>
+    public partial class ItemDeFolhaDeServicosDAO : DAO<ItemDeFolhaDeServicos>
     {
         public List<ItemDeFolhaDeServicos> Lista(int idFolhaDeServicos)
         {

@@ -3,7 +3,7 @@ namespace DataAccess.DAO
     using System.ComponentModel;
     using Domain.entity;
 
-    public class ItemDePedidoDeRacaoDAO : DAO<ItemDePedidoDeRacao>
+    public partial class ItemDePedidoDeRacaoDAO : DAO<ItemDePedidoDeRacao>
     {
         #region Public Static Methods
 

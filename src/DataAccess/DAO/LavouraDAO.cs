@@ -5,7 +5,7 @@ namespace DataAccess.DAO
     using DataAccess.Context;
     using Domain.entity;
 
-    public class LavouraDAO : BasicDAO<Lavoura>
+    public partial class LavouraDAO : BasicDAO<Lavoura>
     {
         public Lavoura Consulta(AppDataContext db, int id)
         {

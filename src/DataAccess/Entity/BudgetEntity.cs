@@ -21,6 +21,7 @@ namespace DataAccess.Entity
             {
                 return base.Id;
             }
+            set { base.Id = value; }
         }
         
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
@@ -30,6 +31,7 @@ namespace DataAccess.Entity
             {
                 return base.TimeStamp;
             }
+            set { base.TimeStamp = value; }
         }
         
         [global::System.Data.Linq.Mapping.ColumnAttribute()]

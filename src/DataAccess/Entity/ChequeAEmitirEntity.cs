@@ -19,6 +19,7 @@ namespace DataAccess.Entity
             {
                 return base.Id;
             }
+            set { base.Id = value; }
         }
         
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
@@ -28,6 +29,7 @@ namespace DataAccess.Entity
             {
                 return base.TimeStamp;
             }
+            set { base.TimeStamp = value; }
         }
 
         [global::System.Data.Linq.Mapping.ColumnAttribute()]

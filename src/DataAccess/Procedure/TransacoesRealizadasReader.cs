@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataTransfer.DTO;
-using DataTransfer.DTO.TransacoesRealizadasDTO;
+using static DataTransfer.DTO.TransacoesRealizadasDTO;
 using Domain.entity;
 
 namespace DataAccess.Reader

@@ -4,7 +4,7 @@ using DataTransfer.DTO;
 
 namespace DataAccess.Reader
 {
-    public class FabricacaoReader : BasicReader
+    public partial class FabricacaoReader : BasicReader
     {
         public FabricacaoDTO ConsultaFabricacao(int idFabricacao)
         {

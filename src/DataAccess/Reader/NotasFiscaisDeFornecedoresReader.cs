@@ -7,7 +7,7 @@ namespace DataAccess.Reader
     using Domain;
     using Domain.Financeiro;
     using Infra.Service;
-    using Constants.Enum;
+    using global::Constants.Enum;
     using System;
     using System.Collections.Generic;
     using System.Linq;

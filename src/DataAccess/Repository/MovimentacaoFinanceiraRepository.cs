@@ -107,7 +107,7 @@ namespace DataAccess.Repository
         public List<MovimentacaoFinanceiraBO> ListaMovimentacoesDosAdiantamentosAFornecedores(IEnumerable<int> idsAdiantamentos)
         {
             var query =
-                from a in Db.GetTable<Adiantamento>()
+                from a in Db.GetTable<Domain.entity.Adiantamento>()
                 join m in QueryMovimentacoes
                 on a.IdMovimentacaoFinanceira equals m.Id
                 where idsAdiantamentos.Contains(a.Id)

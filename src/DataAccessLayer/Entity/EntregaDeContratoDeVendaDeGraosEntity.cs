@@ -1,6 +1,6 @@
 using System;
 using System.Data.Linq.Mapping;
-using Domain.Vendas.ContratoDeVendaDeGraosBO;
+using static Domain.Vendas.ContratoDeVendaDeGraosBO;
 
 namespace DataAccess.Entity
 {

@@ -22,6 +22,7 @@ namespace DataAccess.Entity
 			{
                 return base.Id;
 			}
+			set { base.Id = value; }
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
@@ -31,6 +32,7 @@ namespace DataAccess.Entity
 			{
                 return base.TimeStamp;
 			}
+			set { base.TimeStamp = value; }
 		}
 		
 		[global::System.Data.Linq.Mapping.ColumnAttribute()]

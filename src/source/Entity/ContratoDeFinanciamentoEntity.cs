@@ -9,7 +9,6 @@ using System.Data;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Common;
-using DataAccess.Infra;
 using Domain.entity;
 using MobileDataTransfer.Login;
 using Domain.Util;
@@ -84,6 +83,7 @@ namespace DataAccess.Entity
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey=true, IsDbGenerated=true)]
         public override int Id {
             get { return base.Id; }
+            set { base.Id = value; }
         }
 
         /// <summary>
@@ -92,6 +92,7 @@ namespace DataAccess.Entity
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
         public override byte[] TimeStamp {
             get { return base.TimeStamp; }
+            set { base.TimeStamp = value; }
         }
 
 

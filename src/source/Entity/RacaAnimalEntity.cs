@@ -7,7 +7,6 @@ using System.Xml;                      //for to CDataContent
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Common;
-using DataAccess.Infra;
 using Domain.entity;
 using MobileDataTransfer.Login;
 using Domain.Util;

@@ -1,6 +1,6 @@
 using DataAccess.Entity;
 using DataTransfer.DTO;
-using DataTransfer.DTO.DocumentoEmMoedaEstrangeiraDTO;
+using static DataTransfer.DTO.DocumentoEmMoedaEstrangeiraDTO;
 using Domain.entity;
 using Domain.enums;
 using Infra.TypeExtension;

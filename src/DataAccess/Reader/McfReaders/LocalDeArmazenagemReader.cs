@@ -9,7 +9,7 @@ using Domain.interfaces;
 
 namespace DataAccess.Reader
 {
-    public class LocalDeArmazenagemReader : BasicReader
+    public partial class LocalDeArmazenagemReader : BasicReader
     {
         readonly IRepositorio repositorio = new Repositorio();
 

@@ -8,7 +8,7 @@ using Domain.Vendas;
 
 namespace DataAccess.Reader
 {
-    public class MovimentacaoFinanceiraReader : BasicReader
+    public partial class MovimentacaoFinanceiraReader : BasicReader
     {
         private readonly IRepositorio repositorio = new Repositorio();
 

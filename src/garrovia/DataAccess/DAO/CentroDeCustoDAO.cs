@@ -9,7 +9,7 @@ using System.Data.SqlClient;
 
 namespace DataAccess.DAO
 {
-    public class CentroDeCustoDAO : GenericDAO<CentroDeCusto>
+    public partial class CentroDeCustoDAO : GenericDAO<CentroDeCusto>
     {
         private readonly AppDataContext db = WorkingUnit.GetDb();
 

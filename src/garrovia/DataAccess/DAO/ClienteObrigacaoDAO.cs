@@ -6,7 +6,7 @@ using Infra.Type;
 
 namespace DataAccess.DAO
 {
-    public class ClienteObrigacaoDAO : DAO<ClienteObrigacao>
+    public partial class ClienteObrigacaoDAO : DAO<ClienteObrigacao>
     {
         public List<ClienteObrigacao> Lista()
         {

@@ -311,6 +311,7 @@ namespace DataAccess.Entity
             {
                 return base.Id;
             }
+            set { base.Id = value; }
         }
 
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
@@ -320,6 +321,7 @@ namespace DataAccess.Entity
             {
                 return base.TimeStamp;
             }
+            set { base.TimeStamp = value; }
         }
 
         [global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdNota")]

@@ -15,7 +15,7 @@ using System.Linq;
 
 namespace DataAccess.Repository
 {
-	public class ContaAReceberRepository : RepositoryBase, IContaAReceberRepository
+	public partial class ContaAReceberRepository : RepositoryBase, IContaAReceberRepository
 	{
 		private Dictionary<Int32, ContaAReceberBO> pool;
 

@@ -5,7 +5,7 @@ using System.Linq;
 using Domain.interfaces;
 
 namespace DataAccess.Reader {
-    public class LavourasProxyReader : BasicReader {
+    public partial class LavourasProxyReader : BasicReader {
         readonly IRepositorio repositorio = new Repositorio();
 
         public List<LavouraProxy> ListaLavouras(

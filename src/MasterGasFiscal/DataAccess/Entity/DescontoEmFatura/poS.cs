@@ -27,6 +27,7 @@ namespace DataAccess.Entity
             {
                 return base.Id;
             }
+            set { base.Id = value; }
         }
         
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion=true)]
@@ -36,6 +37,7 @@ namespace DataAccess.Entity
             {
                 return base.TimeStamp;
             }
+            set { base.TimeStamp = value; }
         }
         
         [global::System.Data.Linq.Mapping.ColumnAttribute()]

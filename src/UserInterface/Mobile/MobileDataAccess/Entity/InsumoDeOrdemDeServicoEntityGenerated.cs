@@ -28,6 +28,7 @@ namespace DataAccess.Entity
             {
                 return base.Id;
             }
+            set { base.Id = value; }
         }
 
         [Column(IsVersion=true)]
@@ -37,6 +38,7 @@ namespace DataAccess.Entity
             {
                 return base.TimeStamp;
             }
+            set { base.TimeStamp = value; }
         }
 
         [Column]

@@ -14,7 +14,6 @@ using Domain.entity;
 using Domain.interfaces;
 using KeyValuePair = DataTransfer.Util.KeyValuePair;
 using Domain.ContabilidadeGerencial;
-using DataAccess.Adiantamento;
 
 namespace DataAccess.Reader {
     public partial class AdiantamentoAFornecedorReader : BasicReader {

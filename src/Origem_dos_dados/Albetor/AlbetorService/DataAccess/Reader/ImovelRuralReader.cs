@@ -13,7 +13,6 @@ using DataTransfer.Util;
 using Domain;
 using Domain.entity;
 using KeyValuePair = DataTransfer.Util.KeyValuePair;
-using DataAccess.Adiantamento;
 
 namespace DataAccess.Reader {
     public partial class ImovelRuralReader : BasicReader {

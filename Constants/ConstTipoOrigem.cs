@@ -1,0 +1,6 @@
+namespace Constants
+{
+    public class ConstTipoOrigem
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataAccess.Cache
+{
+    public interface IUnidadeDeMedidaCache
+    {
+        System.Collections.Generic.Dictionary<int, Domain.Estoques.UnidadeDeMedidaBO> UnidadesPorId { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataAccess
+{
+    public class FiltroDeAcompanhamentoDeOrdensDeServicosDTO
+    {
+        public string Safra { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Domain.Racoes;
+namespace DataAccess.Repository
+{
+    public interface IGranjaRepository
+    {
+            List<Domain.Racoes.GranjaBO> ListaGranjas();
+        List<Domain.Racoes.GranjaBO> ListaGranjas(IEnumerable<int> idsGranjas);
+}
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using DataTransfer.DTO;
+namespace DataAccess.Repository
+{
+    public interface IGrauDeContaContabilRepository
+    {
+            int ConsultaMaiorGrau();
+        List<GrauDeContaContabilDTO> ListaGraus();
+}
+}

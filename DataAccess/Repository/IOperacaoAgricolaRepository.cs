@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using Domain.ControleAgricola;
+namespace DataAccess.Repository
+{
+    public interface IOperacaoAgricolaRepository
+    {
+            List<OperacaoAgricolaBO> Lista();
+}
+}

@@ -1,0 +1,6 @@
+namespace DataAccess.Repository
+{
+    public interface IOrcamentoRepository
+    {
+    }
+}

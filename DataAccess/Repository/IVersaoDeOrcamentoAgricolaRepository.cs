@@ -1,0 +1,11 @@
+using Domain.PlanejamentoAgricola;
+
+namespace DataAccess.Repository
+{
+    public interface IVersaoDeOrcamentoAgricolaRepository
+    {
+        VersaoDeOrcamentoAgricolaBO ConsultaVersao(int idAnoAgricola, string safra);
+
+        void SalvaVersao(VersaoDeOrcamentoAgricolaBO versao);
+    }
+}

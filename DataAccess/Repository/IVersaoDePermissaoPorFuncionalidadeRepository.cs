@@ -1,0 +1,7 @@
+namespace DataAccess.Repository
+{
+    public interface IVersaoDePermissaoPorFuncionalidadeRepository
+    {
+        Domain.Administracao.VersaoDePermissaoPorFuncionalidadeBO ConsultaUltimaVersao();
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DO
+{
+    public static class OperacaoFinanceiraVO
+    {
+        public const string LiberacaoDeFinanciamento = "LiberacaoDeFinanciamento";
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataTransfer.DTO
+{
+    public class AdiantamentosDeClientesDTO
+    {
+
+        public class Item
+        {
+            public int SaldoFluxoDeCaixa { get; set; }
+        }
+    }
+}

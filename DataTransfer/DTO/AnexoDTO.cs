@@ -1,0 +1,13 @@
+namespace DataTransfer.DTO
+{
+    public class AnexoDTO
+    {
+        public System.DateTime ArquivadoEm { get; set; }
+        public string Extensao { get; set; }
+        public int Id { get; set; }
+        public int? IdOrigem { get; set; }
+        public string Nome { get; set; }
+        public string NomeDoUsuario { get; set; }
+        public int Tamanho { get; set; }
+    }
+}

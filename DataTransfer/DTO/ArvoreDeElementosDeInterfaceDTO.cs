@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ArvoreDeElementosDeInterfaceDTO
+    {
+
+        public class Elemento
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class BalancoDeAdiantamentosAFuncionariosDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DataTransfer.DTO.CTeDTO
+{
+    public class DuplicataDTO
+    {
+    }
+}

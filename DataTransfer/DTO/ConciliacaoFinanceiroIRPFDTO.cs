@@ -1,0 +1,25 @@
+namespace DataTransfer.DTO
+{
+    public class ConciliacaoFinanceiroIRPFDTO
+    {
+        public System.Collections.Generic.List<DataTransfer.DTO.ConciliacaoFinanceiroIRPFDTO.Lancamento> Lancamentos { get; set; }
+
+        public class Lancamento
+        {
+            public System.DateTime Data { get; set; }
+            public System.DateTime? DataEHoraAtualizacao { get; set; }
+            public System.DateTime? DataEHoraAtualizacaoOrigem { get; set; }
+            public string Historico { get; set; }
+            public int? IdAdiantamento { get; set; }
+            public int? IdLancamento { get; set; }
+            public int? IdMovimentacao { get; set; }
+            public int? IdOrigem { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorDebito { get; set; }
+            public decimal? ValorEntrada { get; set; }
+            public decimal? ValorSaida { get; set; }
+            public decimal ValorSaldoContabil { get; set; }
+            public decimal ValorSaldoFinanceiro { get; set; }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class ConfirmacaoDeEntregaDTO
+    {
+        public int IdNota { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ConsumoDeRacoesDaPecuariaDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class Conta
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class ContaDoBudgetDTO
+    {
+        public int Id { get; set; }
+    }
+}

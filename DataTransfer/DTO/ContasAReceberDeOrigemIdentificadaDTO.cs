@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ContasAReceberDeOrigemIdentificadaDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

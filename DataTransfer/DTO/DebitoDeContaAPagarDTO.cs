@@ -1,0 +1,19 @@
+namespace DataTransfer.DTO
+{
+    public class DebitoDeContaAPagarDTO
+    {
+        public string Historico { get; set; }
+        public string HistoricoDoLancamento { get; set; }
+        public int? IdCentroDeCusto { get; set; }
+        public int? IdClienteFornecedor { get; set; }
+        public int IdContaAPagar { get; set; }
+        public int IdContaContabil { get; set; }
+        public int? IdImovelRural { get; set; }
+        public int IdLancamento { get; set; }
+        public int IdPartida { get; set; }
+        public int? IdUnidadeDeNegocio { get; set; }
+        public string NomeDoImovelRural { get; set; }
+        public string NumeroDocumento { get; set; }
+        public decimal Valor { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class EditaLavouraDTO
+    {
+        public LavouraDTO Lavoura { get; set; }
+    }
+}

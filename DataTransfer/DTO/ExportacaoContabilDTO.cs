@@ -1,0 +1,15 @@
+namespace DataTransfer.DTO
+{
+    public class ExportacaoContabilDTO
+    {
+        public System.DateTime DataDeRealizacao { get; set; }
+        public System.DateTime DataFinal { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public int Id { get; set; }
+        public int IdEmpresa { get; set; }
+        public string NomeDaEmpresa { get; set; }
+        public int NumeroDeLancamentos { get; set; }
+        public string SistemaDeContabilidade { get; set; }
+        public decimal ValorTotal { get; set; }
+    }
+}

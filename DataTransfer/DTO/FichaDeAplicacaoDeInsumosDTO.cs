@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FichaDeAplicacaoDeInsumosDTO
+    {
+        public int Id { get; set; }
+    }
+}

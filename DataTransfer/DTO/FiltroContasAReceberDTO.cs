@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroContasAReceberDTO
+    {
+        public bool IsFiltrarPeriodoDeRecebimento { get; set; }
+    }
+}

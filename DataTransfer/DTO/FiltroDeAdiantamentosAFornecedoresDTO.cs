@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeAdiantamentosAFornecedoresDTO
+    {
+        public bool IsOmitirFornecedoresSemSaldo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeAdiantamentosDeClienteDTO
+    {
+        public bool IsFiltrarPeriodo { get; set; }
+    }
+}

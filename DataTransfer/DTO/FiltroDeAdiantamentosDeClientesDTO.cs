@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeAdiantamentosDeClientesDTO
+    {
+        public System.DateTime DataDeReferencia { get; set; }
+    }
+}

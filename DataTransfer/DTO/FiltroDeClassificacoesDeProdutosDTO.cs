@@ -1,0 +1,6 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeClassificacoesDeProdutosDTO
+    {
+    }
+}

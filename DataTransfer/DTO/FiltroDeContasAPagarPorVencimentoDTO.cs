@@ -1,0 +1,12 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeContasAPagarPorVencimentoDTO
+    {
+        public bool AnyUnidadeDeNegocio { get; set; }
+        public System.DateTime DataFinal { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public bool HasDataFinal { get; set; }
+        public bool HasDataInicial { get; set; }
+        public bool WithPrevisoes { get; set; }
+    }
+}

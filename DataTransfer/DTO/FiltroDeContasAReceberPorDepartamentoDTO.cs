@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeContasAReceberPorDepartamentoDTO
+    {
+        public System.DateTime DataDeReferencia { get; set; }
+        public bool IsFiltrarClientesDORNEVO { get; set; }
+        public bool IsFiltrarDataDeReferencia { get; set; }
+    }
+}

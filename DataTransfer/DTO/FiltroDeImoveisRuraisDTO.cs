@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeImoveisRuraisDTO
+    {
+        public bool IsFiltrarMunicipios { get; set; }
+    }
+}

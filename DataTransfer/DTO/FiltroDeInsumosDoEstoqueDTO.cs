@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeInsumosDoEstoqueDTO
+    {
+        public int IdLocalDeArmazenagem { get; set; }
+        public bool IsConsiderarItensSemSaldo { get; set; }
+    }
+}

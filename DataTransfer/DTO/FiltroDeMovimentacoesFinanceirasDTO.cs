@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeMovimentacoesFinanceirasDTO
+    {
+        public bool AgruparPorConciliacao { get; set; }
+        public int IdConta { get; set; }
+    }
+}

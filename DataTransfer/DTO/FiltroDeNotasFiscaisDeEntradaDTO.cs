@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeNotasFiscaisDeEntradaDTO
+    {
+        public bool IsFiltrarEmpresas { get; set; }
+    }
+}

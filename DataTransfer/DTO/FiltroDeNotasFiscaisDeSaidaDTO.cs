@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeNotasFiscaisDeSaidaDTO
+    {
+        public bool IsFiltrarEmpresas { get; set; }
+    }
+}

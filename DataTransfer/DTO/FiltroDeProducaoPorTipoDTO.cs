@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDeProducaoPorTipoDTO
+    {
+        public int IdAnoAgricola { get; set; }
+        public string Safra { get; set; }
+        public int IdFazenda { get; set; }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDepreciacoesDTO
+    {
+        public bool IsFrequenciaAnual { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDetalhesResultadoPorTalhaoDTO
+    {
+        public int? IdCentroDeCustos { get; set; }
+        public int IdContaContabil { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoBalanceteDTO
+    {
+        public string CriterioDeApuracaoDoResultado { get; set; }
+        public System.DateTime? DataFinal { get; set; }
+        public System.DateTime? DataInicial { get; set; }
+        public int IdGrau { get; set; }
+        public bool IncluirContasSemSaldo { get; set; }
+    }
+}

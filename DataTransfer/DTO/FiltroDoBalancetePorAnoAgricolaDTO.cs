@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoBalancetePorAnoAgricolaDTO
+    {
+        public int IdGrau { get; set; }
+        public bool IncluirContasSemSaldo { get; set; }
+    }
+}

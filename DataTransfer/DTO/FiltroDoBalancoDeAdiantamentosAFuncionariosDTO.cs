@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoBalancoDeAdiantamentosAFuncionariosDTO
+    {
+        public bool IsIncluirQualquerEmpresa { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoBalancoFinanceiroDTO
+    {
+        public System.Collections.Generic.List<int> IdsEmpresas { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoLCDPRDTO
+    {
+        public bool IsGrupo { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoLivroDiarioDTO
+    {
+        public System.DateTime DataFinal { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public bool IncluirTermosDeAberturaEEncerramento { get; set; }
+    }
+}

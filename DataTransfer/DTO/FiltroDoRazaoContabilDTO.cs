@@ -1,0 +1,15 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoRazaoContabilDTO
+    {
+        public bool ConsiderarDataInicial { get; set; }
+        public bool ConsiderarSaldoInicial { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public int? IdContaContabil { get; set; }
+        public System.Collections.Generic.List<int> IdsCentrosDeCustos { get; set; }
+        public System.Collections.Generic.List<int> IdsUnidadesDeNegocios { get; set; }
+        public bool IncluirPrevisoes { get; set; }
+        public bool IsCalcularSaldoInicialDoAnoAgricola { get; set; }
+        public bool IsContemAnos { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDoRazaoRegimeDeCaixaDTO
+    {
+        public bool ConsiderarDataFinal { get; set; }
+        public bool ConsiderarDataInicial { get; set; }
+        public int IdContaContabil { get; set; }
+    }
+}

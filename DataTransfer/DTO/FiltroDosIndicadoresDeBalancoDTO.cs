@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroDosIndicadoresDeBalancoDTO
+    {
+        public bool IsIncluirQualquerEmpresa { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace DataTransfer.DTO
+{
+    public class FiltroResumosNFesDTO
+    {
+        public int IdEmpresa { get; set; }
+        public PeriodoDTO PeriodoDeRecebimento { get; set; }
+
+    }
+}

@@ -1,0 +1,27 @@
+namespace DataTransfer.DTO
+{
+    public class FluxoDeCaixaDTO
+    {
+        public System.Collections.Generic.List<DataTransfer.DTO.FluxoDeCaixaDTO.ColunaDTO> Colunas { get; set; }
+        public System.ComponentModel.BindingList<DataTransfer.DTO.FluxoDeCaixaDTO.ItemDeFluxoDeCaixaDTO> Itens { get; set; }
+        public int NumeroDeColunas { get; set; }
+
+        public class ColunaDTO
+        {
+            public System.DateTime DataInicial { get; set; }
+        }
+
+        public class ItemDeFluxoDeCaixaDTO
+        {
+            public string Descricao { get; set; }
+            public int Id { get; set; }
+            public bool IsCollapsed { get; set; }
+            public bool IsSummary { get; set; }
+            public int Key { get; set; }
+            public int Nivel { get; set; }
+            public int ParentKey { get; set; }
+            public string Tipo { get; set; }
+            public decimal?[] Valores { get; set; }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace DataTransfer.DTO
+{
+    public class HistoricoDeHorimetroOdometroDTO
+    {
+        public DataTransfer.DTO.HistoricoDeHorimetroOdometroDTO.ItemDeImobilizado Item { get; set; }
+        public System.Collections.Generic.List<DataTransfer.DTO.HistoricoDeHorimetroOdometroDTO.Leitura> Leituras { get; set; }
+
+        public class ItemDeImobilizado
+        {
+            public string CodigoDeFrota { get; set; }
+            public string Descricao { get; set; }
+            public int Id { get; set; }
+        }
+
+        public class Leitura
+        {
+            public System.DateTime DataDeReferencia { get; set; }
+            public string Detalhes { get; set; }
+            public int IdItemDeImobilizado { get; set; }
+            public int IdOrigem { get; set; }
+            public string Origem { get; set; }
+            public decimal Valor { get; set; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class HistoricoLCDPRDTO
+    {
+        public string HistoricoLCDPR { get; set; }
+        public int IdOrigem { get; set; }
+    }
+}

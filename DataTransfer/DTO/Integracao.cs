@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class Integracao
+    {
+        public int IdNota { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+namespace DataTransfer.DTO
+{
+    public class ItemDeEstoqueDTO
+    {
+        public decimal? AliquotaIcms { get; set; }
+        public string Aplicacao { get; set; }
+        public bool Ativo { get; set; }
+        public string Cest { get; set; }
+        public string Codigo { get; set; }
+        public string CodigoExcecaoIpi { get; set; }
+        public string CodigoNcm { get; set; }
+        public string CodigoServicoISS { get; set; }
+        public string CodigoSped { get; set; }
+        public bool ControlarEstoquePorLote { get; set; }
+        public bool DeduzirDescontos { get; set; }
+        public string DescricaoServicoISS { get; set; }
+        public bool ExigeRequisicao { get; set; }
+        public string GTIN { get; set; }
+        public int Id { get; set; }
+        public int? IdCultura { get; set; }
+        public int IdGrupo { get; set; }
+        public int? IdServicoISS { get; set; }
+        public int IdTipo { get; set; }
+        public int IdUnidade { get; set; }
+        public int? IdUnidadeDeMedidaTributavel { get; set; }
+        public DataTransfer.DTO.ItemDeEstoqueDTO.InfoCombustivelDTO InfoCombustivel { get; set; }
+        public string Nome { get; set; }
+        public string OrigemMercadoria { get; set; }
+        public bool PesagemHabilitada { get; set; }
+        public bool PesagemObrigatoria { get; set; }
+        public decimal PrecoReferenciaDescontoFrete { get; set; }
+        public string ReferenciaAlternativa { get; set; }
+        public byte[] TimeStamp { get; set; }
+
+        public class InfoCombustivelDTO
+        {
+            public decimal AliquotaIcmsAdRem { get; set; }
+            public string CodigoAnp { get; set; }
+            public string NomeAnp { get; set; }
+        }
+        public global::Constants.VO.TipoDeEstoqueVO Tipo { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class LiberacaoDTO
+    {
+        public int IdContrato { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class Moeda
+    {
+        public static int Real { get; set; }
+    }
+}

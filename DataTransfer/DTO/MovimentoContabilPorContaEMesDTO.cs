@@ -1,0 +1,8 @@
+namespace DataTransfer.DTO
+{
+    public class MovimentoContabilPorContaEMesDTO
+    {
+        public int IdConta { get; set; }
+        public int Mes { get; set; }
+    }
+}

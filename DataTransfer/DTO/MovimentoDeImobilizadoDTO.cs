@@ -1,0 +1,15 @@
+namespace DataTransfer.DTO
+{
+    public class MovimentoDeImobilizadoDTO
+    {
+        public System.DateTime? DataDeReferencia { get; set; }
+        public System.DateTime DataDoMovimento { get; set; }
+        public int Id { get; set; }
+        public int? IdAnoAgricola { get; set; }
+        public int IdItem { get; set; }
+        public int IdTipo { get; set; }
+        public int IdUsuario { get; set; }
+        public byte[] TimeStamp { get; set; }
+        public decimal Valor { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Linq;
+namespace DataTransfer.DTO
+{
+    public class MyDate
+    {
+        /// <summary>The date of that day, month and year; a day past the month's end falls on its last day.</summary>
+        public static System.DateTime GetNewDate(int dia, int mes, int ano) => new System.DateTime(ano, mes, System.Math.Min(dia, System.DateTime.DaysInMonth(ano, mes)));
+
+        /// <summary>The last day of that month and year.</summary>
+        public static System.DateTime UltimoDiaDoMes(int mes, int ano) => new System.DateTime(ano, mes, System.DateTime.DaysInMonth(ano, mes));
+
+        private static readonly int[] feriadosNacionais = { 101, 421, 501, 907, 1012, 1102, 1115, 1225 };
+
+        /// <summary>A working day: not on a weekend nor on a fixed national holiday.</summary>
+        public bool IsDiaUtil(System.DateTime data) =>
+            data.DayOfWeek != System.DayOfWeek.Saturday && data.DayOfWeek != System.DayOfWeek.Sunday && !feriadosNacionais.Contains(data.Month * 100 + data.Day);
+
+        /// <summary>Data escrita como nos arquivos de retorno bancário (ddMMaa ou ddMMaaaa, com ou sem barras); null se vazia ou zerada.</summary>
+        public static System.DateTime? FromString(string texto)
+        {
+            var digitos = new string((texto ?? "").Where(char.IsDigit).ToArray());
+            if (digitos.Length == 0 || digitos.All(c => c == '0')) return null;
+            var formato = digitos.Length == 6 ? "ddMMyy" : digitos.Length == 8 ? "ddMMyyyy" : null;
+            if (formato == null) throw new System.FormatException($"Data inválida: {texto}");
+            return System.DateTime.ParseExact(digitos, formato, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+}

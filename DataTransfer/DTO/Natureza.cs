@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class Natureza
+    {
+        public const string Movimentacao = "Movimentacao";
+    }
+}

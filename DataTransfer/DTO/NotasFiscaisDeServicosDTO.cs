@@ -1,0 +1,14 @@
+namespace DataTransfer.DTO
+{
+    public class NotasFiscaisDeServicosDTO
+    {
+
+        public class ContaContabil
+        {
+        }
+
+        public class UnidadeDeNegocio
+        {
+        }
+    }
+}

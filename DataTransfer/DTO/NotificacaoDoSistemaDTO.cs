@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class NotificacaoDoSistemaDTO
+    {
+        public string Descricao { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ObrigacoesDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class OperacoesAgricolasSinteticasDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class OrigemDoLancamento
+    {
+        public const string MovimentacaoFinanceira = "MovimentacaoFinanceira";
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ParcelaDTO
+    {
+        public ParcelaDTO Clona()
+        {
+            return (ParcelaDTO)MemberwiseClone();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataTransfer.DTO
+{
+    public class PermissaoPorFuncionalidadeDTO
+    {
+        public int Id { get; set; }
+        public int IdElementoDeInterface { get; set; }
+        public int IdPerfil { get; set; }
+        public int IdVersao { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

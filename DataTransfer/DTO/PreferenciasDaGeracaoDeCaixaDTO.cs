@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class PreferenciasDaGeracaoDeCaixaDTO
+    {
+        public string Ordem { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+namespace DataTransfer.DTO
+{
+    public class ProjecaoDeEstoqueAgricolaDTO
+    {
+        public int IdCultura { get; set; }
+        public int IdEmpresa { get; set; }
+        public int IdUnidadeDeNegocio { get; set; }
+        public string NomeDaCultura { get; set; }
+        public string NomeDaEmpresa { get; set; }
+        public string NomeDaUnidadeDeNegocio { get; set; }
+        public int QuantidadeAColher { get; set; }
+        public int QuantidadeEmContratosDeVenda { get; set; }
+        public int QuantidadeEmEstoque { get; set; }
+        public int QuantidadeEmOpcoesDeVenda { get; set; }
+        public int QuantidadeFinalProjetada { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace DataTransfer.DTO
+{
+    public class ProvisaoContabilDeContaAPagarDTO
+    {
+        public string Historico { get; set; }
+        public int? IdCentroDeCusto { get; set; }
+        public int? IdClienteFornecedor { get; set; }
+        public int IdContaAPagar { get; set; }
+        public int IdContaContabil { get; set; }
+        public int IdLancamento { get; set; }
+        public int IdPartida { get; set; }
+        public int? IdUnidadeDeNegocio { get; set; }
+        public decimal Valor { get; set; }
+    }
+}

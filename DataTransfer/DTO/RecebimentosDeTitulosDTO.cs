@@ -1,0 +1,18 @@
+namespace DataTransfer.DTO
+{
+    public class RecebimentosDeTitulosDTO
+    {
+
+        public class Cliente
+        {
+        }
+
+        public class ContaCorrente
+        {
+        }
+
+        public class Empresa
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class ReciboDeServicosDTO
+    {
+
+        public class Item
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+namespace DataTransfer.DTO
+{
+    public class RelatorioDeFinanciamentosDTO
+    {
+
+        public class AnoAgricola
+        {
+        }
+
+        public class Empresa
+        {
+        }
+
+        public class Fornecedor
+        {
+        }
+
+        public class Imovel
+        {
+        }
+
+        public class Moeda
+        {
+        }
+
+        public class UnidadeDeNegocio
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public class RetencoesDeImpostos
+    {
+        public System.Collections.Generic.List<DataTransfer.DTO.Retencao> Itens { get; set; }
+    }
+}

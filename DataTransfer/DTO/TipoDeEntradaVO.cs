@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class TipoDeEntradaVO
+    {
+        public const string Bonificacao = "Bonificacao";
+    }
+}

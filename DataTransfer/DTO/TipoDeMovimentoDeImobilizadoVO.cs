@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class TipoDeMovimentoDeImobilizadoVO
+    {
+        public const string Depreciacao = "Depreciacao";
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class TipoDeNotaFiscalDeSaidaVO
+    {
+        public const string NotaFiscal = "NotaFiscal";
+    }
+}

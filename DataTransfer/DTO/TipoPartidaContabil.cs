@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO
+{
+    public static class TipoPartidaContabil
+    {
+        public const string CREDITO = "CREDITO";
+    }
+}

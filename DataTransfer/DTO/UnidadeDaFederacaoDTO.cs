@@ -1,0 +1,10 @@
+namespace DataTransfer.DTO
+{
+    public class UnidadeDaFederacaoDTO
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+        public string Sigla { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

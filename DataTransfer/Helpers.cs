@@ -1,0 +1,10 @@
+namespace DataTransfer
+{
+    public class Helpers
+    {
+
+        public class LambdaExpressionHelper
+        {
+        }
+    }
+}

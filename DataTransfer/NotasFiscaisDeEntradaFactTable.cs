@@ -1,0 +1,6 @@
+namespace DataTransfer
+{
+    public class NotasFiscaisDeEntradaFactTable
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.Proxy
+{
+    public class ConciliacaoDeSaldoProxy
+    {
+        public int IdContaCorrente { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DataTransfer.Proxy
+{
+    public class ContratoDeVendaDeGraosProxy
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace DataTransfer.Proxy
+{
+    public class FazendaProxy
+    {
+        public int Id { get; set; }
+        public string Nome { get; set; }
+    }
+}

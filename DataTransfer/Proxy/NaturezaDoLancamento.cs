@@ -1,0 +1,7 @@
+namespace DataTransfer.Proxy
+{
+    public static class NaturezaDoLancamento
+    {
+        public const string DEBITO = "DEBITO";
+    }
+}

@@ -1,0 +1,6 @@
+namespace DataTransfer.Util
+{
+    public class KeyValuePair
+    {
+    }
+}

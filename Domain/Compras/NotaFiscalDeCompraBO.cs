@@ -1,0 +1,149 @@
+namespace Domain.Compras
+{
+    public class NotaFiscalDeCompraBO : Domain.BasicBO
+    {
+        public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada> NotasReferenciadas { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada>();
+        public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao> Retencoes { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao>();
+        public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Item>();
+        public string ChaveDeAcesso { get; set; }
+        public string CodigoDocumentoFiscalIcms { get; set; }
+        public System.DateTime DataDeEmissao { get; set; }
+        public System.DateTime DataDeEntrada { get; set; }
+        public System.DateTime? DataDeVencimento { get; set; }
+        public int Id { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public int? IdEmpresa { get; set; }
+        public int IdFornecedor { get; set; }
+        public int? IdInscricaoEstadual { get; set; }
+        public int IdNotaDeDebito { get; set; }
+        public int? IdPesagem { get; set; }
+        public int? IdRemetente { get; set; }
+        public int IdTipoDeEntrada { get; set; }
+        public int? IdUnidadeDeNegocio { get; set; }
+        public string InformacoesComplementares { get; set; }
+        public int? ModalidadeFrete { get; set; }
+        public string NaturezaDaOperacao { get; set; }
+        public int NumeroNotaFiscal { get; set; }
+        public string Observacao { get; set; }
+        public bool PossuiVinculoComOrdensDeCompraEmMoedaEstrangeira { get; set; }
+        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+        public string SerieNotaFiscal { get; set; }
+        public string SiglaDoEstadoDeDestino { get; set; }
+        public string SiglaDoEstadoDeOrigem { get; set; }
+        public string Tag1 { get; set; }
+        public byte[] TimeStamp { get; set; }
+        public string TipoDeOperacao { get; set; }
+        public decimal ValorDoDesconto { get; set; }
+        public decimal ValorLiquido { get; set; }
+        public decimal ValorTotalDasRetencoesPersistidas { get; set; }
+        public decimal ValorTotalDosProdutos { get; set; }
+        public bool VerificarOrdemDeCompra { get; set; }
+
+        public class Item : Domain.BasicBO
+        {
+            public decimal AliquotaCofins { get; set; }
+            public decimal AliquotaCofinsSt { get; set; }
+            public decimal AliquotaIcms { get; set; }
+            public decimal AliquotaIcmsSt { get; set; }
+            public decimal AliquotaPis { get; set; }
+            public decimal AliquotaPisSt { get; set; }
+            public int? CfopEntrada { get; set; }
+            public int? CfopSaida { get; set; }
+            public string CodigoDeFrota { get; set; }
+            public string CstCofins { get; set; }
+            public string CstIcmsDestino { get; set; }
+            public string CstIcmsOrigem { get; set; }
+            public string CstPis { get; set; }
+            public System.DateTime DataDaNotaFiscal { get; set; }
+            public string DescricaoDeItemDeImobilizado { get; set; }
+            public string Destino { get; set; }
+            public string Especialidade { get; set; }
+            public string Especificacoes { get; set; }
+            public bool GeraCreditoIcms { get; set; }
+            public bool GeraCreditoIcmsSt { get; set; }
+            public bool GeraCreditoIpi { get; set; }
+            public int Id { get; set; }
+            public int? IdClassificaoDeProduto { get; set; }
+            public int? IdCliente { get; set; }
+            public int? IdItem { get; set; }
+            public int? IdItemDeImobilizado { get; set; }
+            public int? IdItemDeOrdemDeCompra { get; set; }
+            public int? IdLocalDeArmazenagem { get; set; }
+            public int? IdLocalDeArmazenagemDeOrigem { get; set; }
+            public int? IdMoedaDaOrdemDeCompra { get; set; }
+            public int IdNota { get; set; }
+            public int? IdOrdemDeCompra { get; set; }
+            public int? IdUnidade { get; set; }
+            public int? IdUnidadeDeMedidaDaOrdemDeCompra { get; set; }
+            public decimal LeituraHorimetro { get; set; }
+            public string NomeDoLocalDeArmazenagem { get; set; }
+            public string NomeDoLocalDeArmazenagemDeOrigem { get; set; }
+            public string NumeroDoLote { get; set; }
+            public string NumeroDoPedido { get; set; }
+            public string NumeroESerieDaNotaFiscal { get; set; }
+            public decimal Quantidade { get; set; }
+            public decimal QuantidadeDescontos { get; set; }
+            public decimal QuantidadeLiquida { get; set; }
+            public byte[] TimeStamp { get; set; }
+            public decimal Valor { get; set; }
+            public decimal ValorAcrescimosEDescontos { get; set; }
+            public decimal ValorBcCofins { get; set; }
+            public decimal ValorBcCofinsSt { get; set; }
+            public decimal ValorBcIcms { get; set; }
+            public decimal ValorBcIcmsSt { get; set; }
+            public decimal ValorBcPis { get; set; }
+            public decimal ValorBcPisSt { get; set; }
+            public decimal ValorCofins { get; set; }
+            public decimal ValorCofinsSt { get; set; }
+            public decimal ValorDesconto { get; set; }
+            public decimal ValorFinalLiquido { get; set; }
+            public decimal ValorFrete { get; set; }
+            public decimal ValorIcms { get; set; }
+            public decimal ValorIcmsSt { get; set; }
+            public decimal ValorIpi { get; set; }
+            public decimal ValorLiquido { get; set; }
+            public decimal ValorNaoReembolsavel { get; set; }
+            public decimal ValorOutrasDespesas { get; set; }
+            public decimal ValorPis { get; set; }
+            public decimal ValorPisSt { get; set; }
+            public decimal ValorRateioFrete { get; set; }
+            public decimal ValorSeguro { get; set; }
+            public decimal ValorUnitario { get; set; }
+            public decimal ValorUnitarioMedioDaOrdemDeCompra { get; set; }
+        }
+
+        public class NotaReferenciada : Domain.BasicBO
+        {
+            public int Id { get; set; }
+            public int IdNota { get; set; }
+            public int? IdNotaDeFornecedorReferenciada { get; set; }
+            public int? IdNotaDeSaidaReferenciada { get; set; }
+            public byte[] TimeStamp { get; set; }
+        }
+
+        public class Retencao
+        {
+            public int Id { get; set; }
+            public int IdNota { get; set; }
+            public string NomeDoImposto { get; set; }
+            public decimal Percentagem { get; set; }
+            public byte[] TimeStamp { get; set; }
+            public decimal Valor { get; set; }
+        }
+    
+        public void AdicionaNotasReferenciadas(System.Collections.Generic.IEnumerable<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada> itens)
+        {
+            (NotasReferenciadas ?? (NotasReferenciadas = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada>())).AddRange(itens);
+        }
+    
+        public void AdicionaRetencoes(System.Collections.Generic.IEnumerable<Domain.Compras.NotaFiscalDeCompraBO.Retencao> itens)
+        {
+            (Retencoes ?? (Retencoes = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao>())).AddRange(itens);
+        }
+    
+        public void AdicionaItens(System.Collections.Generic.IEnumerable<Domain.Compras.NotaFiscalDeCompraBO.Item> itens)
+        {
+            (Itens ?? (Itens = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Item>())).AddRange(itens);
+        }
+    }
+}

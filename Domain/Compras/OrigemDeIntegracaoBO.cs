@@ -1,0 +1,32 @@
+namespace Domain.Compras
+{
+    public class OrigemDeIntegracaoBO : Domain.BasicBO
+    {
+        public decimal DescontoContratualPecas { get; set; }
+        public decimal DescontoContratualServicos { get; set; }
+        public int DiasVencimentoFaturas { get; set; }
+        public int Id { get; set; }
+        public int? IdCentroDeCustos { get; set; }
+        public int? IdCentroDeCustoValorNaoReembolsavel { get; set; }
+        public int IdCliente { get; set; }
+        public int? IdContaCreditoFornecedores { get; set; }
+        public int? IdContaCreditoRebates { get; set; }
+        public int? IdContaDebito { get; set; }
+        public int? IdContaDebitoValorNaoReembolsavel { get; set; }
+        public int? IdTipoDeEntrada { get; set; }
+        public int? IdUnidadeDeNegocio { get; set; }
+        public bool IsNomearXmlComChaveDeAcesso { get; set; }
+        public bool IsNotificarFornecedores { get; set; }
+        public string MetodoDeCalculoVencimentoFaturas { get; set; }
+        public string NomeDoBancoDeDados { get; set; }
+        public string NomeDoLinkedServer { get; set; }
+        public string NomeDoServidor { get; set; }
+        public string NomeDoUsuario { get; set; }
+        public int NumeroDeOrcamentos { get; set; }
+        public int NumeroDeOrdensDeServico { get; set; }
+        public int NumeroDeTaxasAdm { get; set; }
+        public int Porta { get; set; }
+        public string Senha { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

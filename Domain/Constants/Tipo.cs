@@ -1,0 +1,7 @@
+namespace Domain.Constants
+{
+    public static class Tipo
+    {
+        public const string Contrato = "Contrato";
+    }
+}

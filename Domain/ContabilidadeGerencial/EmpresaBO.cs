@@ -1,0 +1,69 @@
+namespace Domain.ContabilidadeGerencial
+{
+    public class EmpresaBO : BasicBO
+    {
+        public Endereco EnderecoDaSede => Enderecos.Find(e => e.IsSede);
+        public System.Collections.Generic.List<Endereco> Enderecos { get; set; } = new System.Collections.Generic.List<Endereco>();
+        public void AdicionaEnderecos(System.Collections.Generic.IEnumerable<Endereco> itens) => Enderecos.AddRange(itens);
+        public System.Collections.Generic.List<int> IdsUsuariosAutorizados { get; set; } = new System.Collections.Generic.List<int>();
+        public void AdicionaUsuariosAutorizados(System.Collections.Generic.IEnumerable<int> itens) => IdsUsuariosAutorizados.AddRange(itens);
+        public EmpresaBO()
+        {
+            // the key given on insert goes to the items, whose entities take it through BOChanged
+            PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Enderecos.ForEach(i => i.IdEmpresa = Id); } };
+        }
+        public bool Ativa { get; set; }
+        public string AtividadePrincipal { get; set; }
+        public string CnpjCpf { get; set; }
+        public string CnpjCpfSemFormatacao { get; set; }
+        public int CodigoRegimeTributario { get; set; }
+        public bool ControlarComprasPorEmpenho { get; set; }
+        public string CpfProdutorRural { get; set; }
+        public string Email { get; set; }
+        public int Id { get; set; }
+        public int? IdEmpresaPrincipal { get; set; }
+        public int? IdRegimeTributacaoMunicipal { get; set; }
+        public string IncentivadorCultural { get; set; }
+        public bool IsAmbienteDeProducaoNFSe { get; set; }
+        public bool IsPossuiIncentivoFiscalMunicipio { get; set; }
+        public byte[] Logotipo { get; set; }
+        public string MunicipioNFSe { get; set; }
+        public string Natureza { get; set; }
+        public int? NaturezaTributacaoMunicipal { get; set; }
+        public string Nome { get; set; }
+        public string NomeCertificadoNFe { get; set; }
+        public string NumeroCertificadoCTe { get; set; }
+        public string NumeroCertificadoNFSe { get; set; }
+        public string OptanteSimplesNacional { get; set; }
+        public string RazaoSocial { get; set; }
+        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+        public string Rntrc { get; set; }
+        public string SenhaWebServiceNFSe { get; set; }
+        public string SerieNFServicos { get; set; }
+        public string Telefone { get; set; }
+        public byte[] TimeStamp { get; set; }
+        public string UrlWebServiceHomologacaoNFSe { get; set; }
+        public string UrlWebServiceNFSe { get; set; }
+
+        public class Endereco : BasicBO
+        {
+            public string Bairro { get; set; }
+            public string Cep { get; set; }
+            public string Complemento { get; set; }
+            public int Id { get; set; }
+            private int idEmpresa;
+            public int IdEmpresa { get => idEmpresa; set { idEmpresa = value; Notifica("IdEmpresa"); } }
+            public int IdMunicipio { get; set; }
+            public string InscricaoEstadual { get; set; }
+            public bool IsCobranca { get; set; }
+            public bool IsCorrespondencia { get; set; }
+            public bool IsEntrega { get; set; }
+            public bool IsFaturamento { get; set; }
+            public bool IsSede { get; set; }
+            public string Logradouro { get; set; }
+            public string Numero { get; set; }
+            public string Roteiro { get; set; }
+            public byte[] TimeStamp { get; set; }
+        }
+    }
+}

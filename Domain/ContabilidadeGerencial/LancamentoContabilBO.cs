@@ -1,0 +1,38 @@
+namespace Domain.ContabilidadeGerencial
+{
+    public class LancamentoContabilBO : Domain.BasicBO
+    {
+        public string Historico { get; set; }
+        public System.DateTime? DataReferencia { get; set; }
+        public int Id { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public int IdAnoAgricolaOriginal { get; set; }
+        public int IdEmpresa { get; set; }
+        public int IdOrigem { get; set; }
+        public bool IsPrevisao { get; set; }
+        public bool IsTransferenciaDeSaldo { get; set; }
+        public string NumeroDocumento { get; set; }
+        public string Origem { get; set; }
+        public byte[] TimeStamp { get; set; }
+        public decimal? Valor { get; set; }
+
+        public class Partida
+        {
+            public string Historico { get; set; }
+            public int Id { get; set; }
+            public int? IdCentroDeCustos { get; set; }
+            public int? IdClienteFornecedor { get; set; }
+            public int IdContaContabil { get; set; }
+            public int? IdImovelRural { get; set; }
+            public int IdLancamento { get; set; }
+            public int? IdUnidadeDeNegocios { get; set; }
+            public int? IdVinculo { get; set; }
+            public bool IsPrevisao { get; set; }
+            public decimal Quantidade { get; set; }
+            public byte[] TimeStamp { get; set; }
+            public string TipoDeVinculo { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorDebito { get; set; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Domain.ContabilidadeGerencial
+{
+    public class UnidadeDeNegocioBO : Domain.BasicBO
+    {
+        public bool Ativa { get; set; }
+        public int Id { get; set; }
+        public int? IdUnidadeMae { get; set; }
+        public string Nome { get; set; }
+        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Domain.Enum
+{
+    public class StatusServicoEnum
+    {
+    }
+}

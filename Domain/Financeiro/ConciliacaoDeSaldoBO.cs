@@ -1,0 +1,12 @@
+namespace Domain.Financeiro
+{
+    public class ConciliacaoDeSaldoBO : BasicBO
+    {
+        public System.DateTime? Data { get; set; }
+        public int IdUsuario { get; set; }
+        public decimal Saldo { get; set; }
+        public int Id { get; set; }
+        public int IdContaCorrente { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Domain.Frota
+{
+    public class TipoDeManutencaoBO : Domain.BasicBO
+    {
+        public string Descricao { get; set; }
+        public int Id { get; set; }
+        public bool IsAtivo { get; set; }
+        public string Observacoes { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

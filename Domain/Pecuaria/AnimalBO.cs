@@ -1,0 +1,16 @@
+namespace Domain.Pecuaria
+{
+    public class AnimalBO : BasicBO
+    {
+        public string Categoria { get; set; }
+        public string Codigo { get; set; }
+        public string Codigo2 { get; set; }
+        public string Codigo3 { get; set; }
+        public string CodigoAntigo { get; set; }
+        public int Id { get; set; }
+        public int IdRaca { get; set; }
+        public string Procedencia { get; set; }
+        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+        public byte[] TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Domain.Vendas
+{
+    public static class TipoDeDocumentoLCDPRVO
+    {
+        public const string Outros = "Outros";
+    }
+}

@@ -1,0 +1,21 @@
+using System.Data.Linq.Mapping;
+
+namespace Domain.entity
+{
+    /// <summary>LINQ to SQL mapping of the table Banco: a bank, by its clearing code and name.</summary>
+    [Table(Name = "Banco")]
+    public class Banco : Domain.entity.BasicEntity
+    {
+        private int _id;
+        private byte[] _timeStamp;
+
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)]
+        public override int Id { get => _id; set { if (_id != value) { _id = value; OnPropertyChanged(ID_PROPERTY_ENTITY); } } }
+
+        [Column(IsVersion = true)]
+        public override byte[] TimeStamp { get => _timeStamp; set { if (!Equals(_timeStamp, value)) { _timeStamp = value; OnPropertyChanged(TIMESTAMP_PROPERTY_ENTITY); } } }
+
+        [Column] public string Codigo { get; set; }
+        [Column] public string Nome { get; set; }
+    }
+}

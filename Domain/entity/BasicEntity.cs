@@ -1,0 +1,127 @@
+using System.ComponentModel;
+using System.Xml.Serialization;
+
+namespace Domain.entity
+{
+    /// <summary>
+    /// Base of every LINQ to SQL mapped class: the key, the row version, the state a DAO gives it and the property-change
+    /// notification, which the entities raise under several names (all of them reach OnPropertyChanged).
+    /// </summary>
+    public class BasicEntity : INotifyPropertyChanged
+    {
+        public const string ID_PROPERTY_ENTITY = "Id";
+        public const string TIMESTAMP_PROPERTY_ENTITY = "TimeStamp";
+
+        public static readonly Fields Fields = new Fields();
+
+        protected readonly updatedProperties updatedProperties;
+
+        public BasicEntity()
+        {
+            updatedProperties = new updatedProperties(this);
+        }
+
+        protected Fields fnw => Fields;
+
+        protected Fields PropertyNames => Fields;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangingEventHandler PropertyChanging;
+
+        private int id;
+        private byte[] timeStamp;
+
+        public virtual int Id
+        {
+            get => id;
+            set
+            {
+                if (id == value) return;
+                id = value;
+                OnPropertyChanged(ID_PROPERTY_ENTITY);
+            }
+        }
+
+        public virtual byte[] TimeStamp
+        {
+            get => timeStamp;
+            set
+            {
+                if (Equals(timeStamp, value)) return;
+                timeStamp = value;
+                OnPropertyChanged(TIMESTAMP_PROPERTY_ENTITY);
+            }
+        }
+
+        [XmlIgnore]
+        public int State { get; set; }
+
+        [XmlIgnore]
+        public bool HasErrors { get; set; }
+
+        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            PropertyChanged?.Invoke(this, e);
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void OnPropertyChanging(string propertyName)
+        {
+            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
+        }
+
+        protected void SendPropertyChanging(string propertyName = null)
+        {
+            OnPropertyChanging(propertyName);
+        }
+
+        protected void NotifyPropertyChanging(string propertyName)
+        {
+            OnPropertyChanging(propertyName);
+        }
+
+        protected void SendPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void NotifyPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected internal void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void OnEntityPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void OnStaticPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void BOOnPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void onCodigoChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void __n07f2e0d28ba9804aacadc75f(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+    }
+}

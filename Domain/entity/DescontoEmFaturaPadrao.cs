@@ -1,0 +1,28 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Domain.entity
+{
+    /// <summary>LINQ to SQL mapping of the table DescontoEmFaturaPadrao; the properties without [Column] are filled by the DAOs from joined tables.</summary>
+    [Table(Name = "DescontoEmFaturaPadrao")]
+    public class DescontoEmFaturaPadrao : Domain.entity.BasicEntity
+    {
+        private int _id;
+        private byte[] _timeStamp;
+
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)]
+        public override int Id { get => _id; set { if (_id != value) { _id = value; OnPropertyChanged(ID_PROPERTY_ENTITY); } } }
+
+        [Column(IsVersion = true)]
+        public override byte[] TimeStamp { get => _timeStamp; set { if (!Equals(_timeStamp, value)) { _timeStamp = value; OnPropertyChanged(TIMESTAMP_PROPERTY_ENTITY); } } }
+
+        [Column] public int IdContaContabil { get; set; }
+        [Column] public int IdFaturaPadrao { get; set; }
+        [Column] public decimal Percentagem { get; set; }
+        [Column] public decimal Valor { get; set; }
+
+        public string ClassificacaoDaContaContabil { get; set; }
+        public int CodigoReduzidoDaContaContabil { get; set; }
+        public string NomeDaContaContabil { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Domain.entity
+{
+    public class ParametroDeClassificacaoDeGraos
+    {
+    }
+}

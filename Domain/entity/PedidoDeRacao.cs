@@ -1,0 +1,26 @@
+using System;
+using System.Data.Linq.Mapping;
+
+namespace Domain.entity
+{
+    /// <summary>LINQ to SQL mapping of the table PedidoDeRacao; the properties without [Column] are filled by the DAOs from joined tables.</summary>
+    [Table(Name = "PedidoDeRacao")]
+    public class PedidoDeRacao : Domain.entity.BasicEntity
+    {
+        private int _id;
+        private byte[] _timeStamp;
+
+        [Column(IsPrimaryKey = true, IsDbGenerated = true)]
+        public override int Id { get => _id; set { if (_id != value) { _id = value; OnPropertyChanged(ID_PROPERTY_ENTITY); } } }
+
+        [Column(IsVersion = true)]
+        public override byte[] TimeStamp { get => _timeStamp; set { if (!Equals(_timeStamp, value)) { _timeStamp = value; OnPropertyChanged(TIMESTAMP_PROPERTY_ENTITY); } } }
+
+        [Column] public DateTime? DataDeCancelamento { get; set; }
+        [Column] public int IdGranja { get; set; }
+        [Column] public DateTime DataDoPedido { get; set; }
+
+        public System.ComponentModel.BindingList<ItemDePedidoDeRacao> Itens { get; set; }
+        public string NomeDaGranja { get; set; }
+    }
+}

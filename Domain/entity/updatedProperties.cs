@@ -1,0 +1,18 @@
+namespace Domain.entity
+{
+    /// <summary>Where an entity records the properties it changed: each one added is notified as changed.</summary>
+    public class updatedProperties
+    {
+        private readonly BasicEntity entity;
+
+        public updatedProperties(BasicEntity entity)
+        {
+            this.entity = entity;
+        }
+
+        public void Add(string propertyName)
+        {
+            entity.RaisePropertyChanged(propertyName);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Domain.interfaces
+{
+    public interface IJustificativaDeDiferencaDePesagemRepository
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using System;
+using Domain.Estoques;
+using DataTransfer.DTO;
+namespace Domain.interfaces
+{
+    public interface ISaldoDeEstoqueRepository
+    {
+            List<SaldoDeEstoqueBO> ListaSaldos(List<LocalItemLoteDTO> locaisItensLotes, DateTime data);
+}
+}

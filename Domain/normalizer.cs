@@ -1,0 +1,7 @@
+namespace Domain
+{
+    public static class normalizer
+    {
+        public const string FilaDeFaturamentoNormalizer = "FilaDeFaturamentoNormalizer";
+    }
+}

@@ -1,0 +1,6 @@
+namespace Domain.view
+{
+    public class ViewIngredienteDePedido
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace MobileDataTransfer.DTO
+{
+    public class AnosAgricolasMDTO
+    {
+    }
+}

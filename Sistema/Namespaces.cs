@@ -1,0 +1,2 @@
+// Namespaces that the first commit's files import and that hold none of the types written so far.
+namespace Sistema.Properties { }

@@ -1,0 +1,77 @@
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using BackEnd;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace Tests.Core
+{
+    /// <summary>The start's own server: login, a reader and a repository called over HTTP, and the refusals.</summary>
+    [Collection("Database")]
+    public class ServidorTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ServidorTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void LoginEChamadasPorHttp()
+        {
+            var servidor = new Servidor(18081);
+            var thread = new Thread(servidor.Executa) { IsBackground = true };
+            thread.Start();
+            try
+            {
+                using (var http = new HttpClient())
+                {
+                    (HttpStatusCode, JToken) post(string caminho, string corpo, string sessao = null)
+                    {
+                        var pedido = new HttpRequestMessage(HttpMethod.Post, servidor.Endereco + caminho) { Content = new StringContent(corpo, Encoding.UTF8, "application/json") };
+                        if (sessao != null) pedido.Headers.Add("Session", sessao);
+                        var resposta = http.SendAsync(pedido).Result;
+                        return (resposta.StatusCode, JToken.Parse(resposta.Content.ReadAsStringAsync().Result));
+                    }
+
+                    var (status, erro) = post("login", $"{{\"Banco\":\"{DatabaseFixture.Banco}\",\"Nome\":\"admin\",\"Senha\":\"errada\"}}");
+                    Assert.Equal(HttpStatusCode.Unauthorized, status);
+                    Assert.Equal("Usuário ou senha inválidos!", (string)erro);
+
+                    (status, erro) = post("login", "{\"Banco\":\"OUTRO\",\"Nome\":\"admin\",\"Senha\":\"admin\"}");
+                    Assert.Equal(HttpStatusCode.Unauthorized, status);
+
+                    var (ok, sessao) = post("login", $"{{\"Banco\":\"{DatabaseFixture.Banco}\",\"Nome\":\"admin\",\"Senha\":\"admin\"}}");
+                    Assert.Equal(HttpStatusCode.OK, ok);
+
+                    var (s1, usuarios) = post("UsuarioRepository/ListaUsuarios", "[]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s1);
+                    Assert.Contains(usuarios, u => (string)u["Nome"] == "admin");
+
+                    var (s2, usuario) = post("UsuarioRepository/Consulta", "[\"ADMIN\"]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s2);
+                    Assert.Equal("admin", (string)usuario["Nome"]);
+
+                    var (s3, fornecedores) = post("ClienteFornecedorReader/ListaFornecedores", "[]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s3);
+                    Assert.Empty(fornecedores);
+
+                    var (s4, falha) = post("UsuarioRepository/ExcluiUsuario", "[999999]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.InternalServerError, s4);
+                    Assert.Equal("Usuário não encontrado!", (string)falha);
+
+                    var (s5, negado) = post("UsuarioRepository/ListaUsuarios", "[]");
+                    Assert.Equal(HttpStatusCode.Unauthorized, s5);
+                    Assert.Equal("Acesso negado. Token inválido!", (string)negado);
+                }
+            }
+            finally
+            {
+                servidor.Para();
+            }
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Repository;
+using DataTransfer.DTO;
+using Domain;
+using Domain.ControleAgricola;
+using Domain.Vendas;
+using Xunit;
+
+namespace Tests.RepositoriesAE
+{
+    /// <summary>Repositories A to E: what they save comes back through them, with the keys the database gives.</summary>
+    [Collection("Database")]
+    public class RepositoriesAETests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public RepositoriesAETests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void ContratoDeVendaDeGraosTrazAsEntregasSalvas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var contrato = new ContratoDeVendaDeGraosBO { Numero = "CV-1", DataDoContrato = new DateTime(2024, 2, 1), IdCliente = 1, IdEmpresa = 1, IdItemDeEstoque = 1, IdAnoAgricola = 1, IdUnidadeDeNegocio = 1 };
+                contrato.Entregas.Add(new ContratoDeVendaDeGraosBO.Entrega { DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), Quantidade = 500 });
+                new ContratoDeVendaDeGraosRepository().Salva(contrato);
+                w.Db.SubmitChanges();
+
+                var entrega = new ContratoDeVendaDeGraosRepository().Consulta(contrato.Id).Entregas.Single();
+                Assert.Equal(500, entrega.Quantidade);
+                Assert.Equal(contrato.Id, entrega.IdContratoDeVenda);
+            }
+        }
+
+        [Fact]
+        public void BudgetGravaAsVerbasComValorEOsVinculosAsEmpresas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var budget = new BudgetBO { IdAnoAgricola = 1, Titulo = "Safra" };
+                budget.IdsEmpresas.Add(5);
+                budget.VerbasAnaliticas.Add(new BudgetBO.Verba { IdConta = 10, Valor03 = 250 });
+                budget.VerbasAnaliticas.Add(new BudgetBO.Verba { IdConta = 11 });
+                new BudgetRepository().SalvaBudget(budget);
+                w.Db.SubmitChanges();
+
+                Assert.Equal(1, budget.Versao);
+                var verbas = w.Db.GetTable<VerbaDeBudgetEntity>().Where(v => v.IdBudget == budget.Id).ToList();
+                Assert.Equal(new[] { 10 }, verbas.Select(v => v.IdConta));
+                Assert.Equal(new[] { 5 }, w.Db.GetTable<RelacaoBudgetEmpresaEntity>().Where(r => r.IdBudget == budget.Id).Select(r => r.IdEmpresa));
+            }
+        }
+
+        [Fact]
+        public void CulturaSalvaEConsultada()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cultura = new CulturaBO { Nome = "Soja ZZ", Ativo = true, IdUnidadeDeMedida = 1, PesoEspecifico = 60 };
+                new CulturaRepository().Salva(cultura);
+                w.Db.SubmitChanges();
+                Assert.Equal("Soja ZZ", new CulturaRepository().Consulta(cultura.Id).Nome);
+            }
+        }
+
+        [Fact]
+        public void AjustesDeCompetenciaDoLancamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                var repositorio = new AjusteDeCompetenciaRepository();
+                repositorio.SalvaAjuste(new AjusteDeCompetenciaDTO { IdEmpresa = 1, IdContaContabil = 2, IdLancamento = 77, Valor = 10.5m, DataDeReferenciaOriginal = new DateTime(2024, 1, 31), DataDeReferenciaAjustada = new DateTime(2024, 2, 29) });
+                repositorio.SalvaAjuste(new AjusteDeCompetenciaDTO { IdEmpresa = 1, IdContaContabil = 2, IdLancamento = 78, Valor = 1, DataDeReferenciaOriginal = new DateTime(2024, 1, 31), DataDeReferenciaAjustada = new DateTime(2024, 2, 29) });
+                var ajuste = repositorio.ListaAjustesDoLancamento(77).Single();
+                Assert.Equal(10.5m, ajuste.Valor);
+                Assert.Equal(new DateTime(2024, 2, 29), ajuste.DataDeReferenciaAjustada);
+            }
+        }
+
+        [Fact]
+        public void BalancaComSeusUsuariosAutorizados()
+        {
+            using (var w = new Work(fixture))
+            {
+                var balanca = new BalancaDTO { Nome = "Balança ZZ", Prefixo = "ZZ", IdEmpresa = 1, Ativa = true, Comunicacao = "TCP", CoeficienteDeCorrecao = 1 };
+                balanca.IdsUsuariosAutorizados.Add(w.Db.IdUsuario);
+                new BalancaRepository().SalvaBalanca(balanca);
+                var lida = new BalancaRepository().ConsultaBalanca(balanca.Id);
+                Assert.Equal("ZZ", lida.Prefixo);
+                Assert.Equal(new[] { w.Db.IdUsuario }, lida.IdsUsuariosAutorizados);
+            }
+        }
+
+        [Fact]
+        public void EquivalenciasDoDominio()
+        {
+            using (var w = new Work(fixture))
+            {
+                var dto = new EquivalenciasDTO { Dominio = "ZZ" };
+                dto.Equivalencias.Add(new EquivalenciasDTO.Equivalencia { Variavel = "UF", ValorOriginal = "Paraná", ValorEquivalente = "PR" });
+                new EquivalenciaRepository().SalvaEquivalencias(dto);
+                var lidas = new EquivalenciaRepository().ListaEquivalencias("ZZ").Equivalencias;
+                Assert.Equal("PR", lidas.Single().ValorEquivalente);
+            }
+        }
+
+        [Fact]
+        public void ContratoDeServicosComParcelaFaturadaNaoSeExclui()
+        {
+            using (new Work(fixture))
+            {
+                var contrato = new ContratoDeServicosDTO { Id = 1 };
+                contrato.ItensExcluidos.Add(new ContratoDeServicosDTO.Item { Id = 2, Parcelas = new List<ContratoDeServicosDTO.Parcela> { new ContratoDeServicosDTO.Parcela { Situacao = "Faturado" } } });
+                var erro = Assert.Throws<Exception>(() => new ContratoDeServicosRepository().Exclui(contrato));
+                Assert.Contains("parcelas faturadas", erro.Message);
+            }
+        }
+    }
+}
