@@ -10,15 +10,18 @@ namespace DataAccess
 
         public class Detalhe
         {
+            public decimal? CustoMedio { get; set; }
             public string Historico { get; set; }
             public bool IsSaldoFinal { get; set; }
             public bool IsSaldoInicial { get; set; }
-            public int QuantidadeEntrada { get; set; }
-            public int QuantidadeSaida { get; set; }
-            public int QuantidadeSaldo { get; set; }
-            public int ValorEntrada { get; set; }
-            public int ValorSaida { get; set; }
-            public int ValorSaldo { get; set; }
+            /// <summary>The stock movement (attached entity) the line shows; null on the opening and total lines.</summary>
+            public Domain.entity.MovimentoDeEstoque Movimento { get; set; }
+            public decimal? QuantidadeEntrada { get; set; }
+            public decimal? QuantidadeSaida { get; set; }
+            public decimal? QuantidadeSaldo { get; set; }
+            public decimal? ValorEntrada { get; set; }
+            public decimal? ValorSaida { get; set; }
+            public decimal? ValorSaldo { get; set; }
         }
 
         public class ItemDeEstoqueClass

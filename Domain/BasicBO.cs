@@ -9,6 +9,10 @@ namespace Domain
 
         public byte[] TimeStamp { get; set; }
 
+        /// <summary>The repositories this object reads its related records through (set by the readers and by Repositorio.Associa).</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+
         /// <summary>Raised when the key or row version comes back from the entity (and by the items' foreign keys), so that
         /// the entities listening through BOChanged take the new values before they are written.</summary>
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,6 +1,6 @@
 namespace Domain
 {
-    public class PagamentoDeTituloRepository1
+    public class PagamentoDeTituloRepository1 : IPagamentoDeTituloRepository1
     {
     }
 }

@@ -13,7 +13,8 @@ namespace Tests
     /// </summary>
     public class DatabaseFixture
     {
-        public const string Banco = "TESTE";
+        /// <summary>The tests' database: TESTE, or the one TEST_DB names (so that several runs can share the stand-in).</summary>
+        public static readonly string Banco = (Environment.GetEnvironmentVariable("TEST_DB") ?? "TESTE").ToUpper();
         public const string Usuario = "admin";
 
         public DatabaseFixture()

@@ -1746,6 +1746,13 @@ CREATE TABLE [ExportacaoDeDados] (
     PRIMARY KEY ([Id])
 )
 GO
+CREATE TABLE [ExportacaoDeNotasFiscaisDeServicos] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [IdEmpresa] INT NOT NULL DEFAULT 0,
+    PRIMARY KEY ([Id])
+)
+GO
 CREATE TABLE [ExportacaoEFD] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -1889,6 +1896,20 @@ CREATE TABLE [FichaDeAplicacaoDeInsumos] (
     [DataDaAplicacao] DATETIME NOT NULL,
     [NomeDoAutor] NVARCHAR(MAX) NULL,
     [DataAtualizacao] DATETIME NULL,
+    PRIMARY KEY ([Id])
+)
+GO
+CREATE TABLE [FiltroDeFluxoDeCaixa] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [ConsiderarContasAPagarVencidas] BIT NOT NULL DEFAULT 0,
+    [ConsiderarContasAReceberVencidas] BIT NOT NULL DEFAULT 0,
+    [ConsiderarOrdensDeCompra] BIT NOT NULL DEFAULT 0,
+    [ConsiderarServicosAFaturar] BIT NOT NULL DEFAULT 0,
+    [CriterioVencimento] INT NOT NULL DEFAULT 0,
+    [DataAlteracao] DATETIME NOT NULL,
+    [IdUsuario] INT NOT NULL DEFAULT 0,
+    [Nome] NVARCHAR(MAX) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -2101,6 +2122,20 @@ CREATE TABLE [InsumoDePesagemVacinacao] (
     PRIMARY KEY ([Id])
 )
 GO
+CREATE TABLE [IntegracaoDeNotaFiscalDeFornecedor] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [Data] DATETIME NOT NULL,
+    [DataVencimento] DATETIME NULL,
+    [IdNotaFiscal] INT NOT NULL DEFAULT 0,
+    [IdObjeto] INT NOT NULL DEFAULT 0,
+    [TipoDeIntegracao] NVARCHAR(MAX) NULL,
+    [UidFatura] UNIQUEIDENTIFIER NOT NULL,
+    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [ValorDoObjeto] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([Id])
+)
+GO
 CREATE TABLE [InutilizacaoDeNFes] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -2262,6 +2297,15 @@ CREATE TABLE [ItemDeFatura] (
     [ValorBruto] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDaBaseDeCalculoDasRetencoes] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([Id])
+)
+GO
+CREATE TABLE [ItemDeFiltroDeFluxoDeCaixa] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [Classe] NVARCHAR(MAX) NULL,
+    [IdFiltro] INT NOT NULL DEFAULT 0,
+    [IdObjeto] INT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
 GO
@@ -2634,6 +2678,9 @@ CREATE TABLE [ItemDeTributoSobreFolha] (
     [IdTributoSobreFolha] INT NOT NULL DEFAULT 0,
     [IdReceitaESocial] INT NOT NULL DEFAULT 0,
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [Codigo] NVARCHAR(MAX) NULL,
+    [TipoItemTributoSobreFolha] NVARCHAR(MAX) NULL,
+    [DescontarDosVencimentos] BIT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
 GO
@@ -3623,7 +3670,8 @@ CREATE TABLE [PagamentoDeTitulo] (
     [FormaPagamento] NVARCHAR(MAX) NULL,
     [IdContaAPagar] INT NOT NULL DEFAULT 0,
     [IdContaCorrente] INT NULL,
-    [IdMovimentacaoFinanceira] INT NOT NULL DEFAULT 0,
+    [IdAdiantamento] INT NULL,
+    [IdMovimentacaoFinanceira] INT NULL,
     [IdNotificacao] INT NULL,
     [NumeroCheque] NVARCHAR(MAX) NULL,
     [NumeroComprovante] NVARCHAR(MAX) NULL,
@@ -3635,6 +3683,15 @@ CREATE TABLE [PagamentoDeTitulo] (
     [ValorDosJuros] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([Id])
+)
+GO
+CREATE TABLE [ParametroDeClassificacaoDeGraos] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [Desconto] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [IdVariavel] INT NOT NULL DEFAULT 0,
+    [Tolerancia] DECIMAL(29,10) NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4345,6 +4402,21 @@ CREATE TABLE [TipoDeOcorrenciaDeCobranca] (
     [CodigoDaOcorrencia] NVARCHAR(MAX) NULL,
     [Descricao] NVARCHAR(MAX) NULL,
     [Significado] NVARCHAR(MAX) NULL,
+    PRIMARY KEY ([Id])
+)
+GO
+CREATE TABLE [TransacaoRealizada] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [DataEHora] DATETIME NOT NULL,
+    [Descricao] NVARCHAR(MAX) NULL,
+    [Duracao] INT NOT NULL DEFAULT 0,
+    [IdOrigem] INT NULL,
+    [Ip] NVARCHAR(MAX) NULL,
+    [NomeDoComputador] NVARCHAR(MAX) NULL,
+    [NomeDoUsuario] NVARCHAR(MAX) NULL,
+    [Tela] NVARCHAR(MAX) NULL,
+    [Transacao] NVARCHAR(MAX) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -5078,6 +5150,18 @@ CREATE TABLE [View_DescontoEmFolhaDePagamento] (
     [NomeDaContaContabil] NVARCHAR(MAX) NULL
 )
 GO
+CREATE TABLE [view_descontoPorCarga] (
+    [IdRomaneio] INT NOT NULL,
+    [NumeroDoRomaneio] NVARCHAR(MAX) NULL,
+    [DataDaSaida] DATETIME NOT NULL,
+    [IdEmpresa] INT NULL,
+    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
+    [IdCultura] INT NOT NULL DEFAULT 0,
+    [PesoLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [PesoDosDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([IdRomaneio])
+)
+GO
 CREATE TABLE [view_desembolsoProjetado] (
     [DataFluxoDeCaixa] DATETIME NOT NULL,
     [IdContaAPagar] INT NOT NULL DEFAULT 0,
@@ -5342,6 +5426,16 @@ CREATE TABLE [view_ingredienteDeBatelada] (
     [QuantidadeDeIngredienteUtilizada] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
+CREATE TABLE [view_ingredienteDePedido] (
+    [IdPedido] INT NOT NULL,
+    [IdIngrediente] INT NOT NULL,
+    [NumeroDoPedido] NVARCHAR(MAX) NULL,
+    [DataDeEmissaoDoPedido] DATETIME NOT NULL,
+    [NomeDoIngrediente] NVARCHAR(MAX) NULL,
+    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([IdPedido], [IdIngrediente])
+)
+GO
 CREATE TABLE [view_ingressoProjetado] (
     [DataFluxoDeCaixa] DATETIME NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
@@ -5352,6 +5446,23 @@ CREATE TABLE [view_ingressoProjetado] (
     [SaldoAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDaPartida] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDoLancamento] DECIMAL(29,10) NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE [view_insumoUtilizadoPorLavoura] (
+    [IdLavoura] INT NOT NULL,
+    [IdItemDeEstoque] INT NOT NULL,
+    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
+    [Safra] NVARCHAR(MAX) NULL,
+    [IdFazenda] INT NOT NULL DEFAULT 0,
+    [NomeDaFazenda] NVARCHAR(MAX) NULL,
+    [CodigoDoTalhao] NVARCHAR(MAX) NULL,
+    [NomeDoItemDeEstoque] NVARCHAR(MAX) NULL,
+    [Area] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [QuantidadePlanejada] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [ValorPlanejado] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [QuantidadeUtilizada] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [ValorUtilizado] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    PRIMARY KEY ([IdLavoura], [IdItemDeEstoque])
 )
 GO
 CREATE TABLE [view_integracaoConsolidadaDeNotaFiscalDeFornecedor] (

@@ -13,9 +13,10 @@ namespace DataAccess.DAO
                 .OrderBy(granja => granja.Nome).ToList();
         }
 
+        /// <summary>The farm of that id (a new one when there is none); Cast keeps LINQ to SQL off its identity-cache lookup, which can't map the key declared on BasicEntity.</summary>
         private Granja get(int idGranja)
         {
-            return db.GetTable<Granja>().FirstOrDefault(granja => granja.Id == idGranja) ?? new Granja();
+            return db.GetTable<Granja>().Cast<Granja>().FirstOrDefault(granja => granja.Id == idGranja) ?? new Granja();
         }
     }
 }

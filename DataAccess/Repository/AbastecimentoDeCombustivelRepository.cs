@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class AbastecimentoDeCombustivelRepository
+    public class AbastecimentoDeCombustivelRepository : IAbastecimentoDeCombustivelRepository
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class BoletoBancarioRepository
+    public class BoletoBancarioRepository : IBoletoBancarioRepository
     {
     }
 }

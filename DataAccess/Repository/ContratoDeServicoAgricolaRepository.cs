@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class ContratoDeServicoAgricolaRepository
+    public class ContratoDeServicoAgricolaRepository : IContratoDeServicoAgricolaRepository
     {
     }
 }

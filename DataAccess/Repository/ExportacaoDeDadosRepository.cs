@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class ExportacaoDeDadosRepository
+    public class ExportacaoDeDadosRepository : IExportacaoDeDadosRepository
     {
     }
 }

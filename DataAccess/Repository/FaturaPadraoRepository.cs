@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class FaturaPadraoRepository
+    public class FaturaPadraoRepository : IFaturaPadraoRepository
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class FazendaRepository
+    public class FazendaRepository : IFazendaRepository
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class FormulaDeRacaoRepository
+    public class FormulaDeRacaoRepository : IFormulaDeRacaoRepository
     {
     }
 }

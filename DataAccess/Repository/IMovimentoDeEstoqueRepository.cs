@@ -8,5 +8,6 @@ namespace DataAccess.Repository
             List<MovimentoDeEstoqueBO> ListaMovimentos(string origem, int idOrigem);
         List<MovimentoDeEstoqueBO> ListaMovimentos(string origem, IEnumerable<int> idsOrigens);
         List<MovimentoDeEstoqueBO> ListaMovimentos(int idLocal, List<int> idsItens, DateTime dataInicial, DateTime dataFinal);
+        void SalvaMovimentos(IEnumerable<MovimentoDeEstoqueBO> movimentos);
 }
 }

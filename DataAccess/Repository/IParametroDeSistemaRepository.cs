@@ -22,6 +22,8 @@ namespace DataAccess.Repository
 
         bool ValorDeParametroAsBool(string nome);
 
+        System.DateTime? ValorDeParametroAsNullableDateTime(string nome);
+
         List<int> ValorDeParametroAsIntList(string nome);
 
         List<ParametroDeSistemaBO> ListaParametros();

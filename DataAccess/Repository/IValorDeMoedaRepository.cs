@@ -7,5 +7,6 @@ namespace DataAccess.Repository
             ValorDeMoedaBO ConsultaValorMaisRecenteUsandoPool();
         ValorDeMoedaBO ConsultaValorUsandoPool(DateTime data, int diasDeTolerancia);
         void CriaPool(int idMoeda, DateTime dataInicial, DateTime dataFinal);
+        ValorDeMoedaBO ConsultaValor(int idMoeda, DateTime data);
 }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class ImportacaoDeDadosRepository
+    public class ImportacaoDeDadosRepository : IImportacaoDeDadosRepository
     {
     }
 }

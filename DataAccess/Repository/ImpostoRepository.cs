@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class ImpostoRepository
+    public class ImpostoRepository : IImpostoRepository
     {
     }
 }

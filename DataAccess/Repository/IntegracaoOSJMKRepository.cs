@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class IntegracaoOSJMKRepository
+    public class IntegracaoOSJMKRepository : IIntegracaoOSJMKRepository
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class OrdemDeCompraRepository
+    public class OrdemDeCompraRepository : IOrdemDeCompraRepository
     {
     }
 }

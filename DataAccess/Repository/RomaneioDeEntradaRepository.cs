@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class RomaneioDeEntradaRepository
+    public class RomaneioDeEntradaRepository : IRomaneioDeEntradaRepository
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class RomaneioRepository
+    public class RomaneioRepository : IRomaneioRepository
     {
     }
 }

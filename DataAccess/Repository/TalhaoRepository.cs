@@ -1,6 +1,6 @@
 namespace DataAccess.Repository
 {
-    public class TalhaoRepository
+    public class TalhaoRepository : ITalhaoRepository
     {
     }
 }

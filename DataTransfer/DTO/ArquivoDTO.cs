@@ -10,6 +10,7 @@ namespace DataTransfer.DTO
         public int? IdOrigem { get; set; }
         public int? IdPasta { get; set; }
         public int IdTipoDeDocumento { get; set; }
+        public string NomeTipoDeDocumento { get; set; }
         public int IdUsuario { get; set; }
         public string Nome { get; set; }
         public string NomeUsuario { get; set; }

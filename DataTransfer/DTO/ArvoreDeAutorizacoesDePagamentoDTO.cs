@@ -7,6 +7,11 @@ namespace DataTransfer.DTO
         public class Node
         {
             public int Id { get; set; }
+            public System.Collections.Generic.List<Node> Nodes { get; set; } = new System.Collections.Generic.List<Node>();
+
+            public Node() { }
+
+            public Node(int id) { Id = id; }
         }
     }
 }

@@ -19,6 +19,12 @@ namespace DataTransfer.DTO
 
         public class CfopCorrespondente
         {
+            public int Id { get; set; }
+            public string Atividade { get; set; }
+            public string Procedencia { get; set; }
+            public bool GeraCreditoIcms { get; set; }
+            public bool GeraCreditoIcmsSt { get; set; }
+            public bool GeraCreditoIpi { get; set; }
         }
     }
 }

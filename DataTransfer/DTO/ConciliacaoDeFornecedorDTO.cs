@@ -2,10 +2,10 @@ namespace DataTransfer.DTO
 {
     public class ConciliacaoDeFornecedorDTO
     {
-        public int Baixas { get; set; }
-        public int ContasAPagar { get; set; }
+        public decimal Baixas { get; set; }
+        public decimal ContasAPagar { get; set; }
         public int IdFornecedor { get; set; }
-        public int Pagamentos { get; set; }
-        public int Provisoes { get; set; }
+        public decimal Pagamentos { get; set; }
+        public decimal Provisoes { get; set; }
     }
 }

@@ -7,6 +7,9 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public int? IdContaAPagar { get; set; }
         public int IdContrato { get; set; }
+        public int? IdOrigem { get; set; }
+        public string Origem { get; set; }
+        public string NumeroDocumento { get; set; }
         public decimal ValorAcrescimosEDescontos { get; set; }
         public decimal ValorPrincipal { get; set; }
         public decimal ValorPrincipalPago { get; set; }

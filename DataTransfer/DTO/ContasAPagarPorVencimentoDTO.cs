@@ -2,6 +2,16 @@ namespace DataTransfer.DTO
 {
     public class ContasAPagarPorVencimentoDTO
     {
-        public System.ComponentModel.BindingList<DataTransfer.DTO.Item> Details { get; set; }
+        public System.ComponentModel.BindingList<Item> Details { get; set; }
+    
+        public class Item
+        {
+            public string Caption { get; set; }
+            public bool IsGroupSummary { get; set; }
+            public bool IsSummary { get; set; }
+            public bool IsCollapsed { get; set; }
+            public System.DateTime? DataVencimento { get; set; }
+            public decimal Valor { get; set; }
+        }
     }
 }

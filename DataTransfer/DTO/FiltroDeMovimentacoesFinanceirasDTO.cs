@@ -4,5 +4,6 @@ namespace DataTransfer.DTO
     {
         public bool AgruparPorConciliacao { get; set; }
         public int IdConta { get; set; }
+        public PeriodoDTO Periodo { get; set; }
     }
 }

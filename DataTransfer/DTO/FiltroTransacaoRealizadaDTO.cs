@@ -9,5 +9,8 @@ namespace DataTransfer.DTO
         public string NomeUsuario { get; set; }
         public string Tela { get; set; }
         public string Transacao { get; set; }
+        public System.Collections.Generic.List<string> Usuarios { get; set; } = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<string> Telas { get; set; } = new System.Collections.Generic.List<string>();
+        public System.Collections.Generic.List<string> Transacoes { get; set; } = new System.Collections.Generic.List<string>();
     }
 }

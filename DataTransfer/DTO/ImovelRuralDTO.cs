@@ -2,6 +2,22 @@ namespace DataTransfer.DTO
 {
     public class ImovelRuralDTO
     {
+        public int Id { get; set; }
+        public string Matricula { get; set; }
+        public string Nirf { get; set; }
+        public string Caepf { get; set; }
+        public int? IdInscricaoEstadual { get; set; }
+        public bool IsImovelPrincipalDaInscricao { get; set; }
+        public bool IsHabilitadoParaLancamentos { get; set; }
+        public string Nome { get; set; }
+        public string Endereco { get; set; }
+        public string Numero { get; set; }
+        public string Complemento { get; set; }
+        public string Bairro { get; set; }
+        public int IdMunicipio { get; set; }
+        public string Cep { get; set; }
+        public System.Collections.Generic.List<Contraparte> Contrapartes { get; set; }
+        public System.Collections.Generic.List<Exploracao> Exploracoes { get; set; }
 
         public class Contraparte
         {

@@ -2,5 +2,6 @@ namespace DataTransfer.DTO
 {
     public class LancamentoBancarioDTO
     {
+        public System.DateTime Data { get; set; }
     }
 }

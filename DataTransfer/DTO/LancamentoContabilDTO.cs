@@ -19,6 +19,9 @@ namespace DataTransfer.DTO
         public byte[] TimeStamp { get; set; }
         public decimal Valor { get; set; }
 
+        /// <summary>The entry's credit lines.</summary>
+        public System.Collections.Generic.IEnumerable<Partida> Creditos => System.Linq.Enumerable.Where(Partidas ?? new System.ComponentModel.BindingList<Partida>(), p => p.ValorCredito != null);
+
         public class Partida
         {
             public int CodigoReduzidoDaContaContabil { get; set; }

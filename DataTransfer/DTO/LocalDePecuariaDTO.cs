@@ -2,5 +2,14 @@ namespace DataTransfer.DTO
 {
     public class LocalDePecuariaDTO
     {
+        public bool Ativo { get; set; }
+        public int? Capacidade { get; set; }
+        public int Id { get; set; }
+        public int IdEmpresa { get; set; }
+        public int? IdItemDeEstoque { get; set; }
+        public int? IdUnidadeDeMedidaDaCapacidade { get; set; }
+        public int? IdUnidadeDeNegocio { get; set; }
+        public string Nome { get; set; }
+        public byte[] TimeStamp { get; set; }
     }
 }

@@ -9,6 +9,11 @@ namespace DataTransfer.DTO
             public System.DateTime Data { get; set; }
             public System.DateTime DataVencimento { get; set; }
             public string Descricao { get; set; }
+            public int Id { get; set; }
+            public int? IdTransferencia { get; set; }
+            public string NomeFavorecido { get; set; }
+            public string NumeroDoDocumento { get; set; }
+            public decimal Valor { get; set; }
             public int? IdConciliacaoDeSaldo { get; set; }
             public bool IsConciliacao { get; set; }
             public bool IsSaldo { get; set; }

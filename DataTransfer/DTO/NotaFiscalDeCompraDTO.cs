@@ -6,7 +6,16 @@ namespace DataTransfer.DTO
         public string Contabilizada { get; set; }
         public string DescricaoDaNotaDeDebito { get; set; }
         public int Id { get; set; }
-        public DataTransfer.DTO.ExtendedBindingList<DataTransfer.DTO.Item> Itens { get; set; }
+        public int NumeroNotaFiscal { get; set; }
+        public DataTransfer.DTO.ExtendedBindingList<Item> Itens { get; set; }
         public DataTransfer.DTO.RetencoesDeImpostos Retencoes { get; set; }
+    
+        public class Item
+        {
+            public int Id { get; set; }
+            public int IdNota { get; set; }
+            public int? IdClassificacaoDeProduto { get; set; }
+            public DataTransfer.DTO.ItemDeImobilizadoDTO ItemDeImobilizado { get; set; }
+        }
     }
 }

@@ -7,6 +7,7 @@ namespace DataTransfer.DTO
         public int Id { get; set; }
         public int? IdPasta { get; set; }
         public int IdTipoDeDocumento { get; set; }
+        public string NomeTipoDeDocumento { get; set; }
         public string Nome { get; set; }
         public byte[] TimeStamp { get; set; }
     }

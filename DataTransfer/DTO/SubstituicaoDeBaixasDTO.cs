@@ -10,7 +10,7 @@ namespace DataTransfer.DTO
             public decimal ValorPago { get; set; }
             public int? IdContaCorrente { get; set; }
             public System.DateTime DataPagamento { get; set; }
-            public int IdMovimentacaoFinanceira { get; set; }
+            public int? IdMovimentacaoFinanceira { get; set; }
             public int IdContaAPagar { get; set; }
         }
 

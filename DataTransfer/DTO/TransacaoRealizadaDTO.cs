@@ -11,7 +11,7 @@ namespace DataTransfer.DTO
         public string NomeDoComputador { get; set; }
         public string NomeDoUsuario { get; set; }
 
-        public int IdOrigem { get; set; }
+        public int? IdOrigem { get; set; }
         public string Tela { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace Domain.Compras
         public int Id { get; set; }
         public int IdNotaFiscal { get; set; }
         public int IdObjeto { get; set; }
+        public decimal Valor { get; set; }
         public byte[] TimeStamp { get; set; }
         public string TipoDeIntegracao { get; set; }
     }

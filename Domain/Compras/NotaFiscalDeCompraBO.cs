@@ -1,9 +1,11 @@
+using System.Linq;
+
 namespace Domain.Compras
 {
     public class NotaFiscalDeCompraBO : Domain.BasicBO
     {
         public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada> NotasReferenciadas { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada>();
-        public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao> Retencoes { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao>();
+        public RetencoesDaNota Retencoes { get; set; } = new RetencoesDaNota();
         public System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Item>();
         public string ChaveDeAcesso { get; set; }
         public string CodigoDocumentoFiscalIcms { get; set; }
@@ -25,8 +27,8 @@ namespace Domain.Compras
         public string NaturezaDaOperacao { get; set; }
         public int NumeroNotaFiscal { get; set; }
         public string Observacao { get; set; }
-        public bool PossuiVinculoComOrdensDeCompraEmMoedaEstrangeira { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
+        /// <summary>Whether any item comes from a purchase order priced in a foreign currency.</summary>
+        public bool PossuiVinculoComOrdensDeCompraEmMoedaEstrangeira => Itens != null && System.Linq.Enumerable.Any(Itens, i => i.IdMoedaDaOrdemDeCompra.HasValue);
         public string SerieNotaFiscal { get; set; }
         public string SiglaDoEstadoDeDestino { get; set; }
         public string SiglaDoEstadoDeOrigem { get; set; }
@@ -50,6 +52,7 @@ namespace Domain.Compras
             public int? CfopEntrada { get; set; }
             public int? CfopSaida { get; set; }
             public string CodigoDeFrota { get; set; }
+            public string CodigoDoProduto { get; set; }
             public string CstCofins { get; set; }
             public string CstIcmsDestino { get; set; }
             public string CstIcmsOrigem { get; set; }
@@ -102,6 +105,7 @@ namespace Domain.Compras
             public decimal ValorIcmsSt { get; set; }
             public decimal ValorIpi { get; set; }
             public decimal ValorLiquido { get; set; }
+            public decimal ValorLiquidoEmMoedaEstrangeira { get; set; }
             public decimal ValorNaoReembolsavel { get; set; }
             public decimal ValorOutrasDespesas { get; set; }
             public decimal ValorPis { get; set; }
@@ -121,7 +125,16 @@ namespace Domain.Compras
             public byte[] TimeStamp { get; set; }
         }
 
-        public class Retencao
+        /// <summary>The note's tax withholdings: the base, total percentage and total value, and one line per tax.</summary>
+        public class RetencoesDaNota
+        {
+            public System.Collections.Generic.List<Retencao> Itens { get; set; } = new System.Collections.Generic.List<Retencao>();
+            public decimal PercentagemTotal { get; set; }
+            public decimal ValorDaBaseDeCalculo { get; set; }
+            public decimal ValorTotal { get; set; }
+        }
+
+        public class Retencao : Domain.BasicBO
         {
             public int Id { get; set; }
             public int IdNota { get; set; }
@@ -138,7 +151,27 @@ namespace Domain.Compras
     
         public void AdicionaRetencoes(System.Collections.Generic.IEnumerable<Domain.Compras.NotaFiscalDeCompraBO.Retencao> itens)
         {
-            (Retencoes ?? (Retencoes = new System.Collections.Generic.List<Domain.Compras.NotaFiscalDeCompraBO.Retencao>())).AddRange(itens);
+            (Retencoes ?? (Retencoes = new RetencoesDaNota())).Itens.AddRange(itens);
+        }
+
+        public void AdicionaRetencao(Retencao retencao) => AdicionaRetencoes(new[] { retencao });
+
+        public void RemoveRetencoes() => (Retencoes ?? (Retencoes = new RetencoesDaNota())).Itens.Clear();
+
+        public void AdicionaItem(Item item) => AdicionaItens(new[] { item });
+
+        /// <summary>
+        /// Converts each item tied to a foreign-currency purchase order into that currency: its net value divided by the
+        /// currency's selling rate on the latest date up to the note's issue (zero when the currency has no rate yet).
+        /// </summary>
+        public void CalculaValorEmMoedaEstrangeira()
+        {
+            var valores = Repositorio?.ValoresDeMoedas ?? new DataAccess.Repository.ValorDeMoedaRepository();
+            foreach (var item in Itens.Where(i => i.IdMoedaDaOrdemDeCompra.HasValue))
+            {
+                var cotacao = valores.ConsultaValor(item.IdMoedaDaOrdemDeCompra.Value, DataDeEmissao);
+                item.ValorLiquidoEmMoedaEstrangeira = cotacao == null || cotacao.ValorVenda == 0 ? 0 : System.Math.Round(item.ValorLiquido / cotacao.ValorVenda, 2);
+            }
         }
     
         public void AdicionaItens(System.Collections.Generic.IEnumerable<Domain.Compras.NotaFiscalDeCompraBO.Item> itens)

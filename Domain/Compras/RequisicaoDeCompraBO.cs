@@ -16,8 +16,19 @@ namespace Domain.Compras
 
         public class Item : Domain.BasicBO
         {
+            public string Aplicacao { get; set; }
+            public string Destino { get; set; }
             public int Id { get; set; }
+            public int? IdItemDeEstoque { get; set; }
+            public int? IdItemDeImobilizado { get; set; }
             public int IdRequisicaoDeCompra { get; set; }
+            public int? IdUnidadeDeMedida { get; set; }
+            public string NomeDoItem { get; set; }
+            public string Observacoes { get; set; }
+            public string Prioridade { get; set; }
+            public decimal Quantidade { get; set; }
+            public string Referencia { get; set; }
+            public string ReferenciaAlternativa { get; set; }
             public byte[] TimeStamp { get; set; }
         }
     

@@ -14,7 +14,6 @@ namespace Domain.ContabilidadeGerencial
         public int IdOrigem { get; set; }
         public string Nome { get; set; }
         public string Origem { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

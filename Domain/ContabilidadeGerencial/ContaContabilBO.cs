@@ -17,7 +17,6 @@ namespace Domain.ContabilidadeGerencial
         public string GrupoDoDRE { get; set; }
         public int Id { get; set; }
         public string Natureza { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
         public string TipoDeCustoVariavel { get; set; }
     }

@@ -36,7 +36,6 @@ namespace Domain.ContabilidadeGerencial
         public string NumeroCertificadoNFSe { get; set; }
         public string OptanteSimplesNacional { get; set; }
         public string RazaoSocial { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public string Rntrc { get; set; }
         public string SenhaWebServiceNFSe { get; set; }
         public string SerieNFServicos { get; set; }

@@ -16,7 +16,19 @@ namespace Domain.ContabilidadeGerencial
         public byte[] TimeStamp { get; set; }
         public decimal? Valor { get; set; }
 
-        public class Partida
+        private readonly System.Collections.Generic.List<Partida> partidas = new System.Collections.Generic.List<Partida>();
+
+        /// <summary>The entry's debits and credits, in the order they were added.</summary>
+        public System.Collections.Generic.IEnumerable<Partida> Partidas => partidas;
+
+        /// <summary>Adds a debit or credit to the entry, tied to it by IdLancamento.</summary>
+        public void AdicionaPartida(Partida partida)
+        {
+            partida.IdLancamento = Id;
+            partidas.Add(partida);
+        }
+
+        public class Partida : Domain.BasicBO
         {
             public string Historico { get; set; }
             public int Id { get; set; }

@@ -6,7 +6,6 @@ namespace Domain.ContabilidadeGerencial
         public int Id { get; set; }
         public int? IdUnidadeMae { get; set; }
         public string Nome { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

@@ -33,7 +33,6 @@ namespace Domain.Estoques
         public bool PesagemObrigatoria { get; set; }
         public decimal PrecoReferenciaDescontoFrete { get; set; }
         public string ReferenciaAlternativa { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
 
         public class InfoCombustivelBO

@@ -13,7 +13,6 @@ namespace Domain.Estoques
         public int? IdUnidadeDeNegocio { get; set; }
         public string InscricaoEstadual { get; set; }
         public string Nome { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

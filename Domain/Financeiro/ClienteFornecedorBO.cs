@@ -49,7 +49,6 @@ namespace Domain.Financeiro
         public string Telefone1 { get; set; }
         public string Telefone2 { get; set; }
         public byte[] TimeStamp { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public System.Collections.Generic.List<Categoria> Categorias { get; set; } = new System.Collections.Generic.List<Categoria>();
         public System.Collections.Generic.List<ContaCorrente> ContasCorrentes { get; set; } = new System.Collections.Generic.List<ContaCorrente>();
 

@@ -15,7 +15,8 @@ namespace Domain.Financeiro
         public string NumeroCheque { get; set; }
         public int? IdContaCorrente { get; set; }
         public System.DateTime DataPagamento { get; set; }
-        public int IdMovimentacaoFinanceira { get; set; }
+        public int? IdMovimentacaoFinanceira { get; set; }
+        public int? IdAdiantamento { get; set; }
         public string FormaPagamento { get; set; }
         public int IdContaAPagar { get; set; }
         public int Id { get; set; }

@@ -10,7 +10,6 @@ namespace Domain.Pecuaria
         public int Id { get; set; }
         public int IdRaca { get; set; }
         public string Procedencia { get; set; }
-        public Domain.interfaces.IRepositorio Repositorio { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

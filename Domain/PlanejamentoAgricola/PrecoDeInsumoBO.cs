@@ -4,6 +4,9 @@ namespace Domain.PlanejamentoAgricola
     {
         public int Id { get; set; }
         public int IdAnoAgricola { get; set; }
+        public int IdItemDeEstoque { get; set; }
+        public decimal PrecoUnitario { get; set; }
+        public string Safra { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

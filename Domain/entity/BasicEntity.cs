@@ -74,14 +74,19 @@ namespace Domain.entity
             PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
         }
 
+        /// <summary>Without a name, called before a value is set (LINQ to SQL's change tracking). With a name, src's entities
+        /// call it after the value is set (NotaDeDebitoEntity, TipoDeManutencaoEntity, …): it announces the change, so that
+        /// the business objects listening through EntityChanged take the new key.</summary>
         protected void SendPropertyChanging(string propertyName = null)
         {
             OnPropertyChanging(propertyName);
+            if (propertyName != null) OnPropertyChanged(propertyName);
         }
 
         protected void NotifyPropertyChanging(string propertyName)
         {
             OnPropertyChanging(propertyName);
+            OnPropertyChanged(propertyName);
         }
 
         protected void SendPropertyChanged(string propertyName)

@@ -20,7 +20,8 @@ namespace Domain.entity
         [Column] public string FormaPagamento { get; set; }
         [Column] public int IdContaAPagar { get; set; }
         [Column] public int? IdContaCorrente { get; set; }
-        [Column] public int IdMovimentacaoFinanceira { get; set; }
+        [Column] public int? IdAdiantamento { get; set; }
+        [Column] public int? IdMovimentacaoFinanceira { get; set; }
         [Column] public int? IdNotificacao { get; set; }
         [Column] public string NumeroCheque { get; set; }
         [Column] public string NumeroComprovante { get; set; }

@@ -6,6 +6,7 @@ namespace Domain.interfaces
     {
         DataAccess.Repository.IAnimalRepository Animais { get; }
         DataAccess.Repository.IAnoAgricolaRepository AnosAgricolas { get; }
+        DataAccess.Repository.IAutorizacaoDeLancamentoForaDoPrazoRepository AutorizacoesDeLancamentoForaDoPrazo { get; }
         DataAccess.Repository.ICentroDeCustoRepository CentrosDeCustos { get; }
         DataAccess.Repository.IClienteFornecedorRepository ClientesFornecedores { get; }
         DataAccess.Repository.ICoberturaRepository Coberturas { get; }

@@ -9,7 +9,7 @@ using DataAccess.Context;
 
 namespace DataAccess.Repository
 {
-    public class PagamentoDeTituloRepository : RepositoryBase, IPagamentoDeTituloRepository
+    public partial class PagamentoDeTituloRepository : RepositoryBase, IPagamentoDeTituloRepository
     {
         private ILookup<int, PagamentoDeTituloBO> PoolPorMovimentacaoFinanceira
         {

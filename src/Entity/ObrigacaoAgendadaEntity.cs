@@ -13,11 +13,13 @@ namespace DataAccess.Entity
         public override int Id
         {
             get => base.Id;
+            set => base.Id = value;
         }
         [Column(IsVersion = true)]
         public override byte[] TimeStamp
         {
             get => base.TimeStamp;
+            set => base.TimeStamp = value;
         }
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         private int idCliente;

@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using BackEnd;
@@ -22,7 +23,10 @@ namespace Tests.Core
         [Fact]
         public void LoginEChamadasPorHttp()
         {
-            var servidor = new Servidor(18081);
+            var livre = new TcpListener(IPAddress.Loopback, 0);
+            livre.Start();
+            var servidor = new Servidor(((IPEndPoint)livre.LocalEndpoint).Port);
+            livre.Stop();
             var thread = new Thread(servidor.Executa) { IsBackground = true };
             thread.Start();
             try

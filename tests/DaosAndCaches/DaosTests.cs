@@ -83,6 +83,33 @@ namespace Tests.DaosAndCaches
         }
 
         [Fact]
+        public void FaturaPadraoDAO_Consulta_TrazOsDescontos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fatura = w.Seed(new FaturaPadrao { Nome = "Padrão A" });
+                w.Seed(new DescontoEmFaturaPadrao { IdFaturaPadrao = fatura.Id, IdContaContabil = 1, Percentagem = 2m });
+
+                Assert.Single(new FaturaPadraoDAO().Consulta(fatura.Id).Descontos);
+            }
+        }
+
+        [Fact]
+        public void GranjaDAO_SelectAll_SeparaAtivasDeInativas()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new Granja { Nome = "Granja Ativa", Situacao = true });
+                var inativa = w.Seed(new Granja { Nome = "Granja Inativa", Situacao = false });
+
+                Assert.DoesNotContain(GranjaDAO.SelectAll(true, false), g => g.Id == inativa.Id);
+                Assert.Contains(GranjaDAO.SelectAll(false, true), g => g.Id == inativa.Id);
+                Assert.Equal("Granja Inativa", GranjaDAO.Get(inativa.Id).Nome);
+                Assert.Equal(0, GranjaDAO.Get(-1).Id);
+            }
+        }
+
+        [Fact]
         public void PedidoDeRacaoDAO_EItemDePedidoDeRacaoDAO_TrazemGranjaEItens()
         {
             using (var w = new Work(fixture))
@@ -239,6 +266,23 @@ namespace Tests.DaosAndCaches
                 new LogNotificacaoDAO().IncluiLog("envio de avisos");
 
                 Assert.Contains(new LogNotificacaoDAO().Lista(), l => l.Descricao == "envio de avisos");
+            }
+        }
+
+        [Fact]
+        public void TipoDeDocumentoDAO_SalvaConsultaEExclui()
+        {
+            // Salva of an existing type reads it through DAO<T>.Get, which LINQ to SQL can't translate: only the new one is saved here.
+            using (var w = new Work(fixture))
+            {
+                var tipo = new TipoDeDocumento { Tipo = "Recibo de frete" };
+                new TipoDeDocumentoDAO().Salva(tipo);
+
+                Assert.Equal("Recibo de frete", new TipoDeDocumentoDAO().Consulta(tipo.Id).Tipo);
+                Assert.Contains(new TipoDeDocumentoDAO().Lista(), t => t.Id == tipo.Id);
+                new TipoDeDocumentoDAO().Exclui(tipo.Id);
+                Assert.Null(new TipoDeDocumentoDAO().Consulta(tipo.Id));
+                Assert.Throws<Exception>(() => new TipoDeDocumentoDAO().Exclui(-1));
             }
         }
     }

@@ -114,6 +114,32 @@ namespace Tests.ReadersDN
         }
 
         [Fact]
+        public void DesempenhoPorLocalMontaAsEstadiasComPesosDeEntradaESaida()
+        {
+            using (var w = new Work(fixture))
+            {
+                var raca = w.Seed(new RacaAnimalEntity { Nome = "Nelore" });
+                var pasto = w.Seed(new LocalDePecuariaEntity { Nome = "DN Pasto", IdEmpresa = 1, Ativo = true });
+                var animal = w.Seed(new AnimalEntity { Codigo = "A1", IdRaca = raca.Id, Categoria = "Boi", Procedencia = "Compra" });
+                void movimento(DateTime data, TipoDeMovimentoDeRebanhoVO tipo, decimal peso)
+                {
+                    var m = w.Seed(new MovimentoDeRebanhoEntity { Data = data, IdLocal = pasto.Id, IdTipoDeMovimento = tipo.Id, NumeroDocumento = "", UnidadeDoPreco = "", NumeroDaGTA = "" });
+                    w.Seed(new MovimentoDeAnimalEntity { IdMovimento = m.Id, IdAnimal = animal.Id, Peso = peso, FaixaEtaria = "", Observacoes = "" });
+                }
+                movimento(new DateTime(2024, 1, 1), TipoDeMovimentoDeRebanhoVO.Compra, 300m);
+                movimento(new DateTime(2024, 2, 1), TipoDeMovimentoDeRebanhoVO.PesagemDeAnimais, 330m);
+                movimento(new DateTime(2024, 3, 1), TipoDeMovimentoDeRebanhoVO.Venda, 360m);
+
+                var itens = new DesempenhoPorLocalReader().ListaDesempenho(new FiltroDesempenhoPorLocalDTO { IdsLocais = new List<int> { pasto.Id } }).Itens;
+                var estadia = Assert.Single(Assert.Single(itens).Estadias);
+                Assert.Equal("DN Pasto", estadia.NomeDoLocal);
+                Assert.Equal(300m, estadia.PesoDeEntrada);
+                Assert.Equal(360m, estadia.PesoDeSaida);
+                Assert.Equal(new DateTime(2024, 3, 1), estadia.DataDaSaida);
+            }
+        }
+
+        [Fact]
         public void MovimentoDeRebanhoDeEntradaTrazAsNotasDeFornecedores()
         {
             using (var w = new Work(fixture))

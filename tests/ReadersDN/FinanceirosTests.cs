@@ -56,5 +56,88 @@ namespace Tests.ReadersDN
                 Assert.Equal(100m, faixas[1].Prazos.Sum(p => p.Percentagem));
             }
         }
+
+        [Fact]
+        public void MovimentacoesFinanceirasComSaldoInicialDasAnterioresAoPeriodo()
+        {
+            using (var w = new Work(fixture))
+            {
+                void mov(DateTime vencimento, string natureza, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = 987001, Data = vencimento, DataVencimento = vencimento, Natureza = natureza, Valor = valor, Descricao = "DN", Situacao = "N", Origem = "Direta", NomeFavorecido = "", NumeroDoDocumento = "", NumeroDoDocumentoBancario = "" });
+                mov(new DateTime(2024, 1, 5), "ENTRADA", 500m);
+                mov(new DateTime(2024, 1, 20), "SAIDA", 120m);
+                mov(new DateTime(2024, 2, 10), "SAIDA", 80m);
+                mov(new DateTime(2024, 2, 3), "ENTRADA", 40m);
+                mov(new DateTime(2024, 3, 1), "ENTRADA", 999m);
+
+                var filtro = new DataTransfer.DTO.FiltroDeMovimentacoesFinanceirasDTO { IdConta = 987001, Periodo = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29)) };
+                var itens = new MovimentacoesFinanceirasReader().Lista(filtro).Itens;
+                Assert.True(itens[0].IsSaldo);
+                Assert.Equal(380m, itens[0].ValorSaldo);
+                Assert.Equal(new[] { 40m, 80m }, itens.Skip(1).Select(i => i.Valor));
+            }
+        }
+
+        [Fact]
+        public void NotasFiscaisDeServicosDoMesComItensEReceitas()
+        {
+            using (var w = new Work(fixture))
+            {
+                NotaFiscalDeServicosEntity nota(DateTime emissao, int numero) => w.Seed(new NotaFiscalDeServicosEntity
+                {
+                    IdEmpresa = 987002, IdCliente = 1, Serie = "1", NumeroDaNota = numero, DataDeEmissao = emissao, ValorTotalBruto = 300m, ValorTotalLiquido = 270m, ValorImpostosRetidos = 30m,
+                    CodigoDeVerificacao = "", NomeDoCfop = "", NomeDoCliente = "DN", NomeFantasiaDoCliente = "", EnderecoDoCliente = "", CepDoCliente = "", MunicipioDoCliente = "", EstadoDoCliente = "", EmailDoCliente = "",
+                    CnpjCpfDoCliente = "", InscricaoEstadualDoCliente = "", CondicoesDePagamento = "", ModoDeDescricaoDosServicos = "", OptanteSimplesNacional = "", IncentivadorCultural = "", NumeroDoEnderecoDoCliente = "",
+                    ComplementoDoEnderecoDoCliente = "", BairroDoCliente = "", CodigoDoIbgeDoMunicipioDoCliente = "", InscricaoMunicipalDoCliente = "", NomeDoMunicipioDePrestacao = "", CodigoDoIbgeDoMunicipioDePrestacao = "",
+                    DiscriminacaoDosServicos = "", CodigoCnae = "", ChaveDeAcesso = "", LinkNFSe = "", DescricaoResumida = ""
+                });
+                var marco = nota(new DateTime(2024, 3, 15), 11);
+                nota(new DateTime(2024, 4, 1), 12);
+                w.Seed(new ItemDeNotaFiscalDeServicosEntity { IdNota = marco.Id, Descricao = "colheita", Quantidade = 2m, UnidadeDeMedida = "HA", ValorUnitario = 100m, Valor = 200m });
+                w.Seed(new ItemDeNotaFiscalDeServicosEntity { IdNota = marco.Id, Descricao = "frete", Quantidade = 1m, UnidadeDeMedida = "UN", ValorUnitario = 100m, Valor = 100m });
+                w.Seed(new ReceitaDeNotaFiscalDeServicosEntity { IdNota = marco.Id, IdContaContabil = 3, Valor = 300m });
+
+                var nf = Assert.Single(new NotaFiscalDeServicosReader().ListaNotas(987002, 2024, 3));
+                Assert.Equal(11, nf.NumeroDaNota);
+                Assert.Equal(300m, nf.Itens.Sum(i => i.Valor));
+                Assert.Equal(nf.ValorTotalBruto, nf.Receitas.Sum(r => r.Valor));
+                Assert.Null(new NotaFiscalDeServicosReader().ConsultaNota(-1));
+            }
+        }
+
+        [Fact]
+        public void MoedaSemCotacaoValeUm()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Db.ExecuteCommand("INSERT INTO view_moeda (Id, Nome, Simbolo, ValorDaUltimaCotacaoCompra, ValorDaUltimaCotacaoVenda) VALUES (987101, 'Dólar', 'US$', 5.10, 5.20)");
+                w.Db.ExecuteCommand("INSERT INTO view_moeda (Id, Nome, Simbolo) VALUES (987102, 'Real', 'R$')");
+
+                var dolar = new MoedaReader().ConsultaMoeda(987101);
+                Assert.Equal(5.20m, dolar.ValorDaUltimaCotacaoVenda);
+                var real = new MoedaReader().ListaMoedas().Single(m => m.Id == 987102);
+                Assert.Equal(1m, real.ValorDaUltimaCotacaoCompra);
+                Assert.Equal(1m, real.ValorDaUltimaCotacaoVenda);
+            }
+        }
+
+        [Fact]
+        public void LancamentosDeCaixaDoPeriodoSemAContaTransitoria()
+        {
+            using (var w = new Work(fixture))
+            {
+                void lancamento(int idEmpresa, DateTime data, int idMovimentacao, int idConta, decimal entrada) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_LancamentoCaixa (IdEmpresa, IdContaCorrente, DataReferencia, IdMovimentacao, IdLancamentoContabil, IdContaContabil, IdAnoAgricola, CodigoReduzido, IdContraPartida, CodigoReduzidoDaContraPartida, ValorEntrada) " +
+                    "VALUES ({0}, 1, {1}, {2}, {2}, {3}, 1, 1, 2, 2, {4})", idEmpresa, data, idMovimentacao, idConta, entrada);
+                lancamento(987201, new DateTime(2024, 5, 20), 3, 10, 30m);
+                lancamento(987201, new DateTime(2024, 5, 2), 2, 10, 20m);
+                lancamento(987201, new DateTime(2024, 5, 3), 4, 99, 500m);
+                lancamento(987201, new DateTime(2024, 6, 1), 5, 10, 700m);
+                lancamento(987202, new DateTime(2024, 5, 3), 6, 10, 900m);
+
+                var itens = new LancamentoCaixaReader().Lista(new System.Collections.Generic.List<int> { 987201 }, new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), 99);
+                Assert.Equal(new[] { 2, 3 }, itens.Select(i => i.IdMovimentacao));
+                Assert.Equal(50m, itens.Sum(i => i.ValorEntrada));
+            }
+        }
     }
 }

@@ -215,5 +215,71 @@ namespace Tests.ReadersOZ
                 Assert.Equal(new[] { "Vendas", "Compras" }, grupo.Contas.Select(c => c.Nome));
             }
         }
+
+        [Fact]
+        public void ObrigacoesSaoListadasPorNome()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new Obrigacao { Nome = "ZZ RAIS", Tipo = "Federal", Periodicidade = "Anual", Dia = 31, MesInicial = 3, AnoInicial = 2031, Ativo = true, Recorrente = true });
+                w.Seed(new Obrigacao { Nome = "ZZ DCTF", Tipo = "Federal", Periodicidade = "Mensal", Dia = 15, MesInicial = 1, AnoInicial = 2031, DiaUtil = true });
+                var itens = new ObrigacoesReader().ListaObrigacoes().Itens.Where(o => o.Nome.StartsWith("ZZ")).ToList();
+                Assert.Equal(new[] { "ZZ DCTF", "ZZ RAIS" }, itens.Select(o => o.Nome));
+                Assert.Equal(new[] { false, true }, itens.Select(o => o.IsAtiva));
+                Assert.True(itens[0].IsDiaUtil);
+                Assert.Equal(31, itens[1].Dia);
+            }
+        }
+
+        [Fact]
+        public void ContasAPagarEReceberSomamOsSaldosDeCadaLado()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Saldos" });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor", Ativo = true });
+                var pagar = Conta(fornecedor.Id, "Titulo", "P1", 300m, new DateTime(2031, 11, 10));
+                pagar.IdEmpresa = empresa.Id;
+                w.Seed(pagar);
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = pagar.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 100m, ValorPago = 100m, DataPagamento = new DateTime(2031, 11, 1), FormaPagamento = "Dinheiro" });
+                w.Seed(new ContaAReceber { IdCliente = fornecedor.Id, IdEmpresa = empresa.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", NumeroDocumento = "R1", ValorPrincipal = 500m,
+                                           DataEmissao = new DateTime(2031, 10, 1), DataVencimento = new DateTime(2031, 11, 5), DataFluxoDeCaixa = new DateTime(2031, 11, 5) });
+                var itens = new RelatorioDeContasAPagarEReceberReader().MontaRelatorio(new List<int> { empresa.Id }).Itens;
+                Assert.Equal(new[] { "R1", "P1" }, itens.Where(i => !i.IsSaldo).Select(i => i.NumeroDocumento));
+                var total = itens.Single(i => i.IsSaldo);
+                Assert.Equal(200m, total.ValorPagar);
+                Assert.Equal(500m, total.ValorReceber);
+            }
+        }
+
+        [Fact]
+        public void OrdemDeServicoTrazLavourasInsumosEOperadores()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazenda = w.Seed(new Fazenda { Nome = "ZZ Fazenda OS", IdEmpresa = 1, Ativa = 1 });
+                var talhao = w.Seed(new Talhao { Nome = "T9", Codigo = "09", IdFazenda = fazenda.Id, IdAnoAgricola = 1, AreaUtil = 40m });
+                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdAnoAgricola = 1, Safra = "Verão", Situacao = true });
+                var cultura = w.Seed(new CulturaEntity { Nome = "ZZ Soja OS", Ativo = true, PesoEspecifico = 750 });
+                var operacao = w.Seed(new OperacaoAgricolaEntity { Nome = "ZZ Pulverização", Ativa = true });
+                var ordem = w.Seed(new OrdemDeServicoEntity
+                {
+                    IdAnoAgricola = 1, Safra = "Verão", IdFazenda = fazenda.Id, IdCultura = cultura.Id, IdOperacaoAgricola = operacao.Id, Situacao = "Aberta", Numero = "OS-7",
+                    AreaTotal = 40m, DataDeEmissao = new DateTime(2031, 12, 1), DataExecucaoInicial = new DateTime(2031, 12, 2), DataExecucaoFinal = new DateTime(2031, 12, 3)
+                });
+                w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, Sequencia = 1, IdLavoura = lavoura.Id, Area = 40m });
+                var herbicida = w.Seed(new ItemDeEstoqueEntity { Nome = "ZZ Herbicida" });
+                w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdItemDeEstoque = herbicida.Id, Dose = 2m, QuantidadeTotal = 80m });
+                var operador = w.Seed(new OperadorEntity { Nome = "ZZ Operador OS", Ativo = true });
+                w.Seed(new OperadorDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdOperador = operador.Id });
+
+                var lida = new OrdemDeServicoReader().ConsultaOrdem(ordem.Id);
+                Assert.Equal("ZZ Pulverização", lida.NomeDaOperacao);
+                Assert.Equal("09", Assert.Single(lida.Lavouras).CodigoDoTalhao);
+                Assert.Equal(80m, Assert.Single(lida.Insumos).QuantidadeTotal);
+                Assert.Equal("ZZ Operador OS", Assert.Single(lida.Operadores).NomeDoOperador);
+                Assert.Empty(lida.Apontamentos);
+            }
+        }
     }
 }

@@ -23,6 +23,24 @@ namespace Tests.RepositoriesAE
         }
 
         [Fact]
+        public void BateladaNovaLevaSuaChaveAosIngredientesEDestinos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var batelada = new BateladaDeRacaoBO { DataDeProducao = new DateTime(2024, 3, 1), IdItemDeEstoque = 1, NumeroDaBatelada = 7, QuantidadeAProduzir = 100 };
+                batelada.Ingredientes.Add(new BateladaDeRacaoBO.Ingrediente { IdProduto = 2, Quantidade = 60 });
+                batelada.Destinos.Add(new BateladaDeRacaoBO.Destino { IdItemDePedido = 3, Quantidade = 100 });
+                new BateladaDeRacaoRepository().SalvaBatelada(batelada);
+                w.Db.SubmitChanges();
+
+                Assert.NotEqual(0, batelada.Id);
+                var lida = new BateladaDeRacaoRepository().ConsultaBatelada(batelada.Id);
+                Assert.Equal(60, lida.Ingredientes.Single().Quantidade);
+                Assert.Equal(batelada.Id, lida.Destinos.Single().IdBatelada);
+            }
+        }
+
+        [Fact]
         public void ContratoDeVendaDeGraosTrazAsEntregasSalvas()
         {
             using (var w = new Work(fixture))
@@ -107,6 +125,21 @@ namespace Tests.RepositoriesAE
                 new EquivalenciaRepository().SalvaEquivalencias(dto);
                 var lidas = new EquivalenciaRepository().ListaEquivalencias("ZZ").Equivalencias;
                 Assert.Equal("PR", lidas.Single().ValorEquivalente);
+            }
+        }
+
+        [Fact]
+        public void ContratoDeServicosComItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                var contrato = new ContratoDeServicosDTO { NumeroContrato = "CS-ZZ", IdCliente = 1, IdEmpresa = 1, IdUnidadeDeNegocio = 1, Ativo = true, DataContratacao = new DateTime(2023, 12, 15), DataInicio = new DateTime(2024, 1, 1), DataTermino = new DateTime(2024, 12, 31) };
+                contrato.Itens.Add(new ContratoDeServicosDTO.Item { DescricaoParaNF = "Assessoria", IdServico = 1, IdSacado = 1, IdContaDeReceita = 1, DiaDeVencimento = 10, ValorTotal = 1200 });
+                new ContratoDeServicosRepository().Salva(contrato);
+                var lido = new ContratoDeServicosRepository().Consulta(contrato.Id);
+                Assert.Equal("CS-ZZ", lido.NumeroContrato);
+                Assert.Equal(1200, lido.Itens.Single().ValorTotal);
+                Assert.Equal(contrato.Id, lido.Itens.Single().IdContrato);
             }
         }
 

@@ -132,6 +132,22 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void ArquivoDeRetornoGravaAsDatasDoBanco()
+        {
+            using (var w = new Work(fixture))
+            {
+                var arquivo = new ArquivoDeRetornoDeCobrancaDTO { Nome = "RET001.txt", IdContaCorrente = 1, IdUsuario = 1, Sequencia = 1, DataDaImportacao = new DateTime(2024, 3, 20), DataDaGravacao = "150324" };
+                arquivo.Detalhes.Add(new ArquivoDeRetornoDeCobrancaDTO.Detalhe { NossoNumero = "123", CodigoDaOcorrencia = "06", IsPagamento = true, DataDaOcorrencia = "14032024", ValorPrincipal = 10 });
+                new OcorrenciaDeCobrancaRepository().SalvaArquivo(arquivo);
+
+                // by name: a predicate on the key would go through LINQ to SQL's identity-cache lookup, which can't map BasicEntity.Id
+                Assert.Equal(new DateTime(2024, 3, 15), w.Db.GetTable<ArquivoDeRetornoDeCobrancaEntity>().Single(a => a.Nome == "RET001.txt").DataDaGravacao);
+                Assert.Equal(new DateTime(2024, 3, 14), w.Db.GetTable<OcorrenciaDeCobrancaEntity>().Single(o => o.IdArquivo == arquivo.Id).DataDaOcorrencia);
+                Assert.True(new OcorrenciaDeCobrancaRepository().ExisteArquivo(1, "RET001.txt"));
+            }
+        }
+
+        [Fact]
         public void ArquivoDeRetornoComDataInvalidaERecusado()
         {
             using (new Work(fixture))
@@ -139,6 +155,35 @@ namespace Tests.RepositoriesFZ
                 var arquivo = new ArquivoDeRetornoDeCobrancaDTO { Nome = "RET002.txt", IdContaCorrente = 1, IdUsuario = 1, DataDaGravacao = "15/3/24" };
 
                 Assert.Throws<FormatException>(() => new OcorrenciaDeCobrancaRepository().SalvaArquivo(arquivo));
+            }
+        }
+
+        [Fact]
+        public void NotaDeDebitoNovaLevaSuaChaveAosItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = new NotaDeDebitoBO { IdCliente = 1, IdEmpresa = 1, IdContaCredito = 1, DataDeEmissao = new DateTime(2024, 8, 1) };
+                nota.AdicionaItens(new[] { new NotaDeDebitoBO.Item { Descricao = "Frete", DataDoDocumento = new DateTime(2024, 7, 30), NumeroDoDocumento = "CT-1", Origem = "Manual", Valor = 250 } });
+                new NotaDeDebitoRepository().SalvaNota(nota);
+                w.Db.SubmitChanges();
+
+                var item = new NotaDeDebitoRepository().ConsultaNota(nota.Id).Itens.Single();
+                Assert.Equal(nota.Id, item.IdNota);
+                Assert.Equal(250, item.Valor);
+            }
+        }
+
+        [Fact]
+        public void TipoDeManutencaoSalvoVoltaPelaConsulta()
+        {
+            using (var w = new Work(fixture))
+            {
+                var tipo = new Domain.Frota.TipoDeManutencaoBO { Descricao = "Troca de óleo", IsAtivo = true };
+                new TipoDeManutencaoRepository().Salva(tipo);
+                w.Db.SubmitChanges();
+
+                Assert.Equal("Troca de óleo", new TipoDeManutencaoRepository().Consulta(tipo.Id).Descricao);
             }
         }
 

@@ -9,7 +9,7 @@ using System;
 
 namespace DataAccess.Reader
 {
-    public class VendasPorPedidoReader : RepositoryBase
+    public partial class VendasPorPedidoReader : RepositoryBase
     {
         readonly IRepositorio repositorio = new Repositorio();
 

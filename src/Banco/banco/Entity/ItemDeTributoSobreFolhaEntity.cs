@@ -97,6 +97,10 @@ namespace DataAccess.Entity
             }
         }
 
+        [Column] public string Codigo { get; set; }
+        [Column] public string TipoItemTributoSobreFolha { get; set; }
+        [Column] public bool DescontarDosVencimentos { get; set; }
+
         public void BOChanged(Object sender, PropertyChangedEventArgs e)
         {
             switch (e.PropertyName)

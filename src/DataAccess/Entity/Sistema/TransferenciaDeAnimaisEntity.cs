@@ -16,12 +16,10 @@ namespace DataAccess.Entity
         private int? idPesagemVacinacao;
 
         [Column(IsDbGenerated=true, IsPrimaryKey=true)]
-        public override int Id =>
-            base.Id;
+        public override int Id { get => base.Id; set => base.Id = value; }
 
         [Column(IsVersion=true)]
-        public override byte[] TimeStamp =>
-            base.TimeStamp;
+        public override byte[] TimeStamp { get => base.TimeStamp; set => base.TimeStamp = value; }
 
         [Column]
         public int IdMovimentoDeOrigem

@@ -5,7 +5,7 @@ using DataAccess.Entity;
 
 namespace DataAccess.Reader
 {
-    public class RegraDeManutencaoReader : BasicReader
+    public partial class RegraDeManutencaoReader : BasicReader
     {
         public RegraDeManutencaoDTO Consulta(int idManutencao)
         {

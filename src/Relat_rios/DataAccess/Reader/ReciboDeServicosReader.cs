@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace DataAccess.Reader
 {
-    public class ReciboDeServicosReader : BasicReader
+    public partial class ReciboDeServicosReader : BasicReader
     {
         public List<ReciboDeServicosDTO> ListaRecibos(IEnumerable<int> idsRecibos)
         {

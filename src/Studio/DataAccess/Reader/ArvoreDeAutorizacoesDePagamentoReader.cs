@@ -27,7 +27,7 @@ namespace DataAccess.Reader
                                   group autorizacao by new { Ano = autorizacao.DataDeReferencia.Year, Mes = autorizacao.DataDeReferencia.Month, Dia = autorizacao.DataDeReferencia.Day } into grupo
                                   select new { grupo.Key.Ano, grupo.Key.Mes, grupo.Key.Dia };
 
-            var datas = idsDesdobraveis.ToList();
+            var datas = idsDesdobraveis.OrderBy(d => d.Ano).ThenBy(d => d.Mes).ThenBy(d => d.Dia).ToList();
 
             arvore.RootNode.Nodes = new List<ArvoreDeAutorizacoesDePagamentoDTO.Node>();
 

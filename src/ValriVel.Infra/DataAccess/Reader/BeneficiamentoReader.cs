@@ -4,7 +4,7 @@ using DataTransfer.DTO;
 
 namespace DataAccess.Reader
 {
-    public class BeneficiamentoReader : BasicReader
+    public partial class BeneficiamentoReader : BasicReader
     {
         public BeneficiamentoDTO ConsultaBeneficiamento(int idBeneficiamento)
         {

@@ -126,7 +126,7 @@ namespace DataAccess.Reader
             var queryMovimentacoes = from movimentacao in Db.GetTable<MovimentacaoFinanceiraEntity>()
                                      where movimentacao.IdContaCorrente == idConta
                                        && movimentacao.DataVencimento < dataInicial
-                                     select movimentacao.Natureza == "ENTRADA" ? movimentacao.Valor : -movimentacao.Valor;
+                                     select (decimal?)(movimentacao.Natureza == "ENTRADA" ? movimentacao.Valor : -movimentacao.Valor);
 
             return queryMovimentacoes.Sum().GetValueOrDefault();
         }
@@ -141,7 +141,7 @@ namespace DataAccess.Reader
                                      where movimentacao.IdContaCorrente == idConta
                                        && movimentacao.IdConciliacaoDeSaldo != null
                                        && movimentacao.IdConciliacaoDeSaldo.Value < minIdConciliacao
-                                     select movimentacao.Natureza == "ENTRADA" ? movimentacao.Valor : -movimentacao.Valor;
+                                     select (decimal?)(movimentacao.Natureza == "ENTRADA" ? movimentacao.Valor : -movimentacao.Valor);
 
             return queryMovimentacoes.Sum().GetValueOrDefault();
         }

@@ -1,6 +1,0 @@
-namespace Domain.Financeiro
-{
-    public class QueryPagamentosBO
-    {
-    }
-}

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using DataAccess.DBView;
+using DataAccess.Entity;
+using DataAccess.Repository;
+using DataTransfer.DTO;
+using Domain.Compras;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.RepositoriesFZ
+{
+    /// <summary>Purchase requisitions, supplier invoices' integrations, payments and the billables a cancelled invoice marks.</summary>
+    [Collection("Database")]
+    public class ComprasEFinanceiroTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ComprasEFinanceiroTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void RequisicaoNovaLevaSuaChaveAosItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                var requisicao = new RequisicaoDeCompraBO { Data = new DateTime(2024, 5, 2), IdEmpresa = 1, IdUsuario = 1, Titulo = "Peças", SituacaoDaRequisicao = "ABERTA" };
+                requisicao.Itens.Add(new RequisicaoDeCompraBO.Item { NomeDoItem = "Filtro", Quantidade = 4, Prioridade = "ALTA" });
+                new RequisicaoDeCompraRepository().SalvaRequisicao(requisicao);
+                w.Db.SubmitChanges();
+
+                var item = new RequisicaoDeCompraRepository().ConsultaRequisicao(requisicao.Id).Itens.Single();
+                Assert.Equal(requisicao.Id, item.IdRequisicaoDeCompra);
+                Assert.Equal(4, item.Quantidade);
+            }
+        }
+
+        [Fact]
+        public void IntegracoesDaContaAPagarSomamNaFatura()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fatura = Guid.NewGuid();
+                var repositorio = new IntegracaoDeNotaFiscalDeFornecedorRepository();
+                repositorio.SalvaIntegracao(new IntegracaoDeNotaFiscalDeFornecedorBO { Data = new DateTime(2024, 6, 1), IdNotaFiscal = 901, IdObjeto = 77, TipoDeIntegracao = "CONTA A PAGAR", UidFatura = fatura, Valor = 300 });
+                repositorio.SalvaIntegracao(new IntegracaoDeNotaFiscalDeFornecedorBO { Data = new DateTime(2024, 6, 1), IdNotaFiscal = 902, IdObjeto = 78, TipoDeIntegracao = "BAIXA DE ADIANTAMENTO", UidFatura = fatura, Valor = 50 });
+                w.Db.SubmitChanges();
+
+                Assert.Equal(901, repositorio.ListaIntegracoesDaContaAPagar(77).Single().IdNotaFiscal);
+                Assert.Equal(350, new FaturaDeFornecedorRepository().ConsultaValorTotalDasIntegracoesDaFatura(fatura));
+            }
+        }
+
+        [Fact]
+        public void PagamentosSeparamMovimentacaoECompensacaoDeAdiantamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 1), FormaPagamento = "Outra", IdMovimentacaoFinanceira = 40, ValorPago = 100 });
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 2), FormaPagamento = "Outra", IdAdiantamento = 8, ValorPago = 30 });
+
+                var repositorio = new PagamentoDeTituloRepository();
+                repositorio.CarregaPoolPorAdiantamentoCompensado(new DateTime(2024, 1, 1));
+
+                Assert.Equal(100, repositorio.ListaPagamentosDaMovimentacao(40).Single().ValorPago);
+                Assert.Equal(30, repositorio.ListaCompensacoesDoAdiantamento(8).Single().ValorPago);
+                Assert.Equal(2, repositorio.ListaPagamentosDoTitulo(5).Count);
+            }
+        }
+
+        [Fact]
+        public void CancelamentoDaNotaMarcaOsFaturaveisDaOrdem()
+        {
+            using (var w = new Work(fixture))
+            {
+                var ordem = w.Seed(new OrdemDeServicoFrotasEntity { Uid = Guid.NewGuid(), IdCliente = 42, NumeroDaOS = 4711, DataDeFaturamento = new DateTime(2024, 7, 1), CnpjDoCliente = "1" });
+                w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaDataDeEntrada, NotaDataDeEmissao, OrigemDaOrdemDeCompra, IdOrigemDaOrdemDeCompra) VALUES ({0}, {1}, {1}, {2}, {3})", 900, new DateTime(2024, 7, 5), "Ordem de Serviço DORNEVO", ordem.Id);
+                var daOrdem = w.Seed(new FaturavelEntity { IdEmpresa = 1, IdCliente = 42, IdSacado = 42, Origem = "Ordem de serviço", IdOrigem = 4711, Descricao = "Peças", Situacao = "Faturado", DataDeVencimento = new DateTime(2024, 8, 1) });
+                var deOutroCliente = w.Seed(new FaturavelEntity { IdEmpresa = 1, IdCliente = 43, IdSacado = 43, Origem = "Ordem de serviço", IdOrigem = 4711, Descricao = "Peças", Situacao = "Faturado", DataDeVencimento = new DateTime(2024, 8, 1) });
+
+                new FaturavelRepository().RegistraCancelamentoDeNotaFiscalDeCompra(new NotaFiscalDeCompraDTO { Id = 900, NumeroNotaFiscal = 123 });
+                new FaturavelRepository().RegistraCancelamentoDeNotaFiscalDeCompra(new NotaFiscalDeCompraDTO { Id = 900, NumeroNotaFiscal = 124 });
+
+                var faturaveis = w.Db.GetTable<FaturavelEntity>().Where(f => f.Origem == "Ordem de serviço" && f.IdOrigem == 4711).ToList();
+                Assert.Equal("123, 124", faturaveis.Single(f => f.IdCliente == 42).NumerosNFsCanceladas);
+                Assert.Null(faturaveis.Single(f => f.IdCliente == 43).NumerosNFsCanceladas);
+            }
+        }
+    }
+}
