@@ -28,5 +28,9 @@ namespace Domain
         public string Nome { get; set; }
         public byte[] TimeStamp { get; set; }
         public string Tipo { get; set; }
+
+        /// <summary>The accounts a tax event credits and debits, read through the repositories the object was associated with.</summary>
+        public Domain.ContabilidadeGerencial.ContaContabilBO ContaCreditoTributo => IdContaCreditoTributo.HasValue ? Repositorio?.ContasContabeis.ConsultaConta(IdContaCreditoTributo.Value) : null;
+        public Domain.ContabilidadeGerencial.ContaContabilBO ContaDebitoTributo => IdContaDebitoTributo.HasValue ? Repositorio?.ContasContabeis.ConsultaConta(IdContaDebitoTributo.Value) : null;
     }
 }

@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface IGrupoDeEstoqueRepository
     {
+        Domain.Estoques.GrupoDeEstoqueBO ConsultaGrupo(int idGrupo);
     }
 }

@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface IUnidadeDeMedidaRepository
     {
+        Domain.Estoques.UnidadeDeMedidaBO ConsultaUnidade(int idUnidade);
     }
 }

@@ -2,5 +2,6 @@ namespace DataTransfer.DTO
 {
     public class FiltroAbastecimentosDeCombustiveisDTO
     {
+        public PeriodoDTO Periodo { get; set; } = new PeriodoDTO();
     }
 }

@@ -4,5 +4,8 @@ namespace DataTransfer.DTO
     {
         public bool IsIncluirQualquerEmpresa { get; set; }
         public bool IsIncluirQualquerInscricao { get; set; }
+        public System.Collections.Generic.List<int> IdsEmpresas { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsInscricoes { get; set; } = new System.Collections.Generic.List<int>();
+        public PeriodoDTO Periodo { get; set; }
     }
 }

@@ -2,5 +2,9 @@ namespace DataTransfer.DTO
 {
     public class FiltroDoLivroDiarioIRPFDTO
     {
+        public System.DateTime DataFinal { get; set; }
+        public System.DateTime DataInicial { get; set; }
+        public System.Collections.Generic.List<int> IdsEmpresas { get; set; } = new System.Collections.Generic.List<int>();
+        public bool IncluirTermosDeAberturaEEncerramento { get; set; }
     }
 }

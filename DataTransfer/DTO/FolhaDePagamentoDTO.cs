@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     public class FolhaDePagamentoDTO
@@ -26,6 +28,21 @@ namespace DataTransfer.DTO
         public byte[] TimeStamp { get; set; }
         public System.ComponentModel.BindingList<DataTransfer.DTO.FolhaDePagamentoDTO.Tributo> Tributos { get; set; }
         public decimal ValorTotalLiquido { get; set; }
+        public decimal TotalDosProventos { get; set; }
+        public decimal TotalDosDescontos { get; set; }
+        public decimal TotalDosDebitos { get; set; }
+        public decimal TotalDosCreditos { get; set; }
+        public decimal TotalDosCompromissos { get; set; }
+
+        public void CalculaTotalDosProventos() => TotalDosProventos = Proventos?.Sum(p => p.Valor) ?? 0;
+        public void CalculaTotalDosDescontos() => TotalDosDescontos = Descontos?.Sum(d => d.Valor) ?? 0;
+        /// <summary>The accounting items of the sheet: what they debit and what they credit (the two should match).</summary>
+        public void CalculaTotalDosItens()
+        {
+            TotalDosDebitos = Itens?.Sum(i => i.ValorDebito ?? 0) ?? 0;
+            TotalDosCreditos = Itens?.Sum(i => i.ValorCredito ?? 0) ?? 0;
+        }
+        public void CalculaTotalDosCompromissos() => TotalDosCompromissos = Compromissos?.Sum(c => c.Valor) ?? 0;
 
         public class Compromisso
         {

@@ -21,26 +21,34 @@ namespace DataTransfer.DTO
         public List<LancamentoContabilBO> Cria(FichaDeAplicacaoDeInsumosDTO dto)
         {
             var db = WorkingUnit.GetDb();
-            var ficha = db.GetTable<FichaDeAplicacaoDeInsumosEntity>().FirstOrDefault(f => f.Id == dto.Id);
+            var ficha = db.GetTable<FichaDeAplicacaoDeInsumosEntity>().Cast<FichaDeAplicacaoDeInsumosEntity>().Where(f => f.Id == dto.Id).FirstOrDefault();
             if (ficha == null) throw new Exception("Ficha de aplicação de insumos não encontrada!");
+            int idFicha = ficha.Id, idFazenda = ficha.IdFazenda; // plain values: an entity's members inside a query are taken for columns
 
-            var aplicacoes = (from aplicacao in db.GetTable<AplicacaoDeInsumoEntity>()
-                              join movimento in db.GetTable<MovimentoDeEstoque>()
-                                  on new { Origem = "AplicacaoDeInsumos", IdOrigem = aplicacao.Id } equals new { movimento.Origem, movimento.IdOrigem }
-                              join item in db.GetTable<ItemDeEstoqueEntity>() on aplicacao.IdItemDeEstoque equals item.Id
-                              join grupo in db.GetTable<GrupoDeEstoqueEntity>() on item.IdGrupo equals grupo.Id
-                              join lavoura in db.GetTable<Lavoura>() on aplicacao.IdLavoura equals lavoura.Id
-                              where aplicacao.IdFicha == ficha.Id
-                              orderby aplicacao.Id
+            // read table by table (LINQ to SQL here cannot translate an entity's Id inside a join key)
+            var lidas = db.GetTable<AplicacaoDeInsumoEntity>().Where(a => a.IdFicha == idFicha).ToList();
+            var idsAplicacoes = lidas.Select(a => a.Id).ToList();
+            var movimentos = db.GetTable<MovimentoDeEstoque>().Where(m => m.Origem == "AplicacaoDeInsumos" && idsAplicacoes.Contains(m.IdOrigem)).ToList().ToLookup(m => m.IdOrigem);
+            var idsItens = lidas.Select(a => a.IdItemDeEstoque).Distinct().ToList();
+            var itens = db.GetTable<ItemDeEstoqueEntity>().Where(i => idsItens.Contains(i.Id)).ToDictionary(i => i.Id);
+            var idsGrupos = itens.Values.Select(i => i.IdGrupo).Distinct().ToList();
+            var grupos = db.GetTable<GrupoDeEstoqueEntity>().Where(g => idsGrupos.Contains(g.Id)).ToDictionary(g => g.Id);
+            var idsLavouras = lidas.Select(a => a.IdLavoura).Distinct().ToList();
+            var lavouras = db.GetTable<Lavoura>().Where(l => idsLavouras.Contains(l.Id)).ToDictionary(l => l.Id);
+            var aplicacoes = (from aplicacao in lidas.OrderBy(a => a.Id)
+                              from movimento in movimentos[aplicacao.Id]
+                              let grupo = grupos[itens[aplicacao.IdItemDeEstoque].IdGrupo]
+                              let lavoura = lavouras[aplicacao.IdLavoura]
+                              where movimento.Valor != 0
                               select new { movimento.Valor, movimento.Quantidade, Grupo = grupo.Nome, grupo.IdContaContabil, grupo.IdCustoDespesa, lavoura.IdCentroDeCusto, lavoura.IdUnidadeDeNegocio })
-                             .ToList().Where(a => a.Valor != 0).ToList();
+                             .ToList();
             if (!aplicacoes.Any()) return new List<LancamentoContabilBO>();
 
             var semConta = aplicacoes.FirstOrDefault(a => a.IdCustoDespesa == null);
             if (semConta != null) throw new Exception(string.Format("O grupo de estoque {0} não tem conta de custo!", semConta.Grupo));
 
             var historico = string.Format("Aplicação de insumos - ficha {0}", ficha.Id);
-            var anterior = db.GetTable<LancamentoContabilEntity>().FirstOrDefault(l => l.Origem == Origem && l.IdOrigem == ficha.Id);
+            var anterior = db.GetTable<LancamentoContabilEntity>().Where(l => l.Origem == Origem && l.IdOrigem == idFicha).FirstOrDefault();
             var lancamento = new LancamentoContabilBO
             {
                 Id = anterior?.Id ?? 0,
@@ -48,7 +56,7 @@ namespace DataTransfer.DTO
                 DataReferencia = ficha.DataDaAplicacao,
                 IdAnoAgricola = ficha.IdAnoAgricola,
                 IdAnoAgricolaOriginal = ficha.IdAnoAgricola,
-                IdEmpresa = db.GetTable<Fazenda>().Where(f => f.Id == ficha.IdFazenda).Select(f => f.IdEmpresa).First(),
+                IdEmpresa = db.GetTable<Fazenda>().Where(f => f.Id == idFazenda).Select(f => f.IdEmpresa).First(),
                 Historico = historico,
                 Origem = Origem,
                 IdOrigem = ficha.Id,

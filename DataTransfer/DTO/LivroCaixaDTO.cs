@@ -9,6 +9,8 @@ namespace DataTransfer.DTO
         public class Detalhe
         {
             public string ClassificacaoContabil { get; set; }
+            public string ClassificacaoDaContraPartida { get; set; }
+            public int CodigoReduzidoDaContraPartida { get; set; }
             public int CodigoReduzidoDaContaContabil { get; set; }
             public System.DateTime DataReferencia { get; set; }
             public string Historico { get; set; }
@@ -20,11 +22,12 @@ namespace DataTransfer.DTO
             public string NomeFavorecido { get; set; }
             public decimal? ValorEntrada { get; set; }
             public decimal? ValorSaida { get; set; }
-            public int ValorSaldo { get; set; }
+            public decimal ValorSaldo { get; set; }
         }
 
         public class Filtro
         {
+            public System.DateTime DataInicial { get; set; }
             public System.DateTime DataFinal { get; set; }
             public System.Collections.Generic.List<int> IdsEmpresas { get; set; }
         }

@@ -14,7 +14,6 @@ namespace Domain.Estoques
 
         public class MateriaPrimaBO : Domain.BasicBO
         {
-            public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
             public int Id { get; set; }
             public int IdFabricacao { get; set; }
             public int IdItemDeEstoque { get; set; }

@@ -16,7 +16,6 @@ namespace Domain.Estoques
         public decimal Multiplo { get; set; }
         public int IdUsuario { get; set; }
         public System.DateTime DataEHora { get; set; }
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         public System.DateTime DataReferencia { get; set; }
         public int Id { get; set; }
         public int IdItem { get; set; }

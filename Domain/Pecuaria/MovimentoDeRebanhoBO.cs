@@ -3,7 +3,6 @@ namespace Domain.Pecuaria
     public class MovimentoDeRebanhoBO : Domain.BasicBO
     {
         public System.Collections.Generic.List<Domain.Pecuaria.MovimentoDeRebanhoBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Pecuaria.MovimentoDeRebanhoBO.Item>();
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         public System.DateTime Data { get; set; }
         public int Id { get; set; }
         public int? IdEmpresaGTA { get; set; }

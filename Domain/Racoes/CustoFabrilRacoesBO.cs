@@ -3,7 +3,8 @@ namespace Domain.Racoes
     public class CustoFabrilRacoesBO : BasicBO
     {
         public int Ano { get; set; }
-        public int AnoEMes { get; set; }
+        /// <summary>The month as yyyymm (what CustosPorFormulaReader compares with the period's end).</summary>
+        public int AnoEMes => Ano * 100 + Mes;
         public int Id { get; set; }
         public int IdGranja { get; set; }
         public int Mes { get; set; }

@@ -6,7 +6,6 @@ namespace Domain.Servicos
         public System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Receita> Receitas { get; set; } = new System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Receita>();
         public System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Imposto> Impostos { get; set; } = new System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Imposto>();
         public System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Servicos.NotaFiscalDeServicosBO.Item>();
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         public string BairroDoCliente { get; set; }
         public bool BaseDeCalculoPersonalizada { get; set; }
         public string CepDoCliente { get; set; }

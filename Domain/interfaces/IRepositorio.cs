@@ -26,6 +26,8 @@ namespace Domain.interfaces
         DataAccess.Repository.IImovelRuralRepository ImoveisRurais { get; }
         DataAccess.Repository.IInscricaoEstadualRepository InscricoesEstaduais { get; }
         DataAccess.Repository.IItemDeEstoqueRepository ItensDeEstoque { get; }
+        DataAccess.Repository.IGrupoDeEstoqueRepository GruposDeEstoque { get; }
+        DataAccess.Repository.IUnidadeDeMedidaRepository UnidadesDeMedida { get; }
         DataAccess.Repository.ILancamentoContabilRepository LancamentosContabeis { get; }
         DataAccess.Repository.ILavouraRepository Lavouras { get; }
         DataAccess.Repository.ILocalDeArmazenagemRepository LocaisDeArmazenagem { get; }

@@ -35,6 +35,7 @@ namespace Tests.ReadersAC
                 item(b.Id, "Por hora", 10); item(b.Id, "Mensalidade fixa", 20);
                 item(c.Id, "Por hora", 5);
 
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var ativos = new ContratosDeServicosReader().ListaContratos(true, false).Itens.Where(i => i.IdEmpresa == empresa.Id).ToList();
                 Assert.Equal(new[] { "ZZ-1", "ZZ-2" }, ativos.Select(i => i.NumeroContrato));
                 Assert.Equal(new[] { 150m, 30m }, ativos.Select(i => i.Valor));
@@ -43,6 +44,7 @@ namespace Tests.ReadersAC
                 var identificados = new ContratosDeServicosReader().ListaContratosIdentificados(new[] { a.Id, c.Id }).Itens;
                 Assert.Equal(0, identificados.Single(i => i.Id == a.Id).Valor);
                 Assert.Equal(5, identificados.Single(i => i.Id == c.Id).Valor);
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
             }
         }
 

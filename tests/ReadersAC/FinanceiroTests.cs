@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
@@ -117,6 +118,59 @@ namespace Tests.ReadersAC
                 Assert.Equal("Fechamento", dto.Motivo);
                 Assert.Equal(new DateTime(2024, 1, 31), dto.PeriodoDeReferencia.DataFinal);
                 Assert.Equal(new DateTime(2024, 3, 5), dto.PeriodoDeVigencia.DataFinal);
+            }
+        }
+
+        [Fact]
+        public void ContasAReceberPorClienteVencidasEAVencerNaData()
+        {
+            using (var w = new Work(fixture))
+            {
+                var bia = w.Seed(new ClienteFornecedorEntity { Nome = "Bia", IsCliente = true, Ativo = true });
+                var ari = w.Seed(new ClienteFornecedorEntity { Nome = "Ari", IsCliente = true, Ativo = true });
+                Func<int, decimal, DateTime, Domain.entity.ContaAReceber> titulo = (cliente, valor, vencimento) => w.Seed(new Domain.entity.ContaAReceber
+                {
+                    IdEmpresa = 900001, IdCliente = cliente, IdMoeda = 1, IdAnoAgricola = 1, IdContaCorrente = 1, ValorPrincipal = valor,
+                    DataEmissao = new DateTime(2024, 1, 1), DataVencimento = vencimento, DataFluxoDeCaixa = vencimento
+                });
+                var t1 = titulo(bia.Id, 100, new DateTime(2024, 2, 1)); titulo(bia.Id, 50, new DateTime(2024, 4, 1));
+                var t3 = titulo(ari.Id, 80, new DateTime(2024, 2, 1));
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = t1.Id, DataRecebimento = new DateTime(2024, 2, 1), ValorPrincipal = 30, ValorRecebido = 30 });
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = t3.Id, DataRecebimento = new DateTime(2024, 2, 5), ValorPrincipal = 80, ValorRecebido = 80 });
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = t1.Id, DataRecebimento = new DateTime(2024, 6, 1), ValorPrincipal = 70, ValorRecebido = 70 });
+                var filtro = new DataTransfer.DTO.FiltroDeContasAReceberPorClienteDTO { IdsEmpresas = new List<int> { 900001 }, DataDeReferencia = new DateTime(2024, 3, 1) };
+                var dto = new ContasAReceberPorClienteReader().Lista(filtro);
+                var item = dto.Itens.Single();
+                Assert.Equal("Bia", item.NomeDoCliente);
+                Assert.Equal(70, item.ValorVencido);
+                Assert.Equal(50, item.ValorAVencer);
+                Assert.Equal(120, dto.ValorTotal);
+                filtro.DataDeReferencia = new DateTime(2024, 2, 3);
+                Assert.Equal(new[] { "Ari", "Bia" }, new ContasAReceberPorClienteReader().Lista(filtro).Itens.Select(i => i.NomeDoCliente));
+            }
+        }
+
+        [Fact]
+        public void ContasAReceberPorOrigemComOQueFoiRecebido()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cliente", IsCliente = true, Ativo = true });
+                Func<string, string, decimal, Domain.entity.ContaAReceber> titulo = (origem, obs, valor) => w.Seed(new Domain.entity.ContaAReceber
+                {
+                    IdEmpresa = 900003, IdCliente = cliente.Id, IdMoeda = 1, IdAnoAgricola = 1, IdContaCorrente = 1, ValorPrincipal = valor, Origem = origem, IdOrigem = origem == "Fatura" ? 77 : (int?)null,
+                    Observacoes = obs, DataEmissao = new DateTime(2024, 1, 1), DataVencimento = new DateTime(2024, 2, 1), DataFluxoDeCaixa = new DateTime(2024, 2, 1)
+                });
+                var fatura = titulo("Fatura", null, 100); titulo("Importação", "Saldo de 2019", 40); var quitado = titulo("Fatura", null, 10);
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = fatura.Id, DataRecebimento = new DateTime(2024, 2, 1), ValorPrincipal = 25, ValorRecebido = 25 });
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = fatura.Id, DataRecebimento = new DateTime(2024, 2, 9), ValorPrincipal = 15, ValorRecebido = 15 });
+                w.Seed(new Domain.entity.RecebimentoDeTitulo { IdContaAReceber = quitado.Id, DataRecebimento = new DateTime(2024, 2, 9), ValorPrincipal = 10, ValorRecebido = 10 });
+                var filtro = new DataTransfer.DTO.FiltroDeContasAReceberPorOrigemDTO { IdsEmpresas = new List<int> { 900003 }, IsSomenteEmAberto = true };
+                var dto = new ContasAReceberPorOrigemReader().Lista(filtro);
+                Assert.Equal(new[] { "Fatura", "Saldo de 2019" }, dto.Itens.Select(i => i.Origem));
+                Assert.Equal(60, dto.Itens[0].Saldo);
+                Assert.Equal(new DateTime(2024, 2, 9), dto.Itens[0].DataDoUltimoRecebimento);
+                Assert.Equal(100, dto.Saldo);
             }
         }
     }

@@ -81,13 +81,36 @@ namespace Tests.ReadersAC
                 });
                 partida("CREDITO", 500, new DateTime(2024, 1, 10)); partida("DEBITO", 200, new DateTime(2024, 2, 1)); partida("DEBITO", 300, new DateTime(2024, 5, 1));
 
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var lista = new ConciliacoesDeFornecedoresReader().ListaConciliacoes(new DateTime(2024, 3, 1));
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 Assert.DoesNotContain(lista, c => c.IdFornecedor == sem.Id);
                 var c1 = lista.Single(c => c.IdFornecedor == com.Id);
                 Assert.Equal(500, c1.Provisoes);
                 Assert.Equal(200, c1.Baixas);
                 Assert.Equal(500, c1.ContasAPagar);
                 Assert.Equal(200, c1.Pagamentos);
+            }
+        }
+
+        [Fact]
+        public void ContasAPagarVinculadasEmAbertoNoPeriodoDeVencimento()
+        {
+            using (var w = new Work(fixture))
+            {
+                Action<int, string, DateTime, decimal, decimal> conta = (id, documento, vencimento, principal, pago) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_ContaAPagarVinculadaAFaturavel (IdContaAPagar, IdEmpresa, NomeDaEmpresa, IdCliente, NomeDoCliente, NomeDoFornecedor, NumeroDocumento, DataEmissao, DataVencimento, ValorPrincipal, ValorPago, ValorRecebido, ValorFaturado, ValorFaturamentoAutorizado, ValorAguardandoAutorizacao, ValorAguardandoEncaminhamento, ValorRecebidoPorAdiantamento, ValorBrutoNotasFiscais, ValorLiquidoNotasFiscais) VALUES ({0}, 900001, 'Empresa', 900002, 'Cliente', 'Fornecedor', {1}, {2}, {3}, {4}, {5}, 0, 0, 0, 0, 0, 0, 0, 0)",
+                    id, documento, new DateTime(2024, 1, 1), vencimento, principal, pago);
+                conta(1, "aberta", new DateTime(2024, 2, 10), 100, 40); conta(2, "paga", new DateTime(2024, 2, 15), 100, 100);
+                conta(3, "fora", new DateTime(2024, 4, 1), 100, 0); conta(4, "outra", new DateTime(2024, 2, 20), 50, 0);
+                var filtro = new DataTransfer.DTO.FiltroDeContasAPagarVinculadasAContasAReceberDTO
+                {
+                    IdsEmpresas = new System.Collections.Generic.List<int> { 900001 }, IdsClientes = new System.Collections.Generic.List<int> { 900002 },
+                    PeriodoDeVencimento = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 2, 1), new DateTime(2024, 2, 28))
+                };
+                var itens = new ContasAPagarVinculadasAContasAReceberReader().EmiteRelatorio(filtro).Itens;
+                Assert.Equal(new[] { "aberta", "outra" }, itens.Select(i => i.NumeroDocumento).OrderBy(d => d));
+                Assert.Equal(110, itens.Sum(i => i.ValorPrincipal - i.ValorPago));
             }
         }
     }

@@ -168,5 +168,24 @@ namespace Tests.ReadersAC
                 Assert.Equal("Granja Sul", itens[1].Destinos.Single().NomeDaGranja);
             }
         }
+
+        [Fact]
+        public void ConsumosDeRacoesDaPecuariaNoPeriodoComORebanhoEARacaoUsada()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Pecuaria", Ativa = true });
+                var piquete = w.Seed(new LocalDePecuariaEntity { Nome = "Piquete 1", IdEmpresa = empresa.Id, Ativo = true });
+                Func<DateTime, int, int, ConsumoDeRacoesDaPecuariaEntity> consumo = (data, vacas, bezerros) => w.Seed(new ConsumoDeRacoesDaPecuariaEntity { IdLocalDePecuaria = piquete.Id, DataDeReferencia = data, NumeroDeVacas = vacas, NumeroDeBezerros = bezerros });
+                var marco = consumo(new DateTime(2024, 3, 1), 10, 4); consumo(new DateTime(2024, 2, 1), 5, 0); consumo(new DateTime(2024, 5, 1), 1, 1);
+                w.Seed(new ConsumoDeRacaoDaPecuariaEntity { IdConsumoDeRacoes = marco.Id, IdItemDeEstoque = 1, IdLocalDeArmazenagem = 1, ConsumoPorVaca = 3, ConsumoPorBezerro = 1 });
+                w.Seed(new ConsumoDeRacaoDaPecuariaEntity { IdConsumoDeRacoes = marco.Id, IdItemDeEstoque = 2, IdLocalDeArmazenagem = 1, ConsumoPorVaca = 0.5m });
+                var filtro = new DataTransfer.DTO.FiltroDeConsumosDeRacoesDaPecuariaDTO { DataInicial = new DateTime(2024, 2, 1), DataFinal = new DateTime(2024, 3, 31) };
+                var dto = new ConsumosDeRacoesDaPecuariaReader().ListaConsumos(filtro);
+                var itens = dto.Itens.Where(i => i.IdLocalDePecuaria == piquete.Id).ToList();
+                Assert.Equal(new[] { 5, 14 }, itens.Select(i => i.NumeroDeAnimais));
+                Assert.Equal(new[] { 0m, 39m }, itens.Select(i => i.ConsumoTotal));
+            }
+        }
     }
 }

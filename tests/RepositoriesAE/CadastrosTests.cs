@@ -3,13 +3,16 @@ using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
 using DataAccess.Repository;
+using DataTransfer.DTO;
+using Domain;
 using Domain.ContabilidadeGerencial;
 using Domain.Servicos;
+using Domain.Vendas;
 using Xunit;
 
 namespace Tests.RepositoriesAE
 {
-    /// <summary>CFOPs, invoice numbering, commitments, company addresses and cost activations.</summary>
+    /// <summary>CFOPs, invoice numbering, commitments, company addresses, cost activations, drivers and suppliers' equivalences.</summary>
     [Collection("Database")]
     public class CadastrosTests
     {
@@ -100,6 +103,80 @@ namespace Tests.RepositoriesAE
                 {
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                 }
+            }
+        }
+
+        [Fact]
+        public void CondutoresExcluidosSoSeTodosExistem()
+        {
+            using (var w = new Work(fixture))
+            {
+                new CondutorRepository().SalvaCondutor(new CondutorBO { Nome = "Motorista ZZ", Cpf = "11122233344", IsAtivo = true });
+                w.Db.SubmitChanges();
+                var condutor = new CondutorRepository().ListaCondutores().Single(c => c.Nome == "Motorista ZZ");
+                Assert.Equal("11122233344", new CondutorRepository().ConsultaCondutor(condutor.Id).Cpf);
+
+                Assert.Throws<Exception>(() => new CondutorRepository().ExcluiCondutores(new[] { condutor.Id, -1 }));
+                new CondutorRepository().ExcluiCondutores(new[] { condutor.Id });
+                w.Db.SubmitChanges();
+                Assert.Null(new CondutorRepository().ConsultaCondutor(condutor.Id));
+            }
+        }
+
+        [Fact]
+        public void EquivalenciasDoFornecedorPorValorSemRepetir()
+        {
+            using (var w = new Work(fixture))
+            {
+                EquivalenciaFornecedorBO equivalencia(string valor, int idEquivalente) => new EquivalenciaFornecedorBO { IdFornecedor = 901, Classe = "Produto", Valor = valor, IdEquivalente = idEquivalente };
+                foreach (var e in new[] { equivalencia("SOJA", 1), equivalencia("SOJA", 2), equivalencia("MILHO", 3) }) new EquivalenciaFornecedorRepository().SalvaEquivalencia(e);
+                new EquivalenciaFornecedorRepository().SalvaEquivalencia(new EquivalenciaFornecedorBO { IdFornecedor = 901, Classe = "Unidade", Valor = "SC", IdEquivalente = 4 });
+                w.Db.SubmitChanges();
+
+                var porValor = new EquivalenciaFornecedorRepository().ListaEquivalenciasAsDictionary(901, "Produto");
+                Assert.Equal(new[] { "MILHO", "SOJA" }, porValor.Keys.OrderBy(k => k));
+                Assert.Equal(3, porValor["MILHO"].IdEquivalente);
+            }
+        }
+
+        [Fact]
+        public void CategoriasDeClientesPorNome()
+        {
+            using (var w = new Work(fixture))
+            {
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    new CategoriaDeClienteFornecedorRepository().SalvaCategoria(new CategoriaDeClienteFornecedorDTO { Nome = "ZZ Varejo", Ativa = true });
+                    new CategoriaDeClienteFornecedorRepository().SalvaCategoria(new CategoriaDeClienteFornecedorDTO { Nome = "ZZ Atacado", Ativa = true });
+                    w.Db.SubmitChanges();
+
+                    var categorias = new CategoriaDeClienteFornecedorRepository().ListaCategorias().Where(c => c.Nome.StartsWith("ZZ ")).ToList();
+                    Assert.Equal(new[] { "ZZ Atacado", "ZZ Varejo" }, categorias.Select(c => c.Nome));
+                    Assert.Equal("ZZ Varejo", new CategoriaDeClienteFornecedorRepository().ConsultaCategoria(categorias[1].Id).Nome);
+                    Assert.Throws<Exception>(() => new CategoriaDeClienteFornecedorRepository().ExcluiCategoria(-1));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void CentroDeCustoDaOrigem()
+        {
+            using (var w = new Work(fixture))
+            {
+                new CentroDeCustoRepository().Salva(new CentroDeCustoBO { Nome = "Lavoura ZZ", Origem = "Lavoura", IdOrigem = 901, Ativo = true, Tipo = "Produtivo" });
+                w.Db.SubmitChanges();
+                var centro = new CentroDeCustoRepository().Consulta("Lavoura", 901);
+                Assert.Equal("Lavoura ZZ", centro.Nome);
+                Assert.Contains(new CentroDeCustoRepository().Lista("Lavoura"), c => c.Id == centro.Id);
+
+                new CentroDeCustoRepository().Exclui("Lavoura", 901);
+                w.Db.SubmitChanges();
+                Assert.Throws<Exception>(() => new CentroDeCustoRepository().Exclui("Lavoura", 901));
             }
         }
     }

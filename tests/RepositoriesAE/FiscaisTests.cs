@@ -1,9 +1,14 @@
 using System;
 using System.Linq;
+using DataAccess.Cache;
+using DataAccess.Entity;
 using DataAccess.Repository;
 using Domain;
 using Domain.Compras;
+using Domain.ContabilidadeGerencial;
+using Domain.entity;
 using Domain.Financeiro;
+using Domain.IRPF;
 using Domain.Obrigacoes;
 using Xunit;
 
@@ -85,6 +90,62 @@ namespace Tests.RepositoriesAE
                 Assert.Equal(new[] { "Mês 1", "Mês 2", "Mês 6" }, new AlteracaoItemSpedRepository().ListaAlteracoes(901).Select(a => a.DescricaoAnterior));
                 var aExportar = new AlteracaoItemSpedRepository().ListaAlteracoes(new DateTime(2024, 1, 1), new DateTime(2024, 3, 31)).Where(a => a.IdItemDeEstoque == 901);
                 Assert.Equal(new[] { "Mês 2" }, aExportar.Select(a => a.DescricaoAnterior));
+            }
+        }
+
+        [Fact]
+        public void ContabilistasEmOrdemDeCadastro()
+        {
+            using (var w = new Work(fixture))
+            {
+                foreach (var nome in new[] { "Contador ZZ B", "Contador ZZ A" }) new ContabilistaRepository().SalvaContabilista(new ContabilistaBO { Nome = nome, Crc = "PR-1", IdMunicipio = 4, Ativo = true });
+                w.Db.SubmitChanges();
+
+                var contabilistas = new ContabilistaRepository().ListaContabilistas().Where(c => c.Nome.StartsWith("Contador ZZ")).ToList();
+                Assert.Equal(new[] { "Contador ZZ B", "Contador ZZ A" }, contabilistas.Select(c => c.Nome));
+                new ContabilistaRepository().ExcluiContabilista(contabilistas[0].Id);
+                w.Db.SubmitChanges();
+                Assert.Null(new ContabilistaRepository().ConsultaContabilista(contabilistas[0].Id));
+            }
+        }
+
+        [Fact]
+        public void ConhecimentosDaAutorizacaoDePagamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                ConhecimentoDeTransporteBO conhecimento(int numero, int? idAutorizacao) => new ConhecimentoDeTransporteBO { Numero = numero, Serie = "1", IdEmpresa = 1, IdAnoAgricola = 1, DataDeEmissao = new DateTime(2024, 3, 1), DataDeEntrada = new DateTime(2024, 3, 2), Origem = "Pesagem", IdOrigem = numero, PesoLiquido = 30000, IdAutorizacaoDePagamento = idAutorizacao };
+                new ConhecimentoDeTransporteRepository().SalvaConhecimentos(new[] { conhecimento(9001, 901), conhecimento(9002, null) });
+                w.Db.SubmitChanges();
+
+                Assert.Equal(new int?[] { 9001 }, new ConhecimentoDeTransporteRepository().ListaConhecimentosVinculadosAAutorizacaoDePagamento(901).Select(c => c.Numero));
+                var outro = new ConhecimentoDeTransporteRepository().ConsultaConhecimento("Pesagem", 9002);
+                Assert.Equal(30000, outro.PesoLiquido);
+                new ConhecimentoDeTransporteRepository().ExcluiConhecimento(outro.Id);
+                w.Db.SubmitChanges();
+                Assert.Throws<Exception>(() => new ConhecimentoDeTransporteRepository().ExcluiConhecimento(outro.Id));
+            }
+        }
+
+        [Fact]
+        public void ContasContabeisParametrizadasPeloCodigoReduzido()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ZZ", Valor = "990001" });
+                new ContaContabilRepository().Salva(new[] { 990001, 990002 }.Select(c => new ContaContabilBO { Nome = "Conta " + c, CodigoReduzido = c, Classificacao = "9." + c, Grau = 3, Natureza = "D", Ativa = true }));
+                w.Db.SubmitChanges();
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    Assert.Equal(990002, new ContaContabilRepository().ConsultaMaiorCodigoReduzido());
+                    Assert.Equal("Conta 990001", new ContaContabilRepository().ConsultaContaParametrizada("CONTA_CONTABIL_ZZ").Nome);
+                    Assert.Equal("Conta 990001", new ContaContabilRepository().ListaContasParametrizadas()["CONTA_CONTABIL_ZZ"].Nome);
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
             }
         }
     }

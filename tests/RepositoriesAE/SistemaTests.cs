@@ -5,6 +5,7 @@ using DataAccess.Entity;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain.Administracao;
+using Domain.Anotacoes;
 using Domain.ContabilidadeGerencial;
 using Domain.Evento;
 using Xunit;
@@ -151,6 +152,40 @@ namespace Tests.RepositoriesAE
                 w.Db.SubmitChanges();
                 Assert.Null(new ContaDeEmailRepository().ConsultaConta(id));
                 Assert.Throws<Exception>(() => new ContaDeEmailRepository().ExcluiConta(id));
+            }
+        }
+
+        [Fact]
+        public void AnotacaoSalvaEExcluida()
+        {
+            using (var w = new Work(fixture))
+            {
+                new AnotacaoRepository().SalvaAnotacao(new AnotacaoBO { IdVinculo = 3, IdObjeto = 901, IdUsuario = w.Db.IdUsuario, DataDeCriacao = new DateTime(2024, 9, 9), Texto = "Ligar para o cliente" });
+                w.Db.SubmitChanges();
+                var id = w.Db.GetTable<AnotacaoEntity>().Where(a => a.IdObjeto == 901).Select(a => a.Id).Single();
+                Assert.Equal("Ligar para o cliente", new AnotacaoRepository().ConsultaAnotacao(id).Texto);
+
+                new AnotacaoRepository().ExcluiAnotacao(id);
+                w.Db.SubmitChanges();
+                Assert.Throws<Exception>(() => new AnotacaoRepository().ExcluiAnotacao(id));
+            }
+        }
+
+        [Fact]
+        public void ArquivosMovidosDePasta()
+        {
+            using (var w = new Work(fixture))
+            {
+                ArquivoBO arquivo(string nome) => new ArquivoBO { Nome = nome, Extensao = "pdf", Tamanho = 10, IdTipoDeDocumento = 1, IdUsuario = w.Db.IdUsuario, ArquivadoEm = new DateTime(2024, 1, 1), Origem = "ZZ", IdPasta = 1 };
+                new ArquivoRepository().Salva(new[] { arquivo("a"), arquivo("b") });
+                w.Db.SubmitChanges();
+                var ids = w.Db.GetTable<ArquivoEntity>().Where(a => a.Origem == "ZZ").Select(a => a.Id).ToList();
+
+                new ArquivoRepository().AlteraPasta(ids, 7);
+                Assert.Equal(new int?[] { 7, 7 }, new ArquivoRepository().Lista(ids).Select(a => a.IdPasta));
+                new ArquivoRepository().Exclui(ids);
+                Assert.Empty(new ArquivoRepository().Lista(ids));
+                Assert.Throws<Exception>(() => new ArquivoRepository().Exclui(ids[0]));
             }
         }
     }

@@ -1,14 +1,22 @@
 using System;
 using System.Linq;
+using DataAccess.Cache;
 using DataAccess.Entity;
 using DataAccess.Repository;
+using DataTransfer.DTO;
+using Domain;
+using Domain.ContabilidadeGerencial;
+using Domain.Obrigacoes;
+using Domain.entity;
+using Domain.Financeiro;
 using Domain.PlanejamentoAgricola;
+using Domain.Racoes;
 using Domain.Servicos;
 using Xunit;
 
 namespace Tests.RepositoriesFZ
 {
-    /// <summary>ISS services, varieties and farming operations.</summary>
+    /// <summary>ISS services, varieties, farming operations, budget versions, RPS batches, towns, states, business units and rain gauges.</summary>
     [Collection("Database")]
     public class CadastrosTests
     {
@@ -88,6 +96,169 @@ namespace Tests.RepositoriesFZ
 
                 Assert.Equal(new[] { ultimo + 1, ultimo + 2 }, new[] { primeiro.Id, segundo.Id });
                 Assert.Equal(11, new LoteDeRPSRepository().ConsultaLote(ultimo + 2).NumeroDoLote);
+            }
+        }
+
+        [Fact]
+        public void MunicipioPeloCodigoIbgeNoCache()
+        {
+            using (var w = new Work(fixture))
+            {
+                new MunicipioRepository().SalvaMunicipio(new MunicipioBO { Nome = "Cidade ZZ", CodigoIBGE = "9900001", IdEstado = 41 });
+                w.Db.SubmitChanges();
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    var municipio = new MunicipioRepository().ConsultaMunicipioPeloCodigoIbge("9900001");
+                    Assert.Equal("Cidade ZZ", new MunicipioRepository().ConsultaMunicipio(municipio.Id).Nome);
+                    Assert.Throws<Exception>(() => new MunicipioRepository().ExcluiMunicipio(-1));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void UnidadeDaFederacaoNoCache()
+        {
+            using (var w = new Work(fixture))
+            {
+                new UnidadeDaFederacaoRepository().SalvaUnidade(new UnidadeDaFederacaoBO { Sigla = "ZZ", Nome = "Estado ZZ" });
+                w.Db.SubmitChanges();
+                var id = w.Db.GetTable<UnidadeDaFederacaoEntity>().Where(u => u.Sigla == "ZZ").Select(u => u.Id).Single();
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    Assert.Equal("Estado ZZ", new UnidadeDaFederacaoRepository().ConsultaUnidade(id).Nome);
+                    Assert.Null(new UnidadeDaFederacaoRepository().ConsultaUnidade(-1));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void UnidadeDeNegocioComNomeRepetidoRecusada()
+        {
+            using (var w = new Work(fixture))
+            {
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    var mae = w.Seed(new UnidadeDeNegocioEntity { Nome = "Grãos ZZ", Ativa = true });
+                    var filha = w.Seed(new UnidadeDeNegocioEntity { Nome = "Soja ZZ", Ativa = true, IdUnidadeMae = mae.Id });
+                    w.Seed(new PermissaoDeAcessoAUnidadeDeNegocioEntity { IdUsuario = 901, IdUnidadeDeNegocio = filha.Id });
+                    w.Seed(new PermissaoDeAcessoAUnidadeDeNegocioEntity { IdUsuario = 901, IdUnidadeDeNegocio = mae.Id });
+
+                    Assert.Equal(new[] { filha.Id }, new UnidadeDeNegocioRepository().ListaIdsDasUnidadesPermitidas(901));
+                    Assert.Equal(mae.Id, new UnidadeDeNegocioRepository().ConsultaUnidade(filha.Id).IdUnidadeMae);
+                    var repetida = Assert.Throws<Exception>(() => new UnidadeDeNegocioRepository().SalvaUnidade(new UnidadeDeNegocioBO { Nome = " soja zz" }));
+                    Assert.Equal("Unidade já cadastrada!", repetida.Message);
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void PluviometrosPorFazenda()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazendaB = w.Seed(new Fazenda { Nome = "ZZ Fazenda B", IdEmpresa = 1 });
+                var fazendaA = w.Seed(new Fazenda { Nome = "ZZ Fazenda A", IdEmpresa = 1 });
+                new PluviometroRepository().SalvaPluviometro(new PluviometroDTO { Nome = "Sede", IdFazenda = fazendaB.Id, Ativo = true });
+                new PluviometroRepository().SalvaPluviometro(new PluviometroDTO { Nome = "Retiro", IdFazenda = fazendaA.Id, Ativo = true });
+
+                var pluviometros = new PluviometroRepository().ListaPluviometros().Pluviometros.Where(p => p.NomeDaFazenda.StartsWith("ZZ ")).ToList();
+                Assert.Equal(new[] { "Retiro", "Sede" }, pluviometros.Select(p => p.Nome));
+                Assert.Equal(fazendaB.Id, new PluviometroRepository().ConsultaPluviometro(pluviometros[1].Id).IdFazenda);
+                Assert.Throws<Exception>(() => new PluviometroRepository().ExcluiPluviometro(-1));
+            }
+        }
+
+        [Fact]
+        public void GranjasPermitidasAoUsuario()
+        {
+            using (var w = new Work(fixture))
+            {
+                var granja = w.Seed(new Granja { Nome = "Granja ZZ", IdUnidadeDeNegocio = 1, IdLocalDeArmazenagem = 2, Situacao = true });
+                w.Seed(new UsuarioEmGranja { IdGranja = granja.Id, IdUsuario = w.Db.IdUsuario });
+
+                Assert.Equal(new[] { granja.Id }, new GranjaRepository().ListaIdsDasGranjasPermitidas());
+                Assert.Equal("Granja ZZ", new GranjaRepository().ConsultaGranja(granja.Id).Nome);
+            }
+        }
+
+        [Fact]
+        public void LavourasDosCentrosDeCustos()
+        {
+            using (var w = new Work(fixture))
+            {
+                new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, Area = c - 800, Safra = "Verão", Situacao = true }));
+                w.Db.SubmitChanges();
+
+                var lavoura = new LavouraRepository().ConsultaLavouraPeloCentroDeCustos(902);
+                Assert.Equal(102, lavoura.Area);
+                Assert.Equal(new[] { 901 }, new LavouraRepository().ListaLavourasDosCentrosDeCustos(new[] { 901 }).Select(l => l.IdCentroDeCusto));
+                Assert.Throws<Exception>(() => new LavouraRepository().Salva(new LavouraBO { Id = 999999 }));
+            }
+        }
+
+        [Fact]
+        public void PedidoDeVendaComOsItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                var pedido = new PedidoDeVendaBO { NumeroDoPedido = "PV-ZZ", IdCliente = 1, IdEmpresa = 1, DataDeEmissao = new DateTime(2024, 6, 6) };
+                pedido.Itens.Add(new PedidoDeVendaBO.Item { IdItemDeEstoque = 901, Quantidade = 10, PrecoUnitario = 12, Valor = 120 });
+                new PedidoDeVendaRepository().SalvaPedido(pedido);
+                w.Db.SubmitChanges();
+
+                var lido = new PedidoDeVendaRepository().ConsultaPedido(pedido.Id);
+                Assert.Equal("PV-ZZ", lido.NumeroDoPedido);
+                Assert.Equal(120, lido.Itens.Single().Valor);
+                new PedidoDeVendaRepository().ExcluiPedidos(new[] { pedido.Id });
+                w.Db.SubmitChanges();
+                Assert.Null(new PedidoDeVendaRepository().ConsultaPedido(pedido.Id));
+            }
+        }
+
+        [Fact]
+        public void ObrigacoesRecorrentesAtivasComOsClientes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var obrigacao = new ObrigacaoBO { Nome = "DCTF ZZ", Tipo = "Federal", Periodicidade = "Mensal", Dia = 15, Ativo = true, Recorrente = true };
+                obrigacao.ClientesVinculados.Add(new ObrigacaoBO.ClienteVinculado { IdCliente = 7, Dia = 15, MesInicial = 1, AnoInicial = 2024 });
+                new ObrigacaoRepository().Salva(obrigacao);
+                new ObrigacaoRepository().Salva(new ObrigacaoBO { Nome = "Única ZZ", Ativo = true });
+                w.Db.SubmitChanges();
+
+                var recorrente = new ObrigacaoRepository().ListaObrigacoesRecorrentesAtivas().Single(o => o.Nome.EndsWith(" ZZ"));
+                Assert.Equal(7, recorrente.ClientesVinculados.Single().IdCliente);
+                Assert.Throws<Exception>(() => new ObrigacaoRepository().Exclui(-1));
+            }
+        }
+
+        [Fact]
+        public void ObrigacoesAgendadasAteAData()
+        {
+            using (var w = new Work(fixture))
+            {
+                new ObrigacaoAgendadaRepository().Salva(new[] { 10, 20 }.Select(dia => new ObrigacaoAgendadaBO { IdCliente = 901, IdObrigacao = 5, Nome = "DCTF", DataAgendada = new DateTime(2024, 7, dia), Situacao = "Pendente" }));
+                w.Db.SubmitChanges();
+
+                var ateDia15 = new ObrigacaoAgendadaRepository().Lista(901, 5, new DateTime(2024, 7, 1), new DateTime(2024, 7, 15)).Single();
+                Assert.Equal(new DateTime(2024, 7, 10), ateDia15.DataAgendada);
+                Assert.Contains(new ObrigacaoAgendadaRepository().Lista(new DateTime(2024, 7, 31)), o => o.IdCliente == 901 && o.DataAgendada.Day == 20);
+                Assert.Throws<Exception>(() => new ObrigacaoAgendadaRepository().ExcluiObrigacoesAgendadas(new[] { ateDia15.Id, -1 }));
             }
         }
     }

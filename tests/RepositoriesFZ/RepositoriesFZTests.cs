@@ -237,5 +237,29 @@ namespace Tests.RepositoriesFZ
         }
 
         /// <summary>The fleet system's MySQL stand-in (stubs/MariaDB/start.sh) gets the service invoice of the order.</summary>
+        [Fact]
+        public void NotaDeServicosVaiParaORelatorioDaOrdemNoSistemaDeFrotas()
+        {
+            const string conexao = "server=127.0.0.1; port=3306; database=frotas; uid=frotas; pwd=frotas";
+            using (var mysql = new MySqlConnection(conexao))
+            {
+                mysql.Open();
+                new MySqlCommand("delete from integracao_os_relatorio where cnpjDoCliente = '11222333000181'; insert into integracao_os_relatorio (cnpjDoCliente, numeroDaOS) values ('11222333000181', 4711);", mysql).ExecuteNonQuery();
+            }
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new OrigemDeIntegracaoEntity { IdCliente = 42, NomeDoServidor = "127.0.0.1", Porta = 3306, NomeDoBancoDeDados = "frotas", NomeDoUsuario = "frotas", Senha = "frotas", MetodoDeCalculoVencimentoFaturas = "Dias" });
+                var origem = new ParametrosDeIntegracaoFrotasRepository().ListaOrigens().Single(o => o.IdCliente == 42);
+
+                new OrdemDeServicoFrotasRepository().RegistraNotasFiscaisDeServicos(origem, "11222333000181",
+                    new[] { new RetornoClienteFrotasDTO { NumeroDaOS = 4711, NumeroNotaFiscal = "NF-9", NumeroDoRPS = "R1", DataDeEmissao = new DateTime(2024, 7, 1), UrlNotaFiscal = "http://127.0.0.1/nf9" } }, 0);
+            }
+            using (var mysql = new MySqlConnection(conexao))
+            {
+                mysql.Open();
+                var nota = new MySqlCommand("select NroNotaFiscal from integracao_os_relatorio where cnpjDoCliente = '11222333000181' and numeroDaOS = 4711", mysql).ExecuteScalar();
+                Assert.Equal("NF-9", nota);
+            }
+        }
     }
 }

@@ -6,7 +6,7 @@ using System;
 namespace DataAccess.Reader
 {
 
-    public class BasicReader
+    public partial class BasicReader
     {
         protected AppDataContext Db = WorkingUnit.GetDb();
         protected void Copia(byte[] source, byte[] destination)

@@ -68,6 +68,7 @@ namespace DataAccess.Repository
                     entity.PropertyChanged += bo.EntityChanged;
 
                     Adapta(bo, entity);
+                    table.InsertOnSubmit(entity);
                 }
                 else
                 {

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace DataAccess.Reader
 {
-    public class RecebimentosDeTitulosReader : RepositoryBase
+    public partial class RecebimentosDeTitulosReader : RepositoryBase
     {
         public RecebimentosDeTitulosDTO ListaRecebimentos(FiltroDeRecebimentosDeTitulosDTO filtro)
         {

@@ -7,7 +7,7 @@ using Infra.DataBase;
 
 namespace DataAccess.Repository
 {
-    public class BoletimDeVersaoRepository : RepositoryBase
+    public partial class BoletimDeVersaoRepository : RepositoryBase
     {
         public List<BoletimDeVersaoDTO> ListaBoletins()
         {

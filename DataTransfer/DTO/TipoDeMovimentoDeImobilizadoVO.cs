@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public static class TipoDeMovimentoDeImobilizadoVO
-    {
-        public const string Depreciacao = "Depreciacao";
-    }
-}

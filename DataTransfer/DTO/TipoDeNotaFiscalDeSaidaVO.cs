@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public static class TipoDeNotaFiscalDeSaidaVO
-    {
-        public const string NotaFiscal = "NotaFiscal";
-    }
-}

@@ -1,0 +1,114 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.ReadersDN
+{
+    /// <summary>Readers D to N over crops and herds: input demand of the budget, farms of a season, farm stock, herd movements.</summary>
+    [Collection("Database")]
+    public class AgricolaEPecuariaTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public AgricolaEPecuariaTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void DemandaDeInsumosDaUltimaVersaoDoOrcamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Demanda" });
+                var antiga = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
+                var atual = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
+                void demanda(int versao, int fazenda, int cultura, int item, decimal area, decimal qtd, decimal custo) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_demandaDeInsumo (IdAnoAgricola, IdVersaoDeOrcamento, IdEmpresa, IdFazenda, Safra, IdCultura, Area, IdItemDeEstoque, Quantidade, CustoTotal) VALUES (987401, {0}, {1}, {2}, 'VERAO', {3}, {4}, {5}, {6}, {7})",
+                    versao, empresa.Id, fazenda, cultura, area, item, qtd, custo);
+                demanda(atual.Id, 1, 10, 500, 100m, 20m, 200m);
+                demanda(atual.Id, 1, 10, 500, 50m, 10m, 100m);
+                demanda(atual.Id, 2, 10, 500, 30m, 6m, 60m);
+                demanda(atual.Id, 2, 11, 500, 99m, 9m, 9m);
+                demanda(antiga.Id, 1, 10, 500, 999m, 999m, 999m);
+
+                var porFazenda = new DemandaDeInsumosReader().MontaRelatorio(987401, "VERAO", new[] { empresa.Id }, new[] { 10 });
+                Assert.Equal(new[] { 30m, 6m }, porFazenda.OrderBy(d => d.IdFazenda).Select(d => d.Quantidade));
+                Assert.Equal(150m, porFazenda.Single(d => d.IdFazenda == 1).Area);
+                var consolidada = Assert.Single(new DemandaConsolidadaDeInsumosReader().MontaRelatorio(987401, "VERAO", new[] { empresa.Id }, new[] { 10 }));
+                Assert.Equal(360m, consolidada.CustoTotal);
+                Assert.Empty(new DemandaDeInsumosReader().MontaRelatorio(987402, "VERAO", new[] { empresa.Id }, new[] { 10 }));
+            }
+        }
+
+        [Fact]
+        public void FazendasComLavourasDoAnoECulturaEAtivas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var norte = w.Seed(new Fazenda { Nome = "DN Norte", Ativa = 1 });
+                var sul = w.Seed(new Fazenda { Nome = "DN Sul", Ativa = 0 });
+                void lavoura(int fazenda, int ano, int cultura) => w.Seed(new Lavoura { IdFazenda = fazenda, IdAnoAgricola = ano, IdCultura = cultura, Safra = "VERAO" });
+                lavoura(norte.Id, 987411, 1);
+                lavoura(norte.Id, 987411, 1);
+                lavoura(sul.Id, 987411, 2);
+                lavoura(sul.Id, 987412, 1);
+
+                Assert.Equal(new[] { "DN Norte" }, new FazendasReader().ListaFazendasDoAnoAgricolaECultura(987411, 1).Select(f => f.Nome));
+                var ativas = new FazendasMDTOReader().ListaFazendasAtivas().Fazendas.Select(f => f.Id).ToList();
+                Assert.Contains(norte.Id, ativas);
+                Assert.DoesNotContain(sul.Id, ativas);
+            }
+        }
+
+        [Fact]
+        public void EstoqueAgricolaPorCulturaEUnidade()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Estoque Agricola" });
+                void estoque(string cultura, string unidade, int quantidade) => w.Db.ExecuteCommand("INSERT INTO view_estoqueAgricola (IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, Quantidade) VALUES (1, {0}, 1, {1}, {2}, 'DN', {3})", cultura, unidade, empresa.Id, quantidade);
+                estoque("Soja", "B", 30);
+                estoque("Milho", "A", 10);
+                estoque("Soja", "A", 20);
+                w.Db.ExecuteCommand("INSERT INTO view_estoqueAgricola (IdCultura, NomeDaCultura, IdEmpresa, Quantidade) VALUES (1, 'Soja', -5, 99)");
+
+                var lista = new EstoqueAgricolaReader().Lista().Where(e => e.IdEmpresa == empresa.Id || e.IdEmpresa == -5).ToList();
+                Assert.Equal(new[] { 10, 20, 30 }, lista.Select(e => e.Quantidade));
+            }
+        }
+
+        [Fact]
+        public void MovimentosDeRebanhoComSaldoInicialSomasENotas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Rebanho" });
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "DN Criador" });
+                var compra = w.Seed(new MovimentoDeRebanhoEntity { Data = new DateTime(2024, 3, 10), IdLocal = 987421, IdTipoDeMovimento = 1 });
+                var nota = w.Seed(new NotaFiscalDeFornecedorEntity { DataDeEntrada = new DateTime(2024, 3, 10), DataDeEmissao = new DateTime(2024, 3, 9), NumeroNotaFiscal = 321, IdFornecedor = fornecedor.Id, IdEmpresa = empresa.Id, ValorLiquido = 5000m });
+                w.Seed(new MovimentoDeRebanhoNotaFiscalDeFornecedorEntity { IdMovimento = compra.Id, IdNota = nota.Id });
+                void animal(int movimento, DateTime data, int entrada, int saida, decimal peso) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_movimentoDeAnimal (IdMovimentoDeAnimal, IdMovimentoDeRebanho, Data, IdLocal, IdEmpresa, IdTipoDeMovimento, Natureza, NumeroDeAnimaisEntrada, NumeroDeAnimaisSaida, PesoEntrada) VALUES (1, {0}, {1}, 987421, {2}, 1, 'E', {3}, {4}, {5})",
+                    movimento, data, empresa.Id, entrada, saida, peso);
+                animal(1, new DateTime(2024, 1, 5), 30, 0, 9000m);
+                animal(2, new DateTime(2024, 2, 5), 0, 5, 0m);
+                animal(compra.Id, compra.Data, 4, 0, 1200m);
+                animal(compra.Id, compra.Data, 6, 0, 1800m);
+                animal(3, new DateTime(2024, 4, 1), 0, 99, 0m);
+
+                var movimentos = new MovimentosDeRebanhoReader().ListaMovimentos(987421, null, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Movimentos;
+                Assert.Equal(2, movimentos.Count);
+                Assert.Equal(25, movimentos[0].SaldoDeAnimais);
+                Assert.Equal(10, movimentos[1].NumeroDeAnimaisEntrada);
+                Assert.Equal(35, movimentos[1].SaldoDeAnimais);
+                Assert.Equal(12000m, movimentos[1].SaldoDePeso);
+                Assert.Equal("DN Criador", Assert.Single(movimentos[1].NotasDeFornecedores).NomeDaContraparte);
+            }
+        }
+    }
+}

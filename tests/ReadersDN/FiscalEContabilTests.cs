@@ -1,0 +1,166 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DTO;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.ReadersDN
+{
+    /// <summary>Readers D to N over tax and accounting: foreign-currency documents, journal entries, supplier invoice items and
+    /// their integrations, manifests (MDF-e), expenses to reimburse, expenses by cost centre, payroll events.</summary>
+    [Collection("Database")]
+    public class FiscalEContabilTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public FiscalEContabilTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void DocumentosEmMoedaEstrangeiraPorTipoComSituacao()
+        {
+            using (var w = new Work(fixture))
+            {
+                void doc(string tipo, int id, decimal total, int situacao) => w.Seed(new DocumentoEmMoedaEstrangeiraEntity { TipoDeDocumento = tipo, IdDocumento = id, IdMoeda = 2, ValorTotal = total, IdSituacaoDoCambio = situacao, DataDoCambioInicial = DateTime.Today, DataDoCambioFinal = DateTime.Today });
+                doc("ContaAPagar", 987501, 100m, 1);
+                doc("ContaAPagar", 987502, 250m, 2);
+                doc("ContaAReceber", 987501, 999m, 1);
+
+                var reader = new DocumentoEmMoedaEstrangeiraReader();
+                Assert.Equal("Encerrado", reader.ConsultaDocumento("ContaAPagar", 987502).SituacaoDoCambio.Nome);
+                Assert.Equal(350m, reader.ListaDocumentos("ContaAPagar", new[] { 987501, 987502 }).Sum(d => d.ValorTotal));
+            }
+        }
+
+        [Fact]
+        public void LancamentosContabeisAgrupamAsPartidasPorLancamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                void partida(int lancamento, int idOrigem, int id, string natureza, decimal valor, string grupoDoDre) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_partidaContabil (LancamentoId, LancamentoDataReferencia, LancamentoIdAnoAgricola, LancamentoIdEmpresa, LancamentoOrigem, LancamentoIdOrigem, LancamentoValor, PartidaId, PartidaIdContaContabil, PartidaNatureza, PartidaValor, ContaCodigoReduzido, ContaNome, ContaGrupoDoDRE) VALUES ({0}, '2024-05-01', 1, 1, 'Compra', {1}, 300, {2}, 7, {3}, {4}, 70, 'Insumos', {5})",
+                    lancamento, idOrigem, id, natureza, valor, grupoDoDre);
+                partida(987511, 41, 1, "DEBITO", 300m, "DESPESAS");
+                partida(987511, 41, 2, "CREDITO", 300m, "");
+                partida(987512, 42, 3, "DEBITO", 120m, "");
+                partida(987512, 42, 4, "CREDITO", 120m, "");
+                partida(987513, 43, 5, "DEBITO", 1m, "");
+
+                var reader = new LancamentoContabilReader();
+                var lancamentos = reader.Lista("Compra", new[] { 41, 42 });
+                Assert.Equal(new[] { 987511, 987512 }, lancamentos.Select(l => l.Id).OrderBy(i => i));
+                Assert.All(lancamentos, l => Assert.Equal(l.Partidas.Sum(p => p.ValorDebito ?? 0), l.Partidas.Sum(p => p.ValorCredito ?? 0)));
+                var debito = reader.Consulta(987511).Partidas.First();
+                Assert.Equal("70 - Insumos", debito.NomeDaContaContabil);
+                Assert.True(debito.ExigeCentroDeCustos);
+                Assert.Null(reader.Consulta("Compra", 44));
+            }
+        }
+
+        [Fact]
+        public void ItensDeNotasDeFornecedoresComAContaDebitadaDoItem()
+        {
+            using (var w = new Work(fixture))
+            {
+                void item(int nota, int id, int dia) => w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaDataDeEntrada, NotaDataDeEmissao, NotaNumeroNotaFiscal, NotaIdFornecedor, ItemId, ItemQuantidade, ItemValorLiquido) VALUES ({0}, {1}, {1}, 10, 1, {2}, 1, 50)", nota, new DateTime(2024, 6, dia), id);
+                item(987521, 2, 5);
+                item(987521, 1, 5);
+                item(987522, 3, 3);
+                item(987523, 4, 28);
+                var lancamento = w.Seed(new LancamentoContabilEntity { Origem = "NotaFiscalDeFornecedor", IdOrigem = 987521, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "DEBITO", IdContaContabil = 72 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = 2, IdCentroDeCusto = 5 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = 1 });
+                w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (Id, IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor) VALUES (1, 987521, 'Pagamento', '2024-06-20', 3, 30), (2, 987521, 'Adiantamento', '2024-06-02', 4, 20)");
+
+                var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));
+                Assert.Equal(new[] { 3, 1, 2 }, itens.Select(i => i.IdItem));
+                Assert.Equal(new int?[] { null, 72, 71 }, itens.Select(i => i.IdContaDebito));
+                Assert.Equal(5, itens[2].IdCentroDeCusto);
+                Assert.Equal(new[] { "Adiantamento", "Pagamento" }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(987521).Select(i => i.TipoDeIntegracao));
+            }
+        }
+
+        [Fact]
+        public void MDFeComCondutoresNotasEUnidadesDeTransporte()
+        {
+            using (var w = new Work(fixture))
+            {
+                var mdfe = w.Seed(new MDFeEntity { NumeroDoManifesto = "77", DataDeEmissao = DateTime.Today, IsPossuiSeguro = false });
+                foreach (var nome in new[] { "DN Ana", "DN Beto" })
+                    w.Seed(new CondutorDeMDFeEntity { IdMDFe = mdfe.Id, IdCondutor = w.Seed(new CondutorEntity { Nome = nome, Cpf = "1" }).Id });
+                var nota = w.Seed(new NotaFiscalDeMDFeEntity { IdMDFe = mdfe.Id, NumeroNotaFiscal = "5", DataDeEmissao = DateTime.Today, Valor = 900m });
+                w.Seed(new UnidadeDeTransporteDeNotaFiscalDeMDFeEntity { IdNotaFiscal = nota.Id, IdentificacaoDaUnidade = "AAA1", QuantidadeRateada = 60m });
+                w.Seed(new UnidadeDeTransporteDeNotaFiscalDeMDFeEntity { IdNotaFiscal = nota.Id, IdentificacaoDaUnidade = "BBB2", QuantidadeRateada = 40m });
+
+                var dto = new MDFeReader().ConsultaMDFe(mdfe.Id);
+                Assert.Null(dto.InfoSeguro);
+                Assert.Equal(new[] { "DN Ana", "DN Beto" }, dto.Condutores.Select(c => c.Nome));
+                Assert.Equal(100m, Assert.Single(dto.NotasFiscais).UnidadesDeTransporte.Sum(u => u.QuantidadeRateada));
+                Assert.Empty(dto.CTes);
+                Assert.Null(new MDFeReader().ConsultaMDFe(-1));
+            }
+        }
+
+        [Fact]
+        public void DespesasAReembolsarComSaldoCorrenteEHierarquia()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Reembolsos" });
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "DN Cliente" });
+                void despesa(int id, int dia, decimal debito, decimal credito) => w.Db.ExecuteCommand("INSERT INTO view_despesaAReembolsar (Id, DataDoDocumento, IdCliente, IdEmpresa, ValorDebito, ValorCredito) VALUES ({0}, {1}, {2}, {3}, {4}, {5})", id, new DateTime(2024, 4, dia), cliente.Id, empresa.Id, debito, credito);
+                despesa(1, 20, 0m, 70m);
+                despesa(2, 3, 100m, 0m);
+                despesa(3, 9, 50m, 0m);
+
+                var despesas = new DespesasAReembolsarReader().ListaDespesas(empresa.Id, cliente.Id);
+                Assert.Equal(new[] { 100m, 150m, 80m }, despesas.Itens.Select(i => i.Saldo));
+                Assert.Equal(80m, despesas.Saldo);
+                var hierarquia = new DespesasAReembolsarReader().ConsultaHierarquia().Empresas.Single(e => e.Id == empresa.Id);
+                Assert.Equal("DN Cliente", Assert.Single(hierarquia.Clientes).Nome);
+            }
+        }
+
+        [Fact]
+        public void DespesasDoCentroDeCustosNosDozeMeses()
+        {
+            using (var w = new Work(fixture))
+            {
+                var mae = w.Seed(new ContaContabilEntity { Nome = "Despesas", Classificacao = "4.1", CodigoReduzido = 41 });
+                var energia = w.Seed(new ContaContabilEntity { Nome = "Energia", Classificacao = "4.1.1", CodigoReduzido = 411, IdContaMae = mae.Id });
+                void partida(int ano, int mes, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdContaContabil = energia.Id, IdCentroDeCusto = 987531, DataReferencia = new DateTime(ano, mes, 15), Natureza = natureza, Valor = valor, IsPrevisao = previsao });
+                partida(2024, 6, "DEBITO", 100m);
+                partida(2024, 6, "CREDITO", 30m);
+                partida(2024, 1, "DEBITO", 40m);
+                partida(2024, 6, "DEBITO", 500m, previsao: true);
+                partida(2023, 6, "DEBITO", 900m);
+
+                var relatorio = new DespesasPorCentroDeCustosReader().Consulta(new FiltroDeDespesasPorCentroDeCustosDTO { IdCentroDeCusto = 987531, DataFinal = new DateTime(2024, 6, 30) });
+                var grupo = Assert.Single(relatorio.Grupos);
+                Assert.Equal("Despesas", grupo.Nome);
+                var valores = Assert.Single(grupo.Itens).Valores;
+                Assert.Equal(70m, valores[11]);
+                Assert.Equal(40m, valores[6]);
+                Assert.Equal(110m, valores.Sum());
+            }
+        }
+
+        [Fact]
+        public void EventoDeFolhaPeloCodigoSemCaixaNemEspacos()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "SAL01", Nome = "Salário", IsAtivo = true, IdContaDebitoSalarioMensal = 31 });
+                var inss = w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "INSS", Nome = "INSS", IsAtivo = true });
+
+                Assert.Equal(31, new EventoDeFolhaDePagamentoReader().ConsultaEvento(" sal01 ").IdContaDebitoSalarioMensal);
+                Assert.Equal("INSS", new EventoDeFolhaDePagamentoReader().ConsultaEvento(inss.Id).Codigo);
+            }
+        }
+    }
+}

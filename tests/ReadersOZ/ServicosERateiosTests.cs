@@ -1,0 +1,77 @@
+using System;
+using System.Linq;
+using DataAccess.Cache;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>Pagamentos de serviços agrícolas (com os talhões das ordens) e o relatório de rateios em regime de competência.</summary>
+    [Collection("Database")]
+    public class ServicosERateiosTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ServicosERateiosTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void PagamentosDeServicosPorSituacaoComOsTalhoesDaOrdem()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Servicos", Ativa = true });
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                void Ordem(int id, string situacao, decimal area) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_pagamentoDeServicos (IdOrdemDeServico, NumeroOrdemDeServico, SituacaoOrdemDeServico, DataRealizacao, IdEmpresa, Area, valorHA) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6})",
+                    id, "ZZ-" + id, situacao, new DateTime(2024, 5, id % 10 + 1), empresa.Id, area, 50m);
+                Ordem(930001, "Realizada", 10);
+                Ordem(930002, "Realizada", 20);
+                Ordem(930003, "Cancelada", 40);
+                w.Db.ExecuteCommand("UPDATE view_pagamentoDeServicos SET DataLiquidacao = {0} WHERE IdOrdemDeServico = 930002", new DateTime(2024, 6, 1));
+                var t1 = w.Seed(new Talhao { Codigo = "T1", Nome = "Talhão 1" });
+                var t2 = w.Seed(new Talhao { Codigo = "T2", Nome = "Talhão 2" });
+                foreach (var (talhao, seq) in new[] { (t1, 1), (t2, 2), (t1, 3) })
+                {
+                    var lavoura = w.Seed(new Lavoura { IdTalhao = talhao.Id, Safra = "ZZ", Area = 5 });
+                    w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = 930001, IdLavoura = lavoura.Id, Sequencia = seq, Area = 5 });
+                }
+
+                var aLiquidar = new PagamentosDeServicosReader().Lista("A liquidar");
+                var ordem = Assert.Single(aLiquidar.Itens, i => i.IdEmpresa == empresa.Id);
+                Assert.Equal(930001, ordem.IdOrdemDeServico);
+                Assert.Equal("T1, T2", ordem.NomesDosTalhoes);
+                Assert.Equal(30, new PagamentosDeServicosReader().Lista("Todas").Itens.Where(i => i.IdEmpresa == empresa.Id).Sum(i => i.Area));
+                Assert.Equal("", Assert.Single(new PagamentosDeServicosReader().Lista(new[] { 930002 }).Itens).NomesDosTalhoes);
+            }
+        }
+
+        [Fact]
+        public void RateiosPorContaECentroNoPeriodo()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Rateio", Ativa = true });
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                void Rateio(int idCentro, DateTime data, decimal debitos, decimal creditosDeRateio) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_rateio (IdEmpresa, IdAnoAgricola, IdCentroDeCusto, IdContaContabil, DataReferencia, ValorDebitos, ValorCreditosDeRateio, ValorOutrosCreditos, NomeDaEmpresa, CodigoReduzidoDaConta, NomeDaConta, NomeDoCentroDeCusto) VALUES ({0}, 7, {1}, 77, {2}, {3}, {4}, 0, {5}, 770, {6}, {7})",
+                    empresa.Id, idCentro, data, debitos, creditosDeRateio, empresa.Nome, "ZZ Combustíveis", "ZZ Centro " + idCentro);
+                Rateio(1, new DateTime(2024, 3, 1), 100, 0);
+                Rateio(1, new DateTime(2024, 3, 20), 50, 30);
+                Rateio(2, new DateTime(2024, 3, 5), 80, 0);
+                Rateio(2, new DateTime(2024, 4, 5), 999, 0);
+                Rateio(3, new DateTime(2024, 3, 5), 0, 0);
+
+                var itens = new RateiosReader().ConsultaRelatorio(7, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Itens.Where(i => i.IdEmpresa == empresa.Id).OrderBy(i => i.IdCentroDeCusto).ToList();
+                Assert.Equal(new[] { 1, 2 }, itens.Select(i => i.IdCentroDeCusto));
+                Assert.Equal(new[] { 150m, 80m }, itens.Select(i => i.Debitos));
+                Assert.Equal(30, itens[0].CreditosDeRateio);
+                Assert.Equal(1229, new RateiosReader().ConsultaRelatorio(0, null, null).Itens.Where(i => i.IdEmpresa == empresa.Id).Sum(i => i.Debitos));
+            }
+        }
+    }
+}

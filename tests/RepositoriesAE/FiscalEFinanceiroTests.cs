@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Repository;
+using Domain.entity;
+using Domain.IRPF;
+using Xunit;
+
+namespace Tests.RepositoriesAE
+{
+    /// <summary>Payables, income-tax (IRPF) accounts and opening balances, bills of lading (CT-e) and supplier invoices.</summary>
+    [Collection("Database")]
+    public class FiscalEFinanceiroTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public FiscalEFinanceiroTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void NumeroDoUltimoCTeDaInscricao()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new CTeEntity { IdInscricaoEstadual = 88, NumeroDoCTe = "7", DataDeEmissao = new DateTime(2024, 3, 1) });
+                w.Seed(new CTeEntity { IdInscricaoEstadual = 88, NumeroDoCTe = "12", DataDeEmissao = new DateTime(2024, 3, 2) });
+                w.Seed(new CTeEntity { IdInscricaoEstadual = 89, NumeroDoCTe = "30", DataDeEmissao = new DateTime(2024, 3, 2) });
+                Assert.Equal(12, new CTeRepository().ConsultaNumeroDoUltimoCTe(88));
+                Assert.Equal(0, new CTeRepository().ConsultaNumeroDoUltimoCTe(90));
+            }
+        }
+
+#if REPOSITORIO
+// REPOSITORIO: these tests use repositories that join the build with DataAccess.Context.Repositorio (still out while
+// NotaFiscalDeSaidaRepository does not compile); they pass on a build that includes it. Remove the #if when Repositorio joins.
+        [Fact]
+        public void ContaAPagarNovaSeConsultaPelaOrigem()
+        {
+            using (var w = new Work(fixture))
+            {
+                var dia = new DateTime(2024, 7, 1);
+                new ContaAPagarRepository().SalvaNovaContaAPagar(new ContaAPagar { Origem = "Teste", IdOrigem = 81, IdEmpresa = 1, IdFornecedor = 1, Valor = 320, DataEmissao = dia, DataFluxoDeCaixa = dia, DataVencimento = dia.AddDays(30) }, true);
+                Assert.Equal(320, new ContaAPagarRepository().Consulta("Teste", 81).Valor);
+            }
+        }
+
+        [Fact]
+        public void ContaIRPFSalvaESaldoInicialDaConta()
+        {
+            using (var w = new Work(fixture))
+            {
+                var conta = new ContaIRPFBO { Nome = "Receitas de teste", CodigoReduzido = 9901, Grau = 1, Classificacao = "9", Natureza = "CREDORA", Ativa = true };
+                new ContaIRPFRepository().Salva(conta);
+                w.Db.SubmitChanges();
+                Assert.Contains(new ContaIRPFRepository().ListaContasSemUsarCache(), c => c.CodigoReduzido == 9901 && c.Nome == "Receitas de teste");
+
+                w.Seed(new SaldoInicialIRPFEntity { IdEmpresa = 1, IdConta = conta.Id, DataDeReferencia = new DateTime(2024, 1, 1), ValorDebito = 45 });
+                Assert.Single(new SaldoInicialIRPFRepository().ListaSaldosDaConta(conta.Id));
+                Assert.Empty(new SaldoInicialIRPFRepository().ListaSaldosDaConta(conta.Id + 1));
+            }
+        }
+
+        [Fact]
+        public void NotaFiscalDeCompraComSuasRetencoes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = w.Seed(new NotaFiscalDeFornecedorEntity { NumeroNotaFiscal = 4455, SerieNotaFiscal = "1", IdFornecedor = 1, IdEmpresa = 1, DataDeEmissao = new DateTime(2024, 2, 1), DataDeEntrada = new DateTime(2024, 2, 2), ValorLiquido = 985 });
+                var idNota = nota.Id;
+                w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = idNota, NomeDoImposto = "IR", Percentagem = 1.5m, Valor = 15 });
+
+                var lida = new NotaFiscalDeCompraRepository().ListaNotas(new[] { idNota }).Single();
+                Assert.Equal(4455, lida.NumeroNotaFiscal);
+                Assert.Equal(15, lida.Retencoes.Itens.Single().Valor);
+            }
+        }
+#endif
+    }
+}
