@@ -15,6 +15,15 @@ namespace Domain
         public class Item : Domain.BasicBO
         {
             public System.Collections.Generic.List<Domain.TributoSobreFolhaBO.Rateio> Rateios { get; set; } = new System.Collections.Generic.List<Domain.TributoSobreFolhaBO.Rateio>();
+            public Item()
+            {
+                // the keys that the item takes on insert go to its apportionments, whose entities take them through BOChanged
+                PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == nameof(Id)) Rateios.ForEach(r => r.IdItemDeTributoSobreFolha = Id);
+                    if (e.PropertyName == nameof(IdTributoSobreFolha)) Rateios.ForEach(r => r.IdTributoSobreFolha = IdTributoSobreFolha);
+                };
+            }
             public int Id { get; set; }
             public int IdReceitaESocial { get; set; }
             public int IdTributoSobreFolha { get; set; }
@@ -31,8 +40,9 @@ namespace Domain
         {
             public int Id { get; set; }
             public int IdCentroDeCustos { get; set; }
-            public int IdItemDeTributoSobreFolha { get; set; }
-            public int IdTributoSobreFolha { get; set; }
+            private int idItemDeTributoSobreFolha, idTributoSobreFolha;
+            public int IdItemDeTributoSobreFolha { get => idItemDeTributoSobreFolha; set { if (idItemDeTributoSobreFolha == value) return; idItemDeTributoSobreFolha = value; Notifica(nameof(IdItemDeTributoSobreFolha)); } }
+            public int IdTributoSobreFolha { get => idTributoSobreFolha; set { if (idTributoSobreFolha == value) return; idTributoSobreFolha = value; Notifica(nameof(IdTributoSobreFolha)); } }
             public byte[] TimeStamp { get; set; }
             public decimal Valor { get; set; }
         }

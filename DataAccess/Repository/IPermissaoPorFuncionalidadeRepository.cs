@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface IPermissaoPorFuncionalidadeRepository
     {
+        Domain.PermissaoPorFuncionalidadeBO ConsultaPermissao(int idPerfil, int idElementoDeInterface);
     }
 }

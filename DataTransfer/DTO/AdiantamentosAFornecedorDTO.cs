@@ -6,8 +6,12 @@ namespace DataTransfer.DTO
 
         public class Item
         {
+            public int Id { get; set; }
+            public System.DateTime Data { get; set; }
+            public string NumeroDocumento { get; set; }
+            public string Tipo { get; set; }
             public string Historico { get; set; }
-            public decimal Saldo { get; set; }
+            public decimal? Saldo { get; set; }
             public decimal? ValorCredito { get; set; }
             public decimal? ValorDebito { get; set; }
         }

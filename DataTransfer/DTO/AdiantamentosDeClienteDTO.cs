@@ -6,10 +6,13 @@ namespace DataTransfer.DTO
 
         public class Item
         {
+            public int IdLancamento { get; set; }
+            public System.DateTime? Data { get; set; }
             public string Descricao { get; set; }
             public bool IsSaldoInicial { get; set; }
-            public int ValorDebito { get; set; }
-            public int ValorSaldo { get; set; }
+            public decimal ValorDebito { get; set; }
+            public decimal ValorCredito { get; set; }
+            public decimal ValorSaldo { get; set; }
         }
     }
 }

@@ -1,8 +1,22 @@
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     public class ApropriacoesDoBudgetDTO
     {
         public System.Collections.Generic.List<DataTransfer.DTO.ApropriacoesDoBudgetDTO.Item> Itens { get; set; }
+        public decimal TotalDeEntradas { get; set; }
+        public decimal TotalDeSaidas { get; set; }
+        public decimal TotalNaoApropriado { get; set; }
+
+        /// <summary>Orders the lines by date and budget account, and totals the inflows, the outflows and what no budget account took.</summary>
+        public void Normaliza()
+        {
+            Itens = (Itens ?? new System.Collections.Generic.List<Item>()).OrderBy(i => i.Data).ThenBy(i => i.NomeDaContaDoBudget).ThenBy(i => i.IdOrigem).ToList();
+            TotalDeEntradas = Itens.Where(i => i.Natureza == "ENTRADA").Sum(i => i.Valor);
+            TotalDeSaidas = Itens.Where(i => i.Natureza != "ENTRADA").Sum(i => i.Valor);
+            TotalNaoApropriado = Itens.Where(i => !i.IdContaDoBudget.HasValue).Sum(i => i.Valor);
+        }
 
         public class Item
         {
@@ -19,6 +33,9 @@ namespace DataTransfer.DTO
             public string NomeDoFavorecido { get; set; }
             public string Origem { get; set; }
             public decimal Valor { get; set; }
+
+            /// <summary>A copy of the line, to be given another budget account and the value appropriated to it.</summary>
+            public Item Clona() => (Item)MemberwiseClone();
         }
     }
 }

@@ -7,6 +7,12 @@ namespace DataTransfer.DTO
 
         public class Item
         {
+            public int? IdContaContabil { get; set; }
+            public int? IdCentroDeCustos { get; set; }
+            public int? IdUnidadeDeNegocio { get; set; }
+            public int? IdImovelRural { get; set; }
+            public int? IdClienteFornecedor { get; set; }
+            public decimal Valor { get; set; }
         }
     }
 }

@@ -1,6 +1,35 @@
 namespace DataTransfer.DTO
 {
+    /// <summary>A freight bill (conhecimento de transporte) of a purchase or a sale, with the accounting classification of its entry.</summary>
     public class ConhecimentoDeTransporteDTO
     {
+        public int Id { get; set; }
+        public byte[] TimeStamp { get; set; }
+        public int IdEmpresa { get; set; }
+        public int IdAnoAgricola { get; set; }
+        public System.DateTime DataDeEmissao { get; set; }
+        public System.DateTime DataDeEntrada { get; set; }
+        public System.DateTime? DataDeFechamento { get; set; }
+        public int? Numero { get; set; }
+        public string Serie { get; set; }
+        public int? IdTransportadora { get; set; }
+        public string NomeDoMotorista { get; set; }
+        public string PlacaDoVeiculo1 { get; set; }
+        public string PlacaDoVeiculo2 { get; set; }
+        public int PesoBruto { get; set; }
+        public int Tara { get; set; }
+        public int PesoLiquido { get; set; }
+        public decimal ValorPorTonelada { get; set; }
+        public decimal ValorTotalBruto { get; set; }
+        public decimal PesoBaseDesconto { get; set; }
+        public decimal PrecoDesconto { get; set; }
+        public decimal ValorDesconto { get; set; }
+        public decimal ValorTotalLiquido { get; set; }
+        public string Observacoes { get; set; }
+        public int? IdAutorizacaoDePagamento { get; set; }
+        public string Origem { get; set; }
+        public int? IdOrigem { get; set; }
+        public int? TipoDeSincronizacaoDePesos { get; set; }
+        public ClassificacaoContabilDTO ClassificacaoContabil { get; set; }
     }
 }

@@ -10,5 +10,14 @@ namespace DataTransfer.DTO
         public ExtendedBindingList(System.Collections.Generic.IList<T> itens) : base(itens)
         {
         }
+
+        /// <summary>Adds an item as it is read, without announcing the change to the list's listeners.</summary>
+        public void AddItem(T item)
+        {
+            var avisa = RaiseListChangedEvents;
+            RaiseListChangedEvents = false;
+            Add(item);
+            RaiseListChangedEvents = avisa;
+        }
     }
 }

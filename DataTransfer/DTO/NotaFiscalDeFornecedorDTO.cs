@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     public class NotaFiscalDeFornecedorDTO
@@ -41,7 +43,12 @@ namespace DataTransfer.DTO
         public int NumeroNotaFiscal { get; set; }
         public string Observacao { get; set; }
         public decimal PercentagemTotalDasRetencoes { get; set; }
-        public bool PossuiVinculoComOrdensDeCompraEmMoedaEstrangeira { get; set; }
+        /// <summary>Whether any item comes from a purchase order in a foreign currency.</summary>
+        public bool PossuiVinculoComOrdensDeCompraEmMoedaEstrangeira => Itens != null && Itens.Any(i => i.IdMoedaDaOrdemDeCompra.HasValue);
+        /// <summary>The items' value in the currency of their purchase orders (CalculaValorEmMoedaEstrangeira).</summary>
+        public decimal ValorEmMoedaEstrangeira { get; set; }
+        /// <summary>What is still to be tied to accounts payable: the net value, less the taxes withheld and what is already integrated.</summary>
+        public decimal SaldoAIntegrarComFinanceiro => ValorLiquido - ValorTotalDasRetencoes - ValorIntegrado;
         public DataTransfer.DTO.ExtendedBindingList<DataTransfer.DTO.NotaFiscalDeFornecedorDTO.Retencao> Retencoes { get; set; }
         public string SerieNotaFiscal { get; set; }
         public string SiglaDoEstadoDeDestino { get; set; }
@@ -107,6 +114,68 @@ namespace DataTransfer.DTO
             public decimal ValorSeguro { get; set; }
             public decimal ValorUnitario { get; set; }
             public decimal ValorUnitarioMedioDaOrdemDeCompra { get; set; }
+            public decimal ValorEmMoedaEstrangeira { get; set; }
+            public DataTransfer.DTO.ClassificacaoContabilDTO ClassificacaoContabil { get; set; }
+        }
+
+        /// <summary>
+        /// Values each item tied to a foreign-currency purchase order at the order's average unit price: the item's quantity,
+        /// converted into the order's unit of measure (through the units' multiples of a common basic unit, or their factors to kg),
+        /// times that price (zero where the units have no conversion); the note's value is the items' sum.
+        /// </summary>
+        public void CalculaValorEmMoedaEstrangeira(System.Collections.Generic.List<DataTransfer.DTO.UnidadeDeMedidaDTO> unidadesDeMedida)
+        {
+            var unidades = unidadesDeMedida.ToDictionary(u => u.Id);
+            foreach (var item in Itens.Where(i => i.IdMoedaDaOrdemDeCompra.HasValue))
+                item.ValorEmMoedaEstrangeira = System.Math.Round(item.Quantidade * FatorDeConversao(unidades, item.IdUnidade, item.IdUnidadeDeMedidaDaOrdemDeCompra) * item.ValorUnitarioMedioDaOrdemDeCompra, 2);
+            ValorEmMoedaEstrangeira = Itens.Sum(i => i.ValorEmMoedaEstrangeira);
+        }
+
+        private static decimal FatorDeConversao(System.Collections.Generic.Dictionary<int, DataTransfer.DTO.UnidadeDeMedidaDTO> unidades, int? de, int? para)
+        {
+            if (de == null || para == null || de == para || !unidades.TryGetValue(de.Value, out var origem) || !unidades.TryGetValue(para.Value, out var destino)) return 1;
+            if ((origem.IdUnidadeBasica ?? origem.Id) == (destino.IdUnidadeBasica ?? destino.Id)) return (origem.Multiplo == 0 ? 1 : origem.Multiplo) / (destino.Multiplo == 0 ? 1 : destino.Multiplo);
+            if (origem.FatorDeConversaoParaKg > 0 && destino.FatorDeConversaoParaKg > 0) return origem.FatorDeConversaoParaKg.Value / destino.FatorDeConversaoParaKg.Value;
+            return 0; // units with no conversion between them: the item is not valued
+        }
+
+        /// <summary>One withholding per tax that has withholdings, in their order: the note's own where it has one, else an empty one.</summary>
+        public void MergeRetencoes(System.Collections.Generic.IEnumerable<string> nomesDeImpostos)
+        {
+            var existentes = Retencoes ?? new DataTransfer.DTO.ExtendedBindingList<Retencao>();
+            Retencoes = new DataTransfer.DTO.ExtendedBindingList<Retencao>(nomesDeImpostos.Select(nome =>
+                existentes.FirstOrDefault(r => r.NomeDoImposto == nome) ?? new Retencao { IdNota = Id, NomeDoImposto = nome }).ToList());
+        }
+
+        /// <summary>
+        /// Each item's accounting classification, from the debit partidas of the note's entry: the partidas tied to the item
+        /// ("Item NF Fornecedor"); else an untied partida of the item's value; else all untied partidas when they add up to it;
+        /// and a single untied partida left that adds up to the items still unclassified is shared among those not bound for stock.
+        /// Without an entry, each item gets one line to be classified, of its net value.
+        /// </summary>
+        public void CarregaClassificacoesContabeis()
+        {
+            var fabrica = new DataTransfer.DTO.ClassificacaoContabilFactory();
+            var idEmpresa = IdEmpresa.GetValueOrDefault();
+            var debitos = (LancamentoContabil?.Partidas ?? new System.ComponentModel.BindingList<LancamentoContabilDTO.Partida>()).Where(p => p.ValorDebito.HasValue).ToList();
+            if (!debitos.Any())
+            {
+                foreach (var item in Itens) item.ClassificacaoContabil = fabrica.Cria(item.ValorLiquido);
+                return;
+            }
+            var vinculadas = debitos.Where(p => p.TipoDeVinculo == "Item NF Fornecedor" && p.IdVinculo.HasValue).ToLookup(p => p.IdVinculo.Value);
+            var semVinculo = debitos.Where(p => !p.IdVinculo.HasValue).ToList();
+            foreach (var item in Itens)
+            {
+                var doValor = semVinculo.FirstOrDefault(d => d.ValorDebito.Value == item.ValorLiquido || d.ValorDebito.Value == item.Valor);
+                if (vinculadas.Contains(item.Id)) item.ClassificacaoContabil = fabrica.Cria(idEmpresa, vinculadas[item.Id]);
+                else if (doValor != null) { item.ClassificacaoContabil = fabrica.Cria(idEmpresa, doValor); semVinculo.Remove(doValor); }
+                else if (semVinculo.Any() && semVinculo.Sum(d => d.ValorDebito.Value) == item.ValorLiquido) { item.ClassificacaoContabil = fabrica.Cria(idEmpresa, semVinculo.ToList()); semVinculo.Clear(); }
+            }
+            var semClassificacao = Itens.Where(i => i.ClassificacaoContabil == null).ToList();
+            if (semVinculo.Count != 1 || !semClassificacao.Any() || semVinculo[0].ValorDebito.Value != semClassificacao.Sum(i => i.ValorLiquido)) return;
+            foreach (var item in semClassificacao.Where(i => i.Destino != "Estoque"))
+                item.ClassificacaoContabil = fabrica.Cria(idEmpresa, semVinculo[0], item.ValorLiquido);
         }
 
         public class Retencao

@@ -15,7 +15,8 @@ namespace Domain.ContabilidadeGerencial
         public bool Ativa { get; set; }
         public string AtividadePrincipal { get; set; }
         public string CnpjCpf { get; set; }
-        public string CnpjCpfSemFormatacao { get; set; }
+        /// <summary>The CNPJ/CPF's digits only (what the NF-e summaries and exports compare it with).</summary>
+        public string CnpjCpfSemFormatacao => global::Infra.TypeExtension.StringExtension.RemoveNonNumericChars(CnpjCpf);
         public int CodigoRegimeTributario { get; set; }
         public bool ControlarComprasPorEmpenho { get; set; }
         public string CpfProdutorRural { get; set; }

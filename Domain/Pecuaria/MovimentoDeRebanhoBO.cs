@@ -4,7 +4,6 @@ namespace Domain.Pecuaria
     {
         public System.Collections.Generic.List<Domain.Pecuaria.MovimentoDeRebanhoBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Pecuaria.MovimentoDeRebanhoBO.Item>();
         public System.DateTime Data { get; set; }
-        public int Id { get; set; }
         public int? IdEmpresaGTA { get; set; }
         public int IdLocal { get; set; }
         public int? IdPesagemVacinacao { get; set; }
@@ -12,7 +11,6 @@ namespace Domain.Pecuaria
         public string NumeroDaGTA { get; set; }
         public string NumeroDocumento { get; set; }
         public decimal PrecoUnitario { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string UnidadeDoPreco { get; set; }
 
         public class Item : Domain.BasicBO

@@ -173,5 +173,143 @@ namespace Tests.ReadersAC
                 Assert.Equal(100, dto.Saldo);
             }
         }
+
+        [Fact]
+        public void AutorizacoesForaDoPrazoFiltradasPorUsuarioEVigencia()
+        {
+            using (var w = new Work(fixture))
+            {
+                var ana = w.Seed(new UsuarioEntity { Nome = "ZZ Ana", Senha = "x", Ativo = true, IdPerfil = 1 });
+                var gestor = w.Seed(new UsuarioEntity { Nome = "ZZ Gestor", Senha = "x", Ativo = true, IdPerfil = 1 });
+                Func<int, DateTime, DateTime?, AutorizacaoDeLancamentoForaDoPrazoEntity> autorizacao = (usuario, criacao, cancelamento) => w.Seed(new AutorizacaoDeLancamentoForaDoPrazoEntity
+                {
+                    Uid = Guid.NewGuid(), IdUsuario = usuario, IdUsuarioCriador = gestor.Id, Motivo = "M" + criacao.Day, DataEHoraDaCriacao = criacao, DataEHoraDoCancelamento = cancelamento,
+                    DataDeReferenciaInicial = new DateTime(2024, 1, 1), DataDeReferenciaFinal = new DateTime(2024, 1, 31),
+                    DataDeVigenciaInicial = criacao, DataDeVigenciaFinal = criacao.AddDays(5)
+                });
+                autorizacao(ana.Id, new DateTime(2024, 3, 1), null); autorizacao(ana.Id, new DateTime(2024, 3, 10), new DateTime(2024, 3, 11));
+                autorizacao(gestor.Id, new DateTime(2024, 3, 5), null); autorizacao(ana.Id, new DateTime(2024, 6, 1), null);
+                var filtro = new DataTransfer.DTO.FiltroDeAutorizacoesDeLancamentoForaDoPrazoDTO
+                {
+                    IsFiltrarUsuarios = true, IdsUsuarios = new List<int> { ana.Id },
+                    IsFiltrarPeriodoDeVigencia = true, PeriodoDeVigencia = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31))
+                };
+                var lista = new AutorizacoesDeLancamentoForaDoPrazoReader().ListaAutorizacoes(filtro).Autorizacoes;
+                Assert.Equal(new[] { "M10", "M1" }, lista.Select(a => a.Motivo));
+                Assert.Equal(new[] { "Cancelada", "Expirada" }, lista.Select(a => a.Situacao));
+                Assert.All(lista, a => Assert.Equal("ZZ Gestor", a.NomeDoUsuarioCriador));
+            }
+        }
+
+        [Fact]
+        public void ContasContabeisFrequentesDasMovimentacoesFinanceiras()
+        {
+            using (var w = new Work(fixture))
+            {
+                Func<string, ContaContabilEntity> conta = nome => w.Seed(new ContaContabilEntity { CodigoReduzido = 0, Classificacao = "ZZ." + nome, SequenciaClassificacao = "ZZ." + nome, Nome = nome, Grau = 1, Natureza = "D", Ativa = true });
+                var tarifa = conta("Tarifas"); var adubo = conta("Adubos"); var juros = conta("Juros");
+                Action<string, int, DateTime> lancamento = (origem, idConta, data) =>
+                {
+                    var l = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, IdAnoAgricola = 1, DataReferencia = data, Origem = origem, Valor = 10, DataEHoraAtualizacao = data });
+                    w.Seed(new Domain.entity.PartidaContabil { IdLancamento = l.Id, IdContaContabil = idConta, IdEmpresa = 1, Natureza = "D", Valor = 10, DataReferencia = data });
+                };
+                lancamento("Movimentação Financeira", tarifa.Id, DateTime.Today); lancamento("Movimentação Financeira", tarifa.Id, DateTime.Today);
+                lancamento("Nota Fiscal", adubo.Id, DateTime.Today); lancamento("Movimentação Financeira", juros.Id, DateTime.Today.AddYears(-2));
+                var frequentes = new ContaContabilReader().ListaContasFrequentes("D", DataTransfer.DTO.OrigemDoLancamento.MovimentacaoFinanceira);
+                Assert.Equal(new[] { "Tarifas" }, frequentes.Where(c => c.Classificacao.StartsWith("ZZ")).Select(c => c.Nome));
+                Assert.Contains(new ContaContabilReader().ListaContasFrequentes("D", "NotaFiscal"), c => c.Id == adubo.Id);
+                Assert.Equal("ZZ.Juros", new ContaContabilReader().ConsultaConta(juros.Id).Classificacao);
+            }
+        }
+
+        [Fact]
+        public void CentrosDeCustosPorSituacaoETipo()
+        {
+            using (var w = new Work(fixture))
+            {
+                var sede = w.Seed(new UnidadeDeNegocioEntity { Nome = "ZZ Sede", Ativa = true });
+                Action<string, bool, string> centro = (nome, ativo, tipo) => w.Seed(new Domain.entity.CentroDeCusto { Nome = nome, Ativo = ativo, Tipo = tipo, IdUnidade = sede.Id, Origem = "Lavoura", IdOrigem = 900001 });
+                centro("ZZ Soja", true, "Produtivo"); centro("ZZ Oficina", true, "Não Produtivo"); centro("ZZ Milho velho", false, "Produtivo");
+                var filtro = new DataTransfer.DTO.FiltroSelecaoDeCentrosDeCustosDTO { IsIncluirAtivos = true, IsIncluirInativos = true, IsIncluirProdutivos = true, IsIncluirNaoProdutivos = false };
+                var nomes = new CentrosDeCustosReader().ListaCentrosDeCustos(filtro).Where(c => c.IdUnidade == sede.Id).Select(c => c.Nome);
+                Assert.Equal(new[] { "ZZ Milho velho", "ZZ Soja" }, nomes);
+                Assert.Equal(2, new CentrosDeCustosReader().ListaCentrosDeCustosAtivos().Count(c => c.IdUnidade == sede.Id));
+                Assert.All(new CentrosDeCustosReader().ListaCentrosDeCustosDaOrigem("Lavoura").Where(c => c.IdUnidade == sede.Id), c => Assert.Equal("ZZ Sede", c.NomeDaUnidade));
+            }
+        }
+
+        [Fact]
+        public void ApropriacoesDoBudgetDasMovimentacoesRepartidasPorConta()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = 900001, Nome = "ZZ Caixa", IdBanco = 1, TipoDeConta = "Caixa", Situacao = "Ativa" });
+                Func<string, decimal, int?, MovimentacaoFinanceiraEntity> movimentacao = (natureza, valor, transferencia) => w.Seed(new MovimentacaoFinanceiraEntity
+                {
+                    IdContaCorrente = cc.Id, Data = new DateTime(2024, 3, 1), DataVencimento = new DateTime(2024, 3, 1), Valor = valor, Natureza = natureza, Descricao = natureza,
+                    IdAnoAgricola = 1, IdClienteFornecedor = 1, IdOperacao = 1, IdTransferencia = transferencia, Situacao = "Conciliada", Origem = "Manual"
+                });
+                movimentacao("ENTRADA", 100, null); var saida = movimentacao("SAIDA", 300, null); movimentacao("SAIDA", 999, 900001);
+                var adubo = w.Seed(new ContaDoBudgetEntity { Nome = "Adubo", Grau = 1, Natureza = "D", Ordem = "1" });
+                var frete = w.Seed(new ContaDoBudgetEntity { Nome = "Frete", Grau = 1, Natureza = "D", Ordem = "2" });
+                w.Seed(new ApropriacaoDoBudgetEntity { IdContaDoBudget = adubo.Id, Origem = "Movimentação Financeira", IdOrigem = saida.Id, Percentagem = 66.67m, Valor = 200 });
+                w.Seed(new ApropriacaoDoBudgetEntity { IdContaDoBudget = frete.Id, Origem = "Movimentação Financeira", IdOrigem = saida.Id, Percentagem = 33.33m, Valor = 100 });
+                var filtro = new DataTransfer.DTO.FiltroDeApropriacoesDoBudgetDTO { IsFiltrarContasCorrentes = true, IdsContasCorrentes = new List<int> { cc.Id } };
+                var dto = new ApropriacoesDoBudgetReader().Lista(filtro);
+                Assert.Equal(new[] { null, "Adubo", "Frete" }, dto.Itens.Select(i => i.NomeDaContaDoBudget));
+                Assert.Equal(300, dto.TotalDeSaidas);
+                Assert.Equal(100, dto.TotalNaoApropriado);
+                filtro.IsFiltrarContas = true; filtro.IdsContas = new List<int> { frete.Id };
+                Assert.Equal(100, new ApropriacoesDoBudgetReader().Lista(filtro).Itens.Single().Valor);
+            }
+        }
+
+        [Fact]
+        public void ComposicaoDaContaDeOrcamentoComGruposEItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 0, Classificacao = "ZZ.9", SequenciaClassificacao = "ZZ.9", Nome = "Fertilizantes", Grau = 1, Natureza = "D", Ativa = true });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var kg = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "kg", Multiplo = 1 });
+                    var alocado = w.Seed(new GrupoDeEstoqueEntity { Nome = "ZZ Adubos", Ativo = true, IdContaContabil = 1, IdContaOrcamento = conta.Id });
+                    var livre = w.Seed(new GrupoDeEstoqueEntity { Nome = "ZZ Pecas", Ativo = true, IdContaContabil = 1 });
+                    Action<string, int> item = (nome, grupo) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = grupo, IdUnidade = kg.Id, IdTipo = 1 });
+                    item("Ureia", alocado.Id); item("MAP", alocado.Id); item("Filtro", livre.Id);
+                    var dto = new ComposicaoDeContaDeOrcamentoReader().ConsultaComposicao(conta.Id, 900001, "VERÃO");
+                    Assert.Equal("Fertilizantes", dto.NomeDaContaContabil);
+                    Assert.True(dto.IdVersaoDeOrcamento > 0);
+                    Assert.Equal(new[] { "MAP", "Ureia" }, dto.GruposAlocados.Single().Itens.Select(i => i.Nome));
+                    Assert.Equal("kg", dto.GruposDisponiveis.Single(g => g.IdGrupo == livre.Id).Itens.Single().AbreviaturaDaUnidade);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
+
+        [Fact]
+        public void AdiantamentosDoClienteComSaldoInicialESaldos()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 99001, Classificacao = "ZZ.2", SequenciaClassificacao = "ZZ.2", Nome = "Adiantamentos de clientes", Grau = 1, Natureza = "C", Ativa = true });
+                    w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", Valor = "99001" });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    Action<string, decimal, DateTime> partida = (natureza, valor, data) => w.Seed(new Domain.entity.PartidaContabil
+                    {
+                        IdContaContabil = conta.Id, IdEmpresa = 900001, IdClienteFornecedor = 900002, IdLancamento = 1, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza
+                    });
+                    partida("CREDITO", 1000, new DateTime(2024, 1, 5)); partida("DEBITO", 300, new DateTime(2024, 2, 5)); partida("CREDITO", 50, new DateTime(2024, 2, 20));
+                    var filtro = new DataTransfer.DTO.FiltroDeAdiantamentosDeClienteDTO { IdEmpresa = 900001, IdCliente = 900002, IsFiltrarPeriodo = true, Periodo = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 2, 1), new DateTime(2024, 2, 28)) };
+                    var itens = new AdiantamentosDeClienteReader().ListaAdiantamentos(filtro).Itens;
+                    Assert.Equal(new[] { "SALDO INICIAL", "DEBITO", "CREDITO" }, itens.Select(i => i.Descricao));
+                    Assert.Equal(new[] { -1000m, -700m, -750m }, itens.Select(i => i.ValorSaldo));
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
     }
 }

@@ -179,5 +179,52 @@ namespace Tests.RepositoriesAE
                 Assert.Throws<Exception>(() => new CentroDeCustoRepository().Exclui("Lavoura", 901));
             }
         }
+
+        [Fact]
+        public void EmpresaPeloCnpjSemFormatacaoNoCache()
+        {
+            using (var w = new Work(fixture))
+            {
+                new EmpresaRepository().SalvaEmpresa(new EmpresaBO { Nome = "ZZ Agropecuária", RazaoSocial = "ZZ Agropecuária Ltda", CnpjCpf = "99.888.777/0001-66", Ativa = true });
+                w.Db.SubmitChanges();
+                var id = w.Db.GetTable<EmpresaEntity>().Where(e => e.Nome == "ZZ Agropecuária").Select(e => e.Id).Single();
+                w.Seed(new EnderecoDeEmpresaEntity { IdEmpresa = id, Logradouro = "Estrada ZZ", IdMunicipio = 4, IsSede = true });
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    var empresa = new EmpresaRepository().ConsultaEmpresaPeloCnpjCpf("99888777000166");
+                    Assert.Equal(id, empresa.Id);
+                    Assert.Equal("Estrada ZZ", empresa.EnderecoDaSede.Logradouro);
+                    Assert.Equal("ZZ Agropecuária Ltda", new EmpresaRepository().ConsultaEmpresaSemUsarCache(id).RazaoSocial);
+                    Assert.Throws<Exception>(() => new EmpresaRepository().ExcluiEmpresa(-1));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
+
+        [Fact]
+        public void ClientesComCnpjNoCache()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cooperativa", IsCliente = true, Juridica = true, Cnpj = "99888777000166", Ativo = true });
+                w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Sem Cnpj", IsCliente = true, Juridica = true, Cnpj = "00000000000000", Ativo = true });
+                CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try
+                {
+                    Assert.Equal(new[] { "ZZ Cooperativa" }, new ClienteFornecedorRepository().ListaClientesComCnpj().Where(c => c.Nome.StartsWith("ZZ ")).Select(c => c.Nome));
+                    var cliente = new ClienteFornecedorRepository().ConsultaPeloCnpj("99888777000166");
+                    Assert.Equal("ZZ Cooperativa", new ClienteFornecedorRepository().Consulta(cliente.Id).Nome);
+                    Assert.Throws<Exception>(() => new ClienteFornecedorRepository().ExcluiClienteFornecedor(-1));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                }
+            }
+        }
     }
 }

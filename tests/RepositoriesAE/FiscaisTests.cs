@@ -5,6 +5,7 @@ using DataAccess.Entity;
 using DataAccess.Repository;
 using Domain;
 using Domain.Compras;
+using Domain.Vendas;
 using Domain.ContabilidadeGerencial;
 using Domain.entity;
 using Domain.Financeiro;
@@ -146,6 +147,24 @@ namespace Tests.RepositoriesAE
                 {
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                 }
+            }
+        }
+
+        [Fact]
+        public void ConfirmacaoDeEntregaDaNotaComItensEVolumes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var confirmacao = new ConfirmacaoDeEntregaBO { IdNota = 901, DataDaEntrega = new DateTime(2024, 4, 20), NumeroTicketEntrada = "T-1" };
+                confirmacao.Itens.Add(new ConfirmacaoDeEntregaBO.Item { IdNota = 901, IdItemDeNota = 1, PesoBruto = 45000, Tara = 15000, PesoLiquido = 30000 });
+                confirmacao.Volumes.Add(new ConfirmacaoDeEntregaBO.Volume { IdNota = 901, IdVolumeDeNota = 1, Quantidade = 500 });
+                new ConfirmacaoDeEntregaRepository().SalvaConfirmacao(confirmacao);
+                w.Db.SubmitChanges();
+
+                var lida = new ConfirmacaoDeEntregaRepository().ConsultaConfirmacaoDaNota(901);
+                Assert.Equal("T-1", lida.NumeroTicketEntrada);
+                Assert.Equal(30000, lida.Itens.Single().PesoLiquido);
+                Assert.Equal(500, lida.Volumes.Single().Quantidade);
             }
         }
     }

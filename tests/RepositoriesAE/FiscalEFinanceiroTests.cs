@@ -32,9 +32,6 @@ namespace Tests.RepositoriesAE
             }
         }
 
-#if REPOSITORIO
-// REPOSITORIO: these tests use repositories that join the build with DataAccess.Context.Repositorio (still out while
-// NotaFiscalDeSaidaRepository does not compile); they pass on a build that includes it. Remove the #if when Repositorio joins.
         [Fact]
         public void ContaAPagarNovaSeConsultaPelaOrigem()
         {
@@ -76,6 +73,5 @@ namespace Tests.RepositoriesAE
                 Assert.Equal(15, lida.Retencoes.Itens.Single().Valor);
             }
         }
-#endif
     }
 }

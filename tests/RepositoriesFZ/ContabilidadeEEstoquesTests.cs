@@ -23,9 +23,6 @@ namespace Tests.RepositoriesFZ
             this.fixture = fixture;
         }
 
-#if REPOSITORIO
-// REPOSITORIO: these tests use repositories that join the build with DataAccess.Context.Repositorio (still out while
-// NotaFiscalDeSaidaRepository does not compile); they pass on a build that includes it. Remove the #if when Repositorio joins.
         private static MovimentoDeEstoque Movimento(string natureza, decimal quantidade, decimal valor, int dia) => new MovimentoDeEstoque
         {
             IdLocal = 71, IdItem = 72, Natureza = natureza, Quantidade = quantidade, Valor = valor, Origem = "Teste", IdUsuario = 1,
@@ -152,6 +149,5 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(5, w.Db.GetTable<PesagemVacinacaoEntity>().Where(p => p.Id == pesagem.Id).Select(p => p.IdLocalDePecuaria).Single());
             }
         }
-#endif
     }
 }

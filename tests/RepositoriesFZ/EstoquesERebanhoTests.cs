@@ -226,6 +226,25 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void OrdemDeCarregamentoComOsItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                var pedido = w.Seed(new ItemDePedidoDeRacao { IdPedidoDeRacao = 1, IdItemDeEstoque = 5, Quantidade = 14000 });
+                var ordem = new OrdemDeCarregamentoDeRacaoBO { IdGranja = 901, DataDeEmissao = new DateTime(2024, 6, 1), IdUsuarioDeEmissao = w.Db.IdUsuario, PlacaDoVeiculo = "ZZZ1234" };
+                ordem.Itens.Add(new OrdemDeCarregamentoDeRacaoBO.Item { IdItemDePedido = pedido.Id, NumeroDaCaixa = 1, Quantidade = 8000 });
+                ordem.Itens.Add(new OrdemDeCarregamentoDeRacaoBO.Item { IdItemDePedido = pedido.Id, NumeroDaCaixa = 2, Quantidade = 6000 });
+                new OrdemDeCarregamentoDeRacaoRepository().SalvaOrdem(ordem);
+                w.Db.SubmitChanges();
+
+                var lida = new OrdemDeCarregamentoDeRacaoRepository().ConsultaOrdem(ordem.Id);
+                Assert.Equal(14000, lida.Itens.Sum(i => i.Quantidade));
+                Assert.All(lida.Itens, i => Assert.Equal(5, i.IdItemDeEstoque));
+                Assert.Throws<Exception>(() => new OrdemDeCarregamentoDeRacaoRepository().ExcluiOrdem(-1));
+            }
+        }
+
+        [Fact]
         public void ImovelRuralComContrapartesEExploracoes()
         {
             using (var w = new Work(fixture))
@@ -280,6 +299,61 @@ namespace Tests.RepositoriesFZ
                 Assert.Contains(local.Id, new LocalDeArmazenagemRepository().ListaIdsDosLocaisPermitidos());
                 Assert.Equal(new[] { 901, w.Db.IdUsuario }.OrderBy(i => i), new LocalDeArmazenagemRepository().ConsultaLocalSemUsarCache(local.Id).IdsUsuariosAutorizados.OrderBy(i => i));
                 Assert.Throws<Exception>(() => new LocalDeArmazenagemRepository().ExcluiLocal(-1));
+            }
+        }
+
+        [Fact]
+        public void TabelaDeCustosDeRecepcaoComAsFaixasDeUmidade()
+        {
+            using (var w = new Work(fixture))
+            {
+                var tabela = new TabelaDeCustosDeRecepcaoDTO { Nome = "Soja ZZ", IdItemDeEstoque = 901, Ativa = true, Faixas = new List<TabelaDeCustosDeRecepcaoDTO.Faixa>
+                {
+                    new TabelaDeCustosDeRecepcaoDTO.Faixa { Umidade = 14, CustoPorTonelada = 8 },
+                    new TabelaDeCustosDeRecepcaoDTO.Faixa { Umidade = 18, CustoPorTonelada = 12 }
+                } };
+                new TabelaDeCustosDeRecepcaoRepository().SalvaTabela(tabela);
+
+                var lida = new TabelaDeCustosDeRecepcaoRepository().ConsultaTabela(tabela.Id);
+                Assert.Equal(new[] { 8m, 12m }, lida.Faixas.OrderBy(f => f.Umidade).Select(f => f.CustoPorTonelada));
+                Assert.Contains(new TabelaDeCustosDeRecepcaoRepository().ListaTabelas(), t => t.Id == tabela.Id);
+                Assert.Throws<Exception>(() => new TabelaDeCustosDeRecepcaoRepository().ExcluiTabela(-1));
+            }
+        }
+
+        [Fact]
+        public void MovimentoDeRebanhoComOsAnimais()
+        {
+            using (var w = new Work(fixture))
+            {
+                var movimento = new MovimentoDeRebanhoBO { Data = new DateTime(2024, 3, 3), IdLocal = 901, IdTipoDeMovimento = 1, NumeroDocumento = "GTA-ZZ", IdPesagemVacinacao = 902 };
+                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 1, Peso = 310, Valor = 2500 });
+                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 2, Peso = 290, Valor = 2300 });
+                new MovimentoDeRebanhoRepository().Salva(movimento);
+                w.Db.SubmitChanges();
+
+                var lido = new MovimentoDeRebanhoRepository().Consulta(movimento.Id);
+                Assert.Equal(600, lido.Itens.Sum(i => i.Peso));
+                new MovimentoDeRebanhoRepository().ExcluiMovimentosRelacionadosAPesagemVacinacao(902);
+                w.Db.SubmitChanges();
+                Assert.Null(new MovimentoDeRebanhoRepository().Consulta(movimento.Id));
+            }
+        }
+
+        [Fact]
+        public void MovimentosDeEstoqueDaOrigemEMenorData()
+        {
+            using (var w = new Work(fixture))
+            {
+                MovimentoDeEstoqueBO movimento(int idLocal, int dia) => new MovimentoDeEstoqueBO { Origem = "ZZ", IdOrigem = 901, IdItem = 902, IdLocal = idLocal, Natureza = "E", Quantidade = dia, Multiplo = 1, DataEHora = new DateTime(2024, 1, dia), DataReferencia = new DateTime(2024, 1, dia), IdUsuario = w.Db.IdUsuario };
+                new MovimentoDeEstoqueRepository().SalvaMovimentos(new[] { movimento(1, 9), movimento(2, 4), movimento(3, 2) });
+                w.Db.SubmitChanges();
+
+                Assert.Equal(3, new MovimentoDeEstoqueRepository().ListaMovimentos("ZZ", 901).Count);
+                Assert.Equal(new DateTime(2024, 1, 4), new MovimentoDeEstoqueRepository().ConsultaMenorDataDeReferencia(new[] { 1, 2 }, 902));
+                new MovimentoDeEstoqueRepository().ExcluiMovimento("ZZ", new[] { 901 });
+                w.Db.SubmitChanges();
+                Assert.Empty(new MovimentoDeEstoqueRepository().ListaMovimentos("ZZ", 901));
             }
         }
     }

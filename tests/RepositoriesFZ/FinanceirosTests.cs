@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
@@ -254,6 +255,43 @@ namespace Tests.RepositoriesFZ
                 new OrcamentoRepository().ExcluiOrcamento(orcamento.Id);
                 w.Db.SubmitChanges();
                 Assert.Throws<Exception>(() => new OrcamentoRepository().ExcluiOrcamento(orcamento.Id));
+            }
+        }
+
+        [Fact]
+        public void TributoSobreFolhaComItensERateios()
+        {
+            using (var w = new Work(fixture))
+            {
+                var tributo = new TributoSobreFolhaBO { IdEmpresa = 901, AnoDeCompetencia = 2024, MesDeCompetencia = 5, DataDeLancamento = new DateTime(2024, 6, 1), DataDeVencimento = new DateTime(2024, 6, 20), Valor = 1000 };
+                var item = new TributoSobreFolhaBO.Item { IdReceitaESocial = 3, Valor = 1000 };
+                item.Rateios.Add(new TributoSobreFolhaBO.Rateio { IdCentroDeCustos = 7, Valor = 600 });
+                item.Rateios.Add(new TributoSobreFolhaBO.Rateio { IdCentroDeCustos = 8, Valor = 400 });
+                tributo.Itens.Add(item);
+                new TributoSobreFolhaRepository().SalvaTributo(tributo);
+                w.Db.SubmitChanges();
+
+                var lido = new TributoSobreFolhaRepository().ListaTributos(901, 2024, 5).Single();
+                Assert.Equal(new[] { 400m, 600m }, lido.Itens.Single().Rateios.Select(r => r.Valor).OrderBy(v => v));
+                Assert.Empty(new TributoSobreFolhaRepository().ListaTributos(901, 2024, 6));
+            }
+        }
+
+        [Fact]
+        public void LancamentosIRPFDoPeriodoComPartidas()
+        {
+            using (var w = new Work(fixture))
+            {
+                LancamentoIRPFBO lancamento(int dia) => new LancamentoIRPFBO { IdEmpresa = 901, DataReferencia = new DateTime(2024, 2, dia), Historico = "Dia " + dia, Valor = 80, Partidas = new List<LancamentoIRPFBO.Partida> { new LancamentoIRPFBO.Partida { IdContaIRPF = 1, ValorDebito = 80 }, new LancamentoIRPFBO.Partida { IdContaIRPF = 2, ValorCredito = 80 } } };
+                new LancamentoIRPFRepository().Salva(new[] { lancamento(5), lancamento(25) });
+                w.Db.SubmitChanges();
+
+                var doPeriodo = new LancamentoIRPFRepository().Lista(901, new DateTime(2024, 2, 1), new DateTime(2024, 2, 10)).Single();
+                Assert.Equal("Dia 5", doPeriodo.Historico);
+                Assert.Equal(2, doPeriodo.Partidas.Count);
+                new LancamentoIRPFRepository().ExcluiLancamentosAPartirDe(new DateTime(2024, 2, 20));
+                w.Db.SubmitChanges();
+                Assert.Empty(new LancamentoIRPFRepository().Lista(901, new DateTime(2024, 2, 20), new DateTime(2024, 2, 28)));
             }
         }
     }

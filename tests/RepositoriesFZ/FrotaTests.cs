@@ -172,5 +172,23 @@ namespace Tests.RepositoriesFZ
                 Assert.Throws<Exception>(() => new ManutencaoDeAtivoFixoRepository().ExcluiManutencoes(new[] { -1 }));
             }
         }
+
+        [Fact]
+        public void ItensDeImobilizadoAtivosComComponentesEVidaUtil()
+        {
+            using (var w = new Work(fixture))
+            {
+                var trator = new ItemDeImobilizadoBO { Descricao = "Trator ZZ", IdEmpresa = 1, IdCategoria = 1, DataDeAquisicao = new DateTime(2020, 1, 1), Ativo = true, RelacaoDePosse = "Próprio", IdInscricaoEstadual = 901 };
+                new ItemDeImobilizadoRepository().Salva(trator);
+                w.Db.SubmitChanges();
+                var id = w.Db.GetTable<ItemDeImobilizadoEntity>().Where(i => i.Descricao == "Trator ZZ").Select(i => i.Id).Single();
+                w.Db.ExecuteCommand("INSERT INTO view_ultimaLeituraDeHorimetroOdometro (IdItemDeImobilizado, DataDeReferencia, Valor) VALUES ({0}, {1}, 1234.6)", id, new DateTime(2024, 5, 5));
+
+                Assert.Contains(new ItemDeImobilizadoRepository().ListaItensProprios(901), i => i.Id == id);
+                Assert.Equal(1235, new ItemDeImobilizadoRepository().ConsultaUltimaLeituraDeHorimetroOdometro(id));
+                new ItemDeImobilizadoRepository().SalvaVidaUtil(new[] { id }, 10);
+                Assert.Equal(10, new ItemDeImobilizadoRepository().Consulta(id).VidaUtil);
+            }
+        }
     }
 }

@@ -68,5 +68,35 @@ namespace Tests.RepositoriesFZ
                 Assert.False(w.Db.GetTable<ContaAReceber>().Any(c => c.Origem == "NF Saída" && c.IdOrigem == nota.Id));
             }
         }
+
+        [Fact]
+        public void NotaDeFornecedorIntegraSoOSaldoLiquidoDasRetencoes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = new DataTransfer.DTO.NotaFiscalDeFornecedorDTO { Id = 61, ValorLiquido = 1000, ValorTotalDasRetencoes = 100, ValorIntegrado = 200 };
+                var conta = new ContaAPagar { Id = 62, ValorPrincipal = 900, SaldoAIntegrar = 800, DataVencimento = new DateTime(2024, 4, 1) };
+                new NotaFiscalDeFornecedorRepository().VinculaContaAPagar(new[] { nota }, conta, Guid.NewGuid());
+
+                var integracao = w.Db.GetTable<IntegracaoDeNotaFiscalDeFornecedor>().Where(i => i.IdNotaFiscal == 61).ToList().Single();
+                Assert.Equal(new[] { 700m, 900m, 62m }, new[] { integracao.Valor, integracao.ValorDoObjeto, integracao.IdObjeto });
+                Assert.Equal(new[] { 900m, 100m, 0m }, new[] { nota.ValorIntegrado, conta.SaldoAIntegrar, nota.SaldoAIntegrarComFinanceiro });
+            }
+        }
+
+        [Fact]
+        public void ConhecimentoDeUmaNotaSemLancamentoTemUmaClassificacaoAFazer()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new ConhecimentoDeTransporteEntity { IdEmpresa = 3, IdAnoAgricola = 5, DataDeEmissao = new DateTime(2024, 3, 1), DataDeEntrada = new DateTime(2024, 3, 2), Origem = "Nota Fiscal de Fornecedor", IdOrigem = 63, ValorTotalLiquido = 450 });
+
+                var conhecimento = new DataAccess.Reader.ConhecimentoDeTransporteReader().ConsultaConhecimento("Nota Fiscal de Fornecedor", 63);
+                Assert.Equal(450m, conhecimento.ValorTotalLiquido);
+                Assert.Equal(3, conhecimento.ClassificacaoContabil.IdEmpresa);
+                Assert.Null(conhecimento.ClassificacaoContabil.Itens.Single().IdContaContabil);
+                Assert.Null(new DataAccess.Reader.ConhecimentoDeTransporteReader().ConsultaConhecimento("Nota Fiscal de Fornecedor", 64));
+            }
+        }
     }
 }

@@ -1,0 +1,169 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DTO;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>Readers O to Z over crops and grain: production by type, harvest loads, inputs used per plot, operations summary,
+    /// rain, options and balances to deliver, weighing links and material requisitions.</summary>
+    [Collection("Database")]
+    public class LavourasEGraosTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public LavourasEGraosTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void ProducaoPorTipoEDataDaUltimaColheita()
+        {
+            using (var w = new Work(fixture))
+            {
+                var ano = w.Seed(new AnoAgricolaEntity { AnoFormatado = "2024/2025", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30) });
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda", Ativa = 1 });
+                Lavoura lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, Safra = "VERAO", IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id });
+                var t1 = lavoura("T1");
+                var t2 = lavoura("T2");
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ a soja", IdCultura = 987801 });
+                var milho = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ b milho" });
+                void romaneio(Lavoura l, int item, int peso, int dia) => w.Seed(new Romaneio { IdAnoAgricola = ano.Id, IdLavoura = l.Id, IdItemDeEstoque = item, PesoLiquidoFinalDestino = peso, TipoDeOrigem = "LAVOURA", IdProdutor = 1, IdLocalDestino = 1, DataDaEntrada = new DateTime(2025, 2, dia, 10, 0, 0) });
+                romaneio(t1, soja.Id, 100, 1);
+                romaneio(t1, soja.Id, 50, 9);
+                romaneio(t1, milho.Id, 30, 3);
+                romaneio(t2, soja.Id, 70, 5);
+                romaneio(t2, soja.Id, 0, 20);
+
+                var relatorio = new ProducaoPorTipoReader().Consulta(new FiltroDeProducaoPorTipoDTO { IdAnoAgricola = ano.Id, Safra = "VERAO" });
+                Assert.Equal(new[] { "OZ a soja", "OZ b milho" }, relatorio.Tipos.Select(t => t.NomeDoItemDeEstoque));
+                Assert.Equal(new[] { 150, 30 }, relatorio.Itens.Single(i => i.IdLavoura == t1.Id).Producoes);
+                Assert.Equal(new[] { 70, 0 }, relatorio.Itens.Single(i => i.IdLavoura == t2.Id).Producoes);
+                Assert.Equal(new DateTime(2025, 2, 9), new RomaneioReader().ConsultaDataDaUltimaColheita(ano.Id, 987801));
+                Assert.Null(new RomaneioReader().ConsultaDataDaUltimaColheita(ano.Id, 987802));
+            }
+        }
+
+        [Fact]
+        public void InsumosUtilizadosPorTalhaoComDosesECustosMedios()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Insumos", Ativa = 1 });
+                void insumo(int lavoura, string talhao, decimal area, decimal qtd, decimal valor) => w.Seed(new ViewInsumoUtilizadoPorLavoura { IdLavoura = lavoura, IdItemDeEstoque = 1, IdAnoAgricola = 987811, Safra = "VERAO", IdFazenda = fazenda.Id, NomeDaFazenda = "OZ Insumos", CodigoDoTalhao = talhao, Area = area, QuantidadeUtilizada = qtd, ValorUtilizado = valor, QuantidadePlanejada = 2 * qtd, ValorPlanejado = valor });
+                insumo(2, "T2", 30m, 90m, 270m);
+                insumo(1, "T1", 40m, 10m, 35m);
+                insumo(3, "T3", 10m, 0m, 0m);
+
+                var lista = new RelatorioDeUtilizacaoDeInsumosPorTalhaoReader().Consulta(987811, "VERAO");
+                Assert.Equal(new[] { "T1", "T2" }, lista.Select(i => i.CodigoDoTalhao));
+                Assert.Equal(3.5m, lista[0].CustoUnitarioMedio);
+                Assert.Equal(3m, lista[1].DoseMedia);
+                Assert.Equal(6m, lista[1].DoseMediaPlanejada);
+            }
+        }
+
+        [Fact]
+        public void OperacoesSinteticasDasFazendasDasEmpresasPermitidas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Operacoes" });
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Operada", IdEmpresa = empresa.Id, Ativa = 1 });
+                var alheia = w.Seed(new Fazenda { Nome = "OZ Alheia", IdEmpresa = -1, Ativa = 1 });
+                void operacao(int idFazenda, string cultura, string nome, decimal area) => w.Db.ExecuteCommand("INSERT INTO view_operacaoAgricola (IdAnoAgricola, Safra, IdFazenda, NomeDaCultura, NomeDaOperacao, AreaRealizada) VALUES (987821, 'VERAO', {0}, {1}, {2}, {3})", idFazenda, cultura, nome, area);
+                operacao(fazenda.Id, "Soja", "Plantio", 100m);
+                operacao(fazenda.Id, "Milho", "Plantio", 50m);
+                operacao(fazenda.Id, "Soja", "Colheita", 80m);
+                operacao(alheia.Id, "Soja", "Plantio", 999m);
+
+                var itens = new OperacoesAgricolasSinteticasReader().Lista(987821, "VERAO").Itens;
+                Assert.Equal(new[] { 50m, 80m, 100m }, itens.Select(i => i.AreaRealizada));
+            }
+        }
+
+        [Fact]
+        public void ChuvasDiariasComMediaDaFazenda()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Chuvosa", Ativa = 1 });
+                var p1 = w.Seed(new PluviometroEntity { Nome = "P1", IdFazenda = fazenda.Id, Ativo = true });
+                var p2 = w.Seed(new PluviometroEntity { Nome = "P2", IdFazenda = fazenda.Id, Ativo = true });
+                w.Seed(new PluviometroEntity { Nome = "P3", IdFazenda = fazenda.Id, Ativo = false });
+                void chuva(int pluviometro, int dia, int mm) => w.Seed(new ChuvaEntity { IdPluviometro = pluviometro, Data = new DateTime(2024, 3, dia), Valor = mm });
+                chuva(p1.Id, 1, 10);
+                chuva(p1.Id, 2, 20);
+                chuva(p2.Id, 1, 31);
+
+                var grupo = new RelatorioDeChuvasReader().MontaRelatorio(new DateTime(2024, 3, 30), "Diária").Grupos.Single(g => g.IdFazenda == fazenda.Id);
+                Assert.Equal(new[] { "P1", "P2" }, grupo.Itens.Select(i => i.NomeDoPluviometro));
+                Assert.Equal(30, grupo.Itens[0].ValorAcumulado);
+                Assert.Equal(new int?[] { 21, 20, null }, grupo.Valor.Take(3));
+                Assert.Equal(31, grupo.ValorAcumulado);
+            }
+        }
+
+        [Fact]
+        public void OpcoesESaldosAEntregarDasEmpresasEmOrdem()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Grãos" });
+                foreach (var (cultura, unidade, qtd) in new[] { ("Soja", "B", 3), ("Milho", "A", 1), ("Soja", "A", 2) })
+                {
+                    w.Db.ExecuteCommand("INSERT INTO view_opcoesDeVendaAExercer (NomeDaCultura, NomeDaUnidadeDeNegocio, IdEmpresa, Quantidade) VALUES ({0}, {1}, {2}, {3})", cultura, unidade, empresa.Id, qtd);
+                    w.Db.ExecuteCommand("INSERT INTO view_saldoAEntregarVendaDeGraos (NomeDaCultura, NomeDaUnidadeDeNegocio, IdEmpresa, VolumeNegociado) VALUES ({0}, {1}, {2}, {3})", cultura, unidade, empresa.Id, qtd);
+                }
+                w.Db.ExecuteCommand("INSERT INTO view_opcoesDeVendaAExercer (NomeDaCultura, IdEmpresa, Quantidade) VALUES ('Soja', -1, 9)");
+
+                Assert.Equal(new[] { 1, 2, 3 }, new OpcoesDeVendaAExercerReader().Lista().Where(o => o.IdEmpresa == empresa.Id || o.IdEmpresa == -1).Select(o => o.Quantidade));
+                Assert.Equal(new[] { 1, 2, 3 }, new SaldoAEntregarVendaDeGraosReader().Lista().Where(o => o.IdEmpresa == empresa.Id).Select(o => o.VolumeNegociado));
+            }
+        }
+
+        [Fact]
+        public void VinculosDaPesagemPorDataEDocumento()
+        {
+            using (var w = new Work(fixture))
+            {
+                foreach (var (documento, dia, peso) in new[] { (30, 2, 100m), (20, 2, 200m), (10, 5, 300m) })
+                    w.Db.ExecuteCommand("INSERT INTO view_VinculoDePesagem (IdPesagem, TipoDeDocumento, IdDocumento, DataDeReferencia, PesoVinculado) VALUES (987831, 'Romaneio', {0}, {1}, {2})", documento, new DateTime(2024, 1, dia), peso);
+
+                var vinculos = new VinculoDePesagemReader().ListaVinculos(987831);
+                Assert.Equal(new[] { 20, 30, 10 }, vinculos.Select(v => v.IdDocumento));
+                Assert.Equal(600m, vinculos.Sum(v => v.PesoVinculado));
+            }
+        }
+
+        [Fact]
+        public void RequisicaoDiretaComItensEMovimentos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var local = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Almoxarifado" });
+                var oleo = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Óleo" });
+                var requisicao = w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = local.Id, NomeRequisitante = "OZ Zé", DataDeEmissao = DateTime.Today, Origem = "Direta" });
+                w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = local.Id, NomeRequisitante = "OZ Antigo", DataDeEmissao = DateTime.Today.AddDays(-400), Origem = "Direta" });
+                foreach (var q in new[] { 2m, 3m })
+                    w.Seed(new ItemDeRequisicaoDeMaterialEntity { IdRequisicaoDeMaterial = requisicao.Id, IdItemDeEstoque = oleo.Id, Quantidade = q });
+                foreach (var dia in new[] { 9, 8 })
+                    w.Seed(new MovimentoDeEstoque { IdItem = oleo.Id, Origem = "RequisicaoDeMateriais", IdOrigem = requisicao.Id, Natureza = "SAIDA", Quantidade = dia, DataReferencia = new DateTime(2024, 1, dia), DataEHora = DateTime.Now });
+
+                var dto = new RequisicaoDeMaterialReader().ConsultaRequisicao(requisicao.Id);
+                Assert.Equal("OZ Almoxarifado", dto.NomeDoLocalDeArmazenagem);
+                Assert.Equal(5m, dto.Itens.Sum(i => i.Quantidade));
+                Assert.Equal(new[] { 8m, 9m }, dto.Movimentos.Select(m => m.Quantidade));
+                Assert.Empty(dto.Ordens);
+                var nomes = new RequisicaoDeMaterialReader().ListaNomesDeRequisitantes();
+                Assert.Contains("OZ Zé", nomes);
+                Assert.DoesNotContain("OZ Antigo", nomes);
+            }
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Repository;
+using Domain.ControleAgricola;
+using Domain.Financeiro;
+using Domain.Servicos;
+using Domain.Vendas;
+using Xunit;
+
+namespace Tests.RepositoriesFZ
+{
+    /// <summary>Documents with items: service invoices, invoices to customers, payrolls, cargo manifests and work orders.</summary>
+    [Collection("Database")]
+    public class DocumentosTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public DocumentosTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void NotaFiscalDeServicosComItensEImpostosEUltimoNumero()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = new NotaFiscalDeServicosBO { IdEmpresa = 901, IdCliente = 2, Serie = "ZZ", NumeroDaNota = 41, DataDeEmissao = new DateTime(2024, 5, 2) };
+                nota.Itens.Add(new NotaFiscalDeServicosBO.Item { Descricao = "Colheita", Quantidade = 10, ValorUnitario = 150, Valor = 1500 });
+                nota.Impostos.Add(new NotaFiscalDeServicosBO.Imposto { IdImposto = 1, BaseDeCalculoDoImposto = 1500, Aliquota = 5, ValorDevido = 75 });
+                new NotaFiscalDeServicosRepository().Salva(nota);
+                w.Db.SubmitChanges();
+
+                var lida = new NotaFiscalDeServicosRepository().ConsultaNota(nota.Id);
+                Assert.Equal(1500, lida.Itens.Single().Valor);
+                Assert.Equal(75, lida.Impostos.Single().ValorDevido);
+                Assert.Equal(41, new NotaFiscalDeServicosRepository().ConsultaUltimoNumeroDeNota(901, "ZZ"));
+                Assert.Equal(0, new NotaFiscalDeServicosRepository().ConsultaUltimoNumeroDeNota(901, "YY"));
+            }
+        }
+
+        [Fact]
+        public void FaturaDaNotaFiscalDeServicos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fatura = new FaturaBO { IdEmpresa = 1, IdCliente = 2, DataDeEmissao = new DateTime(2024, 5, 3), TipoDeFatura = "Serviços", ValorTotalLiquido = 1500 };
+                fatura.Itens.Add(new FaturaBO.Item { TipoDeOrigem = "NOTA FISCAL DE SERVIÇOS", IdOrigem = 901, Quantidade = 1, ValorBruto = 1500, ValorLiquido = 1500 });
+                new FaturaRepository().SalvaFatura(fatura);
+                w.Db.SubmitChanges();
+
+                var lida = new FaturaRepository().ConsultaFaturaDeNotaFiscalDeServicos(901);
+                Assert.Equal(fatura.Id, lida.Id);
+                Assert.Equal(1500, lida.Itens.Single().ValorLiquido);
+                Assert.Null(new FaturaRepository().ConsultaFaturaDeNotaFiscalDeServicos(902));
+            }
+        }
+
+        [Fact]
+        public void FolhasDaEmpresaNoMesComProventos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var folha = new FolhaDePagamentoBO { IdEmpresa = 901, IdAnoAgricola = 1, IdCentroDeCusto = 2, DataDeReferencia = new DateTime(2024, 4, 30), DataDeLancamento = new DateTime(2024, 5, 5), Historico = "Folha de abril", Categoria = "Mensal" };
+                folha.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = 1, Valor = 3200 });
+                new FolhaDePagamentoRepository().SalvaFolha(folha);
+                w.Db.SubmitChanges();
+
+                Assert.Equal(3200, new FolhaDePagamentoRepository().ConsultaFolha(folha.Id).Proventos.Single().Valor);
+                Assert.Equal(new[] { folha.Id }, new FolhaDePagamentoRepository().ListaFolhas(901, 2024, 4).Select(f => f.Id));
+                Assert.Empty(new FolhaDePagamentoRepository().ListaFolhas(901, 2024, 5));
+            }
+        }
+
+        [Fact]
+        public void NumeroDoUltimoManifestoDaInscricao()
+        {
+            using (var w = new Work(fixture))
+            {
+                foreach (var numero in new[] { "9", "12", "10" }) w.Seed(new MDFeEntity { IdInscricaoEstadual = 901, IdEmpresa = 1, NumeroDoManifesto = numero, DataDeEmissao = new DateTime(2024, 6, 1) });
+
+                Assert.Equal(12, new MDFeRepository().ConsultaNumeroDoUltimoManifesto(901));
+                Assert.Equal(0, new MDFeRepository().ConsultaNumeroDoUltimoManifesto(902));
+                Assert.Throws<Exception>(() => new MDFeRepository().ExcluiMDFe(-1));
+            }
+        }
+
+        [Fact]
+        public void OrdemDeServicoComApontamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                var dia = new DateTime(2024, 10, 10);
+                var ordem = new OrdemDeServicoBO { Numero = "OS-ZZ", IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdOperacaoAgricola = 4, IdUsuario = w.Db.IdUsuario, DataDeEmissao = dia, DataExecucaoInicial = dia, DataExecucaoFinal = dia.AddDays(2), Safra = "Verão", Situacao = "Aberta" };
+                new OrdemDeServicoRepository().SalvaOrdem(ordem);
+                w.Db.SubmitChanges();
+                var apontamento = new OrdemDeServicoBO.Apontamento { IdOrdemDeServico = ordem.Id, AreaRealizada = 35, HorasTrabalhadas = 6 };
+                new OrdemDeServicoRepository().SalvaApontamento(apontamento);
+                w.Db.SubmitChanges();
+
+                Assert.Equal("OS-ZZ", new OrdemDeServicoRepository().ConsultaOrdem(ordem.Id).Numero);
+                Assert.Equal(35, new OrdemDeServicoRepository().ConsultaApontamento(apontamento.Id).AreaRealizada);
+                Assert.Equal(new[] { apontamento.Id }, new OrdemDeServicoRepository().ListaApontamentos(new[] { apontamento.Id }).Select(a => a.Id));
+            }
+        }
+    }
+}
