@@ -505,6 +505,13 @@ CREATE TABLE [CategoriaDeFinanciamento] (
     PRIMARY KEY ([Id])
 )
 GO
+CREATE TABLE [CategoriaDeImobilizado] (
+    [Id] INT IDENTITY(1,1) NOT NULL,
+    [TimeStamp] ROWVERSION NOT NULL,
+    [Nome] NVARCHAR(MAX) NULL,
+    PRIMARY KEY ([Id])
+)
+GO
 CREATE TABLE [CentroDeCusto] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -851,7 +858,7 @@ CREATE TABLE [ContaAPagar] (
     [TimeStamp] ROWVERSION NOT NULL,
     [CodigoDeBarras] NVARCHAR(MAX) NULL,
     [CodigoDoTipoDeDocumento] NVARCHAR(MAX) NULL,
-    [DataEmissao] DATETIME NOT NULL,
+    [DataEmissao] DATETIME NULL,
     [DataFluxoDeCaixa] DATETIME NOT NULL,
     [DataVencimento] DATETIME NOT NULL,
     [FormaDeCobranca] NVARCHAR(MAX) NULL,

@@ -12,7 +12,7 @@ namespace DataAccess.Reader
         {
             var empresas = idsEmpresas.ToList();
             var query = Db.GetTable<ItemDeOrdemDeCompraDBView>().Where(i =>
-                !i.IsTotal && i.IdItemDeOrdem != null && i.Situacao == 1 && i.SaldoAReceber > 0 &&
+                i.IdItemDeOrdem != null && i.Situacao == 1 && i.QuantidadePedida > i.QuantidadeRecebida &&
                 empresas.Contains(i.IdEmpresa) && idsFornecedores.Contains(i.IdFornecedor));
             if (idItemDeEstoque != null) query = query.Where(i => i.IdItemDeEstoque == idItemDeEstoque);
 
@@ -32,7 +32,7 @@ namespace DataAccess.Reader
                     AbreviaturaDaUnidadeDeMedida = i.AbreviaturaDaUnidadeDeMedida,
                     QuantidadePedida = i.QuantidadePedida,
                     QuantidadeRecebida = i.QuantidadeRecebida,
-                    SaldoAReceber = i.SaldoAReceber,
+                    SaldoAReceber = i.QuantidadePedida - i.QuantidadeRecebida,
                     PrecoUnitario = i.PrecoUnitario,
                     ValorLiquido = i.ValorLiquido
                 });

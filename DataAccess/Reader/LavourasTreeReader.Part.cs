@@ -9,7 +9,7 @@ namespace DataAccess.Reader
         private List<LavouraDTO> lavourasDoAno(int idAnoAgricola)
         {
             var idsEmpresas = repositorio.Empresas.ListaIdsDasEmpresasPermitidas();
-            var idsFazendas = Db.GetTable<Domain.entity.Fazenda>().Where(f => idsEmpresas.Contains(f.IdEmpresa)).Select(f => f.Id);
+            var idsFazendas = Db.GetTable<Domain.entity.Fazenda>().Where(f => idsEmpresas.Contains(f.IdEmpresa)).Select(f => f.Id).ToList();
             return new LavourasReader().QueryLavouras
                 .Where(l => l.IdAnoAgricola == idAnoAgricola && idsFazendas.Contains(l.IdFazenda))
                 .OrderBy(l => l.CodigoTalhao).ThenBy(l => l.IdLavoura)

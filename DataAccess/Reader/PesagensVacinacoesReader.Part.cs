@@ -10,7 +10,7 @@ namespace DataAccess.Reader
         /// <summary>As pesagens/vacinações do período (e do local, se filtrado) cujo local de armazenagem é de empresa permitida ou que não têm local: animais e peso somados dos itens.</summary>
         private IQueryable<PesagensVacinacoesDTO.Item> recuperaItens(FiltroDePesagensVacinacoesDTO filtro, List<int> idsEmpresas, List<int> idsLocaisDeArmazenagem)
         {
-            var idsLocaisPermitidos = Db.GetTable<LocalDeArmazenagemEntity>().Where(l => idsEmpresas.Contains(l.IdEmpresa) && idsLocaisDeArmazenagem.Contains(l.Id)).Select(l => l.Id);
+            var idsLocaisPermitidos = Db.GetTable<LocalDeArmazenagemEntity>().Where(l => idsEmpresas.Contains(l.IdEmpresa) && idsLocaisDeArmazenagem.Contains(l.Id)).Select(l => l.Id).ToList();
             return from p in Db.GetTable<PesagemVacinacaoEntity>()
                    join local in Db.GetTable<LocalDePecuariaEntity>() on p.IdLocalDePecuaria equals local.Id
                    where p.DataRealizacao >= filtro.DataInicial.Date && p.DataRealizacao < filtro.DataFinal.Date.AddDays(1)

@@ -8,6 +8,7 @@ namespace DataAccess.Repository
             List<LancamentoContabilBO> Lista(IEnumerable<int> idsLancamentos);
         List<LancamentoContabilBO> Lista(string origem, IEnumerable<int> idsOrigens);
         List<LancamentoContabilBO> Lista(string origem, int idOrigem);
+        LancamentoContabilBO Consulta(string origem, int idOrigem);
         List<LancamentoContabilBO> Lista(List<string> origens, DateTime dataInicial);
         List<LancamentoContabilBO> Lista(int idEmpresa, DateTime dataInicial, DateTime dataFinal);
         void Salva(LancamentoContabilBO lancamento);

@@ -23,6 +23,8 @@ namespace DataTransfer.DTO
             public int IdProduto { get; set; }
             public string NomeDoProduto { get; set; }
             public decimal Quantidade { get; set; }
+            /// <summary>The ingredient's current stock in the feed mill's storage place.</summary>
+            public decimal EstoqueAtual { get; set; }
         }
     }
 }

@@ -5,6 +5,6 @@ namespace DataTransfer.DTO
         public System.Collections.Generic.List<string> LancamentosPartidasDobradas { get; set; }
         public System.Collections.Generic.List<string> LancamentosPartidasSimples { get; set; }
         public int NumeroDeLancamentos { get; set; }
-        public int ValorTotal { get; set; }
+        public decimal ValorTotal { get; set; }
     }
 }

@@ -23,6 +23,8 @@ namespace DataTransfer.DTO
         public decimal ValorLiquidoDosItens { get; set; }
         public decimal ValorTotalBruto { get; set; }
         public decimal ValorTotalLiquido { get; set; }
+        /// <summary>How the service contracts billed in the invoice are charged (distinct).</summary>
+        public System.Collections.Generic.List<string> FormasDeCobranca { get; set; }
 
         public class Desconto
         {
@@ -36,6 +38,7 @@ namespace DataTransfer.DTO
 
         public class Duplicata
         {
+            public int IdFatura { get; set; }
             public decimal Valor { get; set; }
             public string NFEntrada { get; set; }
             public int? IdUnidadeDeNegocio { get; set; }

@@ -5,5 +5,9 @@ namespace DataTransfer.DTO
         public bool IsFiltrarContasCorrentes { get; set; }
         public bool IsFiltrarEmpresas { get; set; }
         public bool IsFiltrarUnidadesDeNegocio { get; set; }
+        public System.Collections.Generic.List<int> IdsEmpresas { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsContasCorrentes { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsUnidadesDeNegocio { get; set; } = new System.Collections.Generic.List<int>();
+        public DataTransfer.DTO.PeriodoDTO Periodo { get; set; } = new DataTransfer.DTO.PeriodoDTO();
     }
 }

@@ -37,7 +37,7 @@ namespace DataTransfer.DTO
             public string Prioridade { get; set; }
             public decimal QuantidadePedida { get; set; }
             public decimal QuantidadeRecebida { get; set; }
-            public int SaldoAReceber { get; set; }
+            public decimal SaldoAReceber => QuantidadePedida - QuantidadeRecebida <= 0 ? 0 : QuantidadePedida - QuantidadeRecebida;
             public int Situacao { get; set; }
             public string Titulo { get; set; }
             public string UnidadeDeTrabalho { get; set; }

@@ -5,6 +5,8 @@ namespace DataTransfer.DTO
         public DataTransfer.DTO.LivroRazaoDTO.CabecalhoClass Cabecalho { get; set; }
         public bool IncluirTermosDeAberturaEEncerramento { get; set; }
         public System.Collections.Generic.List<DataTransfer.DTO.LivroRazaoDTO.Razao> Razoes { get; set; }
+        public string TermoDeAbertura { get; set; }
+        public string TermoDeEncerramento { get; set; }
 
         public class CabecalhoClass
         {
@@ -14,10 +16,34 @@ namespace DataTransfer.DTO
             public string NomeDaEmpresa { get; set; }
         }
 
+        public class Conta
+        {
+            public int Id { get; set; }
+            public string Classificacao { get; set; }
+            public int CodigoReduzido { get; set; }
+            public string Nome { get; set; }
+            public string Natureza { get; set; }
+        }
+
+        public class Partida
+        {
+            public System.DateTime Data { get; set; }
+            public int IdConta { get; set; }
+            public int IdLancamento { get; set; }
+            public int? IdLancamentoBaixa { get; set; }
+            public int IdPartida { get; set; }
+            public string Historico { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorDebito { get; set; }
+            public decimal? ValorSaldo { get; set; }
+        }
+
         public class Razao
         {
-            public DataTransfer.DTO.Conta Conta { get; set; }
-            public System.Collections.Generic.List<DataTransfer.DTO.Partida> Partidas { get; set; }
+            public DataTransfer.DTO.LivroRazaoDTO.Conta Conta { get; set; }
+            public System.Collections.Generic.List<DataTransfer.DTO.LivroRazaoDTO.Partida> Partidas { get; set; }
+            /// <summary>The account's opening line (the first of its entries, put there by the reader).</summary>
+            public DataTransfer.DTO.LivroRazaoDTO.Partida SaldoInicial => Partidas?.Count > 0 ? Partidas[0] : null;
         }
     }
 }

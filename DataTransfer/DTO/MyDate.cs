@@ -9,6 +9,15 @@ namespace DataTransfer.DTO
         /// <summary>The last day of that month and year.</summary>
         public static System.DateTime UltimoDiaDoMes(int mes, int ano) => new System.DateTime(ano, mes, System.DateTime.DaysInMonth(ano, mes));
 
+        /// <summary>The Sunday that starts the date's week, and the Saturday that ends it.</summary>
+        public System.DateTime AjustaParaInicioDaSemana(System.DateTime data) => data.Date.AddDays(-(int)data.DayOfWeek);
+        public System.DateTime AjustaParaFimDaSemana(System.DateTime data) => AjustaParaInicioDaSemana(data).AddDays(6);
+
+        /// <summary>The fortnights of a month: days 1 to 15 and 16 to the month's end.</summary>
+        public System.DateTime AjustaParaInicioDaQuinzena(System.DateTime data) => new System.DateTime(data.Year, data.Month, data.Day <= 15 ? 1 : 16);
+        public System.DateTime AjustaParaFimDaQuinzena(System.DateTime data) => data.Day <= 15 ? new System.DateTime(data.Year, data.Month, 15) : UltimoDiaDoMes(data.Month, data.Year);
+        public System.DateTime AjustaParaInicioDaProximaQuinzena(System.DateTime data) => data.Day <= 15 ? new System.DateTime(data.Year, data.Month, 16) : new System.DateTime(data.Year, data.Month, 1).AddMonths(1);
+
         private static readonly int[] feriadosNacionais = { 101, 421, 501, 907, 1012, 1102, 1115, 1225 };
 
         /// <summary>A working day: not on a weekend nor on a fixed national holiday.</summary>

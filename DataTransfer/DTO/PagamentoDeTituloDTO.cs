@@ -8,7 +8,7 @@ namespace DataTransfer.DTO
         public System.DateTime DataPagamento { get; set; }
         public string FormaPagamento { get; set; }
         public int? IdContaCorrente { get; set; }
-        public int IdMovimentacaoFinanceira { get; set; }
+        public int? IdMovimentacaoFinanceira { get; set; }
         public string NumeroCheque { get; set; }
         public string NumeroComprovante { get; set; }
         public decimal ValorPrincipal { get; set; }

@@ -2,7 +2,7 @@ namespace DataTransfer.DTO
 {
     public class RelatorioDeConsumoDeRacoesDTO
     {
-        public System.Collections.Generic.Dictionary<int, DataTransfer.DTO.GenericoVO> CentrosDeCustos { get; set; }
+        public System.Collections.Generic.Dictionary<int, global::Constants.VO.GenericoVO> CentrosDeCustos { get; set; }
         public System.Collections.Generic.List<DataTransfer.DTO.RelatorioDeConsumoDeRacoesDTO.Grupo> Grupos { get; set; }
         public System.Collections.Generic.Dictionary<int, Coluna> Colunas { get; set; }
 

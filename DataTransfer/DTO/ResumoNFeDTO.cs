@@ -8,7 +8,7 @@ namespace DataTransfer.DTO
         public int CodigoManifestacao { get; set; }
         public string Cpf { get; set; }
         public System.DateTime DataDeEmissao { get; set; }
-        public System.DateTime DataDeEntrada { get; set; }
+        public System.DateTime? DataDeEntrada { get; set; }
         public System.DateTime DataDoRecebimento { get; set; }
         public string DigestValue { get; set; }
         public int Id { get; set; }

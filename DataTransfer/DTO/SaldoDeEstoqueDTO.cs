@@ -9,7 +9,8 @@ namespace DataTransfer.DTO
 
         public decimal Quantidade { get; set; }
         public decimal Valor { get; set; }
-        public decimal CustoMedio { get; set; }
+        /// <summary>The balance's value per unit (0 when nothing is left).</summary>
+        public decimal CustoMedio => Quantidade == 0 ? 0 : decimal.Round(Valor / Quantidade, 4);
 
         /// <summary>Chave de um saldo: local, item e lote.</summary>
         public class ChaveLocalItem

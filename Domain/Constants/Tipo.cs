@@ -2,6 +2,10 @@ namespace Domain.Constants
 {
     public static class Tipo
     {
-        public const string Contrato = "Contrato";
+        /// <summary>Ids of the contract types (Contrato.IdTipoDeContrato).</summary>
+        public static class Contrato
+        {
+            public const int VendaDeGraos = 1;
+        }
     }
 }

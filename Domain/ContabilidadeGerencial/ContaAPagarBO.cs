@@ -4,7 +4,7 @@ namespace Domain.ContabilidadeGerencial
     {
         public string CodigoDeBarras { get; set; }
         public string CodigoDoTipoDeDocumento { get; set; }
-        public System.DateTime DataEmissao { get; set; }
+        public System.DateTime? DataEmissao { get; set; }
         public System.DateTime DataFluxoDeCaixa { get; set; }
         public string FormaDeCobranca { get; set; }
         public string FormaPagamento { get; set; }

@@ -1,10 +1,22 @@
+using System.Linq;
 namespace Domain.ContabilidadeGerencial
 {
     public class EmpresaBO : BasicBO
     {
         public Endereco EnderecoDaSede => Enderecos.Find(e => e.IsSede);
         public System.Collections.Generic.List<Endereco> Enderecos { get; set; } = new System.Collections.Generic.List<Endereco>();
-        public void AdicionaEnderecos(System.Collections.Generic.IEnumerable<Endereco> itens) => Enderecos.AddRange(itens);
+        /// <summary>Adds the company's addresses, each with its municipality and the municipality's state (read as the company is loaded).</summary>
+        public void AdicionaEnderecos(System.Collections.Generic.IEnumerable<Endereco> itens)
+        {
+            var municipios = new global::DataAccess.Repository.MunicipioRepository();
+            var estados = new global::DataAccess.Repository.UnidadeDaFederacaoRepository();
+            foreach (var endereco in itens)
+            {
+                endereco.Municipio = endereco.Municipio ?? municipios.ConsultaMunicipio(endereco.IdMunicipio);
+                if (endereco.Municipio != null && endereco.Municipio.Estado == null) endereco.Municipio.Estado = estados.ConsultaUnidade(endereco.Municipio.IdEstado);
+                Enderecos.Add(endereco);
+            }
+        }
         public System.Collections.Generic.List<int> IdsUsuariosAutorizados { get; set; } = new System.Collections.Generic.List<int>();
         public void AdicionaUsuariosAutorizados(System.Collections.Generic.IEnumerable<int> itens) => IdsUsuariosAutorizados.AddRange(itens);
         public EmpresaBO()
@@ -17,6 +29,8 @@ namespace Domain.ContabilidadeGerencial
         public string CnpjCpf { get; set; }
         /// <summary>The CNPJ/CPF's digits only (what the NF-e summaries and exports compare it with).</summary>
         public string CnpjCpfSemFormatacao => global::Infra.TypeExtension.StringExtension.RemoveNonNumericChars(CnpjCpf);
+        /// <summary>A person (CPF, 11 digits) rather than a company (CNPJ).</summary>
+        public bool IsFisica => CnpjCpfSemFormatacao?.Length == 11;
         public int CodigoRegimeTributario { get; set; }
         public bool ControlarComprasPorEmpenho { get; set; }
         public string CpfProdutorRural { get; set; }
@@ -63,6 +77,10 @@ namespace Domain.ContabilidadeGerencial
             public string Logradouro { get; set; }
             public string Numero { get; set; }
             public string Roteiro { get; set; }
+            public Domain.Financeiro.MunicipioBO Municipio { get; set; }
+            /// <summary>The address in one line, ending with its municipality and state ("Rua X, 10, Sala 2, Centro, CEP 85000-000, Cascavel - PR").</summary>
+            public string EnderecoComMunicipioEEstado => string.Join(", ", new[] { Logradouro, Numero, Complemento, Bairro, string.IsNullOrWhiteSpace(Cep) ? null : "CEP " + Cep,
+                Municipio == null ? null : Municipio.Nome + (Municipio.Estado == null ? "" : " - " + Municipio.Estado.Sigla) }.Where(p => !string.IsNullOrWhiteSpace(p)));
             public byte[] TimeStamp { get; set; }
         }
     }

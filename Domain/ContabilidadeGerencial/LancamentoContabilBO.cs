@@ -21,6 +21,12 @@ namespace Domain.ContabilidadeGerencial
         /// <summary>The entry's debits and credits, in the order they were added.</summary>
         public System.Collections.Generic.IEnumerable<Partida> Partidas => partidas;
 
+        /// <summary>The entry's debits (the partidas with a debit value).</summary>
+        public System.Collections.Generic.List<Partida> Debitos => partidas.FindAll(p => p.IsDebito);
+
+        /// <summary>The entry's credits (the partidas with a credit value).</summary>
+        public System.Collections.Generic.List<Partida> Creditos => partidas.FindAll(p => p.IsCredito);
+
         /// <summary>Adds a debit or credit to the entry, tied to it by IdLancamento.</summary>
         public void AdicionaPartida(Partida partida)
         {
@@ -45,6 +51,10 @@ namespace Domain.ContabilidadeGerencial
             public string TipoDeVinculo { get; set; }
             public decimal? ValorCredito { get; set; }
             public decimal? ValorDebito { get; set; }
+            public bool IsDebito => ValorDebito.HasValue;
+            public bool IsCredito => ValorCredito.HasValue;
+            [Newtonsoft.Json.JsonIgnore]
+            public ContaContabilBO ContaContabil => (Repositorio?.ContasContabeis ?? new global::DataAccess.Repository.ContaContabilRepository()).ConsultaConta(IdContaContabil);
         }
     }
 }

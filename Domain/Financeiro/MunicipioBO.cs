@@ -7,6 +7,7 @@ namespace Domain.Financeiro
         public int Id { get; set; }
         public int IdEstado { get; set; }
         public string Nome { get; set; }
+        public UnidadeDaFederacaoBO Estado { get; set; }
         public byte[] TimeStamp { get; set; }
     }
 }

@@ -19,6 +19,19 @@ namespace Domain.Imobilizado
         public string Nome { get; set; }
         public string Numero { get; set; }
         public byte[] TimeStamp { get; set; }
+        /// <summary>The property's municipality, with its state.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public Domain.Financeiro.MunicipioBO Municipio
+        {
+            get
+            {
+                var municipio = new global::DataAccess.Repository.MunicipioRepository().ConsultaMunicipio(IdMunicipio);
+                if (municipio != null && municipio.Estado == null) municipio.Estado = new global::DataAccess.Repository.UnidadeDaFederacaoRepository().ConsultaUnidade(municipio.IdEstado);
+                return municipio;
+            }
+        }
+        [Newtonsoft.Json.JsonIgnore]
+        public Domain.Vendas.InscricaoEstadualBO InscricaoEstadual => IdInscricaoEstadual.HasValue ? (Repositorio?.InscricoesEstaduais ?? new global::DataAccess.Repository.InscricaoEstadualRepository()).Consulta(IdInscricaoEstadual.Value) : null;
 
         public class Contraparte : Domain.BasicBO
         {
@@ -32,6 +45,8 @@ namespace Domain.Imobilizado
             public string Nome { get; set; }
             public decimal PercentagemDeParticipacao { get; set; }
             public byte[] TimeStamp { get; set; }
+            [Newtonsoft.Json.JsonIgnore]
+            public Domain.ContabilidadeGerencial.EmpresaBO Empresa => IdEmpresa.HasValue ? new global::DataAccess.Repository.EmpresaRepository().ConsultaEmpresa(IdEmpresa.Value) : null;
         }
 
         public class Exploracao : Domain.BasicBO
@@ -44,6 +59,8 @@ namespace Domain.Imobilizado
             public int IdImovel { get; set; }
             public decimal PercentagemDeParticipacao { get; set; }
             public byte[] TimeStamp { get; set; }
+            [Newtonsoft.Json.JsonIgnore]
+            public Domain.ContabilidadeGerencial.EmpresaBO Empresa => new global::DataAccess.Repository.EmpresaRepository().ConsultaEmpresa(IdEmpresa);
         }
     
         public void AdicionaExploracoes(System.Collections.Generic.IEnumerable<Domain.Imobilizado.ImovelRuralBO.Exploracao> itens)

@@ -18,7 +18,7 @@ namespace Domain.entity
 
         [Column] public string CodigoDeBarras { get; set; }
         [Column] public string CodigoDoTipoDeDocumento { get; set; }
-        [Column] public DateTime DataEmissao { get; set; }
+        [Column] public DateTime? DataEmissao { get; set; }
         [Column] public DateTime DataFluxoDeCaixa { get; set; }
         [Column] public DateTime DataVencimento { get; set; }
         [Column] public string FormaDeCobranca { get; set; }

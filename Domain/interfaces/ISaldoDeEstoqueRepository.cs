@@ -7,5 +7,6 @@ namespace Domain.interfaces
     public interface ISaldoDeEstoqueRepository
     {
             List<SaldoDeEstoqueBO> ListaSaldos(List<LocalItemLoteDTO> locaisItensLotes, DateTime data);
+        List<SaldoDeEstoqueBO> ListaSaldosAtuais(int idLocal, IEnumerable<int> idsItens);
 }
 }

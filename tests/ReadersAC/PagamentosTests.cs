@@ -113,5 +113,31 @@ namespace Tests.ReadersAC
                 Assert.Equal(110, itens.Sum(i => i.ValorPrincipal - i.ValorPago));
             }
         }
+
+        [Fact]
+        public void AdiantamentoAFornecedorComAClassificacaoDoLancamento()
+        {
+            using (var w = new Work(fixture))
+            {
+                var conta = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = 900001, Nome = "Adto Zeca", IdContaContabil = 1, Ativa = true });
+                Func<string, decimal, Adiantamento> adiantamento = (tipo, valor) => w.Seed(new Adiantamento
+                {
+                    IdContaDeAdiantamento = conta.Id, Data = new DateTime(2024, 3, 1), DataEHora = new DateTime(2024, 3, 1), Historico = tipo, Tipo = tipo,
+                    Natureza = tipo == "Baixa" ? "DEBITO" : "CREDITO", Valor = valor, IdUsuario = 1
+                });
+                var sem = adiantamento("Adiantamento", 500); var baixa = adiantamento("Baixa", 200);
+                Action<int, int, string> partida = (id, idConta, natureza) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_partidaContabil (LancamentoId, LancamentoDataReferencia, LancamentoIdAnoAgricola, LancamentoIdEmpresa, LancamentoOrigem, LancamentoIdOrigem, LancamentoIsPrevisao, LancamentoIsTransferenciaDeSaldo, LancamentoValor, PartidaId, PartidaIdContaContabil, PartidaQuantidade, PartidaNatureza, PartidaValor, ContaCodigoReduzido) VALUES (900001, {0}, 1, 900001, 'Adiantamento', {1}, 0, 0, 200, {2}, {3}, 0, {4}, 200, 0)",
+                    new DateTime(2024, 3, 1), baixa.Id, id, idConta, natureza);
+                partida(900001, 900011, "DEBITO"); partida(900002, 900012, "CREDITO");
+
+                var dto = new AdiantamentoAFornecedorReader().Consulta(sem.Id);
+                Assert.Equal("Adto Zeca", dto.NomeDaContaDeAdiantamento);
+                Assert.Equal(900001, dto.ClassificacaoContabil.IdEmpresa);
+                var item = new AdiantamentoAFornecedorReader().Consulta(baixa.Id).ClassificacaoContabil.Itens.Single();
+                Assert.Equal(900011, item.IdContaContabil);
+                Assert.Equal(200, item.Valor);
+            }
+        }
     }
 }

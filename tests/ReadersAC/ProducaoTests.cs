@@ -187,5 +187,37 @@ namespace Tests.ReadersAC
                 Assert.Equal(new[] { 0m, 39m }, itens.Select(i => i.ConsumoTotal));
             }
         }
+
+        [Fact]
+        public void BateladaComIngredientesEstoqueAtualEDestinos()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    Func<string, ItemDeEstoqueEntity> item = nome => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
+                    var racao = item("Ração"); var milho = item("Milho"); var soja = item("Farelo");
+                    var b = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = new DateTime(2024, 5, 1), NumeroDaBatelada = 7, IdItemDeEstoque = racao.Id, QuantidadeAProduzir = 1000, QuantidadeProduzida = 1000 });
+                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = milho.Id, Quantidade = 700 });
+                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = soja.Id, Quantidade = 300 });
+                    w.Seed(new DestinoDeBateladaEntity { IdBatelada = b.Id, IdItemDePedido = 900001, Quantidade = 1000 });
+                    Action<int, string, decimal> movimento = (idItem, natureza, quantidade) => w.Seed(new Domain.entity.MovimentoDeEstoque
+                    {
+                        IdItem = idItem, IdLocal = 900009, Natureza = natureza, Quantidade = quantidade, DataReferencia = new DateTime(2024, 4, 1), DataEHora = new DateTime(2024, 4, 1), Origem = "Ajuste", IdUsuario = 1
+                    });
+                    movimento(milho.Id, "ENTRADA", 5000); movimento(milho.Id, "SAIDA", 1200);
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    Assert.Equal("Local de armazenagem de ração não parametrizado!", Assert.Throws<Exception>(() => new BateladaDeRacaoReader().Consulta(b.Id)).Message);
+
+                    w.Seed(new ParametroDeSistemaEntity { Nome = "RACOES_ID_LOCAL_DE_ARMAZENAGEM", Valor = "900009" });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var dto = new BateladaDeRacaoReader().Consulta(b.Id);
+                    Assert.Equal(new[] { 3800m, 0m }, dto.Ingredientes.OrderBy(i => i.NomeDoProduto == "Milho" ? 0 : 1).Select(i => i.EstoqueAtual));
+                    Assert.Equal(1000, dto.Destinos.Single().Quantidade);
+                    Assert.Null(dto.Destinos.Single().IdItemOrdemDeCarregamento);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
     }
 }

@@ -125,5 +125,25 @@ namespace Tests.ReadersDN
                 Assert.All(semelhantes, n => Assert.Equal("DN Fornecedor", n.NomeDoFornecedor));
             }
         }
+
+        [Fact]
+        public void HistoricoDeComprasDoItemMaisRecentePrimeiro()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Compras", RazaoSocial = "DN Compras" });
+                void item(int idNota, int idItem, DateTime entrada, int idItemDeEstoque, decimal quantidade) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaIdEmpresa, NotaDataDeEntrada, NotaDataDeEmissao, NotaNumeroNotaFiscal, NotaSerieNotaFiscal, NotaIdFornecedor, " +
+                    "NotaNomeDoFornecedor, ItemId, ItemIdItem, ItemQuantidade, ItemValorUnitario, ItemValorLiquido) VALUES ({0}, {1}, {2}, {2}, {3}, '1', 7, 'Fornecedor', {4}, {5}, {6}, 2, {7})",
+                    idNota, empresa.Id, entrada, idNota, idItem, idItemDeEstoque, quantidade, quantidade * 2m);
+                item(900001, 1, new DateTime(2024, 1, 10), 555, 10m);
+                item(900002, 2, new DateTime(2024, 3, 10), 555, 30m);
+                item(900003, 3, new DateTime(2024, 2, 10), 666, 99m);
+
+                var itens = new HistoricoDeComprasReader().MontaHistorico(new FiltroDoHistoricoDeComprasDTO { IdItemDeEstoque = 555 }).Itens;
+                Assert.Equal(new[] { 30m, 10m }, itens.Select(i => i.Quantidade));
+                Assert.Equal(80m, itens.Sum(i => i.ValorLiquido));
+            }
+        }
     }
 }

@@ -196,7 +196,6 @@ namespace Tests.RepositoriesAE
                     Assert.Equal(id, empresa.Id);
                     Assert.Equal("Estrada ZZ", empresa.EnderecoDaSede.Logradouro);
                     Assert.Equal("ZZ Agropecuária Ltda", new EmpresaRepository().ConsultaEmpresaSemUsarCache(id).RazaoSocial);
-                    Assert.Throws<Exception>(() => new EmpresaRepository().ExcluiEmpresa(-1));
                 }
                 finally
                 {

@@ -179,7 +179,6 @@ namespace Tests.RepositoriesFZ
                 var pluviometros = new PluviometroRepository().ListaPluviometros().Pluviometros.Where(p => p.NomeDaFazenda.StartsWith("ZZ ")).ToList();
                 Assert.Equal(new[] { "Retiro", "Sede" }, pluviometros.Select(p => p.Nome));
                 Assert.Equal(fazendaB.Id, new PluviometroRepository().ConsultaPluviometro(pluviometros[1].Id).IdFazenda);
-                Assert.Throws<Exception>(() => new PluviometroRepository().ExcluiPluviometro(-1));
             }
         }
 

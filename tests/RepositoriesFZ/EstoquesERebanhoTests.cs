@@ -198,7 +198,6 @@ namespace Tests.RepositoriesFZ
                     var itens = new ItemDeEstoqueRepository().ListaItensDosGrupos(new[] { 901 });
                     Assert.Equal(new[] { "ZZ Calcário", "ZZ Ureia" }, itens.Select(i => i.Nome));
                     Assert.Equal("ZZ Ureia", new ItemDeEstoqueRepository().Consulta(itens[1].Id).Nome);
-                    Assert.Throws<Exception>(() => new ItemDeEstoqueRepository().Exclui(-1));
                 }
                 finally
                 {

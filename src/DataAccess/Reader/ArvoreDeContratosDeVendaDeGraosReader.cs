@@ -45,7 +45,7 @@ namespace DataAccess.Reader
                     IdAnoAgricola = ai.Id,
                     IdItemDeEstoque = ie.Id,
                     IdCliente = cl.Id,
-                    NomeDoAnoAgricola = ai.Nome,
+                    NomeDoAnoAgricola = ai.AnoFormatado,
                     NomeDoItemDeEstoque = ie.Nome,
                     NomeDoCliente = cl.Nome,
                     IdContrato = c.Id,

@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace DataAccess.Reader
 {
-    public class RelatorioDeFinanciamentosReader : BasicReader
+    public partial class RelatorioDeFinanciamentosReader : BasicReader
     {
         public RelatorioDeFinanciamentosDTO GeraRelatorio(FiltroDoRelatorioDeFinanciamentosDTO filtro)
         {

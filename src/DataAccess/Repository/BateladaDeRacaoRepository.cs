@@ -104,7 +104,7 @@ namespace DataAccess.Repository
             }
             else
             {
-                var entity = Db.GetTable<BateladaDeRacaoEntity>().FirstOrDefault(o => o.Id == batelada.Id);
+                var entity = Db.GetTable<BateladaDeRacaoEntity>().Cast<BateladaDeRacaoEntity>().FirstOrDefault(o => o.Id == batelada.Id);
                 if (entity == null)
                     throw new Exception(string.Format("Batelada {0} não encontrada!", batelada.Id));
                 adapta(batelada, entity);

@@ -150,7 +150,7 @@ namespace DataAccess.Repository
 		}
 		public void ExcluiEmpresa(int id)
 		{
-			var entity = (EmpresaEntity)Db.GetTable<EmpresaEntity>().Where(e => e.Id == id).FirstOrDefault();
+			var entity = (EmpresaEntity)Db.GetTable<EmpresaEntity>().Cast<EmpresaEntity>().Where(e => e.Id == id).FirstOrDefault();
 			if (entity == null) throw new Exception("Empresa não encontrada!");
 			Db.GetTable<EmpresaEntity>().DeleteOnSubmit(entity);
 		}
@@ -182,7 +182,7 @@ namespace DataAccess.Repository
 			}
 			else
 			{
-				var entity = (EmpresaEntity)Db.GetTable<EmpresaEntity>()
+				var entity = (EmpresaEntity)Db.GetTable<EmpresaEntity>().Cast<EmpresaEntity>()
 					.Where(e => e.Id == empresa.Id).FirstOrDefault();
 				if (entity == null) throw new Exception("Empresa não encontrada!");
 				PreencheEntity(empresa, entity);

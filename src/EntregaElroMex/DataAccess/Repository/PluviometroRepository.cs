@@ -66,7 +66,7 @@ namespace DataAccess.Repository
                 }
                 else
                 {
-                    IQueryable<PluviometroEntity> queryTabelaPluviometro = Db.GetTable<PluviometroEntity>() as IQueryable<PluviometroEntity>;
+                    IQueryable<PluviometroEntity> queryTabelaPluviometro = Db.GetTable<PluviometroEntity>().Cast<PluviometroEntity>() as IQueryable<PluviometroEntity>;
                     PluviometroEntity entity = queryTabelaPluviometro.Where(t => t.Id == pluviometro.Id).FirstOrDefault();
                     if (entity == null) throw new Exception(String.Format("Pluviometro {0} não cadastrado!", pluviometro.Id));
                     adapta(pluviometro, entity);
@@ -84,7 +84,7 @@ namespace DataAccess.Repository
 
         public void ExcluiPluviometro(int idPluviometro)
         {
-            IQueryable<PluviometroEntity> queryTabelaPluviometro = Db.GetTable<PluviometroEntity>() as IQueryable<PluviometroEntity>;
+            IQueryable<PluviometroEntity> queryTabelaPluviometro = Db.GetTable<PluviometroEntity>().Cast<PluviometroEntity>() as IQueryable<PluviometroEntity>;
             PluviometroEntity pluviometro = queryTabelaPluviometro.Where(t => t.Id == idPluviometro).FirstOrDefault();
             if (pluviometro == null) throw new Exception(String.Format("Pluviometro {0} não cadastrado!", idPluviometro));
             Db.GetTable<PluviometroEntity>().DeleteOnSubmit(pluviometro);

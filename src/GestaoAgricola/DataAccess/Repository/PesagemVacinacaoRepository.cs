@@ -116,7 +116,7 @@ namespace DataAccess.Repository
 
         public void Exclui(int idPesagem)
         {
-            var pesagem = (from p in Db.GetTable<PesagemVacinacaoEntity>()
+            var pesagem = (from p in Db.GetTable<PesagemVacinacaoEntity>().Cast<PesagemVacinacaoEntity>()
                            where p.Id == idPesagem
                            select p).FirstOrDefault();
 
@@ -137,7 +137,7 @@ namespace DataAccess.Repository
             }
             else
             {
-                var entity = (from p in Db.GetTable<PesagemVacinacaoEntity>()
+                var entity = (from p in Db.GetTable<PesagemVacinacaoEntity>().Cast<PesagemVacinacaoEntity>()
                               where p.Id == pesagem.Id
                               select p).FirstOrDefault();
                 if (entity == null)

@@ -1,4 +1,3 @@
-using DataAccess.Constants;
 using DataAccess.Context;
 using DataAccess.Entity;
 using Domain.entity;

@@ -253,7 +253,7 @@ namespace DataAccess.Repository
             }
             else
             {
-                var folhaEntity = (from f in Db.GetTable<FolhaDePagamentoEntity>() where f.Id == folha.Id select f).FirstOrDefault();
+                var folhaEntity = (from f in Db.GetTable<FolhaDePagamentoEntity>().Cast<FolhaDePagamentoEntity>() where f.Id == folha.Id select f).FirstOrDefault();
 
                 if (folhaEntity == null)
                     throw new System.Exception("Folha não encontrada!");

@@ -36,7 +36,7 @@ namespace DataAccess.DAO {
 		
 		public EventoFinanceiro Consulta(int idEvento) {
 
-            var evento = from evf in db.GetTable<EventoFinanceiro>()
+            var evento = from evf in db.GetTable<EventoFinanceiro>().Cast<EventoFinanceiro>()
 						where evf.Id == idEvento
 						select evf;
 

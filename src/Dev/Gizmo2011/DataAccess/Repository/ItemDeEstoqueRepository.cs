@@ -183,7 +183,7 @@ namespace DataAccess.Repository
             }
             else // item já persistido, logo atualiza
             {
-                ItemDeEstoqueEntity entity = (from i in Db.GetTable<ItemDeEstoqueEntity>()  
+                ItemDeEstoqueEntity entity = (from i in Db.GetTable<ItemDeEstoqueEntity>().Cast<ItemDeEstoqueEntity>()  
                                               where i.Id == item.Id
                                               select i).FirstOrDefault();
                 if (entity == null)
@@ -200,7 +200,7 @@ namespace DataAccess.Repository
         }
         public void Exclui(int idItem)
         {
-            ItemDeEstoqueEntity entity = (from i in Db.GetTable<ItemDeEstoqueEntity>()  
+            ItemDeEstoqueEntity entity = (from i in Db.GetTable<ItemDeEstoqueEntity>().Cast<ItemDeEstoqueEntity>()  
                                           where i.Id == idItem
                                           select i).FirstOrDefault();
             if (entity == null)

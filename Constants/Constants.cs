@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace DataAccess.Constants
+namespace Constants
 {
     /// <summary>The fixed names the readers and repositories compare with what is stored or asked for.</summary>
     public class Constants

@@ -1,4 +1,4 @@
-namespace DataTransfer.DTO
+namespace Constants.VO
 {
     public class GenericoVO
     {

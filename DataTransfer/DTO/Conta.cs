@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public class Conta
-    {
-        public int Id { get; set; }
-    }
-}

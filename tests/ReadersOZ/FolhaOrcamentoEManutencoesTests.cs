@@ -1,0 +1,143 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DTO;
+using Domain.entity;
+using Xunit;
+using static Tests.ReadersOZ.VendasEAdiantamentosTests;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>Readers O to Z over payroll taxes, crop budget, purchase requisitions, fixed-asset maintenance and NF-e summaries.</summary>
+    [Collection("Database")]
+    public class FolhaOrcamentoEManutencoesTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public FolhaOrcamentoEManutencoesTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void TributosSobreFolhaEmArvoreEDoAnoPorMesEVencimento()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Folha" });
+                TributoSobreFolhaEntity tributo(int ano, int mes, int diaDoVencimento, decimal valor) => w.Seed(new TributoSobreFolhaEntity { IdEmpresa = empresa.Id, AnoDeCompetencia = ano, MesDeCompetencia = mes, DataDeLancamento = new DateTime(ano, mes, 1), DataDeVencimento = new DateTime(2024, 3, diaDoVencimento), Valor = valor });
+                var fgts = tributo(2024, 2, 7, 800m);
+                var inss = tributo(2024, 2, 20, 1200m);
+                var janeiro = tributo(2024, 1, 20, 1000m);
+                tributo(2023, 12, 20, 900m);
+
+                var arvore = SemCaches(w, () => new TributosSobreFolhaReader().ListaArvore()).Empresas.Where(e => e.IdEmpresa == empresa.Id).ToList();
+                Assert.Equal("OZ Folha", arvore.First().NomeDaEmpresa);
+                Assert.Equal(new[] { 2023, 2024 }, arvore.SelectMany(e => e.Anos).Select(a => a.Ano).Distinct().OrderBy(a => a));
+                var tributos = SemCaches(w, () => new TributosSobreFolhaReader().ListaTributos(empresa.Id, 2024)).Tributos;
+                Assert.Equal(new[] { janeiro.Id, fgts.Id, inss.Id }, tributos.Select(t => t.Id));
+            }
+        }
+
+        [Fact]
+        public void OrcamentoDaVersaoPorContaComValorPorArea()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new ParametroDeSistemaEntity { Nome = "UNIDADE_DE_AREA", Valor = "ha" });
+                var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987901, Safra = "OZ" });
+                ContaContabilEntity conta(string classificacao) => w.Seed(new ContaContabilEntity { CodigoReduzido = 0, Classificacao = classificacao, SequenciaClassificacao = classificacao, Nome = "Conta " + classificacao, Grau = 1, Natureza = "D", Ativa = true });
+                var sementes = conta("OZ.2");
+                var adubos = conta("OZ.1");
+                void custo(int idVersao, ContaContabilEntity c, decimal valor) => w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = idVersao, IdLavoura = 1, IdContaContabil = c.Id, CustoVariavelTotal = valor });
+                custo(versao.Id, sementes, 100m);
+                custo(versao.Id, sementes, 50m);
+                custo(versao.Id, adubos, 30m);
+                custo(versao.Id + 1, adubos, 999m);
+                foreach (var area in new[] { 10m, 20m })
+                    w.Seed(new Lavoura { IdAnoAgricola = 987901, Safra = "OZ", Area = area, IdTalhao = w.Seed(new Talhao { Codigo = "OZ" + area }).Id });
+
+                var orcamento = SemCaches(w, () => new OrcamentoAgricolaReader().ConsultaOrcamento(new FiltroOrcamentoAgricolaDTO { IdAnoAgricola = 987901, Safra = "OZ" }));
+                Assert.Equal((versao.Id, "ha"), (orcamento.IdVersao, orcamento.UnidadeDeArea));
+                Assert.Equal(new[] { (adubos.Id, 30m, 1m), (sementes.Id, 150m, 5m) }, orcamento.Itens.Select(i => (i.IdContaContabil, i.Valor, i.ValorPorUnidade)));
+            }
+        }
+
+        [Fact]
+        public void RequisicoesAprovadasEmAbertoComItensAPedir()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new ParametroDeSistemaEntity { Nome = "VALIDADE_REQUISICAO_DE_COMPRA", Valor = "30" });
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Requisitante", RazaoSocial = "OZ Requisitante Ltda" });
+                RequisicaoDeCompraEntity requisicao(string situacao, int diasAtras, bool encerrada, int itens, int pedidos)
+                {
+                    var r = w.Seed(new RequisicaoDeCompraEntity { IdEmpresa = empresa.Id, IdUsuario = w.Db.IdUsuario, Data = DateTime.Today.AddDays(-diasAtras), Titulo = "OZ", SituacaoDaRequisicao = situacao, IsCompraEncerradaManualmente = encerrada });
+                    w.Db.ExecuteCommand("INSERT INTO view_contagensPorRequisicaoDeCompra (IdRequisicao, NumeroDeItens, NumeroDeItensComPrioridadeAlta) VALUES ({0}, {1}, 0)", r.Id, itens);
+                    w.Db.ExecuteCommand("INSERT INTO view_situacaoDeCompraPorRequisicao (IdRequisicao, NumeroDeItensNaoPedidos, NumeroDeItensParcialmentePedidos, NumeroDeItensTotalmentePedidos, NumeroDeItensNaoAprovados, NumeroDeItensParcialmenteAprovados, NumeroDeItensTotalmenteAprovados, NumeroDeItensNaoRecebidos, NumeroDeItensParcialmenteRecebidos, NumeroDeItensTotalmenteRecebidos) VALUES ({0}, 0, 0, {1}, 0, 0, 0, 0, 0, 0)", r.Id, pedidos);
+                    return r;
+                }
+                var aberta = requisicao("Aprovada", 5, false, 2, 1);
+                requisicao("Aprovada", 5, true, 2, 0);
+                requisicao("Aprovada", 60, false, 2, 0);
+                requisicao("Pendente", 5, false, 2, 0);
+                requisicao("Aprovada", 5, false, 1, 1);
+                ItemDeRequisicaoDeCompraEntity item(string nome, decimal quantidade, decimal pedida)
+                {
+                    var i = w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = aberta.Id, NomeDoItem = nome, Quantidade = quantidade });
+                    w.Db.ExecuteCommand("INSERT INTO view_quantidadeCompradaPorItemDeRequisicao (IdItemDeRequisicao, QuantidadePedida, QuantidadeAprovada) VALUES ({0}, {1}, {1})", i.Id, pedida);
+                    return i;
+                }
+                item("OZ Filtro", 10m, 10m);
+                item("OZ Correia", 5m, 2m);
+
+                var requisicoes = SemCaches(w, () => new RequisicaoDeCompraReader().ListaRequisicoesEmAberto(empresa.Id));
+                Assert.Equal(aberta.Id, requisicoes.Single().Id);
+                Assert.Equal(("OZ Requisitante Ltda", "admin"), (requisicoes[0].NomeDaEmpresa, requisicoes[0].NomeDoUsuario));
+                Assert.Equal(new[] { ("OZ Correia", 2m) }, requisicoes[0].Itens.Select(i => (i.NomeDoItem, i.QuantidadePedida)));
+            }
+        }
+
+        [Fact]
+        public void SinteseDasManutencoesDoPeriodoSomadaPorBemECategoria()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Frota" });
+                var trator = w.Seed(new ItemDeImobilizadoEntity { Codigo = "OZM", Descricao = "OZ Trator", IdEmpresa = empresa.Id, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                void manutencao(int categoria, int dia, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_ManutencaoDeAtivoFixo (IdItemDeImobilizado, IdCategoria, Categoria, Descricao, IdAnoAgricola, Data, NumeroDoDocumento, ValorLiquido) VALUES ({0}, {1}, {2}, 'OZ Trator', 987911, {3}, 1, {4})", trator.Id, categoria, "Cat" + categoria, new DateTime(2024, 4, dia), valor);
+                manutencao(2, 3, 100m);
+                manutencao(2, 9, 50m);
+                manutencao(1, 5, 30m);
+                manutencao(1, 28, 999m);
+
+                var filtro = new FiltroSinteseDasManutencoesDoAtivoFixoDTO { IsFiltrarPeriodo = true, Periodo = new PeriodoDTO(new DateTime(2024, 4, 1), new DateTime(2024, 4, 15)) };
+                var itens = SemCaches(w, () => new SinteseDasManutencoesDoAtivoFixoReader().Consulta(filtro)).Itens.Where(i => i.IdItemDeImobilizado == trator.Id).ToList();
+                Assert.Equal(new[] { ("Cat1", 30m), ("Cat2", 150m) }, itens.Select(i => (i.NomeDaCategoria, i.ValorLiquido.Value)));
+                Assert.Equal("", itens[0].NomeDaFazenda);
+            }
+        }
+
+        [Fact]
+        public void ResumosDeNFeDaEmpresaRecebidosNoPeriodoEUltimoNsu()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Destinatária", CnpjCpf = "98.123.456/0001-07" });
+                w.Seed(new NotaFiscalDeFornecedorEntity { ChaveDeAcesso = "OZCHAVE2", DataDeEntrada = new DateTime(2024, 5, 12), DataDeEmissao = new DateTime(2024, 5, 10) });
+                ResumoNFeEntity resumo(string nsu, string chave, string destinatario, int dia) => w.Seed(new ResumoNFeEntity { Nsu = nsu, ChaveDeAcesso = chave, CnpjCpfDestinatario = destinatario, DataDeEmissao = new DateTime(2024, 5, 1), DataDoRecebimento = new DateTime(2024, 5, dia, 18, 0, 0), Valor = 10m });
+                resumo("000000000000009", "OZCHAVE1", "98123456000107", 20);
+                resumo("000000000000007", "OZCHAVE2", "98123456000107", 10);
+                resumo("000000000000008", "OZCHAVE3", "98123456000107", 2);
+                resumo("000000000000099", "OZCHAVE4", "11111111000111", 10);
+
+                var reader = new ResumoNFeReader();
+                var resumos = SemCaches(w, () => reader.ListaResumos(new FiltroResumosNFesDTO { IdEmpresa = empresa.Id, PeriodoDeRecebimento = new PeriodoDTO(new DateTime(2024, 5, 5), new DateTime(2024, 5, 20)) }));
+                Assert.Equal(new[] { "OZCHAVE2", "OZCHAVE1" }, resumos.Select(r => r.ChaveDeAcesso));
+                Assert.Equal(new DateTime?[] { new DateTime(2024, 5, 12), null }, resumos.Select(r => r.DataDeEntrada));
+                Assert.Equal("000000000000009", SemCaches(w, () => reader.ConsultaUltimoResumo(empresa.Id)).Nsu);
+            }
+        }
+    }
+}

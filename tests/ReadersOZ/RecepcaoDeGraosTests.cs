@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DTO;
+using Domain.entity;
+using Xunit;
+using static Tests.ReadersOZ.VendasEAdiantamentosTests;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>Readers O to Z over grain receipt: the receipt dashboard's boards and matching imported receipt tickets to ours.</summary>
+    [Collection("Database")]
+    public class RecepcaoDeGraosTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public RecepcaoDeGraosTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void PainelDaRecepcaoPorDataProdutorFazendaTalhaoEVeiculo()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Produtora", RazaoSocial = "OZ Produtora SA" });
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda Painel", Ativa = 1, IdEmpresa = empresa.Id, InscricaoEstadual = "IE-OZ" });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Soja Painel", Ativo = true });
+                var silo = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Silo Painel", IdEmpresa = empresa.Id });
+                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, Safra = "OZ", Area = 1, IdTalhao = w.Seed(new Talhao { Codigo = "OZT1", IdFazenda = fazenda.Id }).Id });
+                void romaneio(int dia, int hora, int peso, string placa, string finalidade = "ARMAZENAGEM") => w.Seed(new Romaneio { IdAnoAgricola = 1, IdItemDeEstoque = soja.Id, IdProdutor = empresa.Id, IdFazenda = fazenda.Id, IdLavoura = lavoura.Id, IdLocalDestino = silo.Id, Finalidade = finalidade, TipoDeOrigem = "LAVOURA", PlacaDoVeiculo1 = placa, NomeDoMotorista = "Zé", PesoLiquidoFinalDestino = peso, DataDaEntrada = new DateTime(2024, 3, dia, hora, 0, 0) });
+                romaneio(4, 8, 30000, "AAA1");
+                romaneio(4, 9, 20000, "BBB2");
+                romaneio(4, 11, 25000, "AAA1");
+                romaneio(5, 10, 25000, "AAA1");
+                romaneio(4, 12, 99999, "AAA1", "VENDA");
+                romaneio(9, 12, 99999, "AAA1");
+
+                var painel = SemCaches(w, () => new PainelDaRecepcaoDeGraosReader().ConsultaPainel(new DateTime(2024, 3, 1), new DateTime(2024, 3, 5), new List<int> { soja.Id }, new List<int> { silo.Id }));
+                Assert.Equal(new[] { (3, 60, 75000, 75m), (1, 0, 25000, 25m) }, painel.QuadroPorData.Itens.Select(i => (i.NumeroDeCargas, i.IntervaloEntreCargas, i.Peso, i.Percentual)));
+                Assert.Equal((4, 100000), (painel.QuadroPorData.NumeroDeCargas, painel.QuadroPorData.Peso));
+                Assert.Equal(new[] { "OZ Produtora SA" }, painel.QuadroPorProdutor.Itens.Select(i => i.Descricao));
+                Assert.Equal(new[] { ("OZ Fazenda Painel", 4) }, painel.QuadroPorFazenda.Itens.Select(i => (i.Descricao, i.NumeroDeCargas)));
+                Assert.Equal(new[] { ("OZT1", 100000) }, painel.QuadroPorTalhao.Itens.Select(i => (i.Descricao, i.Peso)));
+                Assert.Equal(new[] { ("IE-OZ", 100000) }, painel.QuadroPorCadpro.Itens.Select(i => (i.Descricao, i.Peso)));
+                Assert.Equal(new[] { ("AAA1 - Zé", 3, 80000), ("BBB2 - Zé", 1, 20000) }, painel.QuadroPorVeiculo.Itens.Select(i => (i.Descricao, i.NumeroDeCargas, i.Peso)));
+            }
+        }
+
+        [Fact]
+        public void RomaneiosImportadosAchadosPeloNumeroOuPelaNotaComOMesmoPeso()
+        {
+            using (var w = new Work(fixture))
+            {
+                void romaneio(int id, int? numero, string nota, int peso) => w.Db.ExecuteCommand("INSERT INTO view_romaneio (Id, IdAnoAgricola, IdItemDeEstoque, NumeroRomaneioOrigem, NumeroNotaFiscalOrigem, DataDaEntrada, DataDaSaida, PesoLiquidoOrigem, PesoLiquidoDestino, PesoLiquidoFinalOrigem, PesoLiquidoFinalDestino, DeclarouSojaIntacta, TesteSojaIntactaPositivo) VALUES ({0}, 1, 1, {1}, {2}, {3}, {3}, {4}, {4}, {4}, {4}, 0, 0)", id, numero ?? 0, nota ?? "", new DateTime(2024, 3, 1), peso);
+                romaneio(987921, 98795001, null, 30000);
+                romaneio(987922, null, "98797001", 25000);
+                romaneio(987923, 98795003, null, 1000);
+                var importados = new List<RomaneioAgrariaDTO>
+                {
+                    new RomaneioAgrariaDTO { NumeroDoRomaneio = 98795001, PesoBruto = 30000 },
+                    new RomaneioAgrariaDTO { NumeroDaNotaFiscalDoProdutor = 98797001, PesoBruto = 25000 },
+                    new RomaneioAgrariaDTO { NumeroDoRomaneio = 98795003, PesoBruto = 999 }
+                };
+
+                new RomaneioDeEntradaReader().ConsultaIds(importados);
+                Assert.Equal(new[] { 987921, 987922, 0 }, importados.Select(r => r.Id));
+            }
+        }
+    }
+}

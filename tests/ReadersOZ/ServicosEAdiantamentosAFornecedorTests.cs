@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using Domain.entity;
+using Xunit;
+using static Tests.ReadersOZ.VendasEAdiantamentosTests;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>Readers O to Z over services and supplier advances: monthly summaries of service invoices and receipts, cancelled
+    /// invoices for the fleet system, services to invoice and the summary of advances to a supplier.</summary>
+    [Collection("Database")]
+    public class ServicosEAdiantamentosAFornecedorTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ServicosEAdiantamentosAFornecedorTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void ResumosDeNotasERecibosDeServicosPorEmpresaEMes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Serviços" });
+                foreach (var mes in new[] { 3, 1, 1 })
+                    w.Seed(new NotaFiscalDeServicosEntity { IdEmpresa = empresa.Id, IdCliente = 1, NumeroDaNota = 987830 + mes, DataDeEmissao = new DateTime(2024, mes, 10) });
+                foreach (var dia in new[] { 5, 20 })
+                    w.Seed(new ReciboDeServicosEntity { IdEmpresa = empresa.Id, IdCliente = 1, DataDeEmissao = new DateTime(2024, 2, dia), DataDeVencimento = new DateTime(2024, 3, 1) });
+
+                var notas = SemCaches(w, () => new ResumoDeNotasFiscaisDeServicosReader().ListaResumos()).Where(r => r.IdEmpresa == empresa.Id).ToList();
+                var recibos = SemCaches(w, () => new ResumoDeRecibosDeServicosReader().ListaResumos()).Where(r => r.IdEmpresa == empresa.Id).ToList();
+                Assert.Equal(new[] { (2024, 1), (2024, 3) }, notas.Select(r => (r.Ano, r.Mes)));
+                Assert.Equal(new[] { (2024, 2) }, recibos.Select(r => (r.Ano, r.Mes)));
+                Assert.Equal("OZ Serviços", notas[0].NomeDaEmpresa);
+            }
+        }
+
+        [Fact]
+        public void NotasCanceladasDepoisDaUltimaTransacaoEUltimoNumero()
+        {
+            using (var w = new Work(fixture))
+            {
+                TransacaoRealizada cancela(int numero, DateTime? cancelamento)
+                {
+                    var nota = w.Seed(new NotaFiscalDeServicosEntity { IdEmpresa = 1, IdCliente = 1, NumeroDaNota = numero, DataDeEmissao = new DateTime(2024, 4, 1), DataDoCancelamento = cancelamento });
+                    return w.Seed(new TransacaoRealizada { Tela = "NOTAS FISCAIS DE SERVIÇOS", Transacao = "CANCELAMENTO", IdOrigem = nota.Id, DataEHora = DateTime.Now });
+                }
+                var anterior = cancela(98765001, new DateTime(2024, 4, 2));
+                cancela(98765002, new DateTime(2024, 4, 3));
+                cancela(98765003, null);
+                cancela(98765004, new DateTime(2024, 4, 4));
+
+                var reader = new RetornoClienteFrotasReader();
+                Assert.Equal(new[] { "98765002", "98765004" }, reader.ListaNotasCanceladasParaRetornoDORNEVO(anterior.Id).Where(n => n.StartsWith("987650")).OrderBy(n => n));
+                Assert.Equal(98765004, reader.ConsultaNumeroDaUltimaNota());
+            }
+        }
+
+        [Fact]
+        public void ServicosAFaturarDoClientePorEmpresaDataEOrigem()
+        {
+            using (var w = new Work(fixture))
+            {
+                var a = w.Seed(new EmpresaEntity { Nome = "OZ A" });
+                var b = w.Seed(new EmpresaEntity { Nome = "OZ B" });
+                void servico(int empresa, string nomeDaEmpresa, int cliente, int dia, string origem, int numero, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_servicoAFaturar (Origem, IdOrigem, IdEmpresa, IdCliente, DataDeEmissao, DataDeVencimento, NumeroDoDocumento, NomeDaEmpresa, NomeDoCliente, ValorAFaturar) VALUES ({0}, {1}, {2}, {3}, {4}, {4}, {1}, {5}, 'OZ Cliente', {6})", origem, numero, empresa, cliente, new DateTime(2024, 8, dia), nomeDaEmpresa, valor);
+                servico(b.Id, "OZ B", 987841, 1, "RECIBO", 1, 10m);
+                servico(a.Id, "OZ A", 987841, 9, "RECIBO", 2, 20m);
+                servico(a.Id, "OZ A", 987841, 9, "NFS", 3, 30m);
+                servico(a.Id, "OZ A", 987842, 2, "NFS", 4, 40m);
+
+                var servicos = SemCaches(w, () => new ServicoAFaturarReader().Lista(987841));
+                Assert.Equal(new[] { 3, 2, 1 }, servicos.Select(s => s.IdOrigem));
+                Assert.Equal(60m, servicos.Sum(s => s.ValorAFaturar));
+            }
+        }
+
+        [Fact]
+        public void SumarioDeAdiantamentosAoFornecedorAOutrosCnpjsEDeOutrasEmpresas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Adiantadora" });
+                var outra = w.Seed(new EmpresaEntity { Nome = "OZ Outra" });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cerealista", Juridica = true, Cnpj = "98.765.432/0001-10", IsFornecedor = true, Ativo = true });
+                var conta = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = empresa.Id, IdTitular = fornecedor.Id, Nome = "Adto OZ", IdContaContabil = 987851, Ativa = true });
+                void saldo(int idEmpresa, int titular, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorFornecedor (IdContaDeAdiantamento, IdEmpresa, IdTitular, RaizDoCnpj, Valor) VALUES ({0}, {1}, {2}, '98765432', {3})", conta.Id, idEmpresa, titular, valor);
+                saldo(empresa.Id, fornecedor.Id, -100m);
+                saldo(empresa.Id, fornecedor.Id, -50m);
+                saldo(empresa.Id, 987852, -30m);
+                saldo(outra.Id, fornecedor.Id, -20m);
+                saldo(empresa.Id, 987853, 0m);
+
+                var sumario = SemCaches(w, () => new SumarioDeAdiantamentosAFornecedorReader().ConsultaSumario(empresa.Id, fornecedor.Id));
+                Assert.Equal((987851, conta.Id), (sumario.IdContaContabil, sumario.IdContaDeAdiantamento));
+                Assert.Equal((150m, 30m, 20m), (sumario.ValorAdiantamentosAoFornecedor, sumario.ValorAdiantamentosAOutrosCnpjs, sumario.ValorAdiantamentosDeOutrasEmpresas));
+                Assert.Equal(987852, sumario.AdiantamentosAOutrosCnpjs.Single().IdFornecedor);
+                var erro = Assert.Throws<Exception>(() => SemCaches(w, () => new SumarioDeAdiantamentosAFornecedorReader().ConsultaSumario(empresa.Id, 987854)));
+                Assert.Equal("Fornecedor não encontrado!", erro.Message);
+            }
+        }
+    }
+}
