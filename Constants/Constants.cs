@@ -32,6 +32,16 @@ namespace Constants
 
             /// <summary>The groups whose accounts add on the credit side (revenues); the others are debit ones.</summary>
             public static readonly string[] GruposDeNaturezaCredora = { "RECEITA BRUTA", "RECEITAS NÃO OPERACIONAIS" };
+
+            /// <summary>The groups a budget by business unit plans: every group accounts are given.</summary>
+            public static readonly string[] GruposCompativeisComUnidadesDeNegocio =
+            {
+                "RECEITA BRUTA", "DEDUÇÕES DA RECEITA BRUTA", "CUSTOS", "CUSTOS DOS PRODUTOS VENDIDOS", "DESPESAS",
+                "JUROS, IR, DEPRECIAÇÕES", "RECEITAS NÃO OPERACIONAIS", "DESPESAS NÃO OPERACIONAIS"
+            };
+
+            /// <summary>The groups a budget by cost centre plans: costs and expenses only (a cost centre has no revenue).</summary>
+            public static readonly string[] GruposCompativeisComCentrosDeCustos = { "CUSTOS", "CUSTOS DOS PRODUTOS VENDIDOS", "DESPESAS", "DESPESAS NÃO OPERACIONAIS" };
         }
 
         /// <summary>The taxes withheld on supplier invoices (RetencaoEmNotaFiscalDeFornecedor.NomeDoImposto).</summary>

@@ -2597,6 +2597,9 @@ CREATE TABLE [ItemDeOrdemDeCompra] (
     [TimeStamp] ROWVERSION NOT NULL,
     [IdUnidadeDeMedida] INT NULL,
     [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
+    [IdOrdem] INT NOT NULL DEFAULT 0,
+    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
+    [PrecoUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
 GO
@@ -3556,6 +3559,8 @@ CREATE TABLE [OrdemDeCompra] (
     [TimeStamp] ROWVERSION NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
     [IdMoeda] INT NOT NULL DEFAULT 0,
+    [IdFornecedor] INT NOT NULL DEFAULT 0,
+    [DataDeElaboracao] DATETIME NULL,
     PRIMARY KEY ([Id])
 )
 GO

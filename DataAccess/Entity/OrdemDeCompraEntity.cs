@@ -12,6 +12,8 @@ namespace DataAccess.Entity
         private byte[] _timeStamp;
         private int _idEmpresa;
         private int _idMoeda;
+        private int _idFornecedor;
+        private DateTime? _dataDeElaboracao;
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)]
         public override int Id { get => _id; set { if (_id != value) { SendPropertyChanging(); _id = value; OnPropertyChanged(ID_PROPERTY_ENTITY); } } }
@@ -21,5 +23,7 @@ namespace DataAccess.Entity
 
         [Column] public int IdEmpresa { get => _idEmpresa; set { if (!Equals(_idEmpresa, value)) { SendPropertyChanging(); _idEmpresa = value; OnPropertyChanged(nameof(IdEmpresa)); } } }
         [Column] public int IdMoeda { get => _idMoeda; set { if (!Equals(_idMoeda, value)) { SendPropertyChanging(); _idMoeda = value; OnPropertyChanged(nameof(IdMoeda)); } } }
+        [Column] public int IdFornecedor { get => _idFornecedor; set { if (!Equals(_idFornecedor, value)) { SendPropertyChanging(); _idFornecedor = value; OnPropertyChanged(nameof(IdFornecedor)); } } }
+        [Column] public DateTime? DataDeElaboracao { get => _dataDeElaboracao; set { if (!Equals(_dataDeElaboracao, value)) { SendPropertyChanging(); _dataDeElaboracao = value; OnPropertyChanged(nameof(DataDeElaboracao)); } } }
     }
 }

@@ -4,6 +4,7 @@ namespace DataTransfer.DTO
     {
         public System.Collections.Generic.Dictionary<string, string> Descricoes { get; set; }
         public System.Collections.Generic.List<DataTransfer.DTO.DemonstrativoDeResultadoIRPFDTO.Item> Detalhes { get; set; }
+        public string Empresas { get; set; }
         public System.Collections.Generic.List<string> Meses { get; set; }
 
         public class Item

@@ -10,6 +10,11 @@ namespace DataTransfer.DTO
         public bool IsFiltrarNumeroDaOS { get; set; }
         public bool IsFiltrarPendencias { get; set; }
         public int NumeroDaOS { get; set; }
-        public int NumeroDeDiasDoPeriodoDeEntrada { get; set; }
+        public System.Collections.Generic.List<int> IdsClientes { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsFornecedores { get; set; } = new System.Collections.Generic.List<int>();
+        public PeriodoDTO PeriodoDeEntrada { get; set; } = new PeriodoDTO();
+        /// <summary>Days the entry period spans; unbounded (int.MaxValue) unless it is filtered with both dates.</summary>
+        public int NumeroDeDiasDoPeriodoDeEntrada => IsFiltrarDataDeEntrada && PeriodoDeEntrada.ConsiderarDataInicial && PeriodoDeEntrada.ConsiderarDataFinal
+            ? (PeriodoDeEntrada.DataFinal.Date - PeriodoDeEntrada.DataInicial.Date).Days + 1 : int.MaxValue;
     }
 }

@@ -16,6 +16,8 @@ namespace DataTransfer.DTO
 
         public class UnidadeDeNegocio
         {
+            public int Id { get; set; }
+            public string Nome { get; set; }
         }
     }
 }

@@ -4,5 +4,6 @@ namespace DataTransfer.DTO
     {
         public int IdConta { get; set; }
         public int Mes { get; set; }
+        public decimal Valor { get; set; }
     }
 }

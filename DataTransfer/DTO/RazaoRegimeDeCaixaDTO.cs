@@ -7,15 +7,20 @@ namespace DataTransfer.DTO
         public string NomesDasUnidadesDeNegocios { get; set; }
         public string NomesDosCentrosDeCustos { get; set; }
         public string Periodo { get; set; }
+        public System.Collections.Generic.List<Detalhe> Detalhes { get; set; } = new System.Collections.Generic.List<Detalhe>();
 
         public class Detalhe
         {
             public string Historico { get; set; }
             public bool IsSaldoFinal { get; set; }
             public bool IsSaldoInicial { get; set; }
-            public int ValorCredito { get; set; }
-            public int ValorDebito { get; set; }
-            public int ValorSaldo { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorDebito { get; set; }
+            public decimal? ValorSaldo { get; set; }
+            public System.DateTime? Data { get; set; }
+            public string NomeFavorecido { get; set; }
+            public string Origem { get; set; }
+            public string ContraPartida { get; set; }
         }
     }
 }

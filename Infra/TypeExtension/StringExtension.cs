@@ -77,6 +77,11 @@ namespace Infra.TypeExtension
             return MyString.FromList(itens, ", ");
         }
 
+        public static string ToSeparatedString<T>(this IEnumerable<T> itens, string separador)
+        {
+            return string.Join(separador, itens);
+        }
+
         /// <summary>The list cut in groups of at most the given size (keeps SQL IN lists under the server's parameter limit).</summary>
         public static List<List<T>> Split<T>(this List<T> itens, int tamanho)
         {

@@ -23,11 +23,11 @@ namespace Tests.ReadersDN
         /// <summary>A company of the test's own (the database starts without one).</summary>
         internal static int Empresa(Work w) => w.Seed(new EmpresaEntity { Nome = "DN Empresa", RazaoSocial = "DN Empresa", CnpjCpf = "98700000000100" }).Id;
 
-        /// <summary>Runs the reader with the caches of companies, accounts and parameters reloaded (they hold what was seeded) and drops them after.</summary>
+        /// <summary>Runs the reader with the caches of companies, accounts, bank accounts, years and parameters reloaded (they hold what was seeded) and drops them after.</summary>
         internal static T SemCaches<T>(Work w, Func<T> leitura)
         {
             var caches = CacheProvider.RecuperaCache(w.Db.Connection.Database);
-            void limpa() { caches.Empresas = null; caches.ContasContabeis = null; caches.ParametrosDeSistema = null; }
+            void limpa() { caches.Empresas = null; caches.ContasContabeis = null; caches.ParametrosDeSistema = null; caches.ContasCorrentes = null; caches.AnosAgricolas = null; }
             limpa();
             try { return leitura(); } finally { limpa(); }
         }

@@ -140,7 +140,8 @@ namespace Tests.ReadersDN
                 item(900002, 2, new DateTime(2024, 3, 10), 555, 30m);
                 item(900003, 3, new DateTime(2024, 2, 10), 666, 99m);
 
-                var itens = new HistoricoDeComprasReader().MontaHistorico(new FiltroDoHistoricoDeComprasDTO { IdItemDeEstoque = 555 }).Itens;
+                // the allowed companies come from the cache: read it without one loaded before the company was seeded
+                var itens = AtivosELavourasTests.SemCaches(w, () => new HistoricoDeComprasReader().MontaHistorico(new FiltroDoHistoricoDeComprasDTO { IdItemDeEstoque = 555 }).Itens);
                 Assert.Equal(new[] { 30m, 10m }, itens.Select(i => i.Quantidade));
                 Assert.Equal(80m, itens.Sum(i => i.ValorLiquido));
             }

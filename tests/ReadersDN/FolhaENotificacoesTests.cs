@@ -70,5 +70,29 @@ namespace Tests.ReadersDN
                 Assert.Empty(new NotificacoesDoSistemaReader().ListaNotificacoes(w.Db.IdUsuario, perfil.Id + 1000));
             }
         }
+
+        [Fact]
+        public void NotasDeServicosPorEmailAgrupadasPorClienteECanceladaRecusada()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = AtivosELavourasTests.Empresa(w);
+                var conta = w.Seed(new ContaDeEmailEntity { Descricao = "DN Notas", ServidorSMTP = "127.0.0.1", Porta = 25, Usuario = "u", Senha = "s" });
+                w.Seed(new DataAccess.entity.ModeloDeEmailEntity { Tipo = "Nota fiscal de serviços", IdEmpresa = empresa, IdConta = conta.Id, Assunto = "NFS-e", Texto = "..." });
+                var ana = w.Seed(new ClienteFornecedorEntity { Nome = "DN Ana", Email = "ana@dn", IsCliente = true, Ativo = true });
+                var beto = w.Seed(new ClienteFornecedorEntity { Nome = "DN Beto", Email = "beto@dn", IsCliente = true, Ativo = true });
+                int nota(ClienteFornecedorEntity c, int numero, decimal valor, DateTime? cancelamento = null) => w.Seed(new NotaFiscalDeServicosEntity { IdEmpresa = empresa, IdCliente = c.Id, NomeDoCliente = c.Nome, NumeroDaNota = numero, CodigoDeVerificacao = "V" + numero, DataDeEmissao = new DateTime(2031, 6, 1), ValorTotalLiquido = valor, DataDoCancelamento = cancelamento }).Id;
+                var ids = new[] { nota(ana, 1, 100m), nota(beto, 2, 50m), nota(ana, 3, 30m) };
+                var cancelada = nota(beto, 4, 10m, new DateTime(2031, 6, 2));
+
+                var envio = AtivosELavourasTests.SemCaches(w, () => new EnvioDeNotasFiscaisDeServicosPorEmailReader().ListaNotas(ids));
+                Assert.Equal("DN Notas", envio.ContaDeEmail.Descricao);
+                // the reader doesn't order the clients: one group each, ana's two notes summed
+                Assert.Equal(new[] { "ana@dn", "beto@dn" }, envio.Clientes.Select(c => c.Destinatarios).OrderBy(d => d));
+                Assert.Equal(130m, envio.Clientes.Single(c => c.Destinatarios == "ana@dn").Notas.Sum(n => n.ValorTotalLiquido));
+                var erro = Assert.Throws<Exception>(() => AtivosELavourasTests.SemCaches(w, () => new EnvioDeNotasFiscaisDeServicosPorEmailReader().ListaNotas(ids.Concat(new[] { cancelada }))));
+                Assert.Equal("Operação não permitida para notas canceladas!", erro.Message);
+            }
+        }
     }
 }

@@ -29,7 +29,10 @@ namespace Tests.RepositoriesAE
             {
                 w.Seed(new ParametroDeSistemaEntity { Nome = "ESTOQUE_NEGATIVO", Valor = "Sim" });
                 var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "E", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
-                new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario);
+                // the parameters are read through the cache: an earlier test may have loaded it without the seeded one
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                try { new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario); }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
 
                 var movimento = w.Db.GetTable<MovimentoDeEstoque>().Where(m => m.IdItem == 901).Select(m => new { m.Id, m.Origem, m.NumeroDeVolumes, m.IdLocal, m.NumeroDoLote }).Single();
                 Assert.Equal(ajuste.Id, movimento.Id);

@@ -71,7 +71,7 @@ namespace DataAccess.Context
         public static T GetEntityById(DC db, int id)
         {
             var registros = db.GetTable<T>();
-            var list = registros.Where(table => table.Id == id);
+            var list = registros.Cast<T>().Where(table => table.Id == id);
 
             if (list.Count() > 0)
                 return list.First();

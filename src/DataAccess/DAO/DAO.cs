@@ -123,7 +123,7 @@ namespace DataAccess.DAO
         private T get(int id)
         {
             var table = db.GetTable<T>();
-            var entity = table.Where(tab => tab.Id == id);
+            var entity = table.Cast<T>().Where(tab => tab.Id == id);
             if (entity.Any())
                 return entity.First();
             return new T();

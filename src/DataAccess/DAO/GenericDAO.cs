@@ -106,7 +106,7 @@ namespace DataAccess.DAO
         {
             AppDataContext db = WorkingUnit.GetDb();
             var table = db.GetTable<T>();
-            var query = from entity in table where entity.Id == id select entity;
+            var query = from entity in table.Cast<T>() where entity.Id == id select entity;
             if (query.Any())
                 return query.First();
             else
@@ -116,7 +116,7 @@ namespace DataAccess.DAO
         public static T Get(DataContext db, int id)
         {
             Table<T> table = db.GetTable<T>();
-            IQueryable<T> query = from entity in table where entity.Id == id select entity;
+            IQueryable<T> query = from entity in table.Cast<T>() where entity.Id == id select entity;
             if (query.Any())
                 return query.First();
             else

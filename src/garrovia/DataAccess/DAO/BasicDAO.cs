@@ -108,7 +108,7 @@ namespace DataAccess.DAO
         {
             Table<T> table = db.GetTable<T>();
 
-            IQueryable<T> query = table.Where(entity => entity.Id == id);
+            IQueryable<T> query = table.Cast<T>().Where(entity => entity.Id == id);
 
             if (query.Any()) return query.First();
             else

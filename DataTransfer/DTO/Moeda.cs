@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public class Moeda
-    {
-        public static int Real { get; set; }
-    }
-}

@@ -1,0 +1,48 @@
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using Xunit;
+
+namespace Tests.ReadersOZ
+{
+    /// <summary>ProjecoesDeEstoquesAgricolasReader: stock + harvest to come - sale contracts - sale options, per crop, unit and company.</summary>
+    [Collection("Database")]
+    public class ProjecoesDeEstoquesAgricolasTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ProjecoesDeEstoquesAgricolasTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void ProjecaoSomaEstoqueEColheitaMenosVendasEExcluiAsZeradas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var e = w.Seed(new EmpresaEntity { Nome = "OZ Proj", Ativa = true }).Id;
+                void view(string tabela, string coluna, int cultura, string nome, int quantidade, string extra = "", params object[] extras) =>
+                    w.Db.ExecuteCommand("INSERT INTO " + tabela + " (IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, " + coluna + extra + ") VALUES ({0}, {1}, 7, 'OZ Sede', {2}, 'OZ Proj', {3}" + string.Concat(extras.Select((x, i) => ", {" + (4 + i) + "}")) + ")",
+                        new object[] { cultura, nome, e, quantidade }.Concat(extras).ToArray());
+                view("view_estoqueAgricola", "Quantidade", 98761, "OZ Soja", 1000);
+                view("view_colheitaProjetada", "Quantidade", 98761, "OZ Soja", 500, ", IdAnoAgricola, Safra", 98700, "Verao");
+                view("view_colheitaProjetada", "Quantidade", 98761, "OZ Soja", 9999, ", IdAnoAgricola, Safra", 98700, "Inverno");
+                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", 98761, "OZ Soja", 800, ", VolumeEntregue, VolumeEmTransito", 100, 50);
+                view("view_opcoesDeVendaAExercer", "Quantidade", 98761, "OZ Soja", 200);
+                view("view_colheitaProjetada", "Quantidade", 98762, "OZ Milho", 300, ", IdAnoAgricola, Safra", 98700, "Verao");
+                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", 98762, "OZ Milho", 300, ", VolumeEntregue, VolumeEmTransito", 0, 0);
+                view("view_opcoesDeVendaAExercer", "Quantidade", 98763, "OZ Trigo", 100);
+                DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+
+                var projecoes = new ProjecoesDeEstoquesAgricolasReader().MontaProjecao(98700, "Verao").Where(p => p.IdEmpresa == e).ToList();
+
+                Assert.Equal(new[] { "OZ Soja", "OZ Trigo" }, projecoes.Select(p => p.NomeDaCultura));
+                Assert.Equal(500, projecoes[0].QuantidadeAColher);
+                Assert.Equal(650, projecoes[0].QuantidadeEmContratosDeVenda);
+                Assert.Equal(650, projecoes[0].QuantidadeFinalProjetada);
+                Assert.Equal(-100, projecoes[1].QuantidadeFinalProjetada);
+            }
+        }
+    }
+}
