@@ -3755,7 +3755,7 @@ GO
 CREATE TABLE [PartidaContabil] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [DataReferencia] DATETIME NULL,
+    [DataReferencia] DATETIME NOT NULL,
     [Historico] NVARCHAR(MAX) NULL,
     [IdCentroDeCusto] INT NULL,
     [IdClienteFornecedor] INT NOT NULL DEFAULT 0,

@@ -28,8 +28,8 @@ namespace DataAccess.Reader
                        Classificacao = conta.Classificacao,
                        NomeDaConta = conta.Nome,
                        CodigoReduzido = conta.CodigoReduzido,
-                       Ano = partida.DataReferencia.Value.Year,
-                       Mes = partida.DataReferencia.Value.Month,
+                       Ano = partida.DataReferencia.Year,
+                       Mes = partida.DataReferencia.Month,
                        Valor = partida.Natureza == "DEBITO" ? partida.Valor : -partida.Valor
                    };
         }

@@ -1,6 +1,7 @@
 namespace DataAccess.Repository
 {
-    public class FazendaRepository : IFazendaRepository
+    public class FazendaRepository : RepositoryBase, IFazendaRepository
     {
+        public System.Collections.Generic.List<Domain.entity.Fazenda> ListaFazendas() => System.Linq.Enumerable.ToList(Db.GetTable<Domain.entity.Fazenda>());
     }
 }

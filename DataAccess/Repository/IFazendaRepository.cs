@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface IFazendaRepository
     {
+        System.Collections.Generic.List<Domain.entity.Fazenda> ListaFazendas();
     }
 }

@@ -6,7 +6,7 @@ namespace DataTransfer.DTO
 
         public class Lancamento
         {
-            public System.DateTime Data { get; set; }
+            public System.DateTime? Data { get; set; }
             public System.DateTime? DataEHoraAtualizacao { get; set; }
             public System.DateTime? DataEHoraAtualizacaoOrigem { get; set; }
             public string Historico { get; set; }

@@ -8,6 +8,7 @@ namespace DataTransfer.DTO
         public int IdEmpresa { get; set; }
         public string NomeDaEmpresa { get; set; }
         public int IdContaContabil { get; set; }
+        public string Classificacao { get; set; }
         public bool Ativa { get; set; }
         public string Situacao { get; set; }
     }

@@ -1,8 +1,17 @@
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     public class CustosDeManutencaoAnaliticoDTO
     {
         public System.Collections.Generic.List<DataTransfer.DTO.CustosDeManutencaoAnaliticoDTO.Item> Itens { get; set; }
+
+        /// <summary>Puts the maintenance items in date order (by asset and document within a day), a missing value counting as zero.</summary>
+        public void Normaliza()
+        {
+            Itens = (Itens ?? new System.Collections.Generic.List<Item>()).OrderBy(i => i.Data).ThenBy(i => i.CodigoDeFrotaDoBem).ThenBy(i => i.NumeroDoDocumento).ToList();
+            foreach (var i in Itens) i.ValorTotal = i.ValorTotal ?? 0;
+        }
 
         public class Item
         {

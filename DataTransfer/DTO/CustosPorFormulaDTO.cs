@@ -9,6 +9,8 @@ namespace DataTransfer.DTO
 
         public class Granja
         {
+            public int Id { get; set; }
+            public string Nome { get; set; }
         }
 
         public class Item
@@ -25,6 +27,8 @@ namespace DataTransfer.DTO
 
         public class ItemDeEstoque
         {
+            public int Id { get; set; }
+            public string Nome { get; set; }
         }
 
         public class Subitem

@@ -3,6 +3,7 @@ namespace DataTransfer.DTO
     public class DetalhesResultadoPorTalhaoDTO
     {
         public string DescricaoDaContaContabil { get; set; }
+        public string NomeDoCentroDeCustos { get; set; }
         public System.Collections.Generic.List<DataTransfer.DTO.DetalhesResultadoPorTalhaoDTO.Detalhe> Detalhes { get; set; }
 
         public class Detalhe
@@ -10,7 +11,12 @@ namespace DataTransfer.DTO
             public string Descricao { get; set; }
             public bool IsSaldoFinal { get; set; }
             public bool IsSaldoInicial { get; set; }
-            public decimal ValorSaldo { get; set; }
+            public int IdMovimentacao { get; set; }
+            public System.DateTime? Data { get; set; }
+            public string Documento { get; set; }
+            public decimal? ValorDebito { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorSaldo { get; set; }
         }
     }
 }

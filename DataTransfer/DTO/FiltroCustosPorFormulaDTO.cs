@@ -2,5 +2,6 @@ namespace DataTransfer.DTO
 {
     public class FiltroCustosPorFormulaDTO
     {
+        public PeriodoDTO Periodo { get; set; }
     }
 }

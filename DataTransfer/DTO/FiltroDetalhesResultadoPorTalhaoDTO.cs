@@ -2,7 +2,7 @@ namespace DataTransfer.DTO
 {
     public class FiltroDetalhesResultadoPorTalhaoDTO
     {
-        public int? IdCentroDeCustos { get; set; }
+        public int IdCentroDeCustos { get; set; }
         public int IdContaContabil { get; set; }
     }
 }

@@ -2,7 +2,7 @@ namespace DataTransfer.DTO
 {
     public class NaturezaIRPF
     {
-        public static string CREDITO { get; set; }
-        public static string DEBITO { get; set; }
+        public const string CREDITO = "CREDITO";
+        public const string DEBITO = "DEBITO";
     }
 }

@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace DataTransfer.DTO
 {
     public class RazaoContabilDTO
@@ -10,15 +12,21 @@ namespace DataTransfer.DTO
         public string NomesDasUnidadesDeNegocios { get; set; }
         public string NomesDosAnosAgricolas { get; set; }
         public string NomesDosCentrosDeCustos { get; set; }
+        public string NomesDasEmpresas { get; set; }
+        public string Periodo { get; set; }
+        public Detail SaldoInicial => Detalhes.First(d => d.IsSaldoInicial);
 
         public class Detail
         {
             public string Descricao { get; set; }
             public bool IsSaldoFinal { get; set; }
             public bool IsSaldoInicial { get; set; }
-            public int ValorCredito { get; set; }
-            public int ValorDebito { get; set; }
-            public int ValorSaldo { get; set; }
+            public System.DateTime? DataReferencia { get; set; }
+            public int? IdLancamento { get; set; }
+            public string NumeroDocumento { get; set; }
+            public decimal? ValorCredito { get; set; }
+            public decimal? ValorDebito { get; set; }
+            public decimal? ValorSaldo { get; set; }
         }
     }
 }

@@ -19,5 +19,8 @@ namespace Domain.ContabilidadeGerencial
         public string Natureza { get; set; }
         public byte[] TimeStamp { get; set; }
         public string TipoDeCustoVariavel { get; set; }
+        /// <summary>Same rule as LancamentoContabilReader: cost/expense groups need a cost centre; costs and revenues a business unit.</summary>
+        public bool ExigeCentroDeCustos => GrupoDeOrcamentoAgricola == "CUSTOS VARIAVEIS" || GrupoDeOrcamentoAgricola == "CUSTOS FIXOS" || GrupoDoDRE == "DESPESAS";
+        public bool ExigeUnidadeDeNegocios => GrupoDoDRE == "CUSTOS" || GrupoDoDRE == "RECEITA BRUTA" || GrupoDoDRE == "RECEITA LÍQUIDA" || GrupoDoDRE == "DEDUÇÕES DA RECEITA BRUTA" || GrupoDoDRE == "RECEITAS NÃO OPERACIONAIS" || GrupoDoDRE == "DESPESAS NÃO OPERACIONAIS";
     }
 }

@@ -18,6 +18,8 @@ namespace Domain.Financeiro
         public int IdBanco { get; set; }
         public int? IdBeneficiarioFinal { get; set; }
         public int? IdContaContabil { get; set; }
+        /// <summary>The ledger account this bank account posts to, read through the repositories it is associated with.</summary>
+        public ContabilidadeGerencial.ContaContabilBO ContaContabil => IdContaContabil.HasValue ? Repositorio?.ContasContabeis.ConsultaConta(IdContaContabil.Value) : null;
         public int? IdContaCorrenteVinculada { get; set; }
         public int IdEmpresa { get; set; }
         public int? IdUnidadeDeNegocio { get; set; }

@@ -16,7 +16,7 @@ namespace Domain.entity
         [Column(IsVersion = true)]
         public override byte[] TimeStamp { get => _timeStamp; set { if (!Equals(_timeStamp, value)) { _timeStamp = value; OnPropertyChanged(TIMESTAMP_PROPERTY_ENTITY); } } }
 
-        [Column] public DateTime? DataReferencia { get; set; }
+        [Column] public DateTime DataReferencia { get; set; }
         [Column] public string Historico { get; set; }
         [Column] public int? IdCentroDeCusto { get; set; }
         [Column] public int IdClienteFornecedor { get; set; }

@@ -8,5 +8,6 @@ namespace Domain.interfaces
     {
             List<SaldoDeEstoqueBO> ListaSaldos(List<LocalItemLoteDTO> locaisItensLotes, DateTime data);
         List<SaldoDeEstoqueBO> ListaSaldosAtuais(int idLocal, IEnumerable<int> idsItens);
+        List<SaldoDeEstoqueBO> ListaSaldos(int idLocal, IEnumerable<int> idsItens, DateTime data);
 }
 }

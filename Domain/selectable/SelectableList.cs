@@ -8,6 +8,9 @@ namespace Domain.selectable
     {
         public List<int> SelectedIds => this.Where(item => item.Selected).Select(item => item.Id).ToList();
 
+        /// <summary>Ticks (true) or clears (false) every option.</summary>
+        public void ApplySelection(bool selected) => ForEach(item => item.Selected = selected);
+
         /// <summary>Ticks every option, or clears them all when every one is already ticked.</summary>
         public void SelectUnselectAll()
         {

@@ -128,8 +128,8 @@ namespace Tests.DaosAndCaches
             {
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "Fornecedor Contábil", IsFornecedor = true });
                 var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, Origem = "NF Entrada", IdOrigem = 808, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now, Valor = 50m });
-                var debito = w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdClienteFornecedor = fornecedor.Id, IdContaContabil = 1, IdEmpresa = 1, Natureza = "D", Valor = 50m });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdContaContabil = 2, IdEmpresa = 1, Natureza = "C", Valor = 50m });
+                var debito = w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdClienteFornecedor = fornecedor.Id, IdContaContabil = 1, IdEmpresa = 1, Natureza = "D", Valor = 50m, DataReferencia = lancamento.DataReferencia });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdContaContabil = 2, IdEmpresa = 1, Natureza = "C", Valor = 50m, DataReferencia = lancamento.DataReferencia });
 
                 Assert.Equal("Fornecedor Contábil", new PartidaContabilDAO().Lista(w.Db, "NF Entrada", 808, "D").Single().NomeDoClienteFornecedor);
                 Assert.Equal(2, new PartidaContabilDAO().Lista(new System.Collections.Generic.List<int> { lancamento.Id }).Count);

@@ -72,9 +72,9 @@ namespace Tests.ReadersDN
                 item(987522, 3, 3);
                 item(987523, 4, 28);
                 var lancamento = w.Seed(new LancamentoContabilEntity { Origem = "NotaFiscalDeFornecedor", IdOrigem = 987521, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "DEBITO", IdContaContabil = 72 });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = 2, IdCentroDeCusto = 5 });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = 1 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 72 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = 2, IdCentroDeCusto = 5 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = 1 });
                 w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (Id, IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor) VALUES (1, 987521, 'Pagamento', '2024-06-20', 3, 30), (2, 987521, 'Adiantamento', '2024-06-02', 4, 20)");
 
                 var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace DataAccess.DAO {
-    public class FormulaDeRacaoDAO : DAO<FormulaDeRacao> {
+    public partial class FormulaDeRacaoDAO : DAO<FormulaDeRacao> {
         public List<FormulaDeRacao> Lista(bool ativas, bool inativas) {
             List<FormulaDeRacao> formulasDeRacoes = new List<FormulaDeRacao>();
 

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataAccess.Cache;
+using DataAccess.Context;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DTO;
+using Domain.entity;
+using Xunit;
+
+namespace Tests.ReadersAC
+{
+    /// <summary>Readers A to C, second batch: feed costs per formula and crop costs.</summary>
+    [Collection("Database")]
+    public class Sprint2Tests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public Sprint2Tests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void CustosPorFormulaSomaIngredientesPorGranjaEAcrescentaOCustoFabrilVigente()
+        {
+            using (var w = new Work(fixture))
+            {
+                var dia = new DateTime(2024, 5, 10);
+                Func<int, DateTime, decimal, decimal, BateladaDeRacaoEntity> batelada = (numero, data, custoMilho, custoSoja) =>
+                {
+                    var b = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = data, NumeroDaBatelada = numero, IdItemDeEstoque = 501, QuantidadeProduzida = 1 });
+                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = 601, CustoMedio = custoMilho });
+                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = 602, CustoMedio = custoSoja });
+                    return b;
+                };
+                batelada(1, dia, 2m, 3m); batelada(2, dia, 2.5m, 3m); batelada(3, dia.AddMonths(2), 7m, 7m);
+                Action<int, DateTime, int, string, int, string, decimal> uso = (numero, data, granja, nomeGranja, ingrediente, nome, quantidade) =>
+                    w.Db.ExecuteCommand("INSERT INTO view_ingredienteDeBatelada (DataDeProducao, DataAtualizacao, NumeroDaBatelada, IdProduto, NomeDoProduto, DataDeEmissaoDoPedido, IdGranja, NomeDaGranja, IdIngrediente, NomeDoIngrediente, QuantidadeDeIngredienteUtilizada) VALUES ({0}, {0}, {1}, 501, 'RACAO A', {0}, {2}, {3}, {4}, {5}, {6})",
+                        data, numero, granja, nomeGranja, ingrediente, nome, quantidade);
+                uso(1, dia, 9001, "GRANJA A", 601, "MILHO", 100); uso(1, dia, 9001, "GRANJA A", 602, "SOJA", 50);
+                uso(1, dia, 9002, "GRANJA B", 601, "MILHO", 40); uso(2, dia, 9001, "GRANJA A", 601, "MILHO", 20);
+                uso(3, dia.AddMonths(2), 9001, "GRANJA A", 601, "MILHO", 999);
+                w.Seed(new CustoFabrilRacoesEntity { IdGranja = 9001, Ano = 2024, Mes = 4, Valor = 0.1m });
+                w.Seed(new CustoFabrilRacoesEntity { IdGranja = 9001, Ano = 2024, Mes = 6, Valor = 9m });
+
+                var r = new CustosPorFormulaReader().ListaCustos(new FiltroCustosPorFormulaDTO { Periodo = new PeriodoDTO(new DateTime(2024, 5, 1), new DateTime(2024, 5, 31)) });
+
+                Assert.Equal(new[] { 9001, 9002 }, r.Itens.Select(i => i.IdGranja));
+                var a = r.Itens[0];
+                Assert.Equal(new[] { "MILHO", "SOJA", "CUSTO FABRIL" }, a.Subitens.Select(s => s.NomeDoItemDeEstoque));
+                Assert.Equal(new decimal[] { 120, 50, 0 }, a.Subitens.Select(s => s.QuantidadeUtilizada));
+                Assert.Equal(new decimal[] { 250, 150, 17 }, a.Subitens.Select(s => s.CustoTotal));
+                Assert.Equal(4, a.MesDoCustoFabril);
+                Assert.Equal(new decimal[] { 80 }, r.Itens[1].Subitens.Select(s => s.CustoTotal));
+                Assert.Equal(new[] { "GRANJA A", "GRANJA B" }, r.Granjas.Select(g => g.Nome));
+                Assert.Equal(new[] { 501 }, r.Produtos.Select(p => p.Id));
+                Assert.Equal(new[] { 601, 602 }, r.Ingredientes.Select(i => i.Id));
+            }
+        }
+
+        [Fact]
+        public void CustosAgricolasSomaPartidasDosCentrosPorGrupoECalculaCustosPorAreaEProducao()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "23/24", Ativo = true, DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30) });
+                    var soja = w.Seed(new CulturaEntity { Nome = "SOJA ZZ", Ativo = true });
+                    Func<string, CentroDeCusto> centro = nome => w.Seed(new CentroDeCusto { Nome = nome, Ativo = true, Origem = "LAVOURA" });
+                    var c1 = centro("CC1"); var c2 = centro("CC2"); var c3 = centro("CC3");
+                    Action<int, int, decimal, decimal, decimal> lavoura = (cultura, cc, area, produtividade, producao) =>
+                        w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdCultura = cultura, IdCentroDeCusto = cc, Area = area, Produtividade = produtividade, Producao = producao });
+                    lavoura(soja.Id, c1.Id, 10, 60, 500); lavoura(soja.Id, c2.Id, 10, 50, 400); lavoura(soja.Id + 1, c1.Id, 99, 99, 99);
+
+                    var grau = w.Db.GetTable<ContaContabilEntity>().Select(c => (int?)c.Grau).Max() ?? 0;
+                    Func<string, int, int?, string, ContaContabilEntity> conta = (nome, g, mae, grupo) => w.Seed(new ContaContabilEntity
+                        { Nome = nome, Grau = g, IdContaMae = mae, GrupoDeOrcamentoAgricola = grupo, Natureza = "DEVEDORA", Ativa = true, Classificacao = nome, SequenciaClassificacao = nome });
+                    var insumos = conta("INSUMOS", grau + 1, null, null); var estrutura = conta("ESTRUTURA", grau + 1, null, null);
+                    var sementes = conta("SEMENTES", grau + 2, insumos.Id, "CUSTOS VARIAVEIS"); var adubos = conta("FERTILIZANTES", grau + 2, insumos.Id, "CUSTOS VARIAVEIS");
+                    conta("DEFENSIVOS", grau + 2, insumos.Id, "CUSTOS VARIAVEIS"); var depreciacao = conta("DEPRECIACAO", grau + 2, estrutura.Id, "CUSTOS FIXOS");
+                    Action<ContaContabilEntity, CentroDeCusto, string, decimal, bool> partida = (c, cc, natureza, valor, previsao) => w.Seed(new PartidaContabil
+                        { IdContaContabil = c.Id, IdCentroDeCusto = cc.Id, Natureza = natureza, Valor = valor, IsPrevisao = previsao, DataReferencia = new DateTime(2024, 1, 10) });
+                    partida(sementes, c1, "DEBITO", 1000, false); partida(sementes, c1, "CREDITO", 100, false); partida(adubos, c2, "DEBITO", 500, false);
+                    partida(depreciacao, c1, "DEBITO", 300, false); partida(sementes, c3, "DEBITO", 7777, false); partida(adubos, c1, "DEBITO", 9999, true);
+                    CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
+
+                    var r = new CustosAgricolasReader().Consulta(new FiltroDeCustosAgricolasDTO
+                    {
+                        IdAnoAgricola = ano.Id, IdCultura = soja.Id, IdsCentrosDeCustos = new List<int> { c1.Id, c2.Id }, IdMoeda = 1,
+                        CriterioDeCalculoDaProducao = "Produção efetiva", Ordem = "Alfabética", CriterioDeApuracao = "Todas"
+                    });
+
+                    Assert.Equal("23/24", r.AnoFormatado);
+                    Assert.Equal("CC1 + 1", r.CentrosDeCustos);
+                    Assert.Equal(20, r.Area);
+                    Assert.Equal(900, r.Producao);
+                    Assert.Equal(new decimal[] { 1400, 300, 1700 }, r.Grupos.Select(g => g.ValorTotal));
+                    var variaveis = r.Grupos[0];
+                    Assert.Equal(70, variaveis.ValorPorUnidadeDeArea);
+                    Assert.Equal(1.5556m, variaveis.ValorPorUnidadeProduzida);
+                    Assert.Equal(82.35m, variaveis.PercentagemDoCustoTotal);
+                    Assert.Equal(new[] { "FERTILIZANTES", "SEMENTES" }, variaveis.Itens.Single().Itens.Select(i => i.NomeConta));
+                    Assert.Equal(new decimal[] { 500, 900 }, variaveis.Itens.Single().Itens.Select(i => i.ValorTotal));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
+                }
+            }
+        }
+    }
+}
