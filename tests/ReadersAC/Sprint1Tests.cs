@@ -121,5 +121,17 @@ namespace Tests.ReadersAC
                 Assert.Equal("T1", itens[0].DescricaoDoBem);
             }
         }
+
+        [Fact]
+        public void ConciliacaoFinanceiroIRPFRecusaContaCorrenteSemContaContabil()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Sem Vinculo", Ativa = true });
+                var conta = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Caixa", TipoDeConta = "CAIXA", Situacao = "Ativa", Numero = "2", CodigoAgencia = "2" });
+                var erro = Assert.Throws<Exception>(() => new ConciliacaoFinanceiroIRPFReader().ConsultaConciliacao(new[] { conta.Id }, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)));
+                Assert.Equal("Conta corrente não vinculada a uma conta contábil!", erro.Message);
+            }
+        }
     }
 }
