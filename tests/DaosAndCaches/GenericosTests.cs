@@ -1,4 +1,7 @@
+using System.Linq;
 using DataAccess.DAO;
+using DataAccess.Entity;
+using DataTransfer.Proxy;
 using Domain.entity;
 using Xunit;
 
@@ -28,6 +31,26 @@ namespace Tests.DaosAndCaches
                 Assert.Equal(0, DAO<Granja>.Get(-1).Id);
                 Assert.Equal("Fazenda Boa Vista", GenericDAO<Fazenda>.Get(fazenda.Id).Nome);
                 Assert.Equal(fazenda.Id, GenericDAO<Fazenda>.MaxId());
+            }
+        }
+    
+        [Fact]
+        public void ExportacoesDeNotasDeServicosComONomeDaEmpresa()
+        {
+            using (var w = new Work(fixture))
+            {
+                var norte = w.Seed(new EmpresaEntity { Nome = "Exporta Norte", Ativa = true });
+                var sul = w.Seed(new EmpresaEntity { Nome = "Exporta Sul", Ativa = true });
+                var primeira = w.Seed(new ExportacaoDeNotasFiscaisDeServicos { IdEmpresa = norte.Id });
+                w.Seed(new ExportacaoDeNotasFiscaisDeServicos { IdEmpresa = norte.Id });
+                w.Seed(new ExportacaoDeNotasFiscaisDeServicos { IdEmpresa = sul.Id });
+                var dao = new ExportacaoDeNotasFiscaisDeServicosDAO();
+
+                var doNorte = dao.Lista(norte.Id);
+                Assert.Equal(2, doNorte.Count);
+                Assert.All(doNorte, e => Assert.Equal("Exporta Norte", e.NomeDaEmpresa));
+                Assert.Equal("Exporta Norte", dao.Consulta(primeira.Id).NomeDaEmpresa);
+                Assert.Null(dao.Consulta(-1));
             }
         }
     }
