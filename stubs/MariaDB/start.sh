@@ -3,7 +3,8 @@
 # played by Debian's MariaDB (package mariadb-server). Starts mariadbd on 127.0.0.1:${FROTAS_PORT:-3306} with its own data
 # directory, creates the database ${FROTAS_DB:-frotas} holding the two tables those statements name (integracao_os and
 # integracao_os_relatorio, with the columns they read and write) and the user ${FROTAS_USER:-frotas}/${FROTAS_PASSWORD:-frotas}.
-# The tests seed an OrigemDeIntegracao row pointing at 127.0.0.1 with these values. Idempotent: a running server is reused.
+# It also holds the database Teste with the table Empresa(id, nome) that EmpresaTesteRepository reads as root/YOUR_PASSWORD on
+# localhost, the account its connection string names. The tests seed an OrigemDeIntegracao row pointing at 127.0.0.1 with these values. Idempotent: a running server is reused.
 set -e
 PORT=${FROTAS_PORT:-3306}; DB=${FROTAS_DB:-frotas}; USR=${FROTAS_USER:-frotas}; PWD_=${FROTAS_PASSWORD:-frotas}
 DATA=${FROTAS_DATADIR:-/tmp/frotas-mariadb}; SOCK=$DATA/mysqld.sock
@@ -39,5 +40,9 @@ CREATE TABLE IF NOT EXISTS integracao_os_relatorio (
   NroNotaFiscalOficinaPecas VARCHAR(50) NULL, NroNotaFiscalOficinaServicos VARCHAR(50) NULL,
   DataPagamentoOficinaPecas DATE NULL, DataPagamentoOficinaServicos DATE NULL
 );
+CREATE DATABASE IF NOT EXISTS Teste;
+CREATE TABLE IF NOT EXISTS Teste.Empresa (id INT NOT NULL PRIMARY KEY, nome VARCHAR(100) NOT NULL);
+CREATE USER IF NOT EXISTS 'root'@'127.0.0.1' IDENTIFIED BY 'YOUR_PASSWORD';
+GRANT ALL ON Teste.* TO 'root'@'127.0.0.1';
 SQL
 echo "MariaDB stand-in ready on 127.0.0.1:$PORT, database $DB, user $USR"

@@ -27,7 +27,7 @@ namespace Tests.ReadersDN
         internal static T SemCaches<T>(Work w, Func<T> leitura)
         {
             var caches = CacheProvider.RecuperaCache(w.Db.Connection.Database);
-            void limpa() { caches.Empresas = null; caches.ContasContabeis = null; caches.ParametrosDeSistema = null; caches.ContasCorrentes = null; caches.AnosAgricolas = null; }
+            void limpa() { caches.Empresas = null; caches.ContasContabeis = null; caches.ParametrosDeSistema = null; caches.ContasCorrentes = null; caches.AnosAgricolas = null; caches.ItensDeEstoque = null; caches.LocaisDeArmazenagem = null; }
             limpa();
             try { return leitura(); } finally { limpa(); }
         }

@@ -45,6 +45,35 @@ namespace Tests.ReadersDN
         }
 
         [Fact]
+        public void EstoquePorUnidadeComSaldoAnteriorEntradasESaidasDoPeriodo()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = AtivosELavourasTests.Empresa(w);
+                LocalDeArmazenagemEntity local(string nome) => w.Seed(new LocalDeArmazenagemEntity { Nome = nome, IdEmpresa = empresa, ArmazenaInsumos = true });
+                var deposito = local("DN Deposito");
+                var proibido = local("DN Proibido");
+                w.Seed(new PermissaoDeLocalDeArmazenagemEntity { IdLocalDeArmazenagem = deposito.Id, IdUsuario = w.Db.IdUsuario });
+                var ureia = w.Seed(new ItemDeEstoqueEntity { Nome = "DN Ureia", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
+                void movimento(LocalDeArmazenagemEntity l, int mes, string natureza, decimal quantidade) => w.Seed(new MovimentoDeEstoque { IdItem = ureia.Id, IdLocal = l.Id, Origem = "DN", Natureza = natureza, Quantidade = quantidade, Valor = 3 * quantidade, NumeroDoLote = "L1", DataReferencia = new DateTime(2031, mes, 10), DataEHora = new DateTime(2031, mes, 10) });
+                movimento(deposito, 1, "ENTRADA", 100m);
+                movimento(deposito, 1, "SAIDA", 30m);
+                movimento(deposito, 3, "ENTRADA", 50m);
+                movimento(deposito, 3, "SAIDA", 20m);
+                movimento(deposito, 3, "SAIDA", 5m);
+                movimento(deposito, 5, "ENTRADA", 999m);
+                movimento(proibido, 3, "ENTRADA", 999m);
+
+                var filtro = new FiltroEstoquePorUnidadeDeNegocioDTO { IdsEmpresas = new List<int> { empresa }, DataInicial = new DateTime(2031, 3, 1), DataFinal = new DateTime(2031, 3, 31) };
+                var relatorio = AtivosELavourasTests.SemCaches(w, () => new EstoquePorUnidadeDeNegocioReader().Consulta(filtro));
+                var item = relatorio.Unidades.Single().Grupos.Single().Locais.Single().Itens.Single();
+                Assert.Equal(new[] { 70m, 50m, 25m, 95m }, new[] { item.QuantidadeInicial, item.QuantidadeEntradas, item.QuantidadeSaidas, item.QuantidadeFinal });
+                Assert.Equal(285m, item.ValorFinal);
+                Assert.Equal("DN Ureia", item.Nome);
+            }
+        }
+
+        [Fact]
         public void FechamentoDoBudgetComSaldosIniciaisDoFinanceiroEDasApropriacoesEAnoInexistenteRecusado()
         {
             using (var w = new Work(fixture))

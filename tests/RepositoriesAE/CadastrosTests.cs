@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
@@ -8,11 +10,12 @@ using Domain;
 using Domain.ContabilidadeGerencial;
 using Domain.Servicos;
 using Domain.Vendas;
+using MySql.Data.MySqlClient;
 using Xunit;
 
 namespace Tests.RepositoriesAE
 {
-    /// <summary>CFOPs, invoice numbering, commitments, company addresses, cost activations, drivers and suppliers' equivalences.</summary>
+    /// <summary>Test companies (MySQL), CFOPs, invoice numbering, commitments, company addresses, cost activations, drivers and suppliers' equivalences.</summary>
     [Collection("Database")]
     public class CadastrosTests
     {
@@ -21,6 +24,22 @@ namespace Tests.RepositoriesAE
         public CadastrosTests(DatabaseFixture fixture)
         {
             this.fixture = fixture;
+        }
+
+        [Fact]
+        public void EmpresasDaBaseDeTesteEscritasComIdENome()
+        {
+            using (var conexao = new MySqlConnection("server=127.0.0.1;database=Teste;uid=root;pwd=YOUR_PASSWORD"))
+            {
+                conexao.Open();
+                new MySqlCommand("DELETE FROM Empresa; INSERT INTO Empresa VALUES (7, 'Fazenda Boa Vista'), (9, 'Agro Sul')", conexao).ExecuteNonQuery();
+            }
+            var saida = new StringWriter();
+            var ouvinte = new TextWriterTraceListener(saida);
+            Trace.Listeners.Add(ouvinte);
+            try { new EmpresaTesteRepository().Consulta(); }
+            finally { Trace.Listeners.Remove(ouvinte); }
+            Assert.Equal(new[] { "7 - Fazenda Boa Vista", "9 - Agro Sul" }, saida.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         [Fact]
