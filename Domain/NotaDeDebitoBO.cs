@@ -8,6 +8,7 @@ namespace Domain
         public int Id { get; set; }
         public int? IdCentroDeCusto { get; set; }
         public int IdCliente { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public Domain.Financeiro.ClienteFornecedorBO Cliente => (Repositorio?.ClientesFornecedores ?? new global::DataAccess.Repository.ClienteFornecedorRepository()).Consulta(IdCliente);
         public int IdContaCredito { get; set; }
         public int IdEmpresa { get; set; }
         public int? IdUnidadeDeNegocio { get; set; }

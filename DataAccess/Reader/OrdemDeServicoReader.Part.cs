@@ -12,13 +12,16 @@ namespace DataAccess.Reader
             join fazenda in Db.GetTable<Fazenda>() on o.IdFazenda equals fazenda.Id
             join operacao in Db.GetTable<OperacaoAgricolaEntity>() on o.IdOperacaoAgricola equals operacao.Id
             join cultura in Db.GetTable<CulturaEntity>() on o.IdCultura equals cultura.Id
+            join vinculo in Db.GetTable<DBView.VinculoOrdemDeServicoRequisicaoDeMaterialView>() on o.Id equals vinculo.IdOrdem into vinculos
+            from vinculo in vinculos.DefaultIfEmpty()
             select new OrdemDeServicoDTO
             {
                 Id = o.Id, TimeStamp = o.TimeStamp, Numero = o.Numero, IdAnoAgricola = o.IdAnoAgricola, Safra = o.Safra, DataDeEmissao = o.DataDeEmissao,
                 DataExecucaoInicial = o.DataExecucaoInicial, DataExecucaoFinal = o.DataExecucaoFinal, DataDeFinalizacao = o.DataExecucaoFinal,
                 IdFazenda = o.IdFazenda, NomeDaFazenda = fazenda.Nome, IdOperacaoAgricola = o.IdOperacaoAgricola, NomeDaOperacao = operacao.Nome,
                 IdCultura = o.IdCultura, NomeDaCultura = cultura.Nome, Situacao = o.Situacao, QuantidadeDeLavouras = o.QuantidadeDeLavouras, AreaTotal = o.AreaTotal,
-                Observacao = o.Observacao, ValorPorHa = o.ValorPorHa, DataLiquidacao = o.DataLiquidacao, DataCancelamento = o.DataCancelamento, IdContratoDeServico = o.IdContratoDeServico
+                Observacao = o.Observacao, ValorPorHa = o.ValorPorHa, DataLiquidacao = o.DataLiquidacao, DataCancelamento = o.DataCancelamento, IdContratoDeServico = o.IdContratoDeServico,
+                IdRequisicaoDeMaterial = (int?)vinculo.IdRequisicao
             };
 
         private IQueryable<OrdemDeServicoDTO.Lavoura> QueryLavouras =>

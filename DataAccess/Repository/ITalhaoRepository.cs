@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface ITalhaoRepository
     {
+        Domain.entity.Talhao Consulta(int idTalhao);
     }
 }

@@ -2,5 +2,6 @@ namespace DataAccess.Repository
 {
     public interface IVariedadeRepository
     {
+        Domain.PlanejamentoAgricola.VariedadeBO ConsultaVariedade(int idVariedade);
     }
 }

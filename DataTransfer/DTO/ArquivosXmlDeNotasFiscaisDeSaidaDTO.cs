@@ -2,6 +2,7 @@ namespace DataTransfer.DTO
 {
     public class ArquivosXmlDeNotasFiscaisDeSaidaDTO
     {
+        public System.Collections.Generic.List<Nota> Notas { get; set; } = new System.Collections.Generic.List<Nota>();
 
         public class Nota
         {

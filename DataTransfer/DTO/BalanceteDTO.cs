@@ -6,6 +6,17 @@ namespace DataTransfer.DTO
 
         public class Detalhe
         {
+            public int IdConta { get; set; }
+            public int? IdContaMae { get; set; }
+            public int CodigoReduzidoConta { get; set; }
+            public string ClassificacaoConta { get; set; }
+            public string NomeConta { get; set; }
+            public int Grau { get; set; }
+            public string Natureza { get; set; }
+            public decimal SaldoInicial { get; set; }
+            public decimal Debitos { get; set; }
+            public decimal Creditos { get; set; }
+            public decimal SaldoAtual { get; set; }
         }
     }
 }

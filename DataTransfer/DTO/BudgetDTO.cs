@@ -15,6 +15,7 @@ namespace DataTransfer.DTO
         public int Numero { get; set; }
         public string Titulo { get; set; }
         public int Versao { get; set; }
+        public string NumeroEVersao => $"{Numero}.{Versao}";
         /// <summary>The twelve months of the crop year, from its first month.</summary>
         public List<Coluna> Colunas { get; set; }
         /// <summary>One allowance per top account, each with those of its subaccounts.</summary>
@@ -68,6 +69,8 @@ namespace DataTransfer.DTO
             public int IdBudget { get; set; }
             public int IdConta { get; set; }
             public string DescricaoDaConta { get; set; }
+            /// <summary>The chart of budget accounts (ContaDoBudget) has no inactive state: every account of it takes allowances.</summary>
+            public bool IsContaAtiva { get; set; } = true;
             public int Grau { get; set; }
             public string Natureza { get; set; }
             public string Ordem { get; set; }

@@ -10,7 +10,7 @@ namespace DataTransfer.DTO
             public string Historico { get; set; }
             public int? IdAdiantamento { get; set; }
             public int IdLancamento { get; set; }
-            public int IdMovimentacao { get; set; }
+            public int? IdMovimentacao { get; set; }
             public string OrigemDoLancamento { get; set; }
             public decimal? ValorCredito { get; set; }
             public decimal? ValorDebito { get; set; }

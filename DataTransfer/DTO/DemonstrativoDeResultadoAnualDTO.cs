@@ -7,6 +7,9 @@ namespace DataTransfer.DTO
 
         public class CabecalhoClass
         {
+            public string AnoAgricola { get; set; }
+            public string Empresas { get; set; }
+            public string Unidades { get; set; }
             public System.Collections.Generic.Dictionary<string, string> Descricoes { get; set; }
             public string IncluirLancamentosSemUnidadeDefinida { get; set; }
         }
@@ -16,6 +19,7 @@ namespace DataTransfer.DTO
             public int Grau { get; set; }
             public string GrupoDoDRE { get; set; }
             public int IdConta { get; set; }
+            public bool IsEbitda { get; set; }
             public string Natureza { get; set; }
             public string NomeDaConta { get; set; }
             public decimal ValorTotal { get; set; }

@@ -17,7 +17,14 @@ namespace DataTransfer.DTO
 
         public class Unidade
         {
+            public Unidade(int id, string nome)
+            {
+                Id = id;
+                Nome = nome;
+            }
+
             public int Id { get; set; }
+            public string Nome { get; set; }
         }
     }
 }

@@ -8,5 +8,7 @@ namespace DataTransfer.DTO
         public bool HasDataFinal { get; set; }
         public bool HasDataInicial { get; set; }
         public bool WithPrevisoes { get; set; }
+        public Domain.selectable.SelectableList Empresas { get; set; } = new Domain.selectable.SelectableList();
+        public Domain.selectable.SelectableList UnidadesDeNegocio { get; set; } = new Domain.selectable.SelectableList();
     }
 }

@@ -10,5 +10,10 @@ namespace DataTransfer.DTO
         public bool ConsiderarFaturamentoAutorizado { get; set; }
         public bool ConsiderarQualquerSituacao { get; set; }
         public bool ConsiderarRecebidoPorAdiantamento { get; set; }
+        public System.Collections.Generic.List<int> IdsEmpresas { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsClientes { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<string> Origens { get; set; } = new System.Collections.Generic.List<string>();
+        public PeriodoDTO PeriodoDeCriacao { get; set; } = new PeriodoDTO();
+        public PeriodoDTO PeriodoDeVencimento { get; set; } = new PeriodoDTO();
     }
 }

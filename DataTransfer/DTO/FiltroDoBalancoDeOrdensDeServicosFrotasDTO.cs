@@ -2,6 +2,9 @@ namespace DataTransfer.DTO
 {
     public class FiltroDoBalancoDeOrdensDeServicosFrotasDTO
     {
+        public System.Collections.Generic.List<int> IdsClientes { get; set; } = new System.Collections.Generic.List<int>();
+        public System.Collections.Generic.List<int> IdsFornecedores { get; set; } = new System.Collections.Generic.List<int>();
+        public PeriodoDTO PeriodoDeEntrada { get; set; } = new PeriodoDTO();
         public bool IsFiltrarClientes { get; set; }
         public bool IsFiltrarDataDeEntrada { get; set; }
         public bool IsFiltrarFornecedores { get; set; }

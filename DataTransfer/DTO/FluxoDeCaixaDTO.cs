@@ -9,12 +9,17 @@ namespace DataTransfer.DTO
         public class ColunaDTO
         {
             public System.DateTime DataInicial { get; set; }
+            /// <summary>The column's last day; none for a daily column.</summary>
+            public System.DateTime? DataFinal { get; set; }
+            public string Descricao { get; set; }
         }
 
         public class ItemDeFluxoDeCaixaDTO
         {
             public string Descricao { get; set; }
             public int Id { get; set; }
+            /// <summary>The key of the record the line shows (a movimentação, conta a pagar/receber, faturável or ordem de compra).</summary>
+            public int IdOrigem { get; set; }
             public bool IsCollapsed { get; set; }
             public bool IsSummary { get; set; }
             public int Key { get; set; }

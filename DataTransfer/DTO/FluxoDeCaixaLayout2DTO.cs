@@ -14,6 +14,7 @@ namespace DataTransfer.DTO
         {
             public System.DateTime? DataFinal { get; set; }
             public System.DateTime DataInicial { get; set; }
+            public string Descricao { get; set; }
         }
 
         public class Item

@@ -9,6 +9,10 @@ namespace DataTransfer.DTO
         /// <summary>The last day of that month and year.</summary>
         public static System.DateTime UltimoDiaDoMes(int mes, int ano) => new System.DateTime(ano, mes, System.DateTime.DaysInMonth(ano, mes));
 
+        /// <summary>The earlier and the later of two dates that may be missing (null only when both are).</summary>
+        public static System.DateTime? Min(System.DateTime? a, System.DateTime? b) => !a.HasValue ? b : !b.HasValue ? a : (a < b ? a : b);
+        public static System.DateTime? Max(System.DateTime? a, System.DateTime? b) => !a.HasValue ? b : !b.HasValue ? a : (a > b ? a : b);
+
         /// <summary>The Sunday that starts the date's week, and the Saturday that ends it.</summary>
         public System.DateTime AjustaParaInicioDaSemana(System.DateTime data) => data.Date.AddDays(-(int)data.DayOfWeek);
         public System.DateTime AjustaParaFimDaSemana(System.DateTime data) => AjustaParaInicioDaSemana(data).AddDays(6);

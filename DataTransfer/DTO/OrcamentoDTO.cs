@@ -18,14 +18,16 @@ namespace DataTransfer.DTO
         public string Titulo { get; set; }
         public System.Collections.Generic.List<DataTransfer.DTO.OrcamentoDTO.Verba> Verbas { get; set; }
         public int Versao { get; set; }
-        /// <summary>Os rótulos (MM/yyyy) dos meses do orçamento, a partir da data inicial.</summary>
-        public System.Collections.Generic.List<string> Colunas { get; set; }
+        public string NumeroEVersao => $"{Numero}.{Versao}";
+        /// <summary>Os meses do orçamento, a partir da data inicial, rotulados MM/yyyy.</summary>
+        public System.Collections.Generic.List<Coluna> Colunas { get; set; }
         /// <summary>Os meses do período do orçamento, contando o inicial e o final (no máximo 12).</summary>
         public int NumeroDeMeses => System.Math.Max(1, System.Math.Min(12, (DataFinal.Year - DataInicial.Year) * 12 + DataFinal.Month - DataInicial.Month + 1));
 
         public void CriaColunas(int numeroDeMeses)
         {
-            Colunas = System.Linq.Enumerable.Range(0, numeroDeMeses).Select(i => DataInicial.AddMonths(i).ToString("MM/yyyy")).ToList();
+            Colunas = System.Linq.Enumerable.Range(0, numeroDeMeses).Select(i => DataInicial.AddMonths(i))
+                .Select(d => new Coluna { Ano = d.Year, Mes = d.Month, Cabecalho = d.ToString("MM/yyyy") }).ToList();
         }
 
         /// <summary>Soma, mês a mês, as verbas das contas de cada grupo na linha do grupo (a que não tem conta).</summary>
@@ -37,6 +39,13 @@ namespace DataTransfer.DTO
                 for (var mes = 1; mes <= 12; mes++)
                     grupo[mes] = contas.Sum(c => c[mes]);
             }
+        }
+
+        public class Coluna
+        {
+            public int Ano { get; set; }
+            public int Mes { get; set; }
+            public string Cabecalho { get; set; }
         }
 
         public class Verba
@@ -60,7 +69,7 @@ namespace DataTransfer.DTO
             public decimal Valor10 { get; set; }
             public decimal Valor11 { get; set; }
             public decimal Valor12 { get; set; }
-            public decimal Total => Valor01 + Valor02 + Valor03 + Valor04 + Valor05 + Valor06 + Valor07 + Valor08 + Valor09 + Valor10 + Valor11 + Valor12;
+            public decimal ValorTotal => Valor01 + Valor02 + Valor03 + Valor04 + Valor05 + Valor06 + Valor07 + Valor08 + Valor09 + Valor10 + Valor11 + Valor12;
 
             /// <summary>O valor do mês (1 a 12) do orçamento.</summary>
             public decimal this[int mes]

@@ -27,6 +27,7 @@ namespace DataTransfer.DTO
         public System.DateTime? DataLiquidacao { get; set; }
         public System.DateTime? DataCancelamento { get; set; }
         public int? IdContratoDeServico { get; set; }
+        public int? IdRequisicaoDeMaterial { get; set; }
         public List<Lavoura> Lavouras { get; set; }
         public List<Insumo> Insumos { get; set; }
         public List<Maquina> Maquinas { get; set; }

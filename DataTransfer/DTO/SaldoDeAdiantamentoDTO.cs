@@ -13,5 +13,6 @@ namespace DataTransfer.DTO
         public int IdClienteFornecedor { get; set; }
         public decimal Saldo { get; set; }
         public decimal SaldoFluxoDeCaixa { get; set; }
+        public string ChaveEmpresaClienteFornecedor => IdEmpresa + "-" + IdClienteFornecedor;
     }
 }

@@ -40,6 +40,27 @@ namespace Domain.Compras
         public decimal ValorTotalDasRetencoesPersistidas { get; set; }
         public decimal ValorTotalDosProdutos { get; set; }
         public bool VerificarOrdemDeCompra { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public Domain.Financeiro.ClienteFornecedorBO Fornecedor => (Repositorio?.ClientesFornecedores ?? new global::DataAccess.Repository.ClienteFornecedorRepository()).Consulta(IdFornecedor);
+        [Newtonsoft.Json.JsonIgnore] public Domain.Financeiro.ClienteFornecedorBO Remetente => IdRemetente.HasValue ? (Repositorio?.ClientesFornecedores ?? new global::DataAccess.Repository.ClienteFornecedorRepository()).Consulta(IdRemetente.Value) : null;
+        [Newtonsoft.Json.JsonIgnore] public Domain.ContabilidadeGerencial.EmpresaBO Empresa => IdEmpresa.HasValue ? (Repositorio?.Empresas ?? new global::DataAccess.Repository.EmpresaRepository()).ConsultaEmpresa(IdEmpresa.Value) : null;
+        [Newtonsoft.Json.JsonIgnore] public Domain.Vendas.InscricaoEstadualBO InscricaoEstadual => IdInscricaoEstadual.HasValue ? (Repositorio?.InscricoesEstaduais ?? new global::DataAccess.Repository.InscricaoEstadualRepository()).Consulta(IdInscricaoEstadual.Value) : null;
+        [Newtonsoft.Json.JsonIgnore] public Domain.ContabilidadeGerencial.UnidadeDeNegocioBO UnidadeDeNegocio => IdUnidadeDeNegocio.HasValue ? (Repositorio?.UnidadesDeNegocio ?? new global::DataAccess.Repository.UnidadeDeNegocioRepository()).ConsultaUnidade(IdUnidadeDeNegocio.Value) : null;
+        [Newtonsoft.Json.JsonIgnore] public Domain.PesagemBO Pesagem => IdPesagem.HasValue ? new global::DataAccess.Repository.PesagemRepository().ConsultaPesagem(IdPesagem.Value) : null;
+        /// <summary>The debit note the purchase is billed against (IdNotaDeDebito 0: none).</summary>
+        [Newtonsoft.Json.JsonIgnore] public Domain.NotaDeDebitoBO NotaDeDebito => IdNotaDeDebito == 0 ? null : new global::DataAccess.Repository.NotaDeDebitoRepository().ConsultaNota(IdNotaDeDebito);
+        /// <summary>The accounting entry of the note (origin "NotaFiscalDeFornecedor"), read once.</summary>
+        [Newtonsoft.Json.JsonIgnore] public Domain.ContabilidadeGerencial.LancamentoContabilBO LancamentoContabil => lancamentoContabil ?? (lancamentoContabil = (Repositorio?.LancamentosContabeis ?? new global::DataAccess.Repository.LancamentoContabilRepository()).Consulta("NotaFiscalDeFornecedor", Id));
+        private Domain.ContabilidadeGerencial.LancamentoContabilBO lancamentoContabil;
+        [Newtonsoft.Json.JsonIgnore] public global::Constants.VO.TipoDeEntradaVO TipoDeEntrada => global::Constants.VO.TipoDeEntradaVO.Tipo(IdTipoDeEntrada);
+        /// <summary>The files attached to the note: its PDF, RSE and XML (the latest of each kind).</summary>
+        [Newtonsoft.Json.JsonIgnore] public int? IdArquivoPdf => global::DataAccess.Context.WorkingUnit.GetDb().GetTable<global::DataAccess.DBView.PDFDeNFDeFornecedorDBView>().Where(a => a.IdNota == Id).Max(a => (int?)a.IdArquivo);
+        [Newtonsoft.Json.JsonIgnore] public int? IdArquivoRSE => global::DataAccess.Context.WorkingUnit.GetDb().GetTable<global::DataAccess.DBView.RSEDeNFDeFornecedorDBView>().Where(a => a.IdNota == Id).Max(a => (int?)a.IdArquivo);
+        [Newtonsoft.Json.JsonIgnore] public int? IdArquivoXml => global::DataAccess.Context.WorkingUnit.GetDb().GetTable<global::DataAccess.DBView.XMLDeNFDeFornecedorDBView>().Where(a => a.IdNota == Id).Max(a => (int?)a.IdArquivo);
+        /// <summary>The part of the note already tied to the financial side (its integrations: contas a pagar, adiantamentos…).</summary>
+        [Newtonsoft.Json.JsonIgnore] public decimal ValorIntegrado => global::DataAccess.Context.WorkingUnit.GetDb().GetTable<Domain.entity.IntegracaoDeNotaFiscalDeFornecedor>().Where(i => i.IdNotaFiscal == Id).Sum(i => (decimal?)i.Valor) ?? 0;
+        /// <summary>The taxes the items credit (ICMS, ICMS ST and IPI of the items that generate the credit).</summary>
+        public decimal ValorImpostosARecuperar => (Itens ?? new System.Collections.Generic.List<Item>()).Sum(i => (i.GeraCreditoIcms ? i.ValorIcms : 0) + (i.GeraCreditoIcmsSt ? i.ValorIcmsSt : 0) + (i.GeraCreditoIpi ? i.ValorIpi : 0));
+        public decimal ValorLiquidoDosItens => (Itens ?? new System.Collections.Generic.List<Item>()).Sum(i => i.ValorLiquido);
 
         public class Item : Domain.BasicBO
         {
@@ -114,6 +135,11 @@ namespace Domain.Compras
             public decimal ValorSeguro { get; set; }
             public decimal ValorUnitario { get; set; }
             public decimal ValorUnitarioMedioDaOrdemDeCompra { get; set; }
+            [Newtonsoft.Json.JsonIgnore] public Domain.Estoques.ItemDeEstoqueBO ItemDeEstoque => IdItem.HasValue ? (Repositorio?.ItensDeEstoque ?? new global::DataAccess.Repository.ItemDeEstoqueRepository()).Consulta(IdItem.Value) : null;
+            [Newtonsoft.Json.JsonIgnore] public Domain.Estoques.UnidadeDeMedidaBO UnidadeDeMedida => IdUnidade.HasValue ? (Repositorio?.UnidadesDeMedida ?? new global::DataAccess.Repository.UnidadeDeMedidaRepository()).ConsultaUnidade(IdUnidade.Value) : null;
+            [Newtonsoft.Json.JsonIgnore] public Domain.ContabilidadeGerencial.CfopBO CfopEntradaBO => CfopEntrada.HasValue ? new global::DataAccess.Repository.CfopRepository().Consulta(CfopEntrada.Value) : null;
+            /// <summary>The item's accounting classification, when one was given to it (the readers fill it from the note's entry otherwise).</summary>
+            public DataTransfer.DTO.ClassificacaoContabilDTO ClassificacaoContabil { get; set; }
         }
 
         public class NotaReferenciada : Domain.BasicBO

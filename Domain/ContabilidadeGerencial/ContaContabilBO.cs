@@ -15,6 +15,9 @@ namespace Domain.ContabilidadeGerencial
         public int Grau { get; set; }
         public string GrupoDeOrcamentoAgricola { get; set; }
         public string GrupoDoDRE { get; set; }
+        /// <summary>The DRE line the account is shown under: an expense that is not part of the EBITDA (IsEbitda false: interest, income tax,
+        /// depreciation) goes below it, to "JUROS, IR, DEPRECIAÇÕES"; every other account keeps its GrupoDoDRE.</summary>
+        public string GrupoDoDreComEbitda => GrupoDoDRE == "DESPESAS" && !IsEbitda ? "JUROS, IR, DEPRECIAÇÕES" : GrupoDoDRE;
         public int Id { get; set; }
         public string Natureza { get; set; }
         public byte[] TimeStamp { get; set; }

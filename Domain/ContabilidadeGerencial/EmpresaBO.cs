@@ -24,6 +24,7 @@ namespace Domain.ContabilidadeGerencial
             // the key given on insert goes to the items, whose entities take it through BOChanged
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Enderecos.ForEach(i => i.IdEmpresa = Id); } };
         }
+        public DataTransfer.DTO.EmpresaDTO AsEmpresaDTO => new DataTransfer.DTO.EmpresaDTO { Id = Id, Nome = Nome };
         public bool Ativa { get; set; }
         public string AtividadePrincipal { get; set; }
         public string CnpjCpf { get; set; }

@@ -15,6 +15,19 @@ namespace Domain.ContabilidadeGerencial
         public string Origem { get; set; }
         public byte[] TimeStamp { get; set; }
         public decimal? Valor { get; set; }
+        [Newtonsoft.Json.JsonIgnore] public AnoAgricolaBO AnoAgricola => (Repositorio?.AnosAgricolas ?? new global::DataAccess.Repository.AnoAgricolaRepository()).ConsultaAno(IdAnoAgricola);
+        /// <summary>The entry with its partidas as the readers hand it out.</summary>
+        [Newtonsoft.Json.JsonIgnore] public DataTransfer.DTO.LancamentoContabilDTO AsLancamentoContabilDTO => new DataTransfer.DTO.LancamentoContabilDTO
+        {
+            Id = Id, TimeStamp = TimeStamp, Historico = Historico, DataReferencia = DataReferencia ?? default(System.DateTime), IdAnoAgricola = IdAnoAgricola, IdAnoAgricolaOriginal = IdAnoAgricolaOriginal,
+            IdEmpresa = IdEmpresa, IdOrigem = IdOrigem, Origem = Origem, IsPrevisao = IsPrevisao, IsTransferenciaDeSaldo = IsTransferenciaDeSaldo, NumeroDocumento = NumeroDocumento, Valor = Valor ?? 0,
+            Partidas = new System.ComponentModel.BindingList<DataTransfer.DTO.LancamentoContabilDTO.Partida>(System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(partidas, p => new DataTransfer.DTO.LancamentoContabilDTO.Partida
+            {
+                Id = p.Id, TimeStamp = p.TimeStamp, IdLancamento = p.IdLancamento, Historico = p.Historico, IdContaContabil = p.IdContaContabil, IdCentroDeCustos = p.IdCentroDeCustos,
+                IdUnidadeDeNegocios = p.IdUnidadeDeNegocios, IdClienteFornecedor = p.IdClienteFornecedor, IdImovelRural = p.IdImovelRural, IdVinculo = p.IdVinculo, TipoDeVinculo = p.TipoDeVinculo,
+                IsPrevisao = p.IsPrevisao, Quantidade = p.Quantidade, ValorDebito = p.ValorDebito, ValorCredito = p.ValorCredito
+            })))
+        };
 
         private readonly System.Collections.Generic.List<Partida> partidas = new System.Collections.Generic.List<Partida>();
 

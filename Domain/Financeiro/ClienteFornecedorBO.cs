@@ -11,6 +11,9 @@ namespace Domain.Financeiro
         public string RaizDoCnpj => new string((Cnpj ?? "").Where(char.IsDigit).Take(8).ToArray());
         public string Complemento { get; set; }
         public string Cpf { get; set; }
+        /// <summary>The CNPJ of a legal person, the CPF of a natural one.</summary>
+        public string CnpjCpf => Juridica ? Cnpj : Cpf;
+        [Newtonsoft.Json.JsonIgnore] public MunicipioBO Municipio => new global::DataAccess.Repository.MunicipioRepository().ConsultaMunicipio(IdMunicipio);
         public Domain.Financeiro.ClienteFornecedorBO.DadosPixBO DadosPix { get; set; }
         public int DiasProtesto { get; set; }
         public string Email { get; set; }

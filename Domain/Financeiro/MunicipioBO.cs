@@ -7,7 +7,9 @@ namespace Domain.Financeiro
         public int Id { get; set; }
         public int IdEstado { get; set; }
         public string Nome { get; set; }
-        public UnidadeDaFederacaoBO Estado { get; set; }
+        private UnidadeDaFederacaoBO estado;
+        /// <summary>The municipality's state (read from IdEstado unless given).</summary>
+        [Newtonsoft.Json.JsonIgnore] public UnidadeDaFederacaoBO Estado { get => estado ?? (estado = new global::DataAccess.Repository.UnidadeDaFederacaoRepository().ConsultaUnidade(IdEstado)); set => estado = value; }
         public byte[] TimeStamp { get; set; }
     }
 }

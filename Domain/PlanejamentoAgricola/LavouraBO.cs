@@ -28,5 +28,11 @@ namespace Domain.PlanejamentoAgricola
         public int IdCentroDeCusto { get; set; }
         public decimal ProducaoEstimada { get; set; }
         public byte[] TimeStamp { get; set; }
+
+        // the records this crop field points at, read through Repositorio (set by the reader that loaded it)
+        [Newtonsoft.Json.JsonIgnore] public Domain.entity.Fazenda Fazenda => (Repositorio?.Fazendas ?? new global::DataAccess.Repository.FazendaRepository()).Consulta(IdFazenda);
+        [Newtonsoft.Json.JsonIgnore] public Domain.entity.Talhao Talhao => IdTalhao.HasValue ? (Repositorio?.Talhoes ?? new global::DataAccess.Repository.TalhaoRepository()).Consulta(IdTalhao.Value) : null;
+        [Newtonsoft.Json.JsonIgnore] public Domain.ControleAgricola.CulturaBO Cultura => (Repositorio?.Culturas ?? new global::DataAccess.Repository.CulturaRepository()).Consulta(IdCultura);
+        [Newtonsoft.Json.JsonIgnore] public VariedadeBO Variedade => IdVariedade.HasValue ? (Repositorio?.Variedades ?? new global::DataAccess.Repository.VariedadeRepository()).ConsultaVariedade(IdVariedade.Value) : null;
     }
 }

@@ -7,6 +7,8 @@ namespace Domain.Vendas
         public System.Collections.Generic.List<Domain.Vendas.FaturaBO.Item> Itens { get; set; } = new System.Collections.Generic.List<Domain.Vendas.FaturaBO.Item>();
         public decimal BaseDeCalculoDosDescontos { get; set; }
         public System.DateTime DataDeEmissao { get; set; }
+        /// <summary>The date the supply was agreed (filled by FaturaRepository.ConsultaFaturasPelosIds).</summary>
+        public System.DateTime? DataFornecimento { get; set; }
         public int Id { get; set; }
         public int? IdAnoAgricola { get; set; }
         public int IdCliente { get; set; }

@@ -21,6 +21,7 @@ namespace Domain.interfaces
         DataAccess.Repository.IEmpresaRepository Empresas { get; }
         DataAccess.Repository.IEventoDeFolhaDePagamentoRepository EventosDeFolhaDePagamento { get; }
         DataAccess.Repository.IFaturaRepository Faturas { get; }
+        DataAccess.Repository.IFazendaRepository Fazendas { get; }
         DataAccess.Repository.IGranjaRepository Granjas { get; }
         DataAccess.Repository.IGrauDeContaContabilRepository GrausDeContasContabeis { get; }
         DataAccess.Repository.IImovelRuralRepository ImoveisRurais { get; }
@@ -36,9 +37,11 @@ namespace Domain.interfaces
         DataAccess.Repository.IParametroDeSistemaRepository ParametrosDeSistema { get; }
         DataAccess.Repository.IPermissaoPorFuncionalidadeRepository PermissoesPorFuncionalidade { get; }
         ISaldoDeEstoqueRepository SaldosDeEstoque { get; }
+        DataAccess.Repository.ITalhaoRepository Talhoes { get; }
         DataAccess.Repository.IUnidadeDeNegocioRepository UnidadesDeNegocio { get; }
         DataAccess.Repository.IUsuarioRepository Usuarios { get; }
         DataAccess.Repository.IValorDeMoedaRepository ValoresDeMoedas { get; }
+        DataAccess.Repository.IVariedadeRepository Variedades { get; }
         DataAccess.Repository.IVersaoDeOrcamentoAgricolaRepository VersoesDeOrcamentosAgricolas { get; }
 
         void SubmitChanges();

@@ -6,7 +6,7 @@ namespace Domain.selectable
     /// <summary>The options of a filter's list, some ticked.</summary>
     public class SelectableList : List<SelectableItem>
     {
-        public List<int> SelectedIds => this.Where(item => item.Selected).Select(item => item.Id).ToList();
+        public List<int> SelectedIds() => this.Where(item => item.Selected).Select(item => item.Id).ToList();
 
         /// <summary>Ticks (true) or clears (false) every option.</summary>
         public void ApplySelection(bool selected) => ForEach(item => item.Selected = selected);

@@ -17,6 +17,10 @@ namespace Domain.selectable
 
         public SelectableList Cria(IEnumerable<Fazenda> fazendas) => cria(fazendas, f => f.Id, f => f.Nome, f => f.IdEmpresa.ToString());
 
+        public SelectableList Cria(IEnumerable<EmpresaDTO> empresas) => cria(empresas, e => e.Id, e => e.Nome);
+
+        public SelectableList Cria(IEnumerable<UnidadeDeNegocioDTO> unidades) => cria(unidades, u => u.Id, u => u.Nome);
+
         public SelectableList Cria(IEnumerable<CulturaBO> culturas) => cria(culturas, c => c.Id, c => c.Nome);
 
         public SelectableList Cria(IEnumerable<OperacaoAgricolaBO> operacoes) => cria(operacoes, o => o.Id, o => o.Nome);

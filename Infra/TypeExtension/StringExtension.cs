@@ -72,7 +72,7 @@ namespace Infra.TypeExtension
             return MyString.FromList(itens, separador);
         }
 
-        public static string ToSeparatedString<T>(this List<T> itens)
+        public static string ToSeparatedString<T>(this IEnumerable<T> itens)
         {
             return MyString.FromList(itens, ", ");
         }

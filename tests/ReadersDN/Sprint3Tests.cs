@@ -41,8 +41,8 @@ namespace Tests.ReadersDN
                 Assert.Equal(new[] { "VERÃO", "INVERNO", "SAFRINHA" }, filtro.Safras.Select(s => s.Nome));
                 Assert.Equal(new[] { a.Id, b.Id }, filtro.Fazendas.Where(f => f.Nome.StartsWith("S3")).Select(f => f.Id));
                 Assert.All(filtro.Fazendas, f => Assert.True(f.Selected));
-                Assert.Contains(soja.Id, filtro.Culturas.SelectedIds);
-                Assert.Contains(plantio.Id, filtro.Operacoes.SelectedIds);
+                Assert.Contains(soja.Id, filtro.Culturas.SelectedIds());
+                Assert.Contains(plantio.Id, filtro.Operacoes.SelectedIds());
                 Assert.DoesNotContain(filtro.AnosAgricolas, x => x.Selected);
                 Assert.Equal(filtro.AnosAgricolas.Select(x => x.Nome).OrderBy(n => n), filtro.AnosAgricolas.Select(x => x.Nome));
             }

@@ -39,12 +39,12 @@ namespace Tests.ReadersOZ
                 var dto = new OrcamentoReader().ConsultaOrcamento(orcamento.Id);
 
                 Assert.Equal("OZ Alfa SA + 1", dto.NomesDasEmpresas);
-                Assert.Equal(new[] { "11/2024", "12/2024", "01/2025" }, dto.Colunas);
+                Assert.Equal(new[] { "11/2024", "12/2024", "01/2025" }, dto.Colunas.Select(c => c.Cabecalho));
                 Assert.DoesNotContain(dto.Verbas, v => v.Grupo == "RECEITA BRUTA" || v.DescricaoDaConta == "RECEITA BRUTA");
                 var despesas = dto.Verbas.Single(v => v.IdConta == 0 && v.DescricaoDaConta == "DESPESAS");
                 Assert.Equal(new[] { 130M, 100M, 130M }, new[] { despesas.Valor01, despesas.Valor02, despesas.Valor03 });
-                Assert.Equal(500M, dto.Verbas.Single(v => v.IdConta == 0 && v.DescricaoDaConta == "CUSTOS").Total);
-                Assert.Equal(40M, dto.Verbas.Single(v => v.IdConta == energia.Id).Total);
+                Assert.Equal(500M, dto.Verbas.Single(v => v.IdConta == 0 && v.DescricaoDaConta == "CUSTOS").ValorTotal);
+                Assert.Equal(40M, dto.Verbas.Single(v => v.IdConta == energia.Id).ValorTotal);
                 Assert.Null(new OrcamentoReader().ConsultaOrcamento(-1));
             }
         }

@@ -159,7 +159,7 @@ namespace DataAccess.Reader {
 				get {
 					if (IdMotivo == MotivoDeAnotacaoVO.JustificativaAusenciaNFPdf.Id) return "Pdf da NF " + NumeroDaNota + " ausente: " + Texto.Replace('\n', ' ') + " ";
 					if (IdMotivo == MotivoDeAnotacaoVO.JustificativaAusenciaNFXml.Id) return "Xml da NF " + NumeroDaNota + " ausente: " + Texto.Replace('\n', ' ') + " ";
-					if (IdMotivo == MotivoDeAnotacaoVO.JustificativaAusenciaNFPdf.Id) return "RSE ausente: " + Texto.Replace('\n', ' ') + " ";
+					if (IdMotivo == MotivoDeAnotacaoVO.JustificativaAusenciaRSE.Id) return "RSE ausente: " + Texto.Replace('\n', ' ') + " ";
 					return string.Empty;
 				}
 			}

@@ -10,7 +10,7 @@ using DataTransfer.Proxy;
 
 namespace DataAccess.Reader
 {
-    public class NotaFiscalDeSaidaReader : BasicReader
+    public partial class NotaFiscalDeSaidaReader : BasicReader
     {
         IQueryable<Volume> QueryVolumes
         {

@@ -5,7 +5,7 @@ using DataTransfer.DTO;
 
 namespace DataAccess.Reader
 {
-    public class RelatorioDeEstoquePorItemELocalReader : BasicReader
+    public partial class RelatorioDeEstoquePorItemELocalReader : BasicReader
     {
         private readonly RelatorioDeEstoquePorItemELocalDTO relatorio = new RelatorioDeEstoquePorItemELocalDTO();
     }

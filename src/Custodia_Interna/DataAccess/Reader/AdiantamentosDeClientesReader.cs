@@ -4,7 +4,7 @@ using DataTransfer.DTO;
 
 namespace DataAccess.Reader
 {
-    public class AdiantamentosDeClientesReader : BasicReader
+    public partial class AdiantamentosDeClientesReader : BasicReader
     {
         private readonly Domain.interfaces.IRepositorio repositorio = new Repositorio();
 

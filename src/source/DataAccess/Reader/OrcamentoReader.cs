@@ -15,7 +15,7 @@ using DataAccess.Repository;
 
 namespace DataAccess.Reader
 {
-    public class OrcamentoReader : BasicReader
+    public partial class OrcamentoReader : BasicReader
     {
         private readonly IRepositorio repositorio = new DataAccess.Context.Repositorio();
 

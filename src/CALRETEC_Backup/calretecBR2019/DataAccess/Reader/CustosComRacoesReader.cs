@@ -87,8 +87,8 @@ namespace DataAccess.Reader
         
         public List<CustoComRacaoDTO> ListaCustos(int idUsuario, DateTime dataInicial, DateTime dataFinal)
         {
-            var formulas = new FormulaDeRacaoDAO().Lista(buscaSomenteSeguindoSistemaFiscal: true, buscaSomenteAtivos: true).ToLookup(formula => formula.IdProduto);
-            var formulasVigentes = new FormulaDeRacaoDAO().ListaFormulasVigentes(dataReferencia: dataFinal).ToLookup(formula => formula.IdProduto);
+            var formulas = new FormulaDeRacaoDAO().Lista(ativas: true, inativas: false).ToLookup(formula => formula.IdProduto);
+            var formulasVigentes = new FormulaDeRacaoDAO().ListaFormulasVigentes(dataDeReferencia: dataFinal).ToLookup(formula => formula.IdProduto);
             var custos = recuperaCustosDiretos(idUsuario, dataInicial, dataFinal);
             var custosPorGranja = custos.ToLookup(c => c.IdGranja);
             var custosPorGranjaFinal = new List<CustoComRacaoDTO>();

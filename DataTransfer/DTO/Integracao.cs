@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public class Integracao
-    {
-        public int IdNota { get; set; }
-    }
-}

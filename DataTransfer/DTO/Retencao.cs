@@ -1,6 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public class Retencao
-    {
-    }
-}

@@ -1,7 +1,0 @@
-namespace DataTransfer.DTO
-{
-    public static class TipoDeEntradaVO
-    {
-        public const string Bonificacao = "Bonificacao";
-    }
-}

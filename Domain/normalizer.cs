@@ -1,7 +1,0 @@
-namespace Domain
-{
-    public static class normalizer
-    {
-        public const string FilaDeFaturamentoNormalizer = "FilaDeFaturamentoNormalizer";
-    }
-}

@@ -1,0 +1,421 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataAccess.Entity;
+using DataAccess.Reader;
+using DataTransfer.DO;
+using DataTransfer.DTO;
+using Domain.entity;
+using Domain.selectable;
+using Xunit;
+using static Tests.ReadersDN.AtivosELavourasTests;
+
+namespace Tests.ReadersContas
+{
+    /// <summary>Readers of contracts (financing) and of the follow-up of agricultural service orders.</summary>
+    [Collection("Database")]
+    public class ContratosEOrdensTests
+    {
+        private readonly DatabaseFixture fixture;
+
+        public ContratosEOrdensTests(DatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>SemCaches, with the cache of clients and suppliers also reloaded before the reader and dropped after.</summary>
+        private static T SemCachesDeClientes<T>(Work w, Func<T> leitura)
+        {
+            var caches = DataAccess.Cache.CacheProvider.RecuperaCache(w.Db.Connection.Database);
+            caches.ClientesFornecedores = null;
+            try { return SemCaches(w, leitura); } finally { caches.ClientesFornecedores = null; }
+        }
+
+        [Fact]
+        public void AcompanhamentoAgrupaAsOrdensPelaCondicaoDoPrazo()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazenda = w.Seed(new Fazenda { Nome = "H4 Fazenda", Ativa = 1, IdEmpresa = Empresa(w) });
+                var cultura = w.Seed(new CulturaEntity { Nome = "H4 Soja", Ativo = true });
+                var operacao = w.Seed(new OperacaoAgricolaEntity { Nome = "H4 Plantio", Ativa = true });
+                OrdemDeServicoEntity ordem(string numero, int diasAteOFim, string situacao, decimal area, int lavouras, int? idCultura = null) => w.Seed(new OrdemDeServicoEntity
+                {
+                    Numero = numero, DataDeEmissao = DateTime.Today.AddDays(-30), DataExecucaoInicial = DateTime.Today.AddDays(-20), DataExecucaoFinal = DateTime.Today.AddDays(diasAteOFim),
+                    IdAnoAgricola = 4, Safra = "VERAO", IdFazenda = fazenda.Id, IdCultura = idCultura ?? cultura.Id, IdOperacaoAgricola = operacao.Id, Situacao = situacao, AreaTotal = area, QuantidadeDeLavouras = lavouras
+                });
+                ordem("H4-1", -3, "Aberta", 10, 1);
+                ordem("H4-2", 5, "Aberta", 20, 2);
+                ordem("H4-3", -3, "Aberta", 5, 1);
+                ordem("H4-4", -9, "Encerrada", 7, 1);
+                ordem("H4-5", -3, "Cancelada", 99, 9);
+                ordem("H4-6", -3, "Aberta", 99, 9, w.Seed(new CulturaEntity { Nome = "H4 Milho", Ativo = true }).Id);
+                SelectableList lista(int id) => new SelectableList { new SelectableItem(true, id, "", "") };
+
+                var relatorio = new AcompanhamentoDeOrdensDeServicosReader().Consulta(new DataAccess.FiltroDeAcompanhamentoDeOrdensDeServicosDTO
+                {
+                    IdAnoAgricola = 4, Safra = "VERAO", Fazendas = lista(fazenda.Id), Culturas = lista(cultura.Id), Operacoes = lista(operacao.Id)
+                });
+
+                Assert.Equal(new[] { "ENCERRADAS", "H4-4", "VENCIDAS A 003 DIAS", "H4-1", "H4-3", "VENCIMENTO FUTURO", "H4-2", "TOTAL" },
+                    relatorio.Ordens.Select(o => o.IsSummary || o.IsGroupSummary ? o.DescricaoDaSituacao : o.Numero));
+                Assert.Equal(new[] { 7m, 15m, 20m, 42m }, relatorio.Ordens.Where(o => o.IsSummary || o.IsGroupSummary).Select(o => o.AreaTotal));
+                Assert.Equal(5, relatorio.Ordens.Last().QuantidadeDeLavouras);
+                Assert.Equal("Aberta", relatorio.Ordens.Single(o => o.Numero == "H4-2").DescricaoDaSituacao);
+            }
+        }
+
+        [Fact]
+        public void ContratoDeFinanciamentoComParcelasLiberacoesContasEAnexos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var banco = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Banco", Cnpj = "44444444000144", IsFornecedor = true, Ativo = true });
+                var contrato = w.Seed(new ContratoDeFinanciamentoEntity { IdEmpresa = empresa, IdFornecedor = banco.Id, IdMoeda = 1, NumeroDoContrato = "H4-F1", DataDaContratacao = new DateTime(2024, 1, 1), ValorTomado = 1000m, FormaDeCobranca = "Boleto" });
+                w.Seed(new ParcelaDeFinanciamentoEntity { IdContrato = contrato.Id, Sequencia = 2, DataDeVencimento = new DateTime(2025, 1, 10), ValorDaPrestacao = 600m });
+                w.Seed(new ParcelaDeFinanciamentoEntity { IdContrato = contrato.Id, Sequencia = 1, DataDeVencimento = new DateTime(2024, 7, 10), ValorDaPrestacao = 550m });
+                var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "H4 Conta", IdBanco = 1, TipoDeConta = "Corrente", Situacao = "Ativa" });
+                MovimentacaoFinanceiraEntity movimento(int operacao, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity
+                {
+                    IdContaCorrente = cc.Id, Data = new DateTime(2024, 1, 5), DataVencimento = new DateTime(2024, 1, 5), Valor = valor, Natureza = "ENTRADA", Descricao = "H4",
+                    IdAnoAgricola = 1, IdClienteFornecedor = banco.Id, IdOperacao = operacao, IdContratoDeFinanciamento = contrato.Id, Situacao = "Conciliada", Origem = "Manual"
+                });
+                var liberacao = movimento(OperacaoFinanceiraVO.LiberacaoDeFinanciamento.Id, 1000m);
+                movimento(OperacaoFinanceiraVO.LiberacaoDeFinanciamento.Id + 1, 5m);
+                w.Db.ExecuteCommand("INSERT INTO view_parcelaDeContratoDeFinanciamento (IdContrato, IdContaAPagar, DataVencimento, ValorPrincipal, ValorAcrescimosEDescontos, ValorTotal, ValorPrincipalPago, ValorTotalPago) VALUES ({0}, 41, {1}, 550, 0, 550, 0, 0)", contrato.Id, new DateTime(2024, 7, 10));
+
+                var dto = new ContratoDeFinanciamentoReader().Consulta("H4-F1");
+
+                Assert.Equal((contrato.Id, "DN Empresa", "H4 Banco"), (dto.Id, dto.NomeDaEmpresa, dto.NomeDoFornecedor));
+                Assert.Equal(new[] { 550m, 600m }, dto.Parcelas.Select(p => p.ValorDaPrestacao));
+                Assert.Equal((liberacao.Id, "H4 Conta", 1000m), (dto.Liberacoes.Single().IdMovimentacaoFinanceira, dto.Liberacoes.Single().NomeDaContaCorrente, dto.Liberacoes.Single().Valor));
+                Assert.Equal(41, dto.ContasAPagar.Single().IdContaAPagar);
+                Assert.Empty(dto.Anexos);
+                Assert.Null(new ContratoDeFinanciamentoReader().Consulta(-1));
+            }
+        }
+
+        [Fact]
+        public void ContasAReceberPorDepartamentoDoClienteDaFrota()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var sacado = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Sacado", Cnpj = "55555555000155", IsCliente = true, Ativo = true });
+                ContaAReceber titulo(decimal valor, int dias, int? nota = null, int? fatura = null) => w.Seed(new ContaAReceber
+                {
+                    IdCliente = sacado.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = valor, IdNotaFiscal = nota, IdFatura = fatura,
+                    DataEmissao = DateTime.Today.AddDays(-30), DataVencimento = DateTime.Today.AddDays(dias), DataFluxoDeCaixa = DateTime.Today.AddDays(dias)
+                });
+                void faturavel(int idNota, string departamento, decimal valor)
+                {
+                    var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = idNota });
+                    w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NomeDoCliente, NomeDoDepartamento, ValorTotal, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, 9004, 'H4 Prefeitura', {1}, {2}, {3}, {4})",
+                        empresa, departamento, valor, DateTime.Today, item.Id);
+                }
+                titulo(100m, -10, nota: 94501);
+                faturavel(94501, "Saúde", 100m);
+                titulo(300m, 10, fatura: 94601);
+                w.Seed(new ItemDeFaturaEntity { IdFatura = 94601, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = 94502 });
+                faturavel(94502, "Saúde", 50m);
+                faturavel(94502, "Educação", 200m);
+                var recebido = titulo(80m, -5);
+                w.Seed(new RecebimentoDeTitulo { IdContaAReceber = recebido.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 80m, ValorRecebido = 80m, DataRecebimento = DateTime.Today.AddDays(-1) });
+                titulo(70m, -1);
+                ContasAReceberPorDepartamentoDTO lista(bool soDaPrefeitura) => SemCaches(w, () => new ContasAReceberPorDepartamentoReader().Lista(
+                    new FiltroDeContasAReceberPorDepartamentoDTO { IsFiltrarClientesDORNEVO = soDaPrefeitura, IdsClientesDORNEVO = new List<int> { 9004 } }));
+
+                var itens = lista(false).Itens.Where(i => i.NomeDoCliente == "H4 Sacado").ToList();
+
+                Assert.Equal(new[] { "", "Educação, Saúde", "Saúde" }, itens.Select(i => i.NomeDoDepartamento));
+                Assert.Equal(new int?[] { null, 9004, 9004 }, itens.Select(i => i.IdClienteDORNEVO));
+                Assert.Equal(new[] { (70m, 0m), (0m, 300m), (100m, 0m) }, itens.Select(i => (i.ValorVencido, i.ValorAVencer)));
+                Assert.Equal(new[] { "Educação, Saúde", "Saúde" }, lista(true).Itens.Select(i => i.NomeDoDepartamento));
+            }
+        }
+
+        [Fact]
+        public void ConfirmacoesDeEntregaDosItensComFaturaEApropriacoes()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Trading", Cnpj = "66666666000166", IsCliente = true, Ativo = true });
+                NotaFiscalDeSaidaEntity nota(string numero, int dia, int ie = 41) => w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, IdInscricaoEstadual = ie, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 3, dia), DataDeSaida = new DateTime(2031, 3, dia) });
+                var entregue = nota("H4-2", 5);
+                var pendente = nota("H4-1", 2);
+                nota("H4-3", 28);
+                nota("H4-4", 6, 42);
+                var itemEntregue = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = entregue.Id, Quantidade = 1000m });
+                w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = pendente.Id, Quantidade = 500m });
+                var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = entregue.Id, DataDaEntrega = new DateTime(2031, 3, 7), NumeroTicketEntrada = "T9" });
+                var itemConfirmado = w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = itemEntregue.Id, Quantidade = 980m, PesoLiquido = 980m });
+                w.Seed(new ApropriacaoDeEntregaAContratoDeVendaEntity { IdItemDeConfirmacaoDeEntrega = itemConfirmado.Id, IdContrato = 3, Quantidade = 600m, Percentagem = 61.22m });
+                w.Seed(new ItemDeFaturaEntity { IdFatura = 94777, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = entregue.Id });
+                foreach (var n in w.Db.GetTable<NotaFiscalDeSaidaEntity>().Where(n => n.IdCliente == cliente.Id).ToList())
+                    if (!w.Db.GetTable<ItemDeNotaFiscalDeSaidaEntity>().Any(i => i.IdNota == n.Id)) w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = n.Id, Quantidade = 1m });
+                var filtro = new FiltroDeConfirmacoesDeEntregaDTO
+                {
+                    IsFiltrarEmpresas = true, IdsEmpresas = new List<int> { empresa }, IsFiltrarInscricoesEstaduais = true, IdsInscricoesEstaduais = new List<int> { 41 },
+                    Periodo = new PeriodoDTO(new DateTime(2031, 3, 1), new DateTime(2031, 3, 20))
+                };
+
+                var confirmacoes = SemCaches(w, () => new ConfirmacoesDeEntregaReader().ListaConfirmacoes(filtro)).Confirmacoes;
+
+                Assert.Equal(new[] { "H4-1", "H4-2" }, confirmacoes.Select(c => c.NumeroNFSaida));
+                Assert.Equal(new int?[] { null, 94777 }, confirmacoes.Select(c => c.IdFatura));
+                Assert.Equal(new int?[] { null, itemConfirmado.Id }, confirmacoes.Select(c => c.IdItemDeConfirmacao));
+                Assert.Null(confirmacoes[0].Apropriacoes);
+                Assert.Equal((600m, 380m, "T9"), (confirmacoes[1].QuantidadeApropriada, confirmacoes[1].QuantidadeAApropriar, confirmacoes[1].NumeroTicketEntrada));
+            }
+        }
+
+        [Fact]
+        public void ConfirmacaoDaNotaComClassificacoesNaSaidaENoDestino()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = 1, IdCliente = 1, IdPesagem = 94900, NumeroNotaFiscal = "H4-9", SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 4, 1), DataDeSaida = new DateTime(2031, 4, 1) });
+                var umidade = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = 7, Nome = "H4 Umidade", Sequencia = 1 });
+                var classificacao = w.Seed(new ClassificacaoDeProdutoEntity { IdPesagem = 94900, IdTabela = 7, IdCultura = 1, QuantidadeBase = 30000, DataEHora = new DateTime(2031, 4, 1), Tipo = "Saída" });
+                w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = classificacao.Id, IdVariavel = umidade.Id, Leitura = 13.5m, QuantidadeBase = 30000 });
+                var itemDeNota = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, Quantidade = 30000m });
+                var volume = w.Seed(new VolumeDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, Especie = "Granel", Quantidade = 1 });
+                var semConfirmacao = new ConfirmacaoDeEntregaReader().ConsultaConfirmacaoDaNota(nota.Id);
+                var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = nota.Id, DataDaEntrega = new DateTime(2031, 4, 3), NumeroNFEntrada = "E1" });
+                var item = w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = itemDeNota.Id, Quantidade = 29700m, PesoLiquido = 29700m, IdTabelaDeClassificacao = 7, QuantidadeBaseClassificacao = 29700 });
+                w.Seed(new ItemDeClassificacaoNoDestinoEntity { IdItemDeConfirmacaoDeEntrega = item.Id, IdVariavel = umidade.Id, Leitura = 14.2m, QuantidadeBase = 29700, QuantidadeDesconto = 120 });
+                w.Seed(new VolumeDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdVolumeDeNota = volume.Id, Quantidade = 1, PesoLiquido = 29700m });
+                w.Seed(new ApropriacaoDeEntregaAContratoDeVendaEntity { IdItemDeConfirmacaoDeEntrega = item.Id, IdContrato = 5, Quantidade = 29700m, Percentagem = 100m });
+
+                var dto = new ConfirmacaoDeEntregaReader().ConsultaConfirmacaoDaNota(nota.Id);
+
+                Assert.Equal((0, new DateTime(2031, 4, 1), 0), (semConfirmacao.Id, semConfirmacao.DataDaEntrega, semConfirmacao.Itens.Single().Id));
+                Assert.Null(semConfirmacao.Itens.Single().ClassificacaoDeEntrada);
+                Assert.Equal((confirmacao.Id, "H4-9", "E1"), (dto.Id, dto.NumeroNFSaida, dto.NumeroNFEntrada));
+                var i = dto.Itens.Single();
+                Assert.Equal((item.Id, 30000m, 29700m), (i.Id, i.QuantidadeFaturada, i.Quantidade.Value));
+                Assert.Equal((30000, 13.5m, "H4 Umidade"), (i.ClassificacaoDeSaida.QuantidadeBase.Value, i.ClassificacaoDeSaida.Itens.Single().Leitura, i.ClassificacaoDeSaida.Itens.Single().NomeDaVariavel));
+                Assert.Equal((29700, 14.2m, 120), (i.ClassificacaoDeEntrada.QuantidadeBase.Value, i.ClassificacaoDeEntrada.Itens.Single().Leitura, i.ClassificacaoDeEntrada.Itens.Single().QuantidadeDesconto));
+                Assert.Equal(5, i.ApropriacoesPorContrato.Single().IdContrato);
+                Assert.Equal(("Granel", 29700m), (dto.Volumes.Single().Especie, dto.Volumes.Single().PesoLiquido.Value));
+            }
+        }
+
+        [Fact]
+        public void ContratoDeVendaDeGraosComEntregasParcelasEListaDoCliente()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Cerealista", Cnpj = "77777777000177", IsCliente = true, Ativo = true });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2094, AnoFinal = 2095, AnoFormatado = "H4 94/95", DataInicial = new DateTime(2094, 7, 1), DataFinal = new DateTime(2095, 6, 30), Ativo = true });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 3 });
+                ContratoDeVendaDeGraosEntity contrato(string numero, int idEmpresa) => w.Seed(new ContratoDeVendaDeGraosEntity
+                {
+                    IdEmpresa = idEmpresa, IdCliente = cliente.Id, IdAnoAgricola = ano.Id, IdItemDeEstoque = soja.Id, IdUnidadeDeNegocio = 1, Numero = numero, DataDoContrato = new DateTime(2094, 8, 1),
+                    Situacao = "Entregando", Tipo = "Fixo", VolumeNegociado = 600, PrecoDeVenda = 120m, LocalDeEntrega = "H4 Porto"
+                });
+                var c2 = contrato("H4-V2", empresa);
+                var c1 = contrato("H4-V1", empresa);
+                contrato("H4-V3", empresa + 1000);
+                w.Seed(new EntregaDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, DataInicial = new DateTime(2095, 4, 1), DataFinal = new DateTime(2095, 4, 30), Quantidade = 200 });
+                w.Seed(new EntregaDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, DataInicial = new DateTime(2095, 3, 1), DataFinal = new DateTime(2095, 3, 31), Quantidade = 400 });
+                w.Seed(new VencimentoDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, Data = new DateTime(2095, 5, 10), Quantidade = 600, ValorEstimado = 72000m });
+                w.Seed(new VersaoDePermissaoPorFuncionalidadeEntity { DataEHora = new DateTime(2094, 1, 1) }); // the admin's profile holds no permission 1052 in it: linked purchases stay hidden
+
+                var dto = new ContratoDeVendaDeGraosReader().Consulta(c1.Id);
+
+                Assert.Equal(("H4-V1", "H4 Cerealista", "H4 94/95", "H4 Soja"), (dto.Numero, dto.NomeDoCliente, dto.AnoFormatado, dto.NomeDoItemDeEstoque));
+                Assert.Equal(new[] { 400, 200 }, dto.Entregas.Select(e => e.Quantidade));
+                Assert.Equal(72000m, dto.Parcelas.Single().ValorEstimado);
+                Assert.Empty(dto.ComprasVinculadas);
+                Assert.Equal(new[] { c1.Id, c2.Id }, new ContratoDeVendaDeGraosReader().ListaContratosDaEmpresaECliente(empresa, cliente.Id).Select(c => c.IdContrato));
+                Assert.Null(new ContratoDeVendaDeGraosReader().Consulta(-1));
+            }
+        }
+
+        [Fact]
+        public void BalancoDasOrdensDeServicosDaFrotaComSaldosFiltrados()
+        {
+            using (var w = new Work(fixture))
+            {
+                void ordem(int os, int dia, decimal total, decimal principal, decimal pago, decimal recebido) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_balancoDeOrdemDeServicoFrotas (IdCliente, NomeFantasiaDoCliente, NumeroDaOS, DataDeEntrada, IdFornecedor, NomeDoFornecedor, ValorDasPecas, ValorDosServicos, ValorTotal, ValorPrincipal, ValorPago, ValorRecebido, ValorFaturado, DataDeVencimento) " +
+                    "VALUES (94004, 'H4 Prefeitura', {0}, {1}, 7, 'H4 Oficina', {2}, 0, {2}, {3}, {4}, {5}, 0, {1})", os, new DateTime(2031, 5, dia), total, principal, pago, recebido);
+                ordem(902, 20, 300m, 250m, 250m, 0m);
+                ordem(901, 10, 100m, 80m, 0m, 100m);
+                ordem(903, 30, 50m, 40m, 0m, 0m);
+                ordem(904, 2, 999m, 0m, 0m, 0m);
+                var filtro = new FiltroDoBalancoDeOrdensDeServicosFrotasDTO
+                {
+                    IsFiltrarClientes = true, IdsClientes = new List<int> { 94004 }, IsFiltrarDataDeEntrada = true, PeriodoDeEntrada = new PeriodoDTO(new DateTime(2031, 5, 5), new DateTime(2031, 5, 31))
+                };
+
+                var balanco = new BalancoDeOrdensDeServicosFrotasReader().Lista(filtro);
+                Assert.Equal(new[] { 901, 902, 903 }, balanco.Itens.Select(i => i.NumeroDaOS));
+                Assert.Equal(new[] { 80m, 0m, 40m }, balanco.Itens.Select(i => i.ValorAPagar));
+                Assert.Equal(new[] { 0m, 300m, 50m }, balanco.Itens.Select(i => i.ValorAReceber));
+                Assert.Null(balanco.Itens[0].DataDeVencimento);
+                Assert.Equal((450m, 350m), (balanco.Total.ValorTotal, balanco.Total.ValorAReceber));
+
+                filtro.IsFiltrarSituacaoDePagamento = true; filtro.IsIncluirOrdensComSaldoAPagar = true;
+                filtro.IsFiltrarSituacaoDeRecebimento = true; filtro.IsIncluirOrdensComSaldoAReceber = true;
+                Assert.Equal(new[] { 903 }, new BalancoDeOrdensDeServicosFrotasReader().Lista(filtro).Itens.Select(i => i.NumeroDaOS));
+            }
+        }
+
+        [Fact]
+        public void ContasAReceberComRecebimentosDoPeriodoUnidadesContratosEPedidos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Comprador", Cnpj = "88888888000188", IsCliente = true, Ativo = true });
+                w.Seed(new ParametroDeSistemaEntity { Nome = "VERTICAL", Valor = "Serviços" });
+                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_CUSTOMIZACAO_COMPRAS", Valor = "true" });
+                var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "H4 Banco", IdBanco = 1, TipoDeConta = "Corrente", Situacao = "Ativa" });
+                ContaAReceber titulo(string numero, int mes, decimal valor, int? nota = null) => w.Seed(new ContaAReceber
+                {
+                    IdCliente = cliente.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", NumeroDocumento = numero, ValorPrincipal = valor, IdNotaFiscal = nota,
+                    DataEmissao = new DateTime(2031, 1, 1), DataVencimento = new DateTime(2031, mes, 10), DataFluxoDeCaixa = new DateTime(2031, mes, 10)
+                });
+                void recebe(ContaAReceber t, int mes, int dia, decimal valor, decimal juros) => w.Seed(new RecebimentoDeTitulo { IdContaAReceber = t.Id, IdContaCorrente = cc.Id, IdMovimentacaoFinanceira = 1, DataRecebimento = new DateTime(2031, mes, dia), ValorPrincipal = valor, ValorDosJuros = juros, ValorRecebido = valor + juros });
+                var marco = titulo("H4-R2", 3, 500m, 94701);
+                var fevereiro = titulo("H4-R1", 2, 300m);
+                var aberto = titulo("H4-R3", 4, 200m);
+                recebe(marco, 3, 5, 200m, 0m);
+                recebe(marco, 3, 20, 100m, 4m);
+                recebe(marco, 5, 2, 200m, 0m);
+                recebe(fevereiro, 2, 10, 300m, 0m);
+                var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = 94701 });
+                w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NomeDaUnidade, NomeDoDepartamento, NomeDoCentroDeCustos, NumeroDoContrato, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, 1, 'H4 Sede', 'H4 Obras', 'H4 CC', 'H4-CT', {1}, {2})", empresa, DateTime.Today, item.Id);
+                w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorCliente (IdEmpresa, IdCliente, Valor) VALUES ({0}, {1}, 75)", empresa, cliente.Id);
+                w.Db.ExecuteCommand("INSERT INTO view_contaAReceberPedidoDeVenda (IdContaAReceber, NumeroDoPedido) VALUES ({0}, 'P-9')", marco.Id);
+                ContasAReceberDTO lista(Action<FiltroContasAReceberDTO> ajusta)
+                {
+                    var filtro = new FiltroContasAReceberDTO { IsFiltrarClientes = true, IdsClientes = new List<int> { cliente.Id } };
+                    ajusta(filtro);
+                    return SemCaches(w, () => new ContasAReceberReader().ListaContasAReceber(filtro));
+                }
+
+                var todos = lista(f => { });
+                Assert.Equal(new[] { "H4-R1", "H4-R2", "H4-R3" }, todos.Itens.Select(i => i.NumeroDocumento));
+                Assert.Equal(new[] { 0m, 0m, 200m }, todos.Itens.Select(i => i.SaldoAReceber));
+                Assert.Equal(new[] { 75m, 75m, 75m }, todos.Itens.Select(i => i.SaldoDeAdiantamentos));
+                var doMes = lista(f => { f.IsFiltrarPeriodoDeRecebimento = true; f.PeriodoDeRecebimento = new PeriodoDTO(new DateTime(2031, 3, 1), new DateTime(2031, 3, 31)); });
+                var r2 = doMes.Itens.Single();
+                Assert.Equal(("H4-R2", 300m, 304m, new DateTime(2031, 3, 20)), (r2.NumeroDocumento, r2.ValorPrincipalRecebido, r2.ValorRecebido, r2.DataDoRecebimento.Value));
+                Assert.Equal(("H4-CT", "P-9", "H4 Banco"), (r2.NumerosDosContratos, r2.NumeroDoPedido, r2.NomeDaContaCorrente));
+                Assert.Equal(new[] { "H4 Sede" }, doMes.Unidades.Select(u => u.Nome));
+                Assert.Equal(doMes.Departamentos.Single().Id, r2.IdsDepartamentos.Single());
+
+                var daNota = w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "H4 Nota", IdOrigem = 5, Tipo = "Parcela", ValorPrincipal = 200m, DataEmissao = new DateTime(2031, 1, 1), DataVencimento = new DateTime(2031, 6, 1), DataFluxoDeCaixa = new DateTime(2031, 6, 1) });
+                w.Db.ExecuteCommand("INSERT INTO view_recebimentoDeTitulo (IdContaAReceber, DataDoUltimoRecebimento, ValorPrincipal) VALUES ({0}, {1}, 50)", daNota.Id, new DateTime(2031, 6, 1));
+                Assert.Equal(new[] { (daNota.Id, 150m) }, new ContasAReceberReader().ConsultaContasAReceberDeOrigemIdentificada("H4 Nota", 5).Itens.Select(i => (i.IdContaAReceber, i.SaldoPrincipalAReceber)));
+            }
+        }
+
+        [Fact]
+        public void ContasAPagarEmAbertoComAdiantamentosPelaRaizDoCnpjBancoEConferenciaDaFolha()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var matriz = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Insumos Matriz", Cnpj = "12.345.678/0001-90", IsFornecedor = true, Ativo = true });
+                var filial = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Insumos Filial", Cnpj = "12.345.678/0002-71", IsFornecedor = true, Ativo = true });
+                var banco = w.Seed(new Banco { Codigo = "941", Nome = "H4 Banco" });
+                w.Seed(new ContaCorrenteDeClienteFornecedorEntity { IdClienteFornecedor = filial.Id, IdBanco = banco.Id, Numero = "1" });
+                ContaAPagar conta(ClienteFornecedorEntity f, string numero, int dia, decimal valor, string origem = "Manual") => w.Seed(new ContaAPagar
+                {
+                    IdEmpresa = empresa, IdFornecedor = f.Id, IdMoeda = 1, IdAnoAgricola = 1, Tipo = "Titulo", Origem = origem, NumeroDocumento = numero, Observacoes = "nota " + numero,
+                    DataEmissao = new DateTime(2031, 7, 1), DataVencimento = new DateTime(2031, 7, dia), DataFluxoDeCaixa = new DateTime(2031, 7, dia), Valor = valor, ValorPrincipal = valor
+                });
+                var folha = conta(filial, "H4-P2", 20, 900m, "Folha Pgto");
+                conta(matriz, "H4-P1", 10, 400m);
+                var paga = conta(matriz, "H4-P0", 5, 100m);
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = paga.Id, DataPagamento = new DateTime(2031, 7, 5), ValorPrincipal = 100m, ValorPago = 100m });
+                var sheet = w.Seed(new FolhaDePagamentoEntity { IdEmpresa = empresa, IdCentroDeCusto = 1, IdAnoAgricola = 1, DataDeReferencia = new DateTime(2031, 6, 30), DataDeLancamento = new DateTime(2031, 7, 1), Categoria = "H4", ValorTotalLiquido = 900m });
+                w.Seed(new CompromissoDeFolhaDePagamentoEntity { IdFolha = sheet.Id, IdContaAPagar = folha.Id });
+                w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorFornecedor (IdContaDeAdiantamento, IdEmpresa, IdTitular, RaizDoCnpj, Valor) VALUES (1, {0}, {1}, '12345678', 250)", empresa, matriz.Id);
+                var filtro = new FiltroContasAPagarDTO { IsFiltrarFornecedores = true, IdsFornecedores = new List<int> { matriz.Id, filial.Id } };
+
+                var relatorio = SemCachesDeClientes(w, () => new ContasAPagarReader().ListaContasAPagar(filtro));
+
+                Assert.Equal(new[] { "H4-P1", "H4-P2" }, relatorio.Itens.Select(i => i.NumeroDocumento));
+                Assert.Equal(new[] { 250m, 250m }, relatorio.Itens.Select(i => i.SaldoDeAdiantamentos));
+                Assert.Equal(new[] { null, "H4 Banco" }, relatorio.Itens.Select(i => i.NomeDoBanco));
+                Assert.Equal(new[] { true, false }, relatorio.Itens.Select(i => i.IsOrigemConferida));
+                Assert.Equal((1300m, (string)null), (relatorio.ValorTotal, relatorio.Itens[0].Observacoes));
+            }
+        }
+
+        [Fact]
+        public void OrdensDaFrotaDoClientePeloCnpjComAsNotasDePecasEServicos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = Empresa(w);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Prefeitura", Cnpj = "11222333000181", IsCliente = true, Ativo = true });
+                var oficina = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Oficina", Cnpj = "11444777000161", IsFornecedor = true, Ativo = true });
+                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", Valor = "94801" });
+                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "94802" });
+                void ordem(int numero, int dia) => w.Seed(new OrdemDeServicoFrotasEntity { IdCliente = cliente.Id, CnpjDoCliente = cliente.Cnpj, NumeroDaOS = numero, DataDeFaturamento = new DateTime(2031, 8, dia), SituacaoOS = "Faturada", ValorDasPecas = 70m, ValorDosServicos = 30m, ValorTotal = 100m, Uid = Guid.NewGuid() });
+                ordem(5002, 20);
+                ordem(5001, 10);
+                ordem(5003, 28);
+                var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroNotaFiscal = "H4-N1", SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 8, 21), DataDeSaida = new DateTime(2031, 8, 21) });
+                void faturado(int os, int idItem, decimal valor)
+                {
+                    var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = idItem, ValorLiquido = valor });
+                    w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NumeroDaOS, ValorTotal, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, {1}, {2}, {3}, {4}, {5})", empresa, cliente.Id, os, valor, DateTime.Today, item.Id);
+                }
+                faturado(5002, 94801, 70m);
+                faturado(5002, 94802, 30m);
+                faturado(5001, 94803, 99m);
+                List<DataAccess.IntegracaoFrotasReader.OrdemDeServicoDTO> lista(string cnpj) => SemCachesDeClientes(w, () => new DataAccess.IntegracaoFrotasReader.OrdemDeServicoReader().ListaOrdens(cnpj, new PeriodoDTO(new DateTime(2031, 8, 1), new DateTime(2031, 8, 25))));
+
+                var ordens = lista("11222333000181");
+
+                Assert.Equal(new[] { 5001, 5002 }, ordens.Select(o => o.NumeroDaOS));
+                Assert.Empty(ordens[0].Notas);
+                Assert.Equal(new[] { ("H4-N1", "Peças", 70m), ("H4-N1", "Serviços", 30m) }, ordens[1].Notas.Select(n => (n.Numero, n.Tipo, n.Valor)));
+                Assert.Equal("O cnpj informado é inválido.", Assert.Throws<Exception>(() => lista("11222333000182")).Message);
+                Assert.Equal("O cnpj informando pertence a um fornecedor.", Assert.Throws<Exception>(() => lista("11444777000161")).Message);
+            }
+        }
+
+        [Fact]
+        public void FretesDeGraosAutorizadosComCustoContaECentroDeCustos()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "H4 Agro", RazaoSocial = "H4 Agro Ltda", CnpjCpf = "98700000000194" });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 3 });
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Trading", Cnpj = "66666666000166", Juridica = true, IsCliente = true, Ativo = true });
+                var transportadora = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Transportes", Cnpj = "55555555000155", Juridica = true, IsFornecedor = true, Ativo = true });
+                var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 9441, Classificacao = "H4.1", SequenciaClassificacao = "H4.1", Nome = "H4 Fretes", Grau = 99, Natureza = "DEVEDORA", Ativa = true });
+                var autorizacao = w.Seed(new AutorizacaoDePagamentoDeServicosEntity { IdEmpresa = empresa.Id, IdFornecedor = transportadora.Id, Data = new DateTime(2095, 3, 1), ValorAutorizado = 900m, TipoDeServico = "Frete" });
+                void romaneio(int id, int dia, string safra, int? autorizada, int? variedade) => w.Db.ExecuteCommand(
+                    "INSERT INTO view_romaneio (Id, IdAnoAgricola, Safra, IdItemDeEstoque, IdCliente, IdVariedade, NomeDaVariedade, DataDaEntrada, DataDaSaida, IdAutorizacaoDePagamentoDoFrete, PesoLiquidoFinalDestino) " +
+                    $"VALUES ({{0}}, 94, {{1}}, {{2}}, {{3}}, {variedade?.ToString() ?? "NULL"}, 'H4 Intacta', {{4}}, {{4}}, {autorizada?.ToString() ?? "NULL"}, 30000)", id, safra, soja.Id, cliente.Id, new DateTime(2095, 2, dia));
+                romaneio(94902, 20, "VERAO", autorizacao.Id, 3);
+                romaneio(94901, 10, "VERAO", autorizacao.Id, null);
+                romaneio(94903, 5, "VERAO", null, 3);
+                romaneio(94904, 5, "INVERNO", autorizacao.Id, 3);
+                w.Db.ExecuteCommand("INSERT INTO view_partidaContabil (LancamentoId, LancamentoOrigem, LancamentoIdOrigem, LancamentoDataReferencia, PartidaId, PartidaNatureza, PartidaIdContaContabil, PartidaIdCentroDeCusto, CentroDeCustoNome, PartidaValor) " +
+                    "VALUES (1, 'FreteDeGraos', 94902, {0}, 1, 'D', {1}, 77, 'H4 Lavoura', 450)", new DateTime(2095, 2, 20), conta.Id);
+
+                var fretes = SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(94, "VERAO"));
+
+                Assert.Equal(new[] { 94901, 94902 }, fretes.Itens.Select(i => i.Id));
+                Assert.Equal(new decimal?[] { null, 450m }, fretes.Itens.Select(i => i.ValorDoFrete));
+                Assert.Equal(("H4 Agro Ltda", "H4 Soja", "H4 Trading"), (fretes.Empresas[empresa.Id].Nome, fretes.ItensDeEstoque[soja.Id].Nome, fretes.Clientes[cliente.Id].Nome));
+                Assert.Equal(("H4 Transportes", "55555555000155"), (fretes.Transportadoras[transportadora.Id].Nome, fretes.Transportadoras[transportadora.Id].CnpjCpf));
+                Assert.Equal((9441, "H4 Intacta", "H4 Lavoura"), (fretes.ContasContabeis[conta.Id].CodigoReduzido, fretes.Variedades[3].Nome, fretes.CentrosDeCustos[77].Nome));
+                Assert.Equal(new[] { 94904 }, SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(new List<int> { 94903, 94904 })).Itens.Select(i => i.Id));
+            }
+        }
+    }
+}
