@@ -10,23 +10,19 @@ namespace Domain
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Itens.ForEach(i => i.IdApontamento = Id); } };
         }
         public System.DateTime DataDeReferencia { get; set; }
-        public int Id { get; set; }
         public int IdOrdemDeServico { get; set; }
         public decimal Meta { get; set; }
         public decimal RemuneracaoPorUnidade { get; set; }
         public decimal RemuneracaoPorUnidadeAcimaDaMeta { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class Item : BasicBO
         {
             public decimal HorasTrabalhadas { get; set; }
-            public int Id { get; set; }
             private int idApontamento;
             public int IdApontamento { get => idApontamento; set { idApontamento = value; Notifica("IdApontamento"); } }
             public int IdFuncionario { get; set; }
             public decimal Producao { get; set; }
             public decimal Remuneracao { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

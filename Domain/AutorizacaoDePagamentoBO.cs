@@ -10,14 +10,11 @@ namespace Domain
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Itens.ForEach(i => i.IdAutorizacao = Id); } };
         }
         public System.DateTime DataDeReferencia { get; set; }
-        public int Id { get; set; }
         public int IdContaCorrente { get; set; }
         public bool PagamentoAutorizado { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class Item : BasicBO
         {
-            public int Id { get; set; }
             private int idAutorizacao;
             public int IdAutorizacao { get => idAutorizacao; set { idAutorizacao = value; Notifica("IdAutorizacao"); } }
             public int IdContaAPagar { get; set; }

@@ -12,34 +12,28 @@ namespace Domain
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Ingredientes.ForEach(i => i.IdBatelada = Id); Destinos.ForEach(i => i.IdBatelada = Id); } };
         }
         public System.DateTime? DataDeProducao { get; set; }
-        public int Id { get; set; }
         public int IdItemDeEstoque { get; set; }
         public bool IsAvulsa { get; set; }
         public int NumeroDaBatelada { get; set; }
         public string Observacoes { get; set; }
         public decimal QuantidadeAProduzir { get; set; }
         public decimal QuantidadeProduzida { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class Destino : BasicBO
         {
-            public int Id { get; set; }
             private int idBatelada;
             public int IdBatelada { get => idBatelada; set { idBatelada = value; Notifica("IdBatelada"); } }
             public int IdItemDePedido { get; set; }
             public decimal Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
 
         public class Ingrediente : BasicBO
         {
             public decimal CustoMedio { get; set; }
-            public int Id { get; set; }
             private int idBatelada;
             public int IdBatelada { get => idBatelada; set { idBatelada = value; Notifica("IdBatelada"); } }
             public int IdProduto { get; set; }
             public decimal Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

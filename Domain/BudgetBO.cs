@@ -12,21 +12,17 @@ namespace Domain
             // the key given on insert goes to the amounts, whose entities take it through BOChanged
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") VerbasAnaliticas.ForEach(v => v.IdBudget = Id); };
         }
-        public int Id { get; set; }
         public int IdAnoAgricola { get; set; }
         public int Numero { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Titulo { get; set; }
         public int Versao { get; set; }
 
         public class Verba : BasicBO
         {
             private int idBudget;
-            public int Id { get; set; }
             public int IdBudget { get => idBudget; set { idBudget = value; Notifica("IdBudget"); } }
             public decimal ValorTotal => Valor01 + Valor02 + Valor03 + Valor04 + Valor05 + Valor06 + Valor07 + Valor08 + Valor09 + Valor10 + Valor11 + Valor12;
             public int IdConta { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal Valor01 { get; set; }
             public decimal Valor02 { get; set; }
             public decimal Valor03 { get; set; }

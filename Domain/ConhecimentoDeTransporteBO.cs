@@ -5,7 +5,6 @@ namespace Domain
         public System.DateTime DataDeEmissao { get; set; }
         public System.DateTime DataDeEntrada { get; set; }
         public System.DateTime? DataDeFechamento { get; set; }
-        public int Id { get; set; }
         public int IdAnoAgricola { get; set; }
         public int? IdAutorizacaoDePagamento { get; set; }
         public int IdEmpresa { get; set; }
@@ -23,7 +22,6 @@ namespace Domain
         public decimal PrecoDesconto { get; set; }
         public string Serie { get; set; }
         public int Tara { get; set; }
-        public byte[] TimeStamp { get; set; }
         public int? TipoDeSincronizacaoDePesos { get; set; }
         public decimal ValorDesconto { get; set; }
         public decimal ValorPorTonelada { get; set; }

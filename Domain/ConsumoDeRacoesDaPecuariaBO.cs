@@ -9,7 +9,6 @@ namespace Domain
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Itens.ForEach(i => i.IdConsumoDeRacoes = Id); } };
         }
         public System.DateTime DataDeReferencia { get; set; }
-        public int Id { get; set; }
         public int IdLocalDePecuaria { get; set; }
         public int NumeroDeBezerras { get; set; }
         public int NumeroDeBezerros { get; set; }
@@ -18,7 +17,6 @@ namespace Domain
         public int NumeroDeNovilhos { get; set; }
         public int NumeroDeTouros { get; set; }
         public int NumeroDeVacas { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class Item : BasicBO
         {
@@ -31,12 +29,10 @@ namespace Domain
             public decimal ConsumoPorNovilho { get; set; }
             public decimal ConsumoPorTouro { get; set; }
             public decimal ConsumoPorVaca { get; set; }
-            public int Id { get; set; }
             private int idConsumoDeRacoes;
             public int IdConsumoDeRacoes { get => idConsumoDeRacoes; set { idConsumoDeRacoes = value; Notifica("IdConsumoDeRacoes"); } }
             public int IdItemDeEstoque { get; set; }
             public int IdLocalDeArmazenagem { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

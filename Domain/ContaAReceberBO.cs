@@ -33,7 +33,5 @@ namespace Domain
         public decimal ValorDosDescontosAAplicar { get; set; }
         public decimal ValorDosJurosAReceber { get; set; }
         public decimal ValorPrincipal { get; set; }
-        public int Id { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -7,7 +7,5 @@ namespace Domain
         public string Natureza { get; set; }
         public string Nome { get; set; }
         public string Ordem { get; set; }
-        public int Id { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

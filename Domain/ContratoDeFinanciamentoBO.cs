@@ -17,7 +17,6 @@ namespace Domain
         public string FrequenciaAmortizacoes { get; set; }
         public string FrequenciaPgtoJuros { get; set; }
         public string Garantia { get; set; }
-        public int Id { get; set; }
         public int? IdCategoria { get; set; }
         public int? IdContaCredito { get; set; }
         public int? IdContaDebitoCapital { get; set; }
@@ -34,7 +33,6 @@ namespace Domain
         public string SistemaDeAmortizacao { get; set; }
         public decimal? TaxaAnualDeJuros { get; set; }
         public decimal? TaxaDeCambioInicial { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string TipoDeRecurso { get; set; }
         public decimal ValorTomado { get; set; }
         public decimal ValorTotalDoInvestimento { get; set; }
@@ -43,12 +41,10 @@ namespace Domain
         {
             public System.DateTime DataDeVencimento { get; set; }
             public int DiasTranscorridos { get; set; }
-            public int Id { get; set; }
             private int idContrato;
             public int IdContrato { get => idContrato; set { idContrato = value; Notifica("IdContrato"); } }
             public decimal PercentagemDeJuros { get; set; }
             public int Sequencia { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal ValorDaAmortizacao { get; set; }
             public decimal ValorDaPrestacao { get; set; }
             public decimal ValorDoSaldoDevedor { get; set; }

@@ -4,13 +4,11 @@ namespace Domain
     {
         public System.DateTime DataDoCambioFinal { get; set; }
         public System.DateTime DataDoCambioInicial { get; set; }
-        public int Id { get; set; }
         public int IdDocumento { get; set; }
         public int IdMoeda { get; set; }
         public int IdSituacaoDoCambio { get; set; }
         public decimal TaxaDeCambioFinal { get; set; }
         public decimal TaxaDeCambioInicial { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string TipoDeDocumento { get; set; }
         public decimal ValorDaVariacaoCambialDoPrincipal { get; set; }
         public decimal ValorDaVariacaoCambialDosJuros { get; set; }

@@ -3,10 +3,8 @@ namespace Domain
     public class EquivalenciaFornecedorBO : BasicBO
     {
         public string Classe { get; set; }
-        public int Id { get; set; }
         public int IdEquivalente { get; set; }
         public int IdFornecedor { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Valor { get; set; }
     }
 }

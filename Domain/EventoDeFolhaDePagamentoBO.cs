@@ -4,7 +4,6 @@ namespace Domain
     {
         public string Categoria { get; set; }
         public string Codigo { get; set; }
-        public int Id { get; set; }
         public int? IdContaCreditoAdtoDecimoTerceiro { get; set; }
         public int? IdContaCreditoAdtoSalario { get; set; }
         public int? IdContaCreditoAutonomos { get; set; }
@@ -26,7 +25,6 @@ namespace Domain
         public int? IdContaDebitoTributo { get; set; }
         public bool IsAtivo { get; set; }
         public string Nome { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Tipo { get; set; }
 
         /// <summary>The accounts a tax event credits and debits, read through the repositories the object was associated with.</summary>

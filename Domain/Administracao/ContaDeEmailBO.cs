@@ -5,12 +5,10 @@ namespace Domain.Administracao
         public string Descricao { get; set; }
         public string Dominio { get; set; }
         public string EmailParaResposta { get; set; }
-        public int Id { get; set; }
         public bool IsSslHabilitado { get; set; }
         public int Porta { get; set; }
         public string Senha { get; set; }
         public string ServidorSMTP { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Token { get; set; }
         public string Usuario { get; set; }
     }

@@ -6,12 +6,10 @@ namespace Domain.Administracao
 
         public bool Ativo { get; set; }
         public string Email { get; set; }
-        public int Id { get; set; }
         public int IdPerfil { get; set; }
         public int? IdUsuarioGestor { get; set; }
         public string Nome { get; set; }
         public string Senha { get; set; }
-        public byte[] TimeStamp { get; set; }
         public decimal ValorAlcadaCompras { get; set; }
     }
 }

@@ -4,12 +4,10 @@ namespace Domain.Anotacoes
     {
         public System.DateTime? DataDeAlteracao { get; set; }
         public System.DateTime DataDeCriacao { get; set; }
-        public int Id { get; set; }
         public int? IdMotivo { get; set; }
         public int IdObjeto { get; set; }
         public int IdUsuario { get; set; }
         public int IdVinculo { get; set; }
         public string Texto { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

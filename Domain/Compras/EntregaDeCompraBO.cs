@@ -2,11 +2,9 @@ namespace Domain.Compras
 {
     public class EntregaDeCompraBO : BasicBO
     {
-        public int Id { get; set; }
         public int IdItemDeNotaFiscalDeFornecedor { get; set; }
         public int IdItemDeOrdemDeCompra { get; set; }
         public decimal PrecoUnitario { get; set; }
         public decimal Quantidade { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

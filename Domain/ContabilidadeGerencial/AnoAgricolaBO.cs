@@ -8,7 +8,5 @@ namespace Domain.ContabilidadeGerencial
         public bool Ativo { get; set; }
         public System.DateTime DataFinal { get; set; }
         public System.DateTime DataInicial { get; set; }
-        public int Id { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

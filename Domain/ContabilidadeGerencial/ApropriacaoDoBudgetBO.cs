@@ -11,7 +11,6 @@ namespace Domain.ContabilidadeGerencial
 
         public class Item : BasicBO
         {
-            public int Id { get; set; }
             public int IdApropriacao { get; set; }
             public int IdConta { get; set; }
             public decimal Percentagem { get; set; }

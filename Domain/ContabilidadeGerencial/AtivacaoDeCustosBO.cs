@@ -2,10 +2,8 @@ namespace Domain.ContabilidadeGerencial
 {
     public class AtivacaoDeCustosBO : BasicBO
     {
-        public int Id { get; set; }
         public int IdAnoAgricola { get; set; }
         public int IdCultura { get; set; }
         public int IdEmpresa { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -8,12 +8,10 @@ namespace Domain.ContabilidadeGerencial
         public System.DateTime DataDeVigenciaInicial { get; set; }
         public System.DateTime DataEHoraDaCriacao { get; set; }
         public System.DateTime? DataEHoraDoCancelamento { get; set; }
-        public int Id { get; set; }
         public int IdUsuario { get; set; }
         public int? IdUsuarioCancelador { get; set; }
         public int IdUsuarioCriador { get; set; }
         public string Motivo { get; set; }
-        public byte[] TimeStamp { get; set; }
         public System.Guid Uid { get; set; }
     }
 }

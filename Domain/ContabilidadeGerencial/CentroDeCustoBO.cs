@@ -10,10 +10,8 @@ namespace Domain.ContabilidadeGerencial
         public string Periodo { get; set; }
         public int? QuantidadeProduzida { get; set; }
         public string Tipo { get; set; }
-        public int Id { get; set; }
         public int IdOrigem { get; set; }
         public string Nome { get; set; }
         public string Origem { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -29,13 +29,11 @@ namespace Domain.ContabilidadeGerencial
         public decimal ValorDosJurosProvisionados { get; set; }
         public decimal ValorPrincipal { get; set; }
         public System.DateTime DataVencimento { get; set; }
-        public int Id { get; set; }
         public int? IdContratoDeFinanciamento { get; set; }
         public int IdEmpresa { get; set; }
         public int IdFornecedor { get; set; }
         public int? IdOrigem { get; set; }
         public int? IdUnidadeDeNegocio { get; set; }
         public string Origem { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

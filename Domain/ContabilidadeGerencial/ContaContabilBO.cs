@@ -18,9 +18,7 @@ namespace Domain.ContabilidadeGerencial
         /// <summary>The DRE line the account is shown under: an expense that is not part of the EBITDA (IsEbitda false: interest, income tax,
         /// depreciation) goes below it, to "JUROS, IR, DEPRECIAÇÕES"; every other account keeps its GrupoDoDRE.</summary>
         public string GrupoDoDreComEbitda => GrupoDoDRE == "DESPESAS" && !IsEbitda ? "JUROS, IR, DEPRECIAÇÕES" : GrupoDoDRE;
-        public int Id { get; set; }
         public string Natureza { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string TipoDeCustoVariavel { get; set; }
         /// <summary>Same rule as LancamentoContabilReader: cost/expense groups need a cost centre; costs and revenues a business unit.</summary>
         public bool ExigeCentroDeCustos => GrupoDeOrcamentoAgricola == "CUSTOS VARIAVEIS" || GrupoDeOrcamentoAgricola == "CUSTOS FIXOS" || GrupoDoDRE == "DESPESAS";

@@ -36,7 +36,6 @@ namespace Domain.ContabilidadeGerencial
         public bool ControlarComprasPorEmpenho { get; set; }
         public string CpfProdutorRural { get; set; }
         public string Email { get; set; }
-        public int Id { get; set; }
         public int? IdEmpresaPrincipal { get; set; }
         public int? IdRegimeTributacaoMunicipal { get; set; }
         public string IncentivadorCultural { get; set; }
@@ -56,7 +55,6 @@ namespace Domain.ContabilidadeGerencial
         public string SenhaWebServiceNFSe { get; set; }
         public string SerieNFServicos { get; set; }
         public string Telefone { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string UrlWebServiceHomologacaoNFSe { get; set; }
         public string UrlWebServiceNFSe { get; set; }
 
@@ -65,7 +63,6 @@ namespace Domain.ContabilidadeGerencial
             public string Bairro { get; set; }
             public string Cep { get; set; }
             public string Complemento { get; set; }
-            public int Id { get; set; }
             private int idEmpresa;
             public int IdEmpresa { get => idEmpresa; set { idEmpresa = value; Notifica("IdEmpresa"); } }
             public int IdMunicipio { get; set; }
@@ -82,7 +79,6 @@ namespace Domain.ContabilidadeGerencial
             /// <summary>The address in one line, ending with its municipality and state ("Rua X, 10, Sala 2, Centro, CEP 85000-000, Cascavel - PR").</summary>
             public string EnderecoComMunicipioEEstado => string.Join(", ", new[] { Logradouro, Numero, Complemento, Bairro, string.IsNullOrWhiteSpace(Cep) ? null : "CEP " + Cep,
                 Municipio == null ? null : Municipio.Nome + (Municipio.Estado == null ? "" : " - " + Municipio.Estado.Sigla) }.Where(p => !string.IsNullOrWhiteSpace(p)));
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

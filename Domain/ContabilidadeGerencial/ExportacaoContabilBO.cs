@@ -5,7 +5,6 @@ namespace Domain.ContabilidadeGerencial
         public System.DateTime DataDeRealizacao { get; set; }
         public System.DateTime DataFinal { get; set; }
         public System.DateTime DataInicial { get; set; }
-        public int Id { get; set; }
         public int IdEmpresa { get; set; }
         public int NumeroDeLancamentos { get; set; }
         public string SistemaDeContabilidade { get; set; }

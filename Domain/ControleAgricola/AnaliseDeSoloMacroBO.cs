@@ -9,7 +9,6 @@ namespace Domain.ControleAgricola
         public System.DateTime DataDaAmostragem { get; set; }
         public System.DateTime DataDoLaudo { get; set; }
         public decimal Hal { get; set; }
-        public int Id { get; set; }
         public int IdLaboratorio { get; set; }
         public int IdTalhao { get; set; }
         public decimal K { get; set; }
@@ -24,7 +23,6 @@ namespace Domain.ControleAgricola
         public decimal PResina { get; set; }
         public int Profundidade { get; set; }
         public decimal S { get; set; }
-        public byte[] TimeStamp { get; set; }
         public decimal V { get; set; }
     }
 }

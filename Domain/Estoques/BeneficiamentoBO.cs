@@ -10,16 +10,13 @@ namespace Domain.Estoques
             PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { Produtos.ForEach(i => i.IdBeneficiamento = Id); } };
         }
         public System.DateTime Data { get; set; }
-        public int Id { get; set; }
         public int IdLocalDeArmazenagemDaMateriaPrima { get; set; }
         public int IdMateriaPrima { get; set; }
         public string NumeroDoLoteDeMateriaPrima { get; set; }
         public decimal QuantidadeDeMateriaPrima { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class ProdutoBO : BasicBO
         {
-            public int Id { get; set; }
             private int idBeneficiamento;
             public int IdBeneficiamento { get => idBeneficiamento; set { idBeneficiamento = value; Notifica("IdBeneficiamento"); } }
             public int IdItemDeEstoque { get; set; }
@@ -28,7 +25,6 @@ namespace Domain.Estoques
             public decimal Quantidade { get; set; }
             public decimal QuantidadeEmUnidadesBasicas { get; set; }
             public decimal Rendimento { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

@@ -6,10 +6,8 @@ namespace Domain.Evento
         public string Dados { get; set; }
         public System.DateTime DataEHoraDaCriacao { get; set; }
         public System.DateTime? DataEHoraDoProcessamento { get; set; }
-        public int Id { get; set; }
         public int IdOrigem { get; set; }
         public int IdUsuario { get; set; }
         public string Origem { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -19,12 +19,10 @@ namespace Domain.Financeiro
         public decimal Saldo { get; set; }
         public decimal Valor { get; set; }
         public System.DateTime Data { get; set; }
-        public int Id { get; set; }
         public int IdContaDeAdiantamento { get; set; }
         public int? IdMovimentacaoFinanceira { get; set; }
         public int? IdOrigemDaBaixa { get; set; }
         public string OrigemDaBaixa { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Tipo { get; set; }
     }
 }

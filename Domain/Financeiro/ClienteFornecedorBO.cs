@@ -22,7 +22,6 @@ namespace Domain.Financeiro
         public string Fax { get; set; }
         public string FormaDeCobranca { get; set; }
         public string FormaDeLancamentoDosRebates { get; set; }
-        public int Id { get; set; }
         public int? IdContaCliente { get; set; }
         public int? IdContaDeReceita { get; set; }
         public int? IdContaFornecedor { get; set; }
@@ -51,7 +50,6 @@ namespace Domain.Financeiro
         public string Telefone { get; set; }
         public string Telefone1 { get; set; }
         public string Telefone2 { get; set; }
-        public byte[] TimeStamp { get; set; }
         public System.Collections.Generic.List<Categoria> Categorias { get; set; } = new System.Collections.Generic.List<Categoria>();
         public System.Collections.Generic.List<ContaCorrente> ContasCorrentes { get; set; } = new System.Collections.Generic.List<ContaCorrente>();
 
@@ -72,7 +70,6 @@ namespace Domain.Financeiro
         public class Categoria : BasicBO
         {
             private int? idClienteFornecedor;
-            public int Id { get; set; }
             public int? IdClienteFornecedor { get => idClienteFornecedor; set { idClienteFornecedor = value; Notifica("IdClienteFornecedor"); } }
             public int IdCategoria { get; set; }
         }
@@ -83,7 +80,6 @@ namespace Domain.Financeiro
             public int IdClienteFornecedor { get => idClienteFornecedor; set { idClienteFornecedor = value; Notifica("IdClienteFornecedor"); } }
             public int IdBanco { get; set; }
             public string Numero { get; set; }
-            public byte[] TimeStamp { get; set; }
             public string CodigoAgencia { get; set; }
 
             public string NomeDoFavorecido { get; set; }
@@ -93,7 +89,6 @@ namespace Domain.Financeiro
             public string TipoDeConta { get; set; }
 
             public string Variacao { get; set; }
-            public int Id { get; set; }
         }
 
         public class DadosPixBO

@@ -5,8 +5,6 @@ namespace Domain.Financeiro
         public System.DateTime? Data { get; set; }
         public int IdUsuario { get; set; }
         public decimal Saldo { get; set; }
-        public int Id { get; set; }
         public int IdContaCorrente { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -14,7 +14,6 @@ namespace Domain.Financeiro
         public string CodigoDoConvenioDePagamentos { get; set; }
         public string CodigoTransmissaoCobranca { get; set; }
         public int? DiaDeVencimento { get; set; }
-        public int Id { get; set; }
         public int IdBanco { get; set; }
         public int? IdBeneficiarioFinal { get; set; }
         public int? IdContaContabil { get; set; }
@@ -32,7 +31,6 @@ namespace Domain.Financeiro
         public bool PossuiCobranca { get; set; }
         public string ProximoNossoNumero { get; set; }
         public string Situacao { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string TipoDeConta { get; set; }
     }
 }

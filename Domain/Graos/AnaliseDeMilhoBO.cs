@@ -3,7 +3,6 @@ namespace Domain.Graos
     public class AnaliseDeMilhoBO : BasicBO
     {
         public System.DateTime DataEHora { get; set; }
-        public int Id { get; set; }
         public int IdEmpresa { get; set; }
         public int? IdFornecedor { get; set; }
         public int? IdPesagem { get; set; }
@@ -32,7 +31,6 @@ namespace Domain.Graos
         public decimal PesoQuebrados { get; set; }
         public decimal PesoSadiosQuebrados { get; set; }
         public string PlacaDoVeiculo { get; set; }
-        public byte[] TimeStamp { get; set; }
         public int Tipo { get; set; }
     }
 }

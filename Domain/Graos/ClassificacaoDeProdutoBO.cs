@@ -11,7 +11,6 @@ namespace Domain.Graos
         }
         public System.DateTime DataEHora { get; set; }
         public bool DeclarouSojaIntacta { get; set; }
-        public int Id { get; set; }
         public int IdCultura { get; set; }
         public int? IdFazenda { get; set; }
         public int? IdFornecedor { get; set; }
@@ -21,12 +20,10 @@ namespace Domain.Graos
         public string PlacaDoVeiculo { get; set; }
         public int? QuantidadeBase { get; set; }
         public bool TesteSojaIntactaPositivo { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Tipo { get; set; }
 
         public class Item : BasicBO
         {
-            public int Id { get; set; }
             private int idClassificacao;
             public int IdClassificacao { get => idClassificacao; set { idClassificacao = value; Notifica("IdClassificacao"); } }
             public int IdVariavel { get; set; }
@@ -35,7 +32,6 @@ namespace Domain.Graos
             public decimal PercentagemDesconto { get; set; }
             public int QuantidadeBase { get; set; }
             public int QuantidadeDesconto { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

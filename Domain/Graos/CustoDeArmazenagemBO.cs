@@ -12,7 +12,6 @@ namespace Domain.Graos
         public int NumeroDaQuinzena { get; set; }
         public decimal QuebraTecnica { get; set; }
         public decimal Saidas { get; set; }
-        public int Id { get; set; }
         public int IdItemDeEstoque { get; set; }
         public int IdLocalDeArmazenagem { get; set; }
         public int? IdMovimentoQuebraTecnica { get; set; }

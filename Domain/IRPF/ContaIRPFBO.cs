@@ -12,7 +12,5 @@ namespace Domain.IRPF
         public string SequenciaClassificacao { get; set; }
         public int CodigoReduzido { get; set; }
         public int Grau { get; set; }
-        public int Id { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -11,12 +11,10 @@ namespace Domain.IRPF
         public string Crc { get; set; }
         public string Email { get; set; }
         public string Fax { get; set; }
-        public int Id { get; set; }
         public int IdMunicipio { get; set; }
         public string Logradouro { get; set; }
         public string Nome { get; set; }
         public string NumeroDoImovel { get; set; }
         public string Telefone { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

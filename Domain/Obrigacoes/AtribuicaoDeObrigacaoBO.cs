@@ -7,9 +7,7 @@ namespace Domain.Obrigacoes
         public string Email { get; set; }
         public int? IdUsuario { get; set; }
         public int MesInicial { get; set; }
-        public int Id { get; set; }
         public int IdCliente { get; set; }
         public int IdObrigacao { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -7,11 +7,9 @@ namespace Domain.Pecuaria
         public string Codigo2 { get; set; }
         public string Codigo3 { get; set; }
         public string CodigoAntigo { get; set; }
-        public int Id { get; set; }
         public int IdRaca { get; set; }
         /// <summary>The breed, read on demand.</summary>
         [Newtonsoft.Json.JsonIgnore] public RacaAnimalBO Raca => new global::DataAccess.Repository.RacaAnimalRepository().Consulta(IdRaca);
         public string Procedencia { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

@@ -5,7 +5,6 @@ namespace Domain.PlanejamentoAgricola
         public decimal CoeficienteDeUso { get; set; }
         public decimal CustoPorUnidadeDeArea { get; set; }
         public decimal CustoVariavelTotal { get; set; }
-        public int Id { get; set; }
         public int IdContaContabil { get; set; }
         public int? IdItemDeEstoque { get; set; }
         public int IdLavoura { get; set; }
@@ -13,6 +12,5 @@ namespace Domain.PlanejamentoAgricola
         public int IdVersao { get; set; }
         public int NumeroDeAplicacoes { get; set; }
         public decimal PrecoDeCompra { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

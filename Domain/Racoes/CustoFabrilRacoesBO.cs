@@ -5,10 +5,8 @@ namespace Domain.Racoes
         public int Ano { get; set; }
         /// <summary>The month as yyyymm (what CustosPorFormulaReader compares with the period's end).</summary>
         public int AnoEMes => Ano * 100 + Mes;
-        public int Id { get; set; }
         public int IdGranja { get; set; }
         public int Mes { get; set; }
-        public byte[] TimeStamp { get; set; }
         public decimal Valor { get; set; }
     }
 }

@@ -5,10 +5,8 @@ namespace Domain.Servicos
         public int NumeroDaUltimaNota { get; set; }
         public int NumeroDoUltimoLoteDeRPS { get; set; }
         public int NumeroDoUltimoRPS { get; set; }
-        public int Id { get; set; }
         public int IdEmpresa { get; set; }
         public string Serie { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string TipoDeNota { get; set; }
     }
 }

@@ -25,7 +25,6 @@ namespace Domain.Vendas
         public Domain.Vendas.CTeBO.CobrancaBO Cobranca { get; set; }
         public string CstIcms { get; set; }
         public Domain.Vendas.CTeBO.DocumentosBO Documentos { get; set; }
-        public int Id { get; set; }
         public int IdDestinatario { get; set; }
         public int IdEmpresa { get; set; }
         public Domain.Vendas.CTeBO.IdentificacaoBO Identificacao { get; set; }
@@ -44,7 +43,6 @@ namespace Domain.Vendas
         public decimal PercReducaoBcIcms { get; set; }
         public decimal PercReducaoBcIcmsOutraUF { get; set; }
         public string SituacaoCTe { get; set; }
-        public byte[] TimeStamp { get; set; }
         public int TipoDeTomador { get; set; }
         public decimal ValorAReceber { get; set; }
         public decimal ValorBcIcms { get; set; }
@@ -78,11 +76,9 @@ namespace Domain.Vendas
 
         public class ComponenteDeValorBO : BasicBO
         {
-            public int Id { get; set; }
             private int idCTe;
             public int IdCTe { get => idCTe; set { idCTe = value; Notifica("IdCTe"); } }
             public string Nome { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal Valor { get; set; }
         }
 
@@ -156,7 +152,6 @@ namespace Domain.Vendas
             public string CfopPredominante { get; set; }
             public System.DateTime DataDeEmissao { get; set; }
             public System.DateTime? DataPrevistaDeEntrega { get; set; }
-            public int Id { get; set; }
             private int _idCTe;
             public int IdCTe { get => _idCTe; set { _idCTe = value; Notifica("IdCTe"); } }
             public int ModeloDaNF { get; set; }
@@ -166,7 +161,6 @@ namespace Domain.Vendas
             public decimal PesoTotalEmKg { get; set; }
             public string PinSuframa { get; set; }
             public string Serie { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal ValorBcIcms { get; set; }
             public decimal ValorBcIcmsSt { get; set; }
             public decimal ValorIcms { get; set; }
@@ -181,44 +175,36 @@ namespace Domain.Vendas
             public NFeBO() { PropertyChanged += (s, e) => { if (e.PropertyName == "Id") UnidadesDeTransporte.ForEach(u => u.IdNFeDeCTe = Id); }; }
             public string ChaveDeAcesso { get; set; }
             public System.DateTime? DataPrevistaDeEntrega { get; set; }
-            public int Id { get; set; }
             private int _idCTe;
             public int IdCTe { get => _idCTe; set { _idCTe = value; Notifica("IdCTe"); } }
             public string PinSuframa { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
 
         public class QuantidadeDeCargaBO : BasicBO
         {
             public int CodigoDaUnidadeDeMedida { get; set; }
-            public int Id { get; set; }
             private int _idCTe;
             public int IdCTe { get => _idCTe; set { _idCTe = value; Notifica("IdCTe"); } }
             public decimal Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
             public string TipoDaMedida { get; set; }
             public decimal ValorAverbado { get; set; }
         }
 
         public class UnidadeDeTransporteDeNFBO : BasicBO
         {
-            public int Id { get; set; }
             public string Identificacao { get; set; }
             private int _idNFDeCTe;
             public int IdNFDeCTe { get => _idNFDeCTe; set { _idNFDeCTe = value; Notifica("IdNFDeCTe"); } }
             public string NumerosDosLacres { get; set; }
-            public byte[] TimeStamp { get; set; }
             public int Tipo { get; set; }
         }
 
         public class UnidadeDeTransporteDeNFeBO : BasicBO
         {
-            public int Id { get; set; }
             public string Identificacao { get; set; }
             private int _idNFeDeCTe;
             public int IdNFeDeCTe { get => _idNFeDeCTe; set { _idNFeDeCTe = value; Notifica("IdNFeDeCTe"); } }
             public string NumerosDosLacres { get; set; }
-            public byte[] TimeStamp { get; set; }
             public int Tipo { get; set; }
         }
     }

@@ -3,10 +3,8 @@ namespace Domain.Vendas
     public class CondutorBO : BasicBO
     {
         public string Cpf { get; set; }
-        public int Id { get; set; }
         public int? IdFornecedor { get; set; }
         public bool IsAtivo { get; set; }
         public string Nome { get; set; }
-        public byte[] TimeStamp { get; set; }
     }
 }

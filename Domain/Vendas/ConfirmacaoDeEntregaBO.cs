@@ -15,19 +15,15 @@ namespace Domain.Vendas
         public string NumeroNFEntrada { get; set; }
         public string NumeroRomaneioEntrada { get; set; }
         public string NumeroTicketEntrada { get; set; }
-        public int Id { get; set; }
         public int IdNota { get; set; }
-        public byte[] TimeStamp { get; set; }
 
         public class ApropriacaoPorContrato : BasicBO
         {
-            public int Id { get; set; }
             public int IdContrato { get; set; }
             private int idItemDeConfirmacaoDeEntrega;
             public int IdItemDeConfirmacaoDeEntrega { get => idItemDeConfirmacaoDeEntrega; set { idItemDeConfirmacaoDeEntrega = value; Notifica("IdItemDeConfirmacaoDeEntrega"); } }
             public decimal Percentagem { get; set; }
             public decimal Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
 
         public class Item : BasicBO
@@ -40,7 +36,6 @@ namespace Domain.Vendas
                 // the key given on insert goes to the items, whose entities take it through BOChanged
                 PropertyChanged += (s, e) => { if (e.PropertyName == "Id") { ApropriacoesAContratos.ForEach(i => i.IdItemDeConfirmacaoDeEntrega = Id); ItensDeClassificacao.ForEach(i => i.IdItemDeConfirmacaoDeEntrega = Id); } };
             }
-            public int Id { get; set; }
             private int idConfirmacao;
             public int IdConfirmacao { get => idConfirmacao; set { idConfirmacao = value; Notifica("IdConfirmacao"); } }
             public int IdItemDeNota { get; set; }
@@ -51,7 +46,6 @@ namespace Domain.Vendas
             public decimal? Quantidade { get; set; }
             public int? QuantidadeBaseClassificacao { get; set; }
             public decimal Tara { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal? ValorTotal { get; set; }
             public decimal? ValorUnitario { get; set; }
         }
@@ -66,12 +60,10 @@ namespace Domain.Vendas
             public decimal PercentagemDesconto { get; set; }
             public int QuantidadeBase { get; set; }
             public int QuantidadeDesconto { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
 
         public class Volume : BasicBO
         {
-            public int Id { get; set; }
             private int idConfirmacao;
             public int IdConfirmacao { get => idConfirmacao; set { idConfirmacao = value; Notifica("IdConfirmacao"); } }
             public int IdNota { get; set; }
@@ -79,7 +71,6 @@ namespace Domain.Vendas
             public decimal? PesoBruto { get; set; }
             public decimal? PesoLiquido { get; set; }
             public int? Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }

@@ -17,7 +17,6 @@ namespace Domain.Vendas
         public decimal Custos { get; set; }
         public System.DateTime DataDoContrato { get; set; }
         public bool DispensaFatura { get; set; }
-        public int Id { get; set; }
         public int IdAnoAgricola { get; set; }
         public int IdCliente { get; set; }
         public int? IdCorretor { get; set; }
@@ -31,7 +30,6 @@ namespace Domain.Vendas
         public decimal PrecoDeVenda { get; set; }
         public string ResponsabilidadeDoFrete { get; set; }
         public string Situacao { get; set; }
-        public byte[] TimeStamp { get; set; }
         public string Tipo { get; set; }
         public int VolumeNegociado { get; set; }
 
@@ -53,22 +51,18 @@ namespace Domain.Vendas
 
         public class CompraVinculada : BasicBO
         {
-            public int Id { get; set; }
             private int idContrato;
             public int IdContrato { get => idContrato; set { idContrato = value; Notifica("IdContrato"); } }
             public int IdItemDeOrdem { get; set; }
             public decimal Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
 
         public class Parcela : BasicBO
         {
             public System.DateTime Data { get; set; }
-            public int Id { get; set; }
             private int idContratoDeVenda;
             public int IdContratoDeVenda { get => idContratoDeVenda; set { idContratoDeVenda = value; Notifica("IdContratoDeVenda"); } }
             public int Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
             public decimal ValorEstimado { get; set; }
         }
     
@@ -77,10 +71,8 @@ namespace Domain.Vendas
             private int idContratoDeVenda;
             public System.DateTime DataFinal { get; set; }
             public System.DateTime DataInicial { get; set; }
-            public int Id { get; set; }
             public int IdContratoDeVenda { get => idContratoDeVenda; set { idContratoDeVenda = value; Notifica("IdContratoDeVenda"); } }
             public int Quantidade { get; set; }
-            public byte[] TimeStamp { get; set; }
         }
     }
 }
