@@ -26,20 +26,13 @@ namespace DataAccess.Reader
                 IdFaturavel = n.IdFaturavel, IdNota = n.Item.NotaId, IdItemDeEstoque = n.Item.ItemIdItem ?? 0, NumeroDaNota = n.Item.NotaNumeroNotaFiscal.ToString(),
                 Valor = n.Item.ItemValorLiquido, ValorRetencoes = n.Item.NotaValorTotalDasRetencoes
             }).ToList();
-            var ids = itens.Select(i => i.IdNota).Distinct().ToList();
-            var pdfs = Db.GetTable<PDFDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var xmls = Db.GetTable<XMLDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var rses = Db.GetTable<RSEDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var justificativas = Db.GetTable<ContagemDeJustificativasPorNFDeFornecedorDBView>().Where(j => ids.Contains(j.IdNota)).ToLookup(j => j.IdNota);
+            var arquivos = ArquivosDeNotaDeFornecedor.Carrega(Db, itens.Select(i => i.IdNota));
             foreach (var item in itens)
             {
-                item.IdArquivoPdf = pdfs[item.IdNota].FirstOrDefault();
-                item.IdArquivoXml = xmls[item.IdNota].FirstOrDefault();
-                item.IdArquivoRse = rses[item.IdNota].FirstOrDefault();
-                item.JustificativasPdf = justificativas[item.IdNota].Sum(j => j.NfPdf);
-                item.JustificativasXml = justificativas[item.IdNota].Sum(j => j.NfXml);
-                item.JustificativasRse = justificativas[item.IdNota].Sum(j => j.Rse);
-                item.JustificativasAutorizacao = justificativas[item.IdNota].Sum(j => j.AutorizacaoDeServico);
+                var a = arquivos[item.IdNota];
+                item.IdArquivoPdf = a.IdArquivoPdf; item.IdArquivoXml = a.IdArquivoXml; item.IdArquivoRse = a.IdArquivoRse;
+                item.JustificativasPdf = a.JustificativasPdf; item.JustificativasXml = a.JustificativasXml; item.JustificativasRse = a.JustificativasRse;
+                item.JustificativasAutorizacao = a.JustificativasAutorizacao;
             }
             return itens.AsQueryable();
         }

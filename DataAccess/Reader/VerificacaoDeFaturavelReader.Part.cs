@@ -23,19 +23,12 @@ namespace DataAccess.Reader
                              IdNota = item.NotaId, IdItemDeEstoque = item.ItemIdItem ?? 0, NumeroDaNota = item.NotaNumeroNotaFiscal, DataDeEntrada = item.NotaDataDeEntrada,
                              NomeDoFornecedor = item.NotaNomeDoFornecedor, CnpjDoFornecedor = item.NotaCnpjDoFornecedor ?? item.NotaCpfDoFornecedor, Valor = item.ItemValorLiquido
                          }).ToList();
-            var ids = itens.Select(i => i.IdNota).Distinct().ToList();
-            var pdfs = Db.GetTable<PDFDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var xmls = Db.GetTable<XMLDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var rses = Db.GetTable<RSEDeNFDeFornecedorDBView>().Where(a => ids.Contains(a.IdNota)).ToLookup(a => a.IdNota, a => (int?)a.IdArquivo);
-            var justificativas = Db.GetTable<ContagemDeJustificativasPorNFDeFornecedorDBView>().Where(j => ids.Contains(j.IdNota)).ToLookup(j => j.IdNota);
+            var arquivos = ArquivosDeNotaDeFornecedor.Carrega(Db, itens.Select(i => i.IdNota));
             foreach (var item in itens)
             {
-                item.IdArquivoPdf = pdfs[item.IdNota].FirstOrDefault();
-                item.IdArquivoXml = xmls[item.IdNota].FirstOrDefault();
-                item.IdArquivoRse = rses[item.IdNota].FirstOrDefault();
-                item.JustificativasPdf = justificativas[item.IdNota].Sum(j => j.NfPdf);
-                item.JustificativasXml = justificativas[item.IdNota].Sum(j => j.NfXml);
-                item.JustificativasRse = justificativas[item.IdNota].Sum(j => j.Rse);
+                var a = arquivos[item.IdNota];
+                item.IdArquivoPdf = a.IdArquivoPdf; item.IdArquivoXml = a.IdArquivoXml; item.IdArquivoRse = a.IdArquivoRse;
+                item.JustificativasPdf = a.JustificativasPdf; item.JustificativasXml = a.JustificativasXml; item.JustificativasRse = a.JustificativasRse;
             }
             return itens;
         }
