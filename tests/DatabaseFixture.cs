@@ -37,10 +37,12 @@ namespace Tests
 
         public static string Configuracao => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GerenteRural.xml");
 
-        /// <summary>GerenteRural.xml beside the tests (BackEnd's, copied by the build), for the tests' database and port.</summary>
+        /// <summary>GerenteRural.xml beside the tests (BackEnd's, copied by the build), for the tests' database and port, and the
+        /// stand-in's port that TDS_PORT names (as stubs/SqlServer/start.sh reads it).</summary>
         public static void EscreveConfiguracao(string banco, int porta = 18080)
         {
-            var xml = File.ReadAllText(Configuracao).Replace("\"GERENTERURAL\"", $"\"{banco}\"").Replace("\"8080\"", $"\"{porta}\"");
+            var xml = File.ReadAllText(Configuracao).Replace("\"GERENTERURAL\"", $"\"{banco}\"").Replace("\"8080\"", $"\"{porta}\"")
+                .Replace(",14330\"", $",{Environment.GetEnvironmentVariable("TDS_PORT") ?? "14330"}\"");
             File.WriteAllText(Configuracao, xml);
         }
     }

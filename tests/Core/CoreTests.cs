@@ -99,15 +99,17 @@ namespace Tests.Core
         [Fact]
         public void SchemaUpdaterExecutaCadaScriptUmaVezEGuardaAVersao()
         {
-            var script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scripts", "UPDATE1.00.00.0002.sql");
+            var scripts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "scripts");
+            var ultima = Directory.GetFiles(scripts, "UPDATE*.sql").Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.Ordinal).Last().Substring(6);
+            var script = Path.Combine(scripts, "UPDATE1.00.01.0001.sql");
             File.WriteAllText(script, "CREATE TABLE TesteDeVersao (Id INT IDENTITY(1,1) PRIMARY KEY, Nome NVARCHAR(50))\r\nGO\r\n" +
                                       "INSERT INTO TesteDeVersao (Nome) VALUES ('um')\r\nGO\r\n");
             try
             {
-                Assert.Equal("1.00.00.0001", versao());
+                Assert.Equal(ultima, versao());
                 AppDataContext.CheckSchemas();
                 AppDataContext.CheckSchemas();
-                Assert.Equal("1.00.00.0002", versao());
+                Assert.Equal("1.00.01.0001", versao());
                 WorkingUnit.InitWithoutSession(DatabaseFixture.Banco);
                 Assert.Equal(1, WorkingUnit.GetDb().ExecuteQuery<int>("SELECT COUNT(*) FROM TesteDeVersao").Single());
                 Assert.Equal(1, WorkingUnit.GetDb().GetTable<UsuarioEntity>().Count(u => u.Nome == "admin"));
