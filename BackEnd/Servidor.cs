@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
+using DataAccess.Cache;
 using DataAccess.Context;
 using DataAccess.Repository;
 using DataTransfer.DTO;
@@ -117,11 +118,11 @@ namespace BackEnd
                 && !t.IsGenericTypeDefinition && namespacesDosTrabalhos.Contains(t.Namespace) && t.GetConstructor(Type.EmptyTypes) != null);
             if (tipo == null)
                 return (404, $"Classe {nomeDaClasse} não encontrada.");
-            var argumentos = string.IsNullOrWhiteSpace(corpo) ? new JArray() : JArray.Parse(corpo);
+            var argumentos = string.IsNullOrWhiteSpace(corpo) ? new JArray() : JArray.Load(new JsonTextReader(new StringReader(corpo)) { DateParseHandling = DateParseHandling.None });
             try
             {
                 WorkingUnit.Init(sessionId);
-                var objeto = Activator.CreateInstance(tipo);
+                var objeto = tipo == typeof(CacheContext) ? CacheProvider.RecuperaCache(WorkingUnit.DatabaseName) : Activator.CreateInstance(tipo);
                 var resultado = chama(objeto, tipo, nomeDoMetodo, argumentos);
                 WorkingUnit.GetDb().SubmitChanges();
                 WorkingUnit.CommitTransaction();
@@ -138,11 +139,13 @@ namespace BackEnd
             }
         }
 
-        /// <summary>Calls the overload with as many parameters as there are arguments whose types the arguments convert to.</summary>
+        /// <summary>Calls the overload with as many parameters as there are arguments: first one whose parameter types match the
+        /// JSON tokens, then one whose types the arguments convert to.</summary>
         private static object chama(object objeto, Type tipo, string nomeDoMetodo, JArray argumentos)
         {
             foreach (var metodo in tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-                         .Where(m => m.Name == nomeDoMetodo && m.GetParameters().Length == argumentos.Count && !m.ContainsGenericParameters))
+                         .Where(m => m.Name == nomeDoMetodo && m.GetParameters().Length == argumentos.Count && !m.ContainsGenericParameters)
+                         .OrderByDescending(m => m.GetParameters().Select((p, i) => combina(argumentos[i], p.ParameterType)).All(c => c)))
             {
                 object[] valores;
                 try
@@ -157,6 +160,21 @@ namespace BackEnd
                 return resultado is IQueryable consulta ? consulta.Cast<object>().ToList() : resultado;
             }
             throw new MissingMethodException($"Método {tipo.Name}.{nomeDoMetodo} com {argumentos.Count} argumento(s) não encontrado.");
+        }
+
+        /// <summary>Whether a JSON token is of the parameter's own kind: a string for a string, a number for a number, ….</summary>
+        private static bool combina(JToken argumento, Type tipo)
+        {
+            var proprio = Nullable.GetUnderlyingType(tipo) ?? tipo;
+            switch (argumento.Type)
+            {
+                case JTokenType.String: return proprio == typeof(string);
+                case JTokenType.Integer: return proprio.IsEnum || (proprio.IsPrimitive && proprio != typeof(bool) && proprio != typeof(char)) || proprio == typeof(decimal);
+                case JTokenType.Float: return proprio == typeof(decimal) || proprio == typeof(double) || proprio == typeof(float);
+                case JTokenType.Boolean: return proprio == typeof(bool);
+                case JTokenType.Null: return !tipo.IsValueType || proprio != tipo;
+                default: return !proprio.IsPrimitive && proprio != typeof(string);
+            }
         }
     }
 }

@@ -4,6 +4,9 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using BackEnd;
+using DataAccess.Cache;
+using DataAccess.Context;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -38,7 +41,7 @@ namespace Tests.Core
                         var pedido = new HttpRequestMessage(HttpMethod.Post, servidor.Endereco + caminho) { Content = new StringContent(corpo, Encoding.UTF8, "application/json") };
                         if (sessao != null) pedido.Headers.Add("Session", sessao);
                         var resposta = http.SendAsync(pedido).Result;
-                        return (resposta.StatusCode, JToken.Parse(resposta.Content.ReadAsStringAsync().Result));
+                        return (resposta.StatusCode, JsonConvert.DeserializeObject<JToken>(resposta.Content.ReadAsStringAsync().Result, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None }));
                     }
 
                     var (status, erro) = post("login", $"{{\"Banco\":\"{DatabaseFixture.Banco}\",\"Nome\":\"admin\",\"Senha\":\"errada\"}}");
@@ -63,6 +66,22 @@ namespace Tests.Core
                     Assert.Equal(HttpStatusCode.OK, s3);
                     Assert.Empty(fornecedores);
 
+                    // a numeric string reaches the string overload, a date string stays as sent, the caches are the program's own
+                    comita("INSERT INTO Empresa (Nome, Ativa) VALUES ('Servidor', 1)",
+                        "INSERT INTO InscricaoEstadual (Numero, Nome, IdEmpresa, Ativa, SerieNF, AmbienteNFe, ModoNFe) SELECT '13.123.456-7', 'Servidor', MAX(Id), 1, '1', '', '' FROM Empresa WHERE Nome = 'Servidor'",
+                        "INSERT INTO PARAMETRODESISTEMA (NOME, VALOR) VALUES ('DATA_TESTE_SERVIDOR', '')");
+                    CacheProvider.RemoveCache(DatabaseFixture.Banco);
+                    var (s6, inscricao) = post("InscricaoEstadualReader/ConsultaInscricao", "[\"131234567\"]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s6);
+                    Assert.Equal("Servidor", (string)inscricao["Nome"]);
+                    var (s7, _) = post("ParametroDeSistemaRepository/AtualizaParametro", "[\"DATA_TESTE_SERVIDOR\", \"2025-12-31T00:00:00\"]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s7);
+                    var (s8, parametro) = post("ParametroDeSistemaRepository/ConsultaParametroSemUsarCache", "[\"DATA_TESTE_SERVIDOR\"]", (string)sessao);
+                    Assert.Equal("2025-12-31T00:00:00", (string)parametro["Valor"]);
+                    var (s9, infos) = post("CacheContext/ListaCacheInfos", "[[\"ParametroDeSistemaCache\"]]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s9);
+                    Assert.Single(infos);
+
                     var (s4, falha) = post("UsuarioRepository/ExcluiUsuario", "[999999]", (string)sessao);
                     Assert.Equal(HttpStatusCode.InternalServerError, s4);
                     Assert.Equal("Usuário não encontrado!", (string)falha);
@@ -75,6 +94,23 @@ namespace Tests.Core
             finally
             {
                 servidor.Para();
+                comita("DELETE FROM InscricaoEstadual WHERE Nome = 'Servidor'", "DELETE FROM Empresa WHERE Nome = 'Servidor'", "DELETE FROM PARAMETRODESISTEMA WHERE NOME = 'DATA_TESTE_SERVIDOR'");
+                CacheProvider.RemoveCache(DatabaseFixture.Banco);
+            }
+        }
+
+        /// <summary>Runs the commands in a committed unit of work, as the calls over HTTP see only what is committed.</summary>
+        private void comita(params string[] comandos)
+        {
+            WorkingUnit.Init(fixture.SessionId);
+            try
+            {
+                foreach (var comando in comandos) WorkingUnit.GetDb().ExecuteCommand(comando);
+                WorkingUnit.CommitTransaction();
+            }
+            finally
+            {
+                WorkingUnit.FinalizeWork();
             }
         }
     }
