@@ -204,10 +204,14 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                new EmpresaRepository().SalvaEmpresa(new EmpresaBO { Nome = "ZZ Agropecuária", RazaoSocial = "ZZ Agropecuária Ltda", CnpjCpf = "99.888.777/0001-66", Ativa = true });
+                // the new company's key reaches its address (EmpresaEntity announces it), and the next new company keeps it
+                EmpresaBO nova(string nome, string logradouro) => new EmpresaBO { Nome = nome, RazaoSocial = nome + " Ltda", CnpjCpf = nome == "ZZ Agropecuária" ? "99.888.777/0001-66" : null, Ativa = true,
+                    Enderecos = { new EmpresaBO.Endereco { Logradouro = logradouro, IdMunicipio = 4, IsSede = true } } };
+                new EmpresaRepository().SalvaEmpresa(nova("ZZ Agropecuária", "Estrada ZZ"));
+                w.Db.SubmitChanges();
+                new EmpresaRepository().SalvaEmpresa(nova("ZZ Outra", "Estrada YY"));
                 w.Db.SubmitChanges();
                 var id = w.Db.GetTable<EmpresaEntity>().Where(e => e.Nome == "ZZ Agropecuária").Select(e => e.Id).Single();
-                w.Seed(new EnderecoDeEmpresaEntity { IdEmpresa = id, Logradouro = "Estrada ZZ", IdMunicipio = 4, IsSede = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 try
                 {

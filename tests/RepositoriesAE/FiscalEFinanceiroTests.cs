@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Repository;
 using Domain.entity;
 using Domain.IRPF;
+using Domain.Vendas;
 using Xunit;
 
 namespace Tests.RepositoriesAE
@@ -29,6 +31,31 @@ namespace Tests.RepositoriesAE
                 w.Seed(new CTeEntity { IdInscricaoEstadual = 89, NumeroDoCTe = "30", DataDeEmissao = new DateTime(2024, 3, 2) });
                 Assert.Equal(12, new CTeRepository().ConsultaNumeroDoUltimoCTe(88));
                 Assert.Equal(0, new CTeRepository().ConsultaNumeroDoUltimoCTe(90));
+            }
+        }
+
+        [Fact]
+        public void CTeNovoDaAChaveASuasNotasEAsUnidadesDeTransporteDelas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cte = new CTeBO
+                {
+                    IdInscricaoEstadual = 87,
+                    Identificacao = new CTeBO.IdentificacaoBO { NumeroDoCTe = "41", DataDeEmissao = new DateTime(2024, 3, 5) },
+                    Carga = new CTeBO.CargaBO(),
+                    Cobranca = new CTeBO.CobrancaBO { Duplicatas = new List<CTeBO.DuplicataBO>() },
+                    Documentos = new CTeBO.DocumentosBO()
+                };
+                cte.ComponentesDoValor.Add(new CTeBO.ComponenteDeValorBO { Nome = "Frete peso", Valor = 850 });
+                cte.Documentos.NFes.Add(new CTeBO.NFeBO { ChaveDeAcesso = "41240311222333000181550010000001231000001234" });
+                cte.Documentos.NFes[0].UnidadesDeTransporte.Add(new CTeBO.UnidadeDeTransporteDeNFeBO { Identificacao = "ABC1D23", Tipo = 1 });
+                new CTeRepository().SalvaCTe(cte);
+                w.Db.SubmitChanges();
+
+                var salvo = new CTeRepository().ConsultaCTe(w.Db.GetTable<CTeEntity>().Single(c => c.IdInscricaoEstadual == 87).Id);
+                Assert.Equal(850, Assert.Single(salvo.ComponentesDoValor).Valor);
+                Assert.Equal("ABC1D23", Assert.Single(Assert.Single(salvo.Documentos.NFes).UnidadesDeTransporte).Identificacao);
             }
         }
 

@@ -119,6 +119,8 @@ namespace Tests.RepositoriesFZ
                 new TaxaDeAdministracaoFrotasRepository().IncluiTaxas(taxas);
                 w.Db.SubmitChanges();
                 Assert.Equal(2, w.Db.GetTable<TaxaDeAdministracaoFrotasEntity>().Count(t => t.MesDeReferencia == "2024-06"));
+                var oitava = w.Db.GetTable<TaxaDeAdministracaoFrotasEntity>().Single(t => t.MesDeReferencia == "2024-06" && t.Sequencia == 8).Id;
+                Assert.Equal(8, new TaxaDeAdministracaoFrotasRepository().ConsultaTaxa(oitava).SequenciaRegistro);
             }
         }
 

@@ -236,7 +236,7 @@ namespace Tests.RepositoriesFZ
             }
         }
 
-        /// <summary>The fleet system's MySQL stand-in (stubs/MariaDB/start.sh) gets the service invoice of the order.</summary>
+        /// <summary>The fleet system's MySQL stand-in (stubs/MariaDB/start.sh) gets the service invoice and the debit note of the orders.</summary>
         [Fact]
         public void NotaDeServicosVaiParaORelatorioDaOrdemNoSistemaDeFrotas()
         {
@@ -244,7 +244,7 @@ namespace Tests.RepositoriesFZ
             using (var mysql = new MySqlConnection(conexao))
             {
                 mysql.Open();
-                new MySqlCommand("delete from integracao_os_relatorio where cnpjDoCliente = '11222333000181'; insert into integracao_os_relatorio (cnpjDoCliente, numeroDaOS) values ('11222333000181', 4711);", mysql).ExecuteNonQuery();
+                new MySqlCommand("delete from integracao_os_relatorio where cnpjDoCliente = '11222333000181'; insert into integracao_os_relatorio (cnpjDoCliente, numeroDaOS) values ('11222333000181', 4711), ('11222333000181', 4712);", mysql).ExecuteNonQuery();
             }
             using (var w = new Work(fixture))
             {
@@ -253,12 +253,15 @@ namespace Tests.RepositoriesFZ
 
                 new OrdemDeServicoFrotasRepository().RegistraNotasFiscaisDeServicos(origem, "11222333000181",
                     new[] { new RetornoClienteFrotasDTO { NumeroDaOS = 4711, NumeroNotaFiscal = "NF-9", NumeroDoRPS = "R1", DataDeEmissao = new DateTime(2024, 7, 1), UrlNotaFiscal = "http://127.0.0.1/nf9" } }, 0);
+                new OrdemDeServicoFrotasRepository().RegistraNotasDeDebito(origem, "11222333000181",
+                    new[] { new RetornoClienteFrotasDTO { NumeroDaOS = 4712, NumeroNotaFiscal = "ND-3", DataDeEmissao = new DateTime(2024, 7, 2) } });
             }
             using (var mysql = new MySqlConnection(conexao))
             {
                 mysql.Open();
                 var nota = new MySqlCommand("select NroNotaFiscal from integracao_os_relatorio where cnpjDoCliente = '11222333000181' and numeroDaOS = 4711", mysql).ExecuteScalar();
                 Assert.Equal("NF-9", nota);
+                Assert.Equal("ND-3", new MySqlCommand("select NroNotaFiscal from integracao_os_relatorio where cnpjDoCliente = '11222333000181' and numeroDaOS = 4712", mysql).ExecuteScalar());
             }
         }
     }

@@ -10,7 +10,7 @@ namespace DataAccess.Entity
     	/// Chave primária da tabela EmpresaEntity.
     	/// </summary>
 		[Column(IsPrimaryKey = true, IsDbGenerated = true)]
-		public override int Id { get; set; }
+		public override int Id { get => base.Id; set => base.Id = value; }
 
     	/// <summary>
 		/// Timestamp da Classe EmpresaEntity.

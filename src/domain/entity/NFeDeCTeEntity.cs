@@ -9,7 +9,7 @@ namespace DataAccess.Entity
     public class NFeDeCTeEntity : BasicEntity
     {
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsPrimaryKey = true, IsDbGenerated = true)]
-        public override int Id { get; set; }
+        public override int Id { get => base.Id; set => base.Id = value; }
 
         [global::System.Data.Linq.Mapping.ColumnAttribute(IsVersion = true)]
         public override byte[] TimeStamp { get; set; }

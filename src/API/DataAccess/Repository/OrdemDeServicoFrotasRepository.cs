@@ -562,6 +562,7 @@ namespace DataAccess.Repository
                 myCommand.AddParameter("@cnpjDoCliente", cnpjDoCliente);
                 sb.AppendLine(filtro);
                 myCommand.CommandText = sb.ToString();
+                myCommand.ExecuteNonQuery();
                 myTransaction.Commit();
                 myCommand.Dispose();
             }

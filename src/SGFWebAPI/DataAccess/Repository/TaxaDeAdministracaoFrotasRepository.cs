@@ -42,6 +42,7 @@ namespace DataAccess.Repository
             {
                 var query = Db.GetTable<TaxaDeAdministracaoFrotasEntity>().Select(taxa => new TaxaDeAdministracaoFrotasBO
                 {
+                    Id = taxa.Id,
                     CnpjDoCliente = taxa.CnpjDoCliente,
                     CnpjDoOrgaoDoEmpenho = taxa.CnpjDoOrgaoDoEmpenho,
                     DataDeFaturamento = taxa.DataDeFaturamento,
