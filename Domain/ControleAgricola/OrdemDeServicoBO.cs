@@ -68,12 +68,12 @@ namespace Domain.ControleAgricola
             public int Id { get; set; }
             public int IdItemDeEstoque { get; set; }
             public int IdOrdemDeServico { get; set; }
-            public decimal QuantidadeDevolvida { get; set; }
-            public decimal QuantidadeRetirada { get; set; }
+            public decimal? QuantidadeDevolvida { get; set; }
+            public decimal? QuantidadeRetirada { get; set; }
             public decimal QuantidadeTotal { get; set; }
             public byte[] TimeStamp { get; set; }
-            public decimal ValorDevolvido { get; set; }
-            public decimal ValorRetirado { get; set; }
+            public decimal? ValorDevolvido { get; set; }
+            public decimal? ValorRetirado { get; set; }
         }
 
         public class LavouraAlvo : Domain.BasicBO

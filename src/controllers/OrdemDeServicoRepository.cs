@@ -383,6 +383,7 @@ namespace DataAccess.Repository
             Copia(bo.TimeStamp, entity.TimeStamp);
             entity.Area = bo.Area;
             entity.IdLavoura = bo.IdLavoura;
+            entity.Sequencia = bo.Sequencia;
             entity.IdOrdemDeServico = bo.IdOrdemDeServico;
             entity.PropertyChanged += bo.EntityChanged;
             bo.PropertyChanged += entity.BOChanged;

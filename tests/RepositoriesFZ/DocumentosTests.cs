@@ -93,13 +93,19 @@ namespace Tests.RepositoriesFZ
             {
                 var dia = new DateTime(2024, 10, 10);
                 var ordem = new OrdemDeServicoBO { Numero = "OS-ZZ", IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdOperacaoAgricola = 4, IdUsuario = w.Db.IdUsuario, DataDeEmissao = dia, DataExecucaoInicial = dia, DataExecucaoFinal = dia.AddDays(2), Safra = "Verão", Situacao = "Aberta" };
+                ordem.Lavouras.Add(new OrdemDeServicoBO.LavouraAlvo { IdLavoura = 7, Area = 20, Sequencia = 2 });
+                ordem.Lavouras.Add(new OrdemDeServicoBO.LavouraAlvo { IdLavoura = 8, Area = 15, Sequencia = 1 });
+                ordem.Insumos.Add(new OrdemDeServicoBO.Insumo { IdItemDeEstoque = 9, Dose = 2, QuantidadeTotal = 70 });
                 new OrdemDeServicoRepository().SalvaOrdem(ordem);
                 w.Db.SubmitChanges();
                 var apontamento = new OrdemDeServicoBO.Apontamento { IdOrdemDeServico = ordem.Id, AreaRealizada = 35, HorasTrabalhadas = 6 };
                 new OrdemDeServicoRepository().SalvaApontamento(apontamento);
                 w.Db.SubmitChanges();
 
-                Assert.Equal("OS-ZZ", new OrdemDeServicoRepository().ConsultaOrdem(ordem.Id).Numero);
+                var salva = new OrdemDeServicoRepository().ConsultaOrdem(ordem.Id);
+                Assert.Equal("OS-ZZ", salva.Numero);
+                Assert.Equal(new[] { 1, 2 }, salva.Lavouras.OrderBy(l => l.IdLavoura).Select(l => l.Sequencia).Reverse());
+                Assert.Null(Assert.Single(salva.Insumos).QuantidadeRetirada);
                 Assert.Equal(35, new OrdemDeServicoRepository().ConsultaApontamento(apontamento.Id).AreaRealizada);
                 Assert.Equal(new[] { apontamento.Id }, new OrdemDeServicoRepository().ListaApontamentos(new[] { apontamento.Id }).Select(a => a.Id));
             }
