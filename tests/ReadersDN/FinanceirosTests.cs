@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using Domain.entity;
 using Xunit;
 
 namespace Tests.ReadersDN
@@ -37,6 +38,10 @@ namespace Tests.ReadersDN
                 Assert.Equal(aberta.Id, aFaturar.Id);
                 Assert.Equal(115m, aFaturar.ValorLiquido);
                 Assert.Equal(new[] { faturada.Id }, new NotasDeDebitoReader().ListaNotasVinculadasAFaturas(new[] { 4242 }).Select(n => n.Id));
+                // the invoice's due date is the note's, found by the note's id (not the invoice's)
+                w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa.Id, IdMoeda = 1, IdFatura = 4242, Origem = "Fatura", Tipo = "Titulo", ValorPrincipal = 70m, DataEmissao = new DateTime(2024, 7, 5), DataVencimento = new DateTime(2024, 8, 5), DataFluxoDeCaixa = new DateTime(2024, 8, 5) });
+                Assert.Equal(new DateTime(2024, 8, 5), new NotasDeDebitoReader().ConsultaNota(faturada.Id).DataDeVencimento);
+                Assert.Null(new NotasDeDebitoReader().ConsultaNota(aberta.Id).DataDeVencimento);
             }
         }
 

@@ -163,11 +163,12 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                var nota = new NotaDeDebitoBO { IdCliente = 1, IdEmpresa = 1, IdContaCredito = 1, DataDeEmissao = new DateTime(2024, 8, 1) };
+                var nota = new NotaDeDebitoBO { IdCliente = 1, IdEmpresa = 1, IdContaCredito = 1, DataDeEmissao = new DateTime(2024, 8, 1), ValorDoDesconto = 50 };
                 nota.AdicionaItens(new[] { new NotaDeDebitoBO.Item { Descricao = "Frete", DataDoDocumento = new DateTime(2024, 7, 30), NumeroDoDocumento = "CT-1", Origem = "Manual", Valor = 250 } });
                 new NotaDeDebitoRepository().SalvaNota(nota);
                 w.Db.SubmitChanges();
 
+                Assert.Equal(50, new NotaDeDebitoRepository().ConsultaNota(nota.Id).ValorDoDesconto);
                 var item = new NotaDeDebitoRepository().ConsultaNota(nota.Id).Itens.Single();
                 Assert.Equal(nota.Id, item.IdNota);
                 Assert.Equal(250, item.Valor);

@@ -29,7 +29,7 @@ namespace DataAccess.Reader {
                 return from itemDeFatura in Db.GetTable<ItemDeFaturaEntity>() 
                        join contaAReceber in Db.GetTable<ContaAReceber>() on itemDeFatura.IdFatura equals contaAReceber.IdFatura
                        where itemDeFatura.TipoDeOrigem == "NOTA DE DÉBITO"
-                       group contaAReceber by contaAReceber.IdFatura.Value into grupo
+                       group contaAReceber by itemDeFatura.IdOrigem into grupo
                        select new VencimentoDeFatura {
                            IdNota = grupo.Key,
                            DataDeVencimento = grupo.Min(c => c.DataVencimento)

@@ -29,6 +29,7 @@ namespace DataAccess.Repository
                            IdEmpresa = nota.IdEmpresa,
                            NomeDoContato = nota.NomeDoContato,
                            Observacoes = nota.Observacoes,
+                           ValorDoDesconto = nota.ValorDoDesconto,
                            TimeStamp = nota.TimeStamp
                        };
             }
