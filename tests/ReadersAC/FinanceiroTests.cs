@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using DataAccess.Repository;
 using Xunit;
 
 namespace Tests.ReadersAC
@@ -66,6 +67,16 @@ namespace Tests.ReadersAC
                 Assert.Equal(7, dto.ValorAcrescimosEDescontos);
                 Assert.Equal(107, dto.ValorTotal);
                 Assert.Equal("D900001", new ContaAPagarReader().ConsultaContaAPagar(a.Id).NumeroDocumento);
+                Assert.Null(new ContaAPagarReader().ConsultaContaAPagar(a.Id).DataDoUltimoPagamento);
+                // the title's payments, saved as the payment job saves them
+                void paga(DateTime dia, decimal principal, decimal pago) => new PagamentoDeTituloRepository().SalvaPagamento(new Domain.Financeiro.PagamentoDeTituloBO { IdContaAPagar = b.Id, DataPagamento = dia, FormaPagamento = "Transferência", ValorPrincipal = principal, ValorPago = pago });
+                paga(new DateTime(2024, 2, 1), 60, 64);
+                paga(new DateTime(2024, 2, 9), 40, 43);
+                w.Db.SubmitChanges();
+                var quitada = new ContaAPagarReader().ConsultaContaAPagar(b.Id);
+                Assert.Equal(100, quitada.ValorPrincipalPago);
+                Assert.Equal(107, quitada.ValorTotalPago);
+                Assert.Equal(new DateTime(2024, 2, 9), quitada.DataDoUltimoPagamento);
             }
         }
 
