@@ -22,9 +22,9 @@ namespace DataAccess.Reader
             return from m in Db.GetTable<MovimentoDeEstoque>()
                    join l in Db.GetTable<LocalDeArmazenagemEntity>() on m.IdLocal equals l.Id
                    join i in Db.GetTable<ItemDeEstoqueEntity>() on m.IdItem equals i.Id
-                   where m.DataEHora <= dataFinal && idsEmpresas.Contains(l.IdEmpresa) && idsLocais.Contains(l.Id)
+                   where m.DataReferencia <= dataFinal && idsEmpresas.Contains(l.IdEmpresa) && idsLocais.Contains(l.Id)
                          && (todasAsUnidades || (l.IdUnidadeDeNegocio != null && idsUnidades.Contains(l.IdUnidadeDeNegocio.Value)))
-                   group new { m, anterior = m.DataEHora < dataInicial, entrada = m.Natureza == "ENTRADA" }
+                   group new { m, anterior = m.DataReferencia < dataInicial, entrada = m.Natureza == "ENTRADA" }
                        by new { IdUnidade = l.IdUnidadeDeNegocio ?? 0, i.IdGrupo, l.Id, IdItem = i.Id, m.NumeroDoLote } into g
                    select new Movimento
                    {

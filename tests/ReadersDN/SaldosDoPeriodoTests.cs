@@ -55,7 +55,7 @@ namespace Tests.ReadersDN
                 var proibido = local("DN Proibido");
                 w.Seed(new PermissaoDeLocalDeArmazenagemEntity { IdLocalDeArmazenagem = deposito.Id, IdUsuario = w.Db.IdUsuario });
                 var ureia = w.Seed(new ItemDeEstoqueEntity { Nome = "DN Ureia", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
-                void movimento(LocalDeArmazenagemEntity l, int mes, string natureza, decimal quantidade) => w.Seed(new MovimentoDeEstoque { IdItem = ureia.Id, IdLocal = l.Id, Origem = "DN", Natureza = natureza, Quantidade = quantidade, Valor = 3 * quantidade, NumeroDoLote = "L1", DataReferencia = new DateTime(2031, mes, 10), DataEHora = new DateTime(2031, mes, 10) });
+                void movimento(LocalDeArmazenagemEntity l, int mes, string natureza, decimal quantidade) => w.Seed(new MovimentoDeEstoque { IdItem = ureia.Id, IdLocal = l.Id, Origem = "DN", Natureza = natureza, Quantidade = quantidade, Valor = 3 * quantidade, NumeroDoLote = "L1", DataReferencia = new DateTime(2031, mes, 10), DataEHora = DateTime.Now });
                 movimento(deposito, 1, "ENTRADA", 100m);
                 movimento(deposito, 1, "SAIDA", 30m);
                 movimento(deposito, 3, "ENTRADA", 50m);
