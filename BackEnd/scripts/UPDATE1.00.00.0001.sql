@@ -2763,6 +2763,8 @@ CREATE TABLE [Lavoura] (
     [QuantidadeUnitariaDeSementes] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [Safra] NVARCHAR(MAX) NULL,
     [Situacao] BIT NOT NULL DEFAULT 0,
+    [IdEmpresa] INT NOT NULL DEFAULT 0,
+    [TipoDeCultura] NVARCHAR(MAX) NULL,
     PRIMARY KEY ([Id])
 )
 GO

@@ -39,13 +39,13 @@ namespace Domain.entity
         [Column] public decimal QuantidadeUnitariaDeSementes { get; set; }
         [Column] public string Safra { get; set; }
         [Column] public bool Situacao { get; set; }
+        [Column] public int IdEmpresa { get; set; }
+        [Column] public string TipoDeCultura { get; set; }
 
-        public int IdEmpresa { get; set; }
         public string NomeDaCultura { get; set; }
         public string NomeDaFazenda { get; set; }
         public string NomeDaUnidadeDeNegocio { get; set; }
         public string NomeDaVariedade { get; set; }
         public string NomeDoTalhao { get; set; }
-        public string TipoDeCultura { get; set; }
     }
 }

@@ -200,11 +200,12 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, Area = c - 800, Safra = "Verão", Situacao = true }));
+                new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdEmpresa = 4, TipoDeCultura = "Anual", Area = c - 800, Safra = "Verão", Situacao = true }));
                 w.Db.SubmitChanges();
 
                 var lavoura = new LavouraRepository().ConsultaLavouraPeloCentroDeCustos(902);
                 Assert.Equal(102, lavoura.Area);
+                Assert.Equal((4, "Anual"), (lavoura.IdEmpresa, lavoura.TipoDeCultura));
                 Assert.Equal(new[] { 901 }, new LavouraRepository().ListaLavourasDosCentrosDeCustos(new[] { 901 }).Select(l => l.IdCentroDeCusto));
                 Assert.Throws<Exception>(() => new LavouraRepository().Salva(new LavouraBO { Id = 999999 }));
             }
