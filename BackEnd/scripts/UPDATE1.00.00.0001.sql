@@ -620,13 +620,6 @@ CREATE TABLE [ClassificacaoDeProduto] (
     PRIMARY KEY ([Id])
 )
 GO
-CREATE TABLE [Cliente] (
-    [Id] INT IDENTITY(1,1) NOT NULL,
-    [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
-    PRIMARY KEY ([Id])
-)
-GO
 CREATE TABLE [ClienteFornecedor] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -1098,19 +1091,6 @@ CREATE TABLE [ContraparteDeImovelRural] (
     [Cnpj] NVARCHAR(MAX) NULL,
     [Cpf] NVARCHAR(MAX) NULL,
     [PercentagemDeParticipacao] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    PRIMARY KEY ([Id])
-)
-GO
-CREATE TABLE [Contrato] (
-    [Id] INT IDENTITY(1,1) NOT NULL,
-    [TimeStamp] ROWVERSION NOT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [IdTipoDeContrato] INT NOT NULL DEFAULT 0,
-    [NumeroContrato] NVARCHAR(MAX) NULL,
-    [Quantidade] INT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
 GO
@@ -6727,6 +6707,11 @@ CREATE TABLE [ZeramentoDeHorimetroOdometro] (
     [DataDeReferencia] DATETIME NOT NULL,
     PRIMARY KEY ([Id])
 )
+GO
+CREATE VIEW [Contrato] AS
+-- the contracts, each with its type (Domain.Constants.Tipo.Contrato): the grain sale contracts that ContratoDeVendaDeGraosRepository saves
+SELECT [Id], [TimeStamp], [IdAnoAgricola], [IdCliente], [IdEmpresa], [IdItemDeEstoque], 1 AS [IdTipoDeContrato], [Numero] AS [NumeroContrato], [VolumeNegociado] AS [Quantidade]
+FROM [ContratoDeVendaDeGraos]
 GO
 INSERT INTO [PARAMETRODESISTEMA] ([NOME], [VALOR]) VALUES ('CONTROLE_DE_VERSAO', NULL)
 GO

@@ -4,8 +4,8 @@ using Domain.entity;
 
 namespace DataAccess.Entity
 {
-    /// <summary>Mapping of the table Cliente: a customer, named in the trees of contracts.</summary>
-    [Table(Name = "Cliente")]
+    /// <summary>A customer, named in the trees of contracts: the customers and suppliers' table that ClienteFornecedorRepository saves.</summary>
+    [Table(Name = "ClienteFornecedor")]
     public class ClienteEntity : BasicEntity
     {
         private int _id;

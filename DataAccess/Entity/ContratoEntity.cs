@@ -4,7 +4,8 @@ using Domain.entity;
 
 namespace DataAccess.Entity
 {
-    /// <summary>Mapping of the table Contrato: a contract (of sale of grain, …) of a company with a customer.</summary>
+    /// <summary>Mapping of the view Contrato: a contract (of sale of grain, …) of a company with a customer, read from the contracts
+    /// that the save jobs write (ContratoDeVendaDeGraos).</summary>
     [Table(Name = "Contrato")]
     public class ContratoEntity : BasicEntity
     {

@@ -47,17 +47,16 @@ namespace Tests.ReadersAC
                     var empresa = Empresa(w);
                     var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "ZZ 23/24", DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30), Ativo = true });
                     var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "ZZ Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
-                    var trading = w.Seed(new ClienteEntity { Nome = "ZZ Trading" });
-                    var cerealista = w.Seed(new ClienteEntity { Nome = "ZZ Cerealista" });
-                    Action<string, int, int, int> contrato = (numero, cliente, tipo, quantidade) => w.Seed(new ContratoEntity
+                    var trading = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Trading", IsCliente = true, Ativo = true });
+                    var cerealista = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cerealista", IsCliente = true, Ativo = true });
+                    void contrato(string numero, int cliente, int quantidade, int idEmpresa) => w.Seed(new ContratoDeVendaDeGraosEntity
                     {
-                        NumeroContrato = numero, IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, IdItemDeEstoque = soja.Id, IdCliente = cliente, IdTipoDeContrato = tipo, Quantidade = quantidade
+                        Numero = numero, IdEmpresa = idEmpresa, IdAnoAgricola = ano.Id, IdItemDeEstoque = soja.Id, IdCliente = cliente, VolumeNegociado = quantidade, DataDoContrato = new DateTime(2023, 8, 1)
                     });
-                    contrato("V1", trading.Id, Domain.Constants.Tipo.Contrato.VendaDeGraos, 1000);
-                    contrato("V2", trading.Id, Domain.Constants.Tipo.Contrato.VendaDeGraos, 500);
-                    contrato("V3", cerealista.Id, Domain.Constants.Tipo.Contrato.VendaDeGraos, 300);
-                    contrato("X1", trading.Id, Domain.Constants.Tipo.Contrato.VendaDeGraos + 1, 999);
-                    w.Seed(new ContratoEntity { NumeroContrato = "O1", IdEmpresa = 999999, IdAnoAgricola = ano.Id, IdItemDeEstoque = soja.Id, IdCliente = trading.Id, IdTipoDeContrato = Domain.Constants.Tipo.Contrato.VendaDeGraos, Quantidade = 7 });
+                    contrato("V1", trading.Id, 1000, empresa.Id);
+                    contrato("V2", trading.Id, 500, empresa.Id);
+                    contrato("V3", cerealista.Id, 300, empresa.Id);
+                    contrato("O1", trading.Id, 7, 999999);
 
                     var noAno = new ArvoreDeContratosDeVendaDeGraosReader().ConsultaArvore().AnosAgricolas.Single(a => a.IdAnoAgricola == ano.Id);
                     Assert.Equal("ZZ 23/24", noAno.Nome);
