@@ -4807,16 +4807,6 @@ CREATE TABLE [view_balancoContratoDeServicos] (
     [ValorRecebido] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_balancoDeFaturamentoAntecipado] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [NomeFantasiaDoCliente] NVARCHAR(MAX) NULL,
-    [ValorCreditos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDebitos] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_balancoDeOrdemDeServicoFrotas] (
     [IdCliente] INT NOT NULL DEFAULT 0,
     [NomeFantasiaDoCliente] NVARCHAR(MAX) NULL,
@@ -4851,20 +4841,6 @@ CREATE TABLE [view_balancoDeOrdemDeServicoFrotas] (
     [ValorImpostosRetidos] DECIMAL(29,10) NULL,
     [ValorDescontoCondicionado] DECIMAL(29,10) NULL,
     [ValorDescontoIncondicionado] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_cargaDeContratoConfirmada] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
-    [IdDocumento] INT NOT NULL DEFAULT 0,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_cargaDeContratoExpedida] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
-    [IdDocumento] INT NOT NULL DEFAULT 0,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_cargaPorLavoura] (
@@ -5162,18 +5138,6 @@ CREATE TABLE [View_DescontoEmFolhaDePagamento] (
     [NomeDaContaContabil] NVARCHAR(MAX) NULL
 )
 GO
-CREATE TABLE [view_descontoPorCarga] (
-    [IdRomaneio] INT NOT NULL,
-    [NumeroDoRomaneio] NVARCHAR(MAX) NULL,
-    [DataDaSaida] DATETIME NOT NULL,
-    [IdEmpresa] INT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [PesoLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PesoDosDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    PRIMARY KEY ([IdRomaneio])
-)
-GO
 CREATE TABLE [view_desembolsoProjetado] (
     [DataFluxoDeCaixa] DATETIME NOT NULL,
     [IdContaAPagar] INT NOT NULL DEFAULT 0,
@@ -5205,26 +5169,6 @@ CREATE TABLE [view_despesaAReembolsar] (
     [ValorCredito] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_documentoVinculadoAClassificacaoDeProduto] (
-    [IdClassificacao] INT NOT NULL DEFAULT 0,
-    [Tipo] NVARCHAR(MAX) NULL,
-    [Numero] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_EntregaRealizadaDeContrato] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [Data] DATETIME NOT NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [IdFatura] INT NULL,
-    [NumeroDoDocumento] NVARCHAR(MAX) NULL,
-    [QuantidadeNota] INT NOT NULL DEFAULT 0,
-    [QuantidadeConfirmada] INT NOT NULL DEFAULT 0,
-    [ValorNota] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorConfirmado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorFatura] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_especialidade] (
     [Especialidade] NVARCHAR(MAX) NULL
 )
@@ -5250,63 +5194,6 @@ CREATE TABLE [view_faturamentoPorCultura] (
     [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
     [IdCultura] INT NOT NULL DEFAULT 0,
     [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_faturamentoServicosPorContratoEData] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [DataDeFaturamento] DATETIME NOT NULL,
-    [ValorFaturado] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_Faturavel] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [NumeroDaOS] INT NULL,
-    [Medicao] INT NULL,
-    [NumeroDoOrcamento] INT NULL,
-    [NumeroDaNotaFiscalDeEntrada] INT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [UnidadeDeMedida] NVARCHAR(MAX) NULL,
-    [ValorUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DataDeVencimento] DATETIME NOT NULL,
-    [IdItemDeNotaFiscal] INT NULL,
-    [IdItemDeRecibo] INT NULL,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [CnpjDoFornecedor] NVARCHAR(MAX) NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [IdSacado] INT NOT NULL DEFAULT 0,
-    [NomeDoSacado] NVARCHAR(MAX) NULL,
-    [IdContrato] INT NULL,
-    [IdServico] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdContaDeReceita] INT NOT NULL DEFAULT 0,
-    [CodigoReduzidoDaContaDeReceita] INT NOT NULL DEFAULT 0,
-    [NomeDaContaDeReceita] NVARCHAR(MAX) NULL,
-    [NumeroDoContrato] NVARCHAR(MAX) NULL,
-    [NumeroDaNotaFiscal] NVARCHAR(MAX) NULL,
-    [NumeroDoRecibo] INT NULL,
-    [Situacao] NVARCHAR(MAX) NULL,
-    [SaldoFaturamentoAntecipado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorMateriais] DECIMAL(29,10) NULL,
-    [ValorServicos] DECIMAL(29,10) NULL,
-    [NumeroDaNotaDeEmpenho] NVARCHAR(MAX) NULL,
-    [NumeroDaDotacao] NVARCHAR(MAX) NULL,
-    [NomeDoDepartamento] NVARCHAR(MAX) NULL,
-    [NomeDaUnidade] NVARCHAR(MAX) NULL,
-    [NomeDoCentroDeCustos] NVARCHAR(MAX) NULL,
-    [PlacaOuIdentificacao] NVARCHAR(MAX) NULL,
-    [DataDeCriacao] DATETIME NULL,
-    [NumerosNFsCanceladas] NVARCHAR(MAX) NULL,
-    [Observacoes] NVARCHAR(MAX) NULL,
-    [ValorAjuste] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_FolhaDePagamento] (
@@ -5912,16 +5799,6 @@ CREATE TABLE [view_ocorrenciaDeCobranca] (
     [Valor] DECIMAL(29,10) NULL
 )
 GO
-CREATE TABLE [view_opcoesDeVendaAExercer] (
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [Quantidade] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_operacaoAgricola] (
     [IdAnoAgricola] INT NOT NULL DEFAULT 0,
     [Safra] NVARCHAR(MAX) NULL,
@@ -6307,14 +6184,6 @@ CREATE TABLE [view_RecebidoPorFatura] (
     [DataRecebimento] DATETIME NOT NULL
 )
 GO
-CREATE TABLE [view_RecebimentoDeContratoDeVenda] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [Data] DATETIME NOT NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [NomeDaContaCorrente] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_recebimentoDeTitulo] (
     [IdContaAReceber] INT NOT NULL DEFAULT 0,
     [DataDoUltimoRecebimento] DATETIME NOT NULL,
@@ -6362,67 +6231,9 @@ CREATE TABLE [view_retiradaDeInsumo] (
     [ValorDevolvido] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_romaneio] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [NumeroDoLote] NVARCHAR(MAX) NULL,
-    [IdProdutor] INT NULL,
-    [IdLocalOrigem] INT NULL,
-    [IdLocalDestino] INT NULL,
-    [IdTalhao] INT NULL,
-    [IdCultura] INT NULL,
-    [IdVariedade] INT NULL,
-    [IdContrato] INT NULL,
-    [IdCliente] INT NULL,
-    [NumeroRomaneioOrigem] INT NULL,
-    [NumeroRomaneioDestino] INT NULL,
-    [NumeroDoContrato] NVARCHAR(MAX) NULL,
-    [NumeroDoContratoDoCliente] NVARCHAR(MAX) NULL,
-    [DataDaEntrada] DATETIME NOT NULL,
-    [DataDaSaida] DATETIME NOT NULL,
-    [Finalidade] NVARCHAR(MAX) NULL,
-    [IdAutorizacaoDePagamentoDoFrete] INT NULL,
-    [IdFatura] INT NULL,
-    [IdDeterminacaoDeUmidade] INT NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [NomeDoLocalDeDestino] NVARCHAR(MAX) NULL,
-    [NomeDoProdutor] NVARCHAR(MAX) NULL,
-    [NumeroNotaFiscalOrigem] NVARCHAR(MAX) NULL,
-    [NumeroNotaFiscalDestino] NVARCHAR(MAX) NULL,
-    [PesoLiquidoOrigem] INT NOT NULL DEFAULT 0,
-    [PesoLiquidoDestino] INT NOT NULL DEFAULT 0,
-    [PesoLiquidoFinalOrigem] INT NOT NULL DEFAULT 0,
-    [PesoLiquidoFinalDestino] INT NOT NULL DEFAULT 0,
-    [PlacaDoVeiculo1] NVARCHAR(MAX) NULL,
-    [TipoDeOrigem] NVARCHAR(MAX) NULL,
-    [NomeDoLocalDeOrigem] NVARCHAR(MAX) NULL,
-    [CodigoDoTalhao] NVARCHAR(MAX) NULL,
-    [NomeDoTalhao] NVARCHAR(MAX) NULL,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [NomeDaVariedade] NVARCHAR(MAX) NULL,
-    [DeclarouSojaIntacta] SMALLINT NOT NULL DEFAULT 0,
-    [NumeroTesteSojaIntacta] NVARCHAR(MAX) NULL,
-    [TesteSojaIntactaPositivo] SMALLINT NOT NULL DEFAULT 0,
-    [NumeroDoTicket] INT NULL
-)
-GO
 CREATE TABLE [view_RSEDeNFDeFornecedor] (
     [IdNota] INT NOT NULL DEFAULT 0,
     [IdArquivo] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_saldoAEntregarVendaDeGraos] (
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [VolumeNegociado] INT NOT NULL DEFAULT 0,
-    [VolumeEntregue] INT NOT NULL DEFAULT 0,
-    [VolumeEmTransito] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_saldoDeAdiantamentosPorCliente] (
@@ -6470,19 +6281,6 @@ CREATE TABLE [view_saldoPorFornecedor] (
     [SaldoAVencer] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorPago15Dias] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorPago30Dias] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_servicoAFaturar] (
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [DataDeEmissao] DATETIME NOT NULL,
-    [DataDeVencimento] DATETIME NOT NULL,
-    [NumeroDoDocumento] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [ValorAFaturar] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_situacaoDeBoleto] (
@@ -6595,80 +6393,6 @@ CREATE TABLE [view_valorDeOrdemDeCompra] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_vendaAFaturar] (
-    [TipoDeOrigem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NULL,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [IdContrato] INT NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDoAnoAgricola] NVARCHAR(MAX) NULL,
-    [NomeDoItemDeEstoque] NVARCHAR(MAX) NULL,
-    [DataDaOperacao] DATETIME NOT NULL,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
-    [NumeroDoDocumento] NVARCHAR(MAX) NULL,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [NumeroDoContrato] NVARCHAR(MAX) NULL,
-    [NumeroDoContratoDoCliente] NVARCHAR(MAX) NULL,
-    [IdLocalOrigem] INT NULL,
-    [LocalDeOrigem] NVARCHAR(MAX) NULL,
-    [LocalDeDestino] NVARCHAR(MAX) NULL,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [UnidadeDeMedida] NVARCHAR(MAX) NULL,
-    [PrecoUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_vendaFaturada] (
-    [DataDeEmissao] DATETIME NOT NULL,
-    [NaturezaDaOperacao] NVARCHAR(MAX) NULL,
-    [NumeroDaNotaFiscalDeSaida] NVARCHAR(MAX) NULL,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL,
-    [NumeroDaNotaFiscalDeEntrada] NVARCHAR(MAX) NULL,
-    [NumeroDoRomaneioDeSaida] NVARCHAR(MAX) NULL,
-    [NumeroDoRomaneioDeEntrada] NVARCHAR(MAX) NULL,
-    [IdFatura] INT NULL,
-    [DataDeVencimento] DATETIME NOT NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [CnpjDoCliente] NVARCHAR(MAX) NULL,
-    [CpfDoCliente] NVARCHAR(MAX) NULL,
-    [IdContrato] INT NULL,
-    [NumeroDoContrato] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [Discriminacao] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeMedida] INT NULL,
-    [AbreviaturaDaUnidadeDeMedida] NVARCHAR(MAX) NULL,
-    [QuantidadeSaida] DECIMAL(29,10) NULL,
-    [QuantidadeConfirmada] DECIMAL(29,10) NULL,
-    [NumeroDeVolumesSaida] INT NULL,
-    [NumeroDeVolumesConfirmados] INT NULL,
-    [PesoLiquidoSaida] DECIMAL(29,10) NULL,
-    [PesoLiquidoConfirmado] DECIMAL(29,10) NULL,
-    [ValorTotalSaida] DECIMAL(29,10) NULL,
-    [ValorTotalConfirmado] DECIMAL(29,10) NULL,
-    [ValorDescontoNota] DECIMAL(29,10) NULL,
-    [ValorAcrescimosSaida] DECIMAL(29,10) NULL,
-    [ValorDescontoFatura] DECIMAL(29,10) NULL,
-    [ValorRetencoes] DECIMAL(29,10) NULL,
-    [ValorDoFrete] DECIMAL(29,10) NULL,
-    [ValorRecebido] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_VinculoDePesagem] (
-    [IdPesagem] INT NOT NULL DEFAULT 0,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
-    [IdDocumento] INT NOT NULL DEFAULT 0,
-    [NumeroDoDocumento] NVARCHAR(MAX) NULL,
-    [DataDeReferencia] DATETIME NOT NULL,
-    [PesoVinculado] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_VinculoOrdemDeServicoRequisicaoDeMaterial] (

@@ -94,7 +94,9 @@ namespace Tests.ReadersAC
                 var a = classificacao("ENTRADA", new DateTime(2024, 3, 1)); var b = classificacao("ENTRADA", new DateTime(2024, 3, 2)); var c = classificacao("SAIDA", new DateTime(2024, 3, 3));
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = variavel.Id, QuantidadeBase = 10000, QuantidadeDesconto = 300 });
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = variavel.Id, QuantidadeBase = 10000, QuantidadeDesconto = 200 });
-                w.Db.ExecuteCommand("INSERT INTO view_documentoVinculadoAClassificacaoDeProduto (IdClassificacao, Tipo, Numero) VALUES ({0}, 'NF', '1')", b.Id);
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Produtor", IsFornecedor = true, Ativo = true });
+                var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = fornecedor.Id, NumeroNotaFiscal = 1, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2024, 3, 2), DataDeEntrada = new DateTime(2024, 3, 2) });
+                w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdClassificacaoDeProduto = b.Id, Quantidade = 10000 });
                 var filtro = new DataTransfer.DTO.FiltroDeClassificacoesDeProdutosDTO { IdsCulturas = new List<int> { cultura.Id } };
                 var itens = new ClassificacoesDeProdutosReader().ListaClassificacoes(filtro).Itens;
                 Assert.Equal(new[] { a.Id, b.Id, c.Id }, itens.Select(i => i.Id));

@@ -108,11 +108,11 @@ namespace Tests.ReadersContas
                     IdCliente = sacado.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = valor, IdNotaFiscal = nota, IdFatura = fatura,
                     DataEmissao = DateTime.Today.AddDays(-30), DataVencimento = DateTime.Today.AddDays(dias), DataFluxoDeCaixa = DateTime.Today.AddDays(dias)
                 });
+                var prefeitura = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Prefeitura", IsCliente = true, Ativo = true });
                 void faturavel(int idNota, string departamento, decimal valor)
                 {
                     var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = idNota });
-                    w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NomeDoCliente, NomeDoDepartamento, ValorTotal, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, 9004, 'H4 Prefeitura', {1}, {2}, {3}, {4})",
-                        empresa, departamento, valor, DateTime.Today, item.Id);
+                    w.Seed(new FaturavelEntity { IdEmpresa = empresa, IdCliente = prefeitura.Id, IdSacado = sacado.Id, Origem = "Ordem de serviço", NomeDoDepartamento = departamento, ValorTotal = valor, DataDeVencimento = DateTime.Today, IdItemDeNotaFiscal = item.Id });
                 }
                 titulo(100m, -10, nota: 94501);
                 faturavel(94501, "Saúde", 100m);
@@ -124,12 +124,12 @@ namespace Tests.ReadersContas
                 w.Seed(new RecebimentoDeTitulo { IdContaAReceber = recebido.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 80m, ValorRecebido = 80m, DataRecebimento = DateTime.Today.AddDays(-1) });
                 titulo(70m, -1);
                 ContasAReceberPorDepartamentoDTO lista(bool soDaPrefeitura) => SemCaches(w, () => new ContasAReceberPorDepartamentoReader().Lista(
-                    new FiltroDeContasAReceberPorDepartamentoDTO { IsFiltrarClientesDORNEVO = soDaPrefeitura, IdsClientesDORNEVO = new List<int> { 9004 } }));
+                    new FiltroDeContasAReceberPorDepartamentoDTO { IsFiltrarClientesDORNEVO = soDaPrefeitura, IdsClientesDORNEVO = new List<int> { prefeitura.Id } }));
 
                 var itens = lista(false).Itens.Where(i => i.NomeDoCliente == "H4 Sacado").ToList();
 
                 Assert.Equal(new[] { "", "Educação, Saúde", "Saúde" }, itens.Select(i => i.NomeDoDepartamento));
-                Assert.Equal(new int?[] { null, 9004, 9004 }, itens.Select(i => i.IdClienteDORNEVO));
+                Assert.Equal(new int?[] { null, prefeitura.Id, prefeitura.Id }, itens.Select(i => i.IdClienteDORNEVO));
                 Assert.Equal(new[] { (70m, 0m), (0m, 300m), (100m, 0m) }, itens.Select(i => (i.ValorVencido, i.ValorAVencer)));
                 Assert.Equal(new[] { "Educação, Saúde", "Saúde" }, lista(true).Itens.Select(i => i.NomeDoDepartamento));
             }
@@ -290,7 +290,10 @@ namespace Tests.ReadersContas
                 recebe(marco, 5, 2, 200m, 0m);
                 recebe(fevereiro, 2, 10, 300m, 0m);
                 var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = 94701 });
-                w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NomeDaUnidade, NomeDoDepartamento, NomeDoCentroDeCustos, NumeroDoContrato, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, 1, 'H4 Sede', 'H4 Obras', 'H4 CC', 'H4-CT', {1}, {2})", empresa, DateTime.Today, item.Id);
+                var servico = w.Seed(new Servico { Nome = "H4 Obras" });
+                var contrato = w.Seed(new ContratoDeServicosEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroContrato = "H4-CT", DataContratacao = new DateTime(2031, 1, 1), DataInicio = new DateTime(2031, 1, 1), DataTermino = new DateTime(2031, 12, 31), Ativo = true });
+                var itemDoContrato = w.Seed(new ItemDeContratoDeServicosEntity { IdContrato = contrato.Id, IdServico = servico.Id, IdSacado = cliente.Id, DescricaoParaNF = "H4 Obras" });
+                w.Seed(new FaturavelEntity { IdEmpresa = empresa, IdCliente = cliente.Id, IdSacado = cliente.Id, Origem = "Item de contrato de serviços", IdOrigem = itemDoContrato.Id, NomeDaUnidade = "H4 Sede", NomeDoDepartamento = "H4 Obras", NomeDoCentroDeCustos = "H4 CC", DataDeVencimento = DateTime.Today, IdItemDeNotaFiscal = item.Id });
                 w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorCliente (IdEmpresa, IdCliente, Valor) VALUES ({0}, {1}, 75)", empresa, cliente.Id);
                 w.Db.ExecuteCommand("INSERT INTO view_contaAReceberPedidoDeVenda (IdContaAReceber, NumeroDoPedido) VALUES ({0}, 'P-9')", marco.Id);
                 ContasAReceberDTO lista(Action<FiltroContasAReceberDTO> ajusta)
@@ -369,7 +372,7 @@ namespace Tests.ReadersContas
                 void faturado(int os, int idItem, decimal valor)
                 {
                     var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = idItem, ValorLiquido = valor });
-                    w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NumeroDaOS, ValorTotal, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, {1}, {2}, {3}, {4}, {5})", empresa, cliente.Id, os, valor, DateTime.Today, item.Id);
+                    w.Seed(new FaturavelEntity { IdEmpresa = empresa, IdCliente = cliente.Id, IdSacado = cliente.Id, Origem = "Ordem de serviço", IdOrigem = os, ValorTotal = valor, DataDeVencimento = DateTime.Today, IdItemDeNotaFiscal = item.Id });
                 }
                 faturado(5002, 94801, 70m);
                 faturado(5002, 94802, 30m);
@@ -397,24 +400,31 @@ namespace Tests.ReadersContas
                 var transportadora = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Transportes", Cnpj = "55555555000155", Juridica = true, IsFornecedor = true, Ativo = true });
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 9441, Classificacao = "H4.1", SequenciaClassificacao = "H4.1", Nome = "H4 Fretes", Grau = 99, Natureza = "DEVEDORA", Ativa = true });
                 var autorizacao = w.Seed(new AutorizacaoDePagamentoDeServicosEntity { IdEmpresa = empresa.Id, IdFornecedor = transportadora.Id, Data = new DateTime(2095, 3, 1), ValorAutorizado = 900m, TipoDeServico = "Frete" });
-                void romaneio(int id, int dia, string safra, int? autorizada, int? variedade) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_romaneio (Id, IdAnoAgricola, Safra, IdItemDeEstoque, IdCliente, IdVariedade, NomeDaVariedade, DataDaEntrada, DataDaSaida, IdAutorizacaoDePagamentoDoFrete, PesoLiquidoFinalDestino) " +
-                    $"VALUES ({{0}}, 94, {{1}}, {{2}}, {{3}}, {variedade?.ToString() ?? "NULL"}, 'H4 Intacta', {{4}}, {{4}}, {autorizada?.ToString() ?? "NULL"}, 30000)", id, safra, soja.Id, cliente.Id, new DateTime(2095, 2, dia));
-                romaneio(94902, 20, "VERAO", autorizacao.Id, 3);
-                romaneio(94901, 10, "VERAO", autorizacao.Id, null);
-                romaneio(94903, 5, "VERAO", null, 3);
-                romaneio(94904, 5, "INVERNO", autorizacao.Id, 3);
+                var intacta = w.Seed(new VariedadeEntity { Nome = "H4 Intacta", IdCultura = 1, Ativo = true });
+                Lavoura lavoura(string safra, int? variedade) => w.Seed(new Lavoura { IdAnoAgricola = 94, IdCultura = 1, Safra = safra, IdVariedade = variedade });
+                Romaneio romaneio(int dia, Lavoura l, int autorizada)
+                {
+                    var r = w.Seed(new Romaneio { IdAnoAgricola = 94, IdLavoura = l.Id, IdItemDeEstoque = soja.Id, IdAutorizacaoDePagamentoDoFrete = autorizada, PesoLiquidoFinalDestino = 30000, TipoDeOrigem = "LAVOURA", DataDaEntrada = new DateTime(2095, 2, dia) });
+                    var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, NumeroNotaFiscal = "H4", DataDeEmissao = r.DataDaEntrada, DataDeSaida = r.DataDaEntrada });
+                    w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = soja.Id, IdRomaneio = r.Id });
+                    return r;
+                }
+                var verao = lavoura("VERAO", intacta.Id);
+                var segundo = romaneio(20, verao, autorizacao.Id);
+                var primeiro = romaneio(10, lavoura("VERAO", null), autorizacao.Id);
+                var semAutorizacao = romaneio(5, verao, 0);
+                var inverno = romaneio(5, lavoura("INVERNO", intacta.Id), autorizacao.Id);
                 w.Db.ExecuteCommand("INSERT INTO view_partidaContabil (LancamentoId, LancamentoOrigem, LancamentoIdOrigem, LancamentoDataReferencia, PartidaId, PartidaNatureza, PartidaIdContaContabil, PartidaIdCentroDeCusto, CentroDeCustoNome, PartidaValor) " +
-                    "VALUES (1, 'FreteDeGraos', 94902, {0}, 1, 'D', {1}, 77, 'H4 Lavoura', 450)", new DateTime(2095, 2, 20), conta.Id);
+                    "VALUES (1, 'FreteDeGraos', {2}, {0}, 1, 'D', {1}, 77, 'H4 Lavoura', 450)", new DateTime(2095, 2, 20), conta.Id, segundo.Id);
 
                 var fretes = SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(94, "VERAO"));
 
-                Assert.Equal(new[] { 94901, 94902 }, fretes.Itens.Select(i => i.Id));
+                Assert.Equal(new[] { primeiro.Id, segundo.Id }, fretes.Itens.Select(i => i.Id));
                 Assert.Equal(new decimal?[] { null, 450m }, fretes.Itens.Select(i => i.ValorDoFrete));
                 Assert.Equal(("H4 Agro Ltda", "H4 Soja", "H4 Trading"), (fretes.Empresas[empresa.Id].Nome, fretes.ItensDeEstoque[soja.Id].Nome, fretes.Clientes[cliente.Id].Nome));
                 Assert.Equal(("H4 Transportes", "55555555000155"), (fretes.Transportadoras[transportadora.Id].Nome, fretes.Transportadoras[transportadora.Id].CnpjCpf));
-                Assert.Equal((9441, "H4 Intacta", "H4 Lavoura"), (fretes.ContasContabeis[conta.Id].CodigoReduzido, fretes.Variedades[3].Nome, fretes.CentrosDeCustos[77].Nome));
-                Assert.Equal(new[] { 94904 }, SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(new List<int> { 94903, 94904 })).Itens.Select(i => i.Id));
+                Assert.Equal((9441, "H4 Intacta", "H4 Lavoura"), (fretes.ContasContabeis[conta.Id].CodigoReduzido, fretes.Variedades[intacta.Id].Nome, fretes.CentrosDeCustos[77].Nome));
+                Assert.Equal(new[] { inverno.Id }, SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(new List<int> { semAutorizacao.Id, inverno.Id })).Itens.Select(i => i.Id));
             }
         }
     }

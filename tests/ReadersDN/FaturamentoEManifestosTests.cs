@@ -34,10 +34,21 @@ namespace Tests.ReadersDN
                 void parcela(FaturaEntity f, int mes) => w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "Fatura", Tipo = "Titulo", IdFatura = f.Id, DataEmissao = f.DataDeEmissao, DataVencimento = new DateTime(2033, mes, 1), DataFluxoDeCaixa = f.DataDeEmissao, NumeroDocumento = "F", ValorPrincipal = 45m });
                 parcela(marco, 6);
                 parcela(marco, 5);
-                void venda(FaturaEntity f, string produto, decimal quantidade) => w.Db.ExecuteCommand("INSERT INTO view_VendaFaturada (IdFatura, IdEmpresa, IdCliente, DataDeEmissao, DataDeVencimento, Discriminacao, AbreviaturaDaUnidadeDeMedida, QuantidadeConfirmada) VALUES ({0}, {1}, {2}, {3}, {3}, {4}, 'sc', {5})", f.Id, empresa, cliente.Id, f.DataDeEmissao, produto, quantidade);
-                venda(marco, "Soja", 10m);
-                venda(marco, "Soja", 5m);
-                venda(outra, "Milho", 7m);
+                var saco = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "sc", Multiplo = 1 });
+                ItemDeEstoqueEntity produto(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = saco.Id, IdTipo = 3 });
+                var soja = produto("DN Soja");
+                var milho = produto("DN Milho");
+                void venda(FaturaEntity f, ItemDeEstoqueEntity item, decimal quantidade)
+                {
+                    var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroNotaFiscal = "DN", DataDeEmissao = f.DataDeEmissao, DataDeSaida = f.DataDeEmissao });
+                    var itemDaNota = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = item.Id, IdUnidadeDeMedida = saco.Id, Quantidade = quantidade + 1 });
+                    w.Seed(new ItemDeFaturaEntity { IdFatura = f.Id, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = nota.Id });
+                    var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = nota.Id, DataDaEntrega = f.DataDeEmissao });
+                    w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = itemDaNota.Id, Quantidade = quantidade });
+                }
+                venda(marco, soja, 10m);
+                venda(marco, soja, 5m);
+                venda(outra, milho, 7m);
 
                 var faturas = AtivosELavourasTests.SemCaches(w, () => new FaturasReader().ListaFaturas(2033, 3));
                 Assert.Equal(new[] { marco.Id, outra.Id }, faturas.Faturas.Select(f => f.Id).OrderBy(i => i));
@@ -54,16 +65,19 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                void faturavel(int id, int cliente, string origem, int os, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_Faturavel (Id, IdEmpresa, IdCliente, Origem, IdOrigem, Descricao, Quantidade, ValorTotal, DataDeVencimento) VALUES ({0}, 1, {1}, {2}, {3}, 'DN', 1, {4}, {5})", id, cliente, origem, os, valor, new DateTime(2024, 1, 1));
-                faturavel(987302, 987300, "Ordem de serviço", 55, 30m);
-                faturavel(987301, 987300, "Ordem de serviço", 55, 20m);
-                faturavel(987303, 987300, "Ordem de serviço", 56, 40m);
-                faturavel(987304, 987300, "Contrato", 55, 50m);
-                faturavel(987305, 987399, "Ordem de serviço", 55, 60m);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "DN Frota", IsCliente = true, Ativo = true });
+                var outro = w.Seed(new ClienteFornecedorEntity { Nome = "DN Outro", IsCliente = true, Ativo = true });
+                FaturavelEntity faturavel(ClienteFornecedorEntity c, string origem, int os, decimal valor) => w.Seed(new FaturavelEntity
+                    { IdEmpresa = 1, IdCliente = c.Id, IdSacado = c.Id, Origem = origem, IdOrigem = os, Descricao = "DN", Quantidade = 1, ValorTotal = valor, DataDeVencimento = new DateTime(2024, 1, 1) });
+                var primeiro = faturavel(cliente, "Ordem de serviço", 55, 20m);
+                var segundo = faturavel(cliente, "Ordem de serviço", 55, 30m);
+                faturavel(cliente, "Ordem de serviço", 56, 40m);
+                faturavel(cliente, "Contrato", 55, 50m);
+                faturavel(outro, "Ordem de serviço", 55, 60m);
 
-                var faturaveis = new FaturavelReader().ListaFaturaveis(new OrdemDeServicoFrotasBO { IdCliente = 987300, NumeroDaOS = 55 });
-                Assert.Equal(new[] { 987301, 987302 }, faturaveis.Select(f => f.Id));
-                Assert.Equal("987301", faturaveis[0].NumeroOuIdDoContrato);
+                var faturaveis = new FaturavelReader().ListaFaturaveis(new OrdemDeServicoFrotasBO { IdCliente = cliente.Id, NumeroDaOS = 55 });
+                Assert.Equal(new[] { primeiro.Id, segundo.Id }, faturaveis.Select(f => f.Id));
+                Assert.Equal(primeiro.Id.ToString(), faturaveis[0].NumeroOuIdDoContrato);
             }
         }
 

@@ -54,13 +54,14 @@ namespace Tests.ReadersFaturamento
             }
         }
 
-        /// <summary>A billable from a service order (view_Faturavel) and the supplier invoice items bought for it: the item's order
+        /// <summary>A billable from a service order, due on the day of September given, and the supplier invoice items bought for it: the item's order
         /// number is the order's, its client the billable's; each invoice with its withholdings, PDF file and justification counts.</summary>
-        private static void SeedFaturavelComNotas(Work w, int idFaturavel, int idEmpresa, int idCliente, int numeroDaOS, decimal materiais, decimal servicos)
-        {
-            w.Db.ExecuteCommand("INSERT INTO view_Faturavel (Id, IdEmpresa, IdCliente, Origem, IdOrigem, Descricao, DataDeVencimento, Situacao, NomeDoSacado, ValorMateriais, ValorServicos) VALUES ({0}, {1}, {2}, 'Ordem de serviço', {3}, 'OS', {4}, 'Aguardando encaminhamento', 'FT Sacado', {5}, {6})",
-                idFaturavel, idEmpresa, idCliente, numeroDaOS, new DateTime(2024, 9, idFaturavel % 20 + 1), materiais, servicos);
-        }
+        private static int SeedFaturavelComNotas(Work w, int dia, int idEmpresa, int idCliente, int numeroDaOS, decimal materiais, decimal servicos) =>
+            w.Seed(new FaturavelEntity
+            {
+                IdEmpresa = idEmpresa, IdCliente = idCliente, IdSacado = idCliente, Origem = "Ordem de serviço", IdOrigem = numeroDaOS, Descricao = "OS",
+                DataDeVencimento = new DateTime(2024, 9, dia), Situacao = "Aguardando encaminhamento", ValorMateriais = materiais, ValorServicos = servicos
+            }).Id;
 
         private static void SeedItemDeNota(Work w, int idNota, int numero, int idItemDeEstoque, decimal valor, decimal retencoes, string numeroDaOS, int idCliente) =>
             w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, ItemId, NotaNumeroNotaFiscal, NotaDataDeEntrada, NotaDataDeEmissao, NotaNomeDoFornecedor, NotaCnpjDoFornecedor, ItemIdItem, ItemValorLiquido, NotaValorTotalDasRetencoes, ItemNumeroDoPedido, ItemIdClienteDaOS) VALUES ({0}, {0}, {1}, {2}, {2}, 'FT Fornecedor', '98700000000199', {3}, {4}, {5}, {6}, {7})",
@@ -75,7 +76,7 @@ namespace Tests.ReadersFaturamento
                 w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "987772" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente da OS", IsCliente = true, Ativo = true }).Id;
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true });
-                SeedFaturavelComNotas(w, 987901, 1, cliente, 5501, 300m, 0m);
+                var faturavel = SeedFaturavelComNotas(w, 2, 1, cliente, 5501, 300m, 0m);
                 SeedItemDeNota(w, 987801, 11, 987771, 300m, 0m, "5501", cliente);
                 SeedItemDeNota(w, 987802, 12, 987772, 50m, 0m, "5501", cliente);
                 SeedItemDeNota(w, 987803, 13, 987771, 70m, 0m, "5502", cliente);
@@ -83,7 +84,7 @@ namespace Tests.ReadersFaturamento
                 w.Db.ExecuteCommand("INSERT INTO view_PDFDeNFDeFornecedor (IdNota, IdArquivo) VALUES (987801, 77)");
                 w.Db.ExecuteCommand("INSERT INTO view_contagemDeJustificativasPorNFDeFornecedor (IdNota, NfXml) VALUES (987801, 2)");
 
-                var verificacao = SemCaches(w, () => new VerificacaoDeFaturavelReader().VerificaFaturavel(987901));
+                var verificacao = SemCaches(w, () => new VerificacaoDeFaturavelReader().VerificaFaturavel(faturavel));
 
                 Assert.True(verificacao.ExigeNotaFiscalEmPdf);
                 Assert.False(verificacao.ExigeNotaFiscalEmXml);
@@ -106,8 +107,8 @@ namespace Tests.ReadersFaturamento
                 w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "987772" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente da fila", IsCliente = true, Ativo = true }).Id;
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true, NotaFiscalEmXml = true });
-                SeedFaturavelComNotas(w, 987911, empresa.Id, cliente, 5601, 300m, 100m);
-                SeedFaturavelComNotas(w, 987912, empresa.Id, cliente, 5602, 40m, 0m);
+                var primeiro = SeedFaturavelComNotas(w, 12, empresa.Id, cliente, 5601, 300m, 100m);
+                var segundo = SeedFaturavelComNotas(w, 13, empresa.Id, cliente, 5602, 40m, 0m);
                 SeedItemDeNota(w, 987811, 21, 987771, 300m, 5m, "5601", cliente);
                 SeedItemDeNota(w, 987812, 22, 987772, 100m, 7m, "5601", cliente);
                 w.Db.ExecuteCommand("INSERT INTO view_PDFDeNFDeFornecedor (IdNota, IdArquivo) VALUES (987811, 81), (987812, 82)");
@@ -117,7 +118,7 @@ namespace Tests.ReadersFaturamento
                 var filtro = new FiltroDeFaturaveisDTO { IdsEmpresas = { empresa.Id }, ConsiderarQualquerSituacao = true };
                 var fila = SemCaches(w, () => new FilaDeFaturamentoReader().Lista(filtro));
 
-                Assert.Equal(new[] { 987911, 987912 }, fila.Itens.Select(i => i.Id));
+                Assert.Equal(new[] { primeiro, segundo }, fila.Itens.Select(i => i.Id));
                 var comNotas = fila.Itens[0];
                 Assert.Equal((300m, 100m, 12m), (comNotas.ValorNFPecas, comNotas.ValorNFServicos, comNotas.ValorRetencoes));
                 Assert.Equal(("21", "22"), (comNotas.NumeroNFPecas, comNotas.NumeroNFServicos));

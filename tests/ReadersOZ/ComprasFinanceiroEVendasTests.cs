@@ -105,12 +105,16 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                void venda(int dia, string nota, decimal? valor) => w.Db.ExecuteCommand("INSERT INTO view_vendaFaturada (DataDeEmissao, DataDeVencimento, NumeroDaNotaFiscalDeSaida, NomeDoCliente, ValorTotalSaida) VALUES ({0}, {0}, {1}, ' OZ Cliente ', {2})", new DateTime(1999, 12, dia), nota, valor ?? 0m);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = " OZ Cliente ", IsCliente = true, Ativo = true });
+                void venda(int dia, string nota, decimal valor)
+                {
+                    var id = w.Seed(new NotaFiscalDeSaidaEntity { IdCliente = cliente.Id, NumeroNotaFiscal = nota, DataDeEmissao = new DateTime(1999, 12, dia), DataDeSaida = new DateTime(1999, 12, dia) }).Id;
+                    w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = id, Quantidade = 1, ValorTotal = valor });
+                }
                 venda(2, "OZ-2", 200m);
                 venda(1, "OZ-9", 100m);
-                venda(2, "OZ-1", 50m);
+                venda(2, "OZ-1", 0m);
                 venda(31, "OZ-5", 999m);
-                w.Db.ExecuteCommand("UPDATE view_vendaFaturada SET ValorTotalSaida = NULL WHERE NumeroDaNotaFiscalDeSaida = 'OZ-1'");
 
                 var vendas = new RelatorioDeVendasReader().Consulta(new DateTime(1999, 12, 1), new DateTime(1999, 12, 2)).Itens;
                 Assert.Equal(new[] { "OZ-9", "OZ-1", "OZ-2" }, vendas.Select(v => v.NumeroDaNotaFiscalDeSaida));

@@ -115,15 +115,23 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Grãos" });
-                foreach (var (cultura, unidade, qtd) in new[] { ("Soja", "B", 3), ("Milho", "A", 1), ("Soja", "A", 2) })
+                var soja = ProjecoesDeEstoquesAgricolasTests.Grao(w, "Soja");
+                var milho = ProjecoesDeEstoquesAgricolasTests.Grao(w, "Milho");
+                var a = w.Seed(new UnidadeDeNegocioEntity { Nome = "A", Ativa = true }).Id;
+                var b = w.Seed(new UnidadeDeNegocioEntity { Nome = "B", Ativa = true }).Id;
+                foreach (var (grao, unidade, qtd) in new[] { (soja, b, 3), (milho, a, 1), (soja, a, 2), (soja, a, 5) })
                 {
-                    w.Db.ExecuteCommand("INSERT INTO view_opcoesDeVendaAExercer (NomeDaCultura, NomeDaUnidadeDeNegocio, IdEmpresa, Quantidade) VALUES ({0}, {1}, {2}, {3})", cultura, unidade, empresa.Id, qtd);
-                    w.Db.ExecuteCommand("INSERT INTO view_saldoAEntregarVendaDeGraos (NomeDaCultura, NomeDaUnidadeDeNegocio, IdEmpresa, VolumeNegociado) VALUES ({0}, {1}, {2}, {3})", cultura, unidade, empresa.Id, qtd);
+                    ProjecoesDeEstoquesAgricolasTests.Opcao(w, empresa.Id, unidade, grao, qtd);
+                    ProjecoesDeEstoquesAgricolasTests.Contrato(w, empresa.Id, unidade, grao, qtd * 10, entregue: qtd, emTransito: 1);
                 }
-                w.Db.ExecuteCommand("INSERT INTO view_opcoesDeVendaAExercer (NomeDaCultura, IdEmpresa, Quantidade) VALUES ('Soja', -1, 9)");
+                var exercida = w.Db.GetTable<OpcaoDeVendaEntity>().Cast<OpcaoDeVendaEntity>().Single(o => o.IdVendedor == empresa.Id && o.Quantidade == 5);
+                exercida.DataDoExercicio = new DateTime(2024, 3, 1);
+                w.Db.SubmitChanges();
 
-                Assert.Equal(new[] { 1, 2, 3 }, new OpcoesDeVendaAExercerReader().Lista().Where(o => o.IdEmpresa == empresa.Id || o.IdEmpresa == -1).Select(o => o.Quantidade));
-                Assert.Equal(new[] { 1, 2, 3 }, new SaldoAEntregarVendaDeGraosReader().Lista().Where(o => o.IdEmpresa == empresa.Id).Select(o => o.VolumeNegociado));
+                Assert.Equal(new[] { 1, 2, 3 }, new OpcoesDeVendaAExercerReader().Lista().Where(o => o.IdEmpresa == empresa.Id).Select(o => o.Quantidade));
+                var saldos = new SaldoAEntregarVendaDeGraosReader().Lista().Where(o => o.IdEmpresa == empresa.Id).ToList();
+                Assert.Equal(new[] { (10, 1, 1), (70, 7, 2), (30, 3, 1) }, saldos.Select(o => (o.VolumeNegociado, o.VolumeEntregue, o.VolumeEmTransito)));
+                Assert.Equal(new[] { 8, 61, 26 }, saldos.Select(o => o.SaldoAEntregar));
             }
         }
 
@@ -132,12 +140,24 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                foreach (var (documento, dia, peso) in new[] { (30, 2, 100m), (20, 2, 200m), (10, 5, 300m) })
-                    w.Db.ExecuteCommand("INSERT INTO view_VinculoDePesagem (IdPesagem, TipoDeDocumento, IdDocumento, DataDeReferencia, PesoVinculado) VALUES (987831, 'Romaneio', {0}, {1}, {2})", documento, new DateTime(2024, 1, dia), peso);
+                var pesagem = w.Seed(new PesagemEntity { IdBalanca = 1, NumeroDoTicket = 987831 }).Id;
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Produtor", IsFornecedor = true, Ativo = true }).Id;
+                int entrada(int dia, decimal peso)
+                {
+                    var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = fornecedor, IdPesagem = pesagem, NumeroNotaFiscal = dia, DataDeEmissao = new DateTime(2024, 1, dia), DataDeEntrada = new DateTime(2024, 1, dia) });
+                    w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, Quantidade = peso });
+                    return nota.Id;
+                }
+                var depois = entrada(5, 300m);
+                var antes = entrada(2, 100m);
+                var saida = w.Seed(new NotaFiscalDeSaidaEntity { IdPesagem = pesagem, NumeroNotaFiscal = "OZ-S", DataDeEmissao = new DateTime(2024, 1, 2), DataDeSaida = new DateTime(2024, 1, 2) }).Id;
+                foreach (var peso in new[] { 150m, 50m })
+                    w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = saida, Quantidade = peso });
 
-                var vinculos = new VinculoDePesagemReader().ListaVinculos(987831);
-                Assert.Equal(new[] { 20, 30, 10 }, vinculos.Select(v => v.IdDocumento));
-                Assert.Equal(600m, vinculos.Sum(v => v.PesoVinculado));
+                var vinculos = new VinculoDePesagemReader().ListaVinculos(pesagem);
+                Assert.Equal(new[] { Math.Min(antes, saida), Math.Max(antes, saida), depois }, vinculos.Select(v => v.IdDocumento));
+                Assert.Equal(new[] { 100m, 200m, 300m }, vinculos.OrderBy(v => v.PesoVinculado).Select(v => v.PesoVinculado));
+                Assert.Equal("OZ-S", vinculos.Single(v => v.IdDocumento == saida && v.TipoDeDocumento == "NF DE SAÍDA").NumeroDoDocumento);
             }
         }
 

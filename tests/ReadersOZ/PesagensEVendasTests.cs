@@ -25,14 +25,26 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var empresa = AtivosELavourasTests.Empresa(w);
-                void carga(int id, int? idEmpresa, int cultura, int dia) => w.Db.ExecuteCommand("INSERT INTO view_descontoPorCarga (IdRomaneio, NumeroDoRomaneio, DataDaSaida, IdEmpresa, IdAnoAgricola, IdCultura, PesoLiquido, PesoDosDescontos) VALUES ({0}, {1}, {2}, {3}, 7, {4}, 1000, 20)", id, "R" + id, new DateTime(2031, 3, dia), idEmpresa ?? -1, cultura);
-                carga(9101, empresa, 5, 20);
-                carga(9102, empresa, 5, 10);
-                carga(9103, empresa, 6, 15);
-                carga(9104, empresa + 1000, 5, 12);
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda", Ativa = 1, IdEmpresa = empresa });
+                var alheia = w.Seed(new Fazenda { Nome = "OZ Alheia", Ativa = 1, IdEmpresa = empresa + 1000 });
+                var soja = w.Seed(new CulturaEntity { Nome = "OZ Soja", Ativo = true }).Id;
+                var milho = w.Seed(new CulturaEntity { Nome = "OZ Milho", Ativo = true }).Id;
+                int carga(Fazenda f, int cultura, int dia)
+                {
+                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 7, IdCultura = cultura, IdFazenda = f.Id, Safra = "VERAO" });
+                    var romaneio = w.Seed(new Romaneio { IdAnoAgricola = 7, IdLavoura = lavoura.Id, IdFazenda = f.Id, PesoLiquidoFinalDestino = 980, TipoDeOrigem = "LAVOURA", DataDaEntrada = new DateTime(2031, 3, dia) });
+                    foreach (var (tipo, peso) in new[] { ("DESTINO", 15m), ("DESTINO", 5m), ("ORIGEM", 7m) })
+                        w.Seed(new DescontoEmRomaneio { IdRomaneio = romaneio.Id, Tipo = tipo, PesoDesconto = peso });
+                    return romaneio.Id;
+                }
+                var segunda = carga(fazenda, soja, 20);
+                var primeira = carga(fazenda, soja, 10);
+                carga(fazenda, milho, 15);
+                carga(alheia, soja, 12);
 
-                var descontos = AtivosELavourasTests.SemCaches(w, () => new RelatorioDescontoPorCargaReader().ConsultaRelatorio(5, 7));
-                Assert.Equal(new[] { "R9102", "R9101" }, descontos.Select(d => d.NumeroDoRomaneio));
+                var descontos = AtivosELavourasTests.SemCaches(w, () => new RelatorioDescontoPorCargaReader().ConsultaRelatorio(soja, 7));
+                Assert.Equal(new[] { primeira.ToString(), segunda.ToString() }, descontos.Select(d => d.NumeroDoRomaneio));
+                Assert.Equal((1000m, 20m), (descontos[0].PesoLiquido, descontos[0].PesoDosDescontos));
             }
         }
 

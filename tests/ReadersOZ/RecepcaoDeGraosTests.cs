@@ -55,19 +55,25 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                void romaneio(int id, int? numero, string nota, int peso) => w.Db.ExecuteCommand("INSERT INTO view_romaneio (Id, IdAnoAgricola, IdItemDeEstoque, NumeroRomaneioOrigem, NumeroNotaFiscalOrigem, DataDaEntrada, DataDaSaida, PesoLiquidoOrigem, PesoLiquidoDestino, PesoLiquidoFinalOrigem, PesoLiquidoFinalDestino, DeclarouSojaIntacta, TesteSojaIntactaPositivo) VALUES ({0}, 1, 1, {1}, {2}, {3}, {3}, {4}, {4}, {4}, {4}, 0, 0)", id, numero ?? 0, nota ?? "", new DateTime(2024, 3, 1), peso);
-                romaneio(987921, 98795001, null, 30000);
-                romaneio(987922, null, "98797001", 25000);
-                romaneio(987923, 98795003, null, 1000);
+                int romaneio(string nota, int peso, int desconto)
+                {
+                    var r = w.Seed(new Romaneio { IdAnoAgricola = 1, IdItemDeEstoque = 1, PesoLiquidoFinalDestino = peso - desconto, DataDaEntrada = new DateTime(2024, 3, 1) });
+                    w.Seed(new DescontoEmRomaneio { IdRomaneio = r.Id, Tipo = "DESTINO", PesoDesconto = desconto });
+                    var venda = w.Seed(new NotaFiscalDeSaidaEntity { NumeroNotaFiscal = nota, DataDeEmissao = r.DataDaEntrada, DataDeSaida = r.DataDaEntrada });
+                    w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = venda.Id, IdRomaneio = r.Id });
+                    return r.Id;
+                }
+                var vendido = romaneio("98797001", 25000, 300);
+                romaneio("98797003", 1000, 0);
                 var importados = new List<RomaneioAgrariaDTO>
                 {
                     new RomaneioAgrariaDTO { NumeroDoRomaneio = 98795001, PesoBruto = 30000 },
                     new RomaneioAgrariaDTO { NumeroDaNotaFiscalDoProdutor = 98797001, PesoBruto = 25000 },
-                    new RomaneioAgrariaDTO { NumeroDoRomaneio = 98795003, PesoBruto = 999 }
+                    new RomaneioAgrariaDTO { NumeroDaNotaFiscalDoProdutor = 98797003, PesoBruto = 999 }
                 };
 
                 new RomaneioDeEntradaReader().ConsultaIds(importados);
-                Assert.Equal(new[] { 987921, 987922, 0 }, importados.Select(r => r.Id));
+                Assert.Equal(new[] { 0, vendido, 0 }, importados.Select(r => r.Id));
             }
         }
     }

@@ -67,14 +67,25 @@ namespace Tests.ReadersOZ
             {
                 var a = w.Seed(new EmpresaEntity { Nome = "OZ A" });
                 var b = w.Seed(new EmpresaEntity { Nome = "OZ B" });
-                void servico(int empresa, string nomeDaEmpresa, int cliente, int dia, string origem, int numero, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_servicoAFaturar (Origem, IdOrigem, IdEmpresa, IdCliente, DataDeEmissao, DataDeVencimento, NumeroDoDocumento, NomeDaEmpresa, NomeDoCliente, ValorAFaturar) VALUES ({0}, {1}, {2}, {3}, {4}, {4}, {1}, {5}, 'OZ Cliente', {6})", origem, numero, empresa, cliente, new DateTime(2024, 8, dia), nomeDaEmpresa, valor);
-                servico(b.Id, "OZ B", 987841, 1, "RECIBO", 1, 10m);
-                servico(a.Id, "OZ A", 987841, 9, "RECIBO", 2, 20m);
-                servico(a.Id, "OZ A", 987841, 9, "NFS", 3, 30m);
-                servico(a.Id, "OZ A", 987842, 2, "NFS", 4, 40m);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cliente", IsCliente = true, Ativo = true });
+                var outro = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Outro", IsCliente = true, Ativo = true });
+                int recibo(EmpresaEntity empresa, int dia, decimal valor)
+                {
+                    var r = w.Seed(new ReciboDeServicosEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2024, 8, dia), DataDeVencimento = new DateTime(2024, 9, dia), ValorDoDesconto = 1m });
+                    w.Seed(new ItemDeReciboDeServicosEntity { IdRecibo = r.Id, Valor = valor + 1m });
+                    return r.Id;
+                }
+                int nota(EmpresaEntity empresa, ClienteFornecedorEntity c, int dia, decimal valor) => w.Seed(new NotaFiscalDeServicosEntity
+                    { IdEmpresa = empresa.Id, IdCliente = c.Id, NumeroDaNota = dia, DataDeEmissao = new DateTime(2024, 8, dia), ValorTotalBruto = valor, ValorTotalLiquido = valor }).Id;
+                var primeiro = recibo(b, 1, 10m);
+                var segundo = recibo(a, 9, 20m);
+                var terceiro = nota(a, cliente, 9, 30m);
+                nota(a, outro, 2, 40m);
+                var fatura = w.Seed(new FaturaEntity { IdEmpresa = a.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2024, 8, 10) });
+                w.Seed(new ItemDeFaturaEntity { IdFatura = fatura.Id, TipoDeOrigem = "NOTA FISCAL DE SERVIÇOS", IdOrigem = nota(a, cliente, 3, 50m) });
 
-                var servicos = SemCaches(w, () => new ServicoAFaturarReader().Lista(987841));
-                Assert.Equal(new[] { 3, 2, 1 }, servicos.Select(s => s.IdOrigem));
+                var servicos = SemCaches(w, () => new ServicoAFaturarReader().Lista(cliente.Id));
+                Assert.Equal(new[] { terceiro, segundo, primeiro }, servicos.Select(s => s.IdOrigem));
                 Assert.Equal(60m, servicos.Sum(s => s.ValorAFaturar));
             }
         }

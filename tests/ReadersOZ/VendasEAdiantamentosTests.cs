@@ -37,14 +37,23 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Faturar" });
-                void venda(int origem, int cliente, int ano, int dia, decimal quantidade, decimal preco, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_vendaAFaturar (TipoDeOrigem, IdOrigem, IdAnoAgricola, IdCliente, IdEmpresa, DataDaOperacao, Quantidade, PrecoUnitario, ValorTotal, NomeDoCliente) VALUES ('ROMANEIO', {0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, ' Cliente OZ ')", origem, ano, cliente, empresa.Id, new DateTime(2024, 5, dia), quantidade, preco, valor);
-                venda(3, 987801, 987802, 20, 10m, 2.5m, 0m);
-                venda(4, 987801, 987802, 10, 5m, 1m, 7m);
-                venda(5, 987809, 987802, 11, 5m, 1m, 5m);
-                venda(6, 987801, 987899, 12, 5m, 1m, 5m);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = " Cliente OZ ", IsCliente = true, Ativo = true });
+                var outro = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Outro", IsCliente = true, Ativo = true });
+                int venda(ClienteFornecedorEntity c, int ano, int dia, decimal quantidade, decimal preco, decimal valor)
+                {
+                    var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa.Id, IdCliente = c.Id, IdAnoAgricola = ano, NumeroNotaFiscal = "OZ", DataDeEmissao = new DateTime(2024, 5, dia), DataDeSaida = new DateTime(2024, 5, dia) });
+                    w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, Quantidade = quantidade, ValorUnitario = preco, ValorTotal = valor });
+                    return nota.Id;
+                }
+                var terceira = venda(cliente, 987802, 20, 10m, 2.5m, 0m);
+                var quarta = venda(cliente, 987802, 10, 5m, 1m, 7m);
+                venda(outro, 987802, 11, 5m, 1m, 5m);
+                venda(cliente, 987899, 12, 5m, 1m, 5m);
+                var fatura = w.Seed(new FaturaEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2024, 5, 30) });
+                w.Seed(new ItemDeFaturaEntity { IdFatura = fatura.Id, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = venda(cliente, 987802, 9, 5m, 1m, 5m) });
 
-                var itens = SemCaches(w, () => new VendasAFaturarReader().Lista(987802, 987801)).Itens;
-                Assert.Equal(new[] { 4, 3 }, itens.Select(i => i.IdOrigem));
+                var itens = SemCaches(w, () => new VendasAFaturarReader().Lista(987802, cliente.Id)).Itens;
+                Assert.Equal(new[] { quarta, terceira }, itens.Select(i => i.IdOrigem));
                 Assert.Equal(new[] { 7m, 25m }, itens.Select(i => i.ValorTotal));
                 Assert.Equal("Cliente OZ", itens[0].NomeDoCliente);
             }

@@ -94,17 +94,24 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                void linha(int idEmpresa, int idCliente, decimal creditos, decimal debitos) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_balancoDeFaturamentoAntecipado (IdEmpresa, IdCliente, NomeDaEmpresa, NomeDoCliente, ValorCreditos, ValorDebitos) VALUES ({0}, {1}, 'ZZ', {2}, {3}, {4})", idEmpresa, idCliente, "Cliente " + idCliente, creditos, debitos);
-                linha(901, 1, 100, 40);
-                linha(901, 2, 50, 50);
-                linha(902, 3, 80, 0);
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Antecipado" });
+                var outra = w.Seed(new EmpresaEntity { Nome = "ZZ Outra" });
+                ClienteFornecedorEntity cliente(string nome) => w.Seed(new ClienteFornecedorEntity { Nome = nome, IsCliente = true, Ativo = true });
+                var a = cliente("ZZ Cliente A");
+                var b = cliente("ZZ Cliente B");
+                void faturavel(EmpresaEntity e, ClienteFornecedorEntity c, string situacao, decimal valor) => w.Seed(new FaturavelEntity
+                    { IdEmpresa = e.Id, IdCliente = c.Id, IdSacado = c.Id, Origem = "Manual", Situacao = situacao, ValorTotal = valor, DataDeVencimento = new DateTime(2024, 1, 1) });
+                faturavel(empresa, a, "Recebido por adiantamento", 100);
+                faturavel(empresa, a, "Compensado", 40);
+                faturavel(empresa, a, "Faturado", 999);
+                faturavel(empresa, b, "Recebido por adiantamento", 50);
+                faturavel(empresa, b, "Compensado", 50);
+                faturavel(outra, a, "Recebido por adiantamento", 80);
 
                 var filtro = new BalancoDeFaturamentoAntecipadoDTO.Filtro { ConsiderarComSaldo = true };
-                filtro.IdsEmpresas.Add(901);
+                filtro.IdsEmpresas.Add(empresa.Id);
                 var detalhe = new BalancoDeFaturamentoAntecipadoRepository().Consulta(filtro).Detalhes.Single();
-                Assert.Equal(1, detalhe.IdCliente);
-                Assert.Equal(60, detalhe.ValorCreditos - detalhe.ValorDebitos);
+                Assert.Equal((a.Id, "ZZ Cliente A", 100m, 40m), (detalhe.IdCliente, detalhe.NomeDoCliente, detalhe.ValorCreditos, detalhe.ValorDebitos));
             }
         }
 
