@@ -224,6 +224,16 @@ namespace Tests.ReadersContas
                 w.Seed(new EntregaDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, DataInicial = new DateTime(2095, 3, 1), DataFinal = new DateTime(2095, 3, 31), Quantidade = 400 });
                 w.Seed(new VencimentoDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, Data = new DateTime(2095, 5, 10), Quantidade = 600, ValorEstimado = 72000m });
                 w.Seed(new VersaoDePermissaoPorFuncionalidadeEntity { DataEHora = new DateTime(2094, 1, 1) }); // the admin's profile holds no permission 1052 in it: linked purchases stay hidden
+                var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroNotaFiscal = "H4-S1", DataDeEmissao = new DateTime(2095, 3, 5), DataDeSaida = new DateTime(2095, 3, 5) });
+                var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = soja.Id, IdContratoDeVendaDeGraos = c1.Id, Quantidade = 300, ValorTotal = 36000m });
+                var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = nota.Id, DataDaEntrega = new DateTime(2095, 3, 7) });
+                w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = item.Id, Quantidade = 290, ValorTotal = 34800m });
+                var fatura = w.Seed(new FaturaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2095, 3, 8), ValorTotalLiquido = 34800m });
+                w.Seed(new ItemDeFaturaEntity { IdFatura = fatura.Id, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = nota.Id, IdContrato = c1.Id, ValorLiquido = 34800m });
+                var banco = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "H4 Banco", IdBanco = 1, TipoDeConta = "Corrente", Situacao = "Ativa" });
+                var titulo = w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "Fatura", Tipo = "Titulo", IdFatura = fatura.Id, ValorPrincipal = 34800m,
+                    DataEmissao = fatura.DataDeEmissao, DataVencimento = new DateTime(2095, 4, 1), DataFluxoDeCaixa = new DateTime(2095, 4, 1) });
+                w.Seed(new RecebimentoDeTitulo { IdContaAReceber = titulo.Id, IdContaCorrente = banco.Id, IdMovimentacaoFinanceira = 1, DataRecebimento = new DateTime(2095, 4, 2), ValorPrincipal = 34800m, ValorRecebido = 34800m });
 
                 var dto = new ContratoDeVendaDeGraosReader().Consulta(c1.Id);
 
@@ -231,6 +241,11 @@ namespace Tests.ReadersContas
                 Assert.Equal(new[] { 400, 200 }, dto.Entregas.Select(e => e.Quantidade));
                 Assert.Equal(72000m, dto.Parcelas.Single().ValorEstimado);
                 Assert.Empty(dto.ComprasVinculadas);
+                var entrega = dto.EntregasRealizadas.Single();
+                Assert.Equal((nota.Id, "H4-S1", 300, 290, (int?)fatura.Id, (decimal?)34800m), (entrega.IdOrigem, entrega.NumeroDoDocumento, entrega.QuantidadeNota, entrega.QuantidadeConfirmada, entrega.IdFatura, entrega.ValorFatura));
+                Assert.Equal((new DateTime(2095, 4, 2), "H4 Banco", 34800m), (dto.Recebimentos.Single().Data, dto.Recebimentos.Single().NomeDaContaCorrente, dto.Recebimentos.Single().Valor));
+                var cargas = new DataAccess.Repository.ContratoDeVendaDeGraosRepository();
+                Assert.Equal((nota.Id, 300m, 290m), (cargas.ListaCargasExpedidas(c1.Id).Single().IdDocumento, cargas.ListaCargasExpedidas(c1.Id).Single().Quantidade, cargas.ListaCargasConfirmadas(c1.Id).Single().Quantidade));
                 Assert.Equal(new[] { c1.Id, c2.Id }, new ContratoDeVendaDeGraosReader().ListaContratosDaEmpresaECliente(empresa, cliente.Id).Select(c => c.IdContrato));
                 Assert.Null(new ContratoDeVendaDeGraosReader().Consulta(-1));
             }

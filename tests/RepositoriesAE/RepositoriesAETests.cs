@@ -135,11 +135,20 @@ namespace Tests.RepositoriesAE
             {
                 var contrato = new ContratoDeServicosDTO { NumeroContrato = "CS-ZZ", IdCliente = 1, IdEmpresa = 1, IdUnidadeDeNegocio = 1, Ativo = true, DataContratacao = new DateTime(2023, 12, 15), DataInicio = new DateTime(2024, 1, 1), DataTermino = new DateTime(2024, 12, 31) };
                 contrato.Itens.Add(new ContratoDeServicosDTO.Item { DescricaoParaNF = "Assessoria", IdServico = 1, IdSacado = 1, IdContaDeReceita = 1, DiaDeVencimento = 10, ValorTotal = 1200 });
+                contrato.Itens[0].Parcelas.Add(new ContratoDeServicosDTO.Parcela { DataDeVencimento = new DateTime(2024, 2, 10), Valor = 100, Situacao = "Faturamento autorizado" });
                 new ContratoDeServicosRepository().Salva(contrato);
+                var nota = w.Seed(new NotaFiscalDeServicosEntity { IdEmpresa = 1, IdCliente = 1, NumeroDaNota = 77, DataDeEmissao = new DateTime(2024, 2, 12) });
+                var item = w.Seed(new ItemDeNotaFiscalDeServicosEntity { IdNota = nota.Id, IdContrato = contrato.Id, Valor = 100 });
+                var faturavel = w.Db.GetTable<FaturavelEntity>().Single(f => f.IdOrigem == contrato.Itens[0].Id && f.Origem == "Item de contrato de serviços");
+                faturavel.IdItemDeNotaFiscal = item.Id;
+                w.Db.SubmitChanges();
                 var lido = new ContratoDeServicosRepository().Consulta(contrato.Id);
                 Assert.Equal("CS-ZZ", lido.NumeroContrato);
                 Assert.Equal(1200, lido.Itens.Single().ValorTotal);
                 Assert.Equal(contrato.Id, lido.Itens.Single().IdContrato);
+                Assert.Equal((100m, "77"), (lido.Itens.Single().Parcelas.Single().Valor, lido.Itens.Single().Parcelas.Single().NumeroDaNotaFiscal));
+                var faturamento = new ContratoDeServicosRepository().ListaFaturamentoPorContrato(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29)).Single(f => f.IdContrato == contrato.Id);
+                Assert.Equal(100m, faturamento.ValorFaturado);
             }
         }
 
