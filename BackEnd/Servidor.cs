@@ -143,7 +143,7 @@ namespace BackEnd
         /// JSON tokens, then one whose types the arguments convert to.</summary>
         private static object chama(object objeto, Type tipo, string nomeDoMetodo, JArray argumentos)
         {
-            foreach (var metodo in tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+            foreach (var metodo in tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                          .Where(m => m.Name == nomeDoMetodo && m.GetParameters().Length == argumentos.Count && !m.ContainsGenericParameters)
                          .OrderByDescending(m => m.GetParameters().Select((p, i) => combina(argumentos[i], p.ParameterType)).All(c => c)))
             {

@@ -81,6 +81,10 @@ namespace Tests.Core
                     var (s9, infos) = post("CacheContext/ListaCacheInfos", "[[\"ParametroDeSistemaCache\"]]", (string)sessao);
                     Assert.Equal(HttpStatusCode.OK, s9);
                     Assert.Single(infos);
+                    // the generic DAOs' static methods, declared by their base class
+                    var (s10, romaneios) = post("RomaneioDAO/GetAll", "[]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s10);
+                    Assert.Equal(JTokenType.Array, romaneios.Type);
 
                     var (s4, falha) = post("UsuarioRepository/ExcluiUsuario", "[999999]", (string)sessao);
                     Assert.Equal(HttpStatusCode.InternalServerError, s4);
