@@ -4903,19 +4903,6 @@ CREATE TABLE [view_colheitaProjetada] (
     [Quantidade] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [View_CompromissoDeFolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdFolha] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [IdContaAPagar] INT NULL,
-    [Vencimento] DATETIME NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [CodigoReduzido] INT NOT NULL DEFAULT 0,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [view_confirmacoesPorNFDeSaida] (
     [IdNota] INT NOT NULL DEFAULT 0,
     [NumeroDeItens] INT NOT NULL DEFAULT 0,
@@ -5148,20 +5135,6 @@ CREATE TABLE [view_demandaDeInsumo] (
     [CustoTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [View_DescontoEmFolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdFolha] INT NOT NULL DEFAULT 0,
-    [IdEvento] INT NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Codigo] NVARCHAR(MAX) NULL,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [CodigoReduzidoDaContaContabil] INT NOT NULL DEFAULT 0,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [view_descontoPorCarga] (
     [IdRomaneio] INT NOT NULL,
     [NumeroDoRomaneio] NVARCHAR(MAX) NULL,
@@ -5309,31 +5282,6 @@ CREATE TABLE [view_Faturavel] (
     [ValorAjuste] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_FolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCentroDeCusto] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [DataDeReferencia] DATETIME NOT NULL,
-    [DataDeLancamento] DATETIME NOT NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDoAnoAgricola] NVARCHAR(MAX) NULL,
-    [NomeDoCentroDeCusto] NVARCHAR(MAX) NULL,
-    [ContemProventos] SMALLINT NOT NULL DEFAULT 0,
-    [ValorTotalLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [MatriculaCEI] NVARCHAR(MAX) NULL,
-    [IdFuncionario] INT NULL,
-    [IdImovelRural] INT NULL,
-    [NomeDoFuncionario] NVARCHAR(MAX) NULL,
-    [DescricaoDoImovel] NVARCHAR(MAX) NULL,
-    [IsConferida] SMALLINT NOT NULL DEFAULT 0,
-    [ValorPago] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_frotas_integracao_orcamentos] (
     [IdCliente] INT NOT NULL DEFAULT 0,
     [CnpjDoCliente] NVARCHAR(MAX) NULL,
@@ -5416,38 +5364,6 @@ CREATE TABLE [view_ImpostoPorFazendaECultura] (
     [ValorDoImposto] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_ingredienteDeBatelada] (
-    [DataDeProducao] DATETIME NOT NULL,
-    [DataAtualizacao] DATETIME NOT NULL,
-    [NumeroDaBatelada] INT NOT NULL DEFAULT 0,
-    [IdProduto] INT NOT NULL DEFAULT 0,
-    [NomeDoProduto] NVARCHAR(MAX) NULL,
-    [IdUnidadeDoProduto] INT NOT NULL DEFAULT 0,
-    [AbreviaturaDaUnidadeDoProduto] NVARCHAR(MAX) NULL,
-    [NumeroDoPedido] INT NOT NULL DEFAULT 0,
-    [DataDeEmissaoDoPedido] DATETIME NOT NULL,
-    [IdGranja] INT NOT NULL DEFAULT 0,
-    [NomeDaGranja] NVARCHAR(MAX) NULL,
-    [IdIngrediente] INT NOT NULL DEFAULT 0,
-    [NomeDoIngrediente] NVARCHAR(MAX) NULL,
-    [IdUnidadeDoIngrediente] NVARCHAR(MAX) NULL,
-    [AbreviaturaDaUnidadeDoIngrediente] NVARCHAR(MAX) NULL,
-    [QuantidadeProduzida] INT NOT NULL DEFAULT 0,
-    [QuantidadeDestinada] INT NOT NULL DEFAULT 0,
-    [QuantidadePedida] INT NOT NULL DEFAULT 0,
-    [QuantidadeDeIngredienteUtilizada] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_ingredienteDePedido] (
-    [IdPedido] INT NOT NULL,
-    [IdIngrediente] INT NOT NULL,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL,
-    [DataDeEmissaoDoPedido] DATETIME NOT NULL,
-    [NomeDoIngrediente] NVARCHAR(MAX) NULL,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    PRIMARY KEY ([IdPedido], [IdIngrediente])
-)
-GO
 CREATE TABLE [view_ingressoProjetado] (
     [DataFluxoDeCaixa] DATETIME NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
@@ -5497,17 +5413,6 @@ CREATE TABLE [view_integracaoDeNotaFiscalDeFornecedor] (
     [DataVencimento] DATETIME NULL,
     [ValorDoObjeto] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_ItemDeFolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdFolha] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [CodigoReduzido] INT NOT NULL DEFAULT 0,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [view_itemDeNotaFiscalDeFornecedor] (
@@ -5675,23 +5580,6 @@ CREATE TABLE [view_itemDeOrdemDeCompra] (
     [QuantidadeRecebida] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_itemDePedidoDeRacao] (
-    [IdPedido] INT NOT NULL DEFAULT 0,
-    [IdGranja] INT NOT NULL DEFAULT 0,
-    [NomeDaGranja] NVARCHAR(MAX) NULL,
-    [IdItemDePedido] INT NOT NULL DEFAULT 0,
-    [NumeroDoItem] INT NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [NomeDoItemDeEstoque] NVARCHAR(MAX) NULL,
-    [IdGrupoDeEstoque] INT NOT NULL DEFAULT 0,
-    [QuantidadePedida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeProgramada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeProduzida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeComOrdemDeCarregamento] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeEmbarcada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeEntregue] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_itemDeRequisicaoDeMaterial] (
     [IdRequisicao] INT NOT NULL DEFAULT 0,
     [IdItemDeRequisicao] INT NOT NULL DEFAULT 0,
@@ -5820,56 +5708,6 @@ CREATE TABLE [view_motorista] (
     [DataDeReferencia] DATETIME NOT NULL
 )
 GO
-CREATE TABLE [view_movimentoConsolidadoDeAnimal] (
-    [IdLocal] INT NOT NULL DEFAULT 0,
-    [IdAnimal] INT NOT NULL DEFAULT 0,
-    [IdCentroDeCusto] INT NOT NULL DEFAULT 0,
-    [NomeDoLocal] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [CodigoDoAnimal] NVARCHAR(MAX) NULL,
-    [Codigo2DoAnimal] NVARCHAR(MAX) NULL,
-    [Codigo3DoAnimal] NVARCHAR(MAX) NULL,
-    [CodigoAntigo] NVARCHAR(MAX) NULL,
-    [CategoriaDoAnimal] NVARCHAR(MAX) NULL,
-    [IdRaca] INT NOT NULL DEFAULT 0,
-    [NomeDaRaca] NVARCHAR(MAX) NULL,
-    [Procedencia] NVARCHAR(MAX) NULL,
-    [DataDaEntrada] DATETIME NOT NULL,
-    [PesoDeEntrada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDeEntrada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DataDaSaida] DATETIME NULL,
-    [TipoDeSaida] NVARCHAR(MAX) NULL,
-    [PesoDeSaida] DECIMAL(29,10) NULL,
-    [ValorDeSaida] DECIMAL(29,10) NULL,
-    [DataDaUltimaPesagem] DATETIME NULL,
-    [UltimoPeso] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_movimentoDeAnimal] (
-    [IdMovimentoDeAnimal] INT NOT NULL DEFAULT 0,
-    [IdMovimentoDeRebanho] INT NOT NULL DEFAULT 0,
-    [IdTransferencia] INT NULL,
-    [IdPesagemVacinacao] INT NULL,
-    [Data] DATETIME NOT NULL,
-    [IdLocal] INT NOT NULL DEFAULT 0,
-    [NomeDoLocal] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdTipoDeMovimento] INT NOT NULL DEFAULT 0,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [NumeroDaGTA] NVARCHAR(MAX) NULL,
-    [IdEmpresaGTA] INT NULL,
-    [NomeDaEmpresaGTA] NVARCHAR(MAX) NULL,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [NumeroDeAnimaisEntrada] INT NULL,
-    [NumeroDeAnimaisSaida] INT NULL,
-    [PesoEntrada] DECIMAL(29,10) NULL,
-    [PesoSaida] DECIMAL(29,10) NULL,
-    [ValorEntrada] DECIMAL(29,10) NULL,
-    [ValorSaida] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_NotaDeDebito] (
     [IdNota] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
@@ -5974,11 +5812,6 @@ CREATE TABLE [view_operacaoPorLavoura] (
     [CodigoDoTalhao] NVARCHAR(MAX) NULL,
     [IdVariedade] INT NULL,
     [NomeDaVariedade] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_ordemDeCarregamentoDeRacao] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_ordemDeServicoFrotas] (
@@ -6210,20 +6043,6 @@ CREATE TABLE [view_projecaoDeValorDeEstoque] (
     [DescontoPorSaca] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ReceitaBruta] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [DescontosDaReceitaBruta] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [View_ProventoEmFolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdFolha] INT NOT NULL DEFAULT 0,
-    [IdEvento] INT NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Codigo] NVARCHAR(MAX) NULL,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [CodigoReduzidoDaContaContabil] INT NOT NULL DEFAULT 0,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [view_provisaoContabilDeContaAPagar] (
@@ -6539,23 +6358,6 @@ GO
 CREATE TABLE [view_sumarioDescontosNoDestino] (
     [IdItemDeConfirmacaoDeEntrega] INT NOT NULL DEFAULT 0,
     [QuantidadeDesconto] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [View_TributoEmFolhaDePagamento] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [IdFolha] INT NOT NULL DEFAULT 0,
-    [IdEvento] INT NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Codigo] NVARCHAR(MAX) NULL,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [IdContaDebito] INT NOT NULL DEFAULT 0,
-    [CodigoReduzidoDaContaDebito] INT NOT NULL DEFAULT 0,
-    [NomeDaContaDebito] NVARCHAR(MAX) NULL,
-    [IdContaCredito] INT NOT NULL DEFAULT 0,
-    [CodigoReduzidoDaContaCredito] INT NOT NULL DEFAULT 0,
-    [NomeDaContaCredito] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [view_ultimaConciliacaoDeSaldoEmContaCorrente] (

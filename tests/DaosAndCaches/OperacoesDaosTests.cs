@@ -44,10 +44,13 @@ namespace Tests.DaosAndCaches
             {
                 var aberto = w.Seed(new PedidoDeRacao { IdGranja = 1, DataDoPedido = DateTime.Today });
                 var cancelado = w.Seed(new PedidoDeRacao { IdGranja = 1, DataDoPedido = DateTime.Today, DataDeCancelamento = DateTime.Today });
-                foreach (var pedido in new[] { aberto.Id, cancelado.Id })
-                    w.Db.ExecuteCommand("INSERT INTO view_itemDePedidoDeRacao (IdPedido, IdGranja, IdItemDePedido, NumeroDoItem, IdItemDeEstoque, IdGrupoDeEstoque, QuantidadePedida, QuantidadeProgramada, QuantidadeProduzida, QuantidadeComOrdemDeCarregamento, QuantidadeEmbarcada, QuantidadeEntregue) VALUES ({0}, 1, {1}, 1, 1, 1, 10, 4, 0, 0, 0, 0)", pedido, pedido * 10);
+                var batelada = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = DateTime.Today, NumeroDaBatelada = 1, IdItemDeEstoque = 1 });
+                var itens = new[] { aberto.Id, cancelado.Id }.Select(pedido => w.Seed(new ItemDePedidoDeRacao { IdPedidoDeRacao = pedido, IdItemDeEstoque = 1, Quantidade = 10 })).ToList();
+                itens.ForEach(item => w.Seed(new DestinoDeBateladaEntity { IdBatelada = batelada.Id, IdItemDePedido = item.Id, Quantidade = 4 }));
 
-                Assert.Equal(aberto.Id * 10, ViewItemDePedidoDeRacaoDAO.GetItensDoPedido(aberto.Id).Single().IdItemDePedido);
+                var doPedido = ViewItemDePedidoDeRacaoDAO.GetItensDoPedido(aberto.Id).Single();
+                Assert.Equal(itens[0].Id, doPedido.IdItemDePedido);
+                Assert.Equal(4, doPedido.QuantidadeProgramada);
                 var emAberto = ViewItemDePedidoDeRacaoDAO.GetItensDePedidosEmAberto();
                 Assert.Contains(emAberto, i => i.IdPedido == aberto.Id);
                 Assert.DoesNotContain(emAberto, i => i.IdPedido == cancelado.Id);

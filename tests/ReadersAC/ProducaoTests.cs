@@ -37,11 +37,18 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                Action<DateTime, string, decimal> ingrediente = (data, nome, qtd) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_ingredienteDeBatelada (DataDeProducao, DataAtualizacao, NumeroDaBatelada, IdProduto, NomeDoProduto, IdUnidadeDoProduto, NumeroDoPedido, DataDeEmissaoDoPedido, IdGranja, NomeDaGranja, IdIngrediente, NomeDoIngrediente, QuantidadeProduzida, QuantidadeDestinada, QuantidadePedida, QuantidadeDeIngredienteUtilizada) VALUES ({0}, {0}, 1, 1, ' Racao ', 1, 1, {0}, 1, 'Granja', 1, {1}, 1000, 1000, 1000, {2})",
-                    data, nome, qtd);
-                ingrediente(new DateTime(2024, 4, 2), "Milho ", 600); ingrediente(new DateTime(2024, 4, 1), "Soja", 300);
-                ingrediente(new DateTime(2024, 4, 2), "Farelo", 100); ingrediente(new DateTime(2024, 5, 1), "Milho", 999);
+                Func<string, ItemDeEstoqueEntity> item = nome => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
+                var racao = item(" Racao "); var milho = item("Milho "); var soja = item("Soja"); var farelo = item("Farelo");
+                var pedido = w.Seed(new Domain.entity.PedidoDeRacao { IdGranja = 1, DataDoPedido = new DateTime(2024, 3, 30) });
+                var doPedido = w.Seed(new Domain.entity.ItemDePedidoDeRacao { IdPedidoDeRacao = pedido.Id, IdItemDeEstoque = racao.Id, Quantidade = 2000 });
+                void batelada(DateTime data, params (ItemDeEstoqueEntity Produto, decimal Quantidade)[] ingredientes)
+                {
+                    var b = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = data, NumeroDaBatelada = 1, IdItemDeEstoque = racao.Id, QuantidadeProduzida = 1000 });
+                    w.Seed(new DestinoDeBateladaEntity { IdBatelada = b.Id, IdItemDePedido = doPedido.Id, Quantidade = 500 });
+                    foreach (var i in ingredientes) w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = i.Produto.Id, Quantidade = i.Quantidade });
+                }
+                batelada(new DateTime(2024, 4, 2), (milho, 1200), (farelo, 200)); batelada(new DateTime(2024, 4, 1), (soja, 600));
+                batelada(new DateTime(2024, 5, 1), (milho, 1998));
                 var itens = new ConsumoDeIngredientesDeRacoesReader().ListaConsumo(new DateTime(2024, 4, 1), new DateTime(2024, 4, 30)).Itens;
                 Assert.Equal(new[] { "Soja", "Farelo", "Milho" }, itens.Select(i => i.NomeDoIngrediente));
                 Assert.Equal(1000, itens.Sum(i => i.QuantidadeDeIngredienteUtilizada));

@@ -28,35 +28,34 @@ namespace Tests.ReadersAC
             using (var w = new Work(fixture))
             {
                 var dia = new DateTime(2024, 5, 10);
-                Func<int, DateTime, decimal, decimal, BateladaDeRacaoEntity> batelada = (numero, data, custoMilho, custoSoja) =>
+                Func<string, ItemDeEstoqueEntity> item = nome => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
+                var racao = item("RACAO A"); var milho = item("MILHO"); var soja = item("SOJA");
+                var granjas = new[] { "GRANJA A", "GRANJA B" }.Select(nome => w.Seed(new Granja { Nome = nome, Situacao = true })).ToList();
+                var itens = granjas.Select(g => w.Seed(new ItemDePedidoDeRacao { IdPedidoDeRacao = w.Seed(new PedidoDeRacao { IdGranja = g.Id, DataDoPedido = dia }).Id, IdItemDeEstoque = racao.Id, Quantidade = 100 })).ToList();
+                void batelada(int numero, DateTime data, (ItemDePedidoDeRacao Item, decimal Quantidade)[] destinos, params (ItemDeEstoqueEntity Produto, decimal Quantidade, decimal Custo)[] ingredientes)
                 {
-                    var b = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = data, NumeroDaBatelada = numero, IdItemDeEstoque = 501, QuantidadeProduzida = 1 });
-                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = 601, CustoMedio = custoMilho });
-                    w.Seed(new IngredienteDeBateladaEntity { IdBatelada = b.Id, IdProduto = 602, CustoMedio = custoSoja });
-                    return b;
-                };
-                batelada(1, dia, 2m, 3m); batelada(2, dia, 2.5m, 3m); batelada(3, dia.AddMonths(2), 7m, 7m);
-                Action<int, DateTime, int, string, int, string, decimal> uso = (numero, data, granja, nomeGranja, ingrediente, nome, quantidade) =>
-                    w.Db.ExecuteCommand("INSERT INTO view_ingredienteDeBatelada (DataDeProducao, DataAtualizacao, NumeroDaBatelada, IdProduto, NomeDoProduto, DataDeEmissaoDoPedido, IdGranja, NomeDaGranja, IdIngrediente, NomeDoIngrediente, QuantidadeDeIngredienteUtilizada) VALUES ({0}, {0}, {1}, 501, 'RACAO A', {0}, {2}, {3}, {4}, {5}, {6})",
-                        data, numero, granja, nomeGranja, ingrediente, nome, quantidade);
-                uso(1, dia, 9001, "GRANJA A", 601, "MILHO", 100); uso(1, dia, 9001, "GRANJA A", 602, "SOJA", 50);
-                uso(1, dia, 9002, "GRANJA B", 601, "MILHO", 40); uso(2, dia, 9001, "GRANJA A", 601, "MILHO", 20);
-                uso(3, dia.AddMonths(2), 9001, "GRANJA A", 601, "MILHO", 999);
-                w.Seed(new CustoFabrilRacoesEntity { IdGranja = 9001, Ano = 2024, Mes = 4, Valor = 0.1m });
-                w.Seed(new CustoFabrilRacoesEntity { IdGranja = 9001, Ano = 2024, Mes = 6, Valor = 9m });
+                    var bat = w.Seed(new BateladaDeRacaoEntity { DataDeProducao = data, NumeroDaBatelada = numero, IdItemDeEstoque = racao.Id, QuantidadeProduzida = 10 });
+                    foreach (var d in destinos) w.Seed(new DestinoDeBateladaEntity { IdBatelada = bat.Id, IdItemDePedido = d.Item.Id, Quantidade = d.Quantidade });
+                    foreach (var i in ingredientes) w.Seed(new IngredienteDeBateladaEntity { IdBatelada = bat.Id, IdProduto = i.Produto.Id, Quantidade = i.Quantidade, CustoMedio = i.Custo });
+                }
+                batelada(1, dia, new[] { (itens[0], 10m) }, (milho, 100m, 2m), (soja, 50m, 3m));
+                batelada(2, dia, new[] { (itens[0], 2m), (itens[1], 4m) }, (milho, 100m, 2.5m));
+                batelada(3, dia.AddMonths(2), new[] { (itens[0], 10m) }, (milho, 999m, 7m));
+                w.Seed(new CustoFabrilRacoesEntity { IdGranja = granjas[0].Id, Ano = 2024, Mes = 4, Valor = 0.1m });
+                w.Seed(new CustoFabrilRacoesEntity { IdGranja = granjas[0].Id, Ano = 2024, Mes = 6, Valor = 9m });
 
                 var r = new CustosPorFormulaReader().ListaCustos(new FiltroCustosPorFormulaDTO { Periodo = new PeriodoDTO(new DateTime(2024, 5, 1), new DateTime(2024, 5, 31)) });
 
-                Assert.Equal(new[] { 9001, 9002 }, r.Itens.Select(i => i.IdGranja));
+                Assert.Equal(granjas.Select(g => g.Id), r.Itens.Select(i => i.IdGranja));
                 var a = r.Itens[0];
                 Assert.Equal(new[] { "MILHO", "SOJA", "CUSTO FABRIL" }, a.Subitens.Select(s => s.NomeDoItemDeEstoque));
                 Assert.Equal(new decimal[] { 120, 50, 0 }, a.Subitens.Select(s => s.QuantidadeUtilizada));
                 Assert.Equal(new decimal[] { 250, 150, 17 }, a.Subitens.Select(s => s.CustoTotal));
                 Assert.Equal(4, a.MesDoCustoFabril);
-                Assert.Equal(new decimal[] { 80 }, r.Itens[1].Subitens.Select(s => s.CustoTotal));
+                Assert.Equal(new decimal[] { 100 }, r.Itens[1].Subitens.Select(s => s.CustoTotal));
                 Assert.Equal(new[] { "GRANJA A", "GRANJA B" }, r.Granjas.Select(g => g.Nome));
-                Assert.Equal(new[] { 501 }, r.Produtos.Select(p => p.Id));
-                Assert.Equal(new[] { 601, 602 }, r.Ingredientes.Select(i => i.Id));
+                Assert.Equal(new[] { racao.Id }, r.Produtos.Select(p => p.Id));
+                Assert.Equal(new[] { milho.Id, soja.Id }, r.Ingredientes.Select(i => i.Id));
             }
         }
 

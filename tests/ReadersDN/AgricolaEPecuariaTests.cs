@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using DataTransfer.DTO;
 using Domain.entity;
 using Xunit;
 
@@ -89,24 +90,27 @@ namespace Tests.ReadersDN
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Rebanho" });
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "DN Criador" });
-                var compra = w.Seed(new MovimentoDeRebanhoEntity { Data = new DateTime(2024, 3, 10), IdLocal = 987421, IdTipoDeMovimento = 1 });
+                var local = w.Seed(new LocalDePecuariaEntity { Nome = "DN Rebanho", IdEmpresa = empresa.Id, Ativo = true });
+                var animais = Enumerable.Range(0, 3).Select(i => w.Seed(new AnimalEntity { Codigo = "DN" + i, Categoria = "Boi" })).ToList();
+                MovimentoDeRebanhoEntity movimento(DateTime data, TipoDeMovimentoDeRebanhoVO tipo, params decimal[] pesos)
+                {
+                    var m = w.Seed(new MovimentoDeRebanhoEntity { Data = data, IdLocal = local.Id, IdTipoDeMovimento = tipo.Id, NumeroDocumento = "", UnidadeDoPreco = "", NumeroDaGTA = "" });
+                    for (var i = 0; i < pesos.Length; i++) w.Seed(new MovimentoDeAnimalEntity { IdMovimento = m.Id, IdAnimal = animais[i].Id, Peso = pesos[i], FaixaEtaria = "", Observacoes = "" });
+                    return m;
+                }
+                movimento(new DateTime(2024, 1, 5), TipoDeMovimentoDeRebanhoVO.Nascimento, 30m, 30m, 30m);
+                movimento(new DateTime(2024, 2, 5), TipoDeMovimentoDeRebanhoVO.Morte, 30m);
+                var compra = movimento(new DateTime(2024, 3, 10), TipoDeMovimentoDeRebanhoVO.Compra, 400m, 500m);
+                movimento(new DateTime(2024, 4, 1), TipoDeMovimentoDeRebanhoVO.Venda, 600m);
                 var nota = w.Seed(new NotaFiscalDeFornecedorEntity { DataDeEntrada = new DateTime(2024, 3, 10), DataDeEmissao = new DateTime(2024, 3, 9), NumeroNotaFiscal = 321, IdFornecedor = fornecedor.Id, IdEmpresa = empresa.Id, ValorLiquido = 5000m });
                 w.Seed(new MovimentoDeRebanhoNotaFiscalDeFornecedorEntity { IdMovimento = compra.Id, IdNota = nota.Id });
-                void animal(int movimento, DateTime data, int entrada, int saida, decimal peso) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_movimentoDeAnimal (IdMovimentoDeAnimal, IdMovimentoDeRebanho, Data, IdLocal, IdEmpresa, IdTipoDeMovimento, Natureza, NumeroDeAnimaisEntrada, NumeroDeAnimaisSaida, PesoEntrada) VALUES (1, {0}, {1}, 987421, {2}, 1, 'E', {3}, {4}, {5})",
-                    movimento, data, empresa.Id, entrada, saida, peso);
-                animal(1, new DateTime(2024, 1, 5), 30, 0, 9000m);
-                animal(2, new DateTime(2024, 2, 5), 0, 5, 0m);
-                animal(compra.Id, compra.Data, 4, 0, 1200m);
-                animal(compra.Id, compra.Data, 6, 0, 1800m);
-                animal(3, new DateTime(2024, 4, 1), 0, 99, 0m);
 
-                var movimentos = new MovimentosDeRebanhoReader().ListaMovimentos(987421, null, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Movimentos;
+                var movimentos = new MovimentosDeRebanhoReader().ListaMovimentos(local.Id, null, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Movimentos;
                 Assert.Equal(2, movimentos.Count);
-                Assert.Equal(25, movimentos[0].SaldoDeAnimais);
-                Assert.Equal(10, movimentos[1].NumeroDeAnimaisEntrada);
-                Assert.Equal(35, movimentos[1].SaldoDeAnimais);
-                Assert.Equal(12000m, movimentos[1].SaldoDePeso);
+                Assert.Equal(2, movimentos[0].SaldoDeAnimais);
+                Assert.Equal(2, movimentos[1].NumeroDeAnimaisEntrada);
+                Assert.Equal(4, movimentos[1].SaldoDeAnimais);
+                Assert.Equal(960m, movimentos[1].SaldoDePeso);
                 Assert.Equal("DN Criador", Assert.Single(movimentos[1].NotasDeFornecedores).NomeDaContraparte);
             }
         }

@@ -145,9 +145,8 @@ namespace Tests.ReadersDN
             using (var w = new Work(fixture))
             {
                 var pasto = w.Seed(new LocalDePecuariaEntity { Nome = "DN Curral", IdEmpresa = 1, Ativo = true });
-                var tipo = w.Seed(new TipoDeMovimentoDeRebanhoEntity { Nome = "Compra", Natureza = TipoDeMovimentoDeRebanhoVO.Entrada });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "DN Pecuarista", IsFornecedor = true, Ativo = true });
-                var m = w.Seed(new MovimentoDeRebanhoEntity { Data = new DateTime(2024, 4, 1), IdLocal = pasto.Id, IdTipoDeMovimento = tipo.Id, NumeroDocumento = "GTA", UnidadeDoPreco = "", NumeroDaGTA = "" });
+                var m = w.Seed(new MovimentoDeRebanhoEntity { Data = new DateTime(2024, 4, 1), IdLocal = pasto.Id, IdTipoDeMovimento = TipoDeMovimentoDeRebanhoVO.Compra.Id, NumeroDocumento = "GTA", UnidadeDoPreco = "", NumeroDaGTA = "" });
                 foreach (var numero in new[] { 10, 11 })
                 {
                     var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = fornecedor.Id, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2024, 4, 1), DataDeEntrada = new DateTime(2024, 4, 1), ValorLiquido = 1000m * numero, ValorTotalDosProdutos = 1000m * numero });

@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using DataAccess.Repository;
+using Domain.Financeiro;
 using DataTransfer.DTO;
 using Xunit;
 
@@ -19,23 +21,30 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                w.Db.ExecuteCommand("INSERT INTO view_FolhaDePagamento (Id, Categoria, ContemProventos, DataDeLancamento, DataDeReferencia, Historico, IdAnoAgricola, IdCentroDeCusto, IdEmpresa, ValorTotalLiquido) VALUES (987501, 'Mensal', 1, '2031-01-31', '2031-01-01', 'jan', 1, 1, 1, 2300)");
-                void evento(string view, int id, decimal valor) => w.Db.ExecuteCommand("INSERT INTO " + view + " (Id, IdFolha, IdEvento, Codigo, Nome, Valor, CodigoReduzidoDaContaContabil, IdContaContabil, NomeDaContaContabil) VALUES ({0}, 987501, 1, 'E', 'E', {1}, 1, 1, 'C')", id, valor);
-                evento("View_ProventoEmFolhaDePagamento", 1, 2000m);
-                evento("View_ProventoEmFolhaDePagamento", 2, 500m);
-                evento("View_DescontoEmFolhaDePagamento", 3, 200m);
-                void item(int id, string natureza, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_ItemDeFolhaDePagamento (Id, IdFolha, IdContaContabil, CodigoReduzido, NomeDaContaContabil, Natureza, Valor) VALUES ({0}, 987501, 1, 1, 'C', {1}, {2})", id, natureza, valor);
-                item(1, "DEBITO", 2500m);
-                item(2, "CREDITO", 2300m);
-                item(3, "CREDITO", 200m);
+                ContaContabilEntity conta(string nome, int codigo) => w.Seed(new ContaContabilEntity { CodigoReduzido = codigo, Classificacao = "DN." + nome, SequenciaClassificacao = "DN." + nome, Nome = nome, Grau = 1, Natureza = "D", Ativa = true });
+                var salarios = conta("Salarios", 98751); var ferias = conta("Ferias", 98752); var inss = conta("INSS", 98753);
+                var evento = w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "DN1", Nome = "Salario", IsAtivo = true, IdContaDebitoSalarioMensal = salarios.Id, IdContaDebitoFerias = ferias.Id });
+                var desconto = w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "DN2", Nome = "INSS", IsAtivo = true, IdContaCreditoFerias = inss.Id });
+                var bo = new FolhaDePagamentoBO { IdEmpresa = 1, IdAnoAgricola = 1, IdCentroDeCusto = 1, Categoria = "Ferias", DataDeReferencia = new DateTime(2031, 1, 1), DataDeLancamento = new DateTime(2031, 1, 31), Historico = "jan", ContemProventos = true, ValorTotalLiquido = 2300 };
+                bo.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = evento.Id, Valor = 2000m });
+                bo.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = evento.Id, Valor = 500m });
+                bo.Descontos.Add(new FolhaDePagamentoBO.Desconto { IdEvento = desconto.Id, Valor = 200m });
+                void item(string natureza, decimal valor) => bo.Itens.Add(new FolhaDePagamentoBO.Item { IdContaContabil = salarios.Id, Natureza = natureza, Valor = valor });
+                item("DEBITO", 2500m);
+                item("CREDITO", 2300m);
+                item("CREDITO", 200m);
+                new FolhaDePagamentoRepository().SalvaFolha(bo);
+                w.Db.SubmitChanges();
 
-                var folha = new FolhaDePagamentoReader().Consulta(987501);
+                var folha = new FolhaDePagamentoReader().Consulta(bo.Id);
                 Assert.Equal(2500m, folha.TotalDosProventos);
                 Assert.Equal(200m, folha.TotalDosDescontos);
                 Assert.Equal(2500m, folha.TotalDosDebitos);
                 Assert.Equal(2500m, folha.TotalDosCreditos);
                 Assert.Equal(0m, folha.TotalDosCompromissos);
-                Assert.Null(new FolhaDePagamentoReader().Consulta(987502));
+                Assert.Equal(new[] { "Ferias", "Ferias" }, folha.Proventos.Select(p => p.NomeDaContaContabil));
+                Assert.Equal(98753, folha.Descontos.Single().CodigoReduzidoDaContaContabil);
+                Assert.Null(new FolhaDePagamentoReader().Consulta(bo.Id + 1));
             }
         }
 

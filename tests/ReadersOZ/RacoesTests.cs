@@ -88,14 +88,23 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                void ingrediente(int pedido, int id, string nome, int dia) => w.Seed(new Domain.view.ViewIngredienteDePedido { IdPedido = pedido, IdIngrediente = id, NomeDoIngrediente = nome, NumeroDoPedido = pedido.ToString(), DataDeEmissaoDoPedido = new DateTime(2024, 9, dia, 15, 0, 0), Quantidade = 1m });
-                ingrediente(987711, 1, "OZ Soja", 2);
-                ingrediente(987711, 2, "OZ Milho", 2);
-                ingrediente(987712, 1, "OZ Calcário", 1);
-                ingrediente(987713, 1, "OZ Sal", 3);
+                int item(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 }).Id;
+                int pedido(int dia, decimal quantidade, params (string Nome, decimal Quantidade)[] formula)
+                {
+                    var racao = item("OZ Ração " + dia);
+                    var f = w.Seed(new FormulaDeRacao { IdProduto = racao, Versao = 1, DataDaAtivacao = new DateTime(2024, 1, 1) });
+                    foreach (var i in formula) w.Seed(new ItemDeFormulaDeRacao { IdFormulaDeRacao = f.Id, IdProduto = item(i.Nome), Quantidade = i.Quantidade });
+                    var p = w.Seed(new PedidoDeRacao { IdGranja = 1, DataDoPedido = new DateTime(2024, 9, dia, 15, 0, 0) });
+                    w.Seed(new ItemDePedidoDeRacao { IdPedidoDeRacao = p.Id, IdItemDeEstoque = racao, Quantidade = quantidade });
+                    return p.Id;
+                }
+                var primeiro = pedido(2, 10, ("OZ Soja", 300), ("OZ Milho", 700));
+                pedido(1, 5, ("OZ Calcário", 20));
+                pedido(3, 8, ("OZ Sal", 1));
 
-                var demanda = new RelatorioDeDemandaDeIngredientesReader().MontaRelatorio(new DateTime(2024, 9, 1), new DateTime(2024, 9, 2)).Where(i => i.IdPedido >= 987711);
+                var demanda = new RelatorioDeDemandaDeIngredientesReader().MontaRelatorio(new DateTime(2024, 9, 1), new DateTime(2024, 9, 2)).Where(i => i.IdPedido >= primeiro).ToList();
                 Assert.Equal(new[] { "OZ Calcário", "OZ Milho", "OZ Soja" }, demanda.Select(i => i.NomeDoIngrediente));
+                Assert.Equal(new[] { 5m, 7m, 3m }, demanda.Select(i => i.Quantidade));
             }
         }
     }
