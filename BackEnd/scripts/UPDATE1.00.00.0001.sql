@@ -4737,23 +4737,6 @@ CREATE TABLE [view_apontamentoDeMaoDeObra] (
     [RemuneracaoTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_apropriacaoDoBudget] (
-    [IdApropriacao] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [IdContaDoBudget] INT NOT NULL DEFAULT 0,
-    [NomeDaConta] NVARCHAR(MAX) NULL,
-    [IdContaCorrente] INT NULL,
-    [NomeDaContaCorrente] NVARCHAR(MAX) NULL,
-    [Data] DATETIME NOT NULL,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [NomeDoFavorecido] NVARCHAR(MAX) NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [Percentagem] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_arquivoVinculado] (
     [Id] INT NOT NULL DEFAULT 0,
     [Nome] NVARCHAR(MAX) NULL,
@@ -5174,19 +5157,6 @@ CREATE TABLE [view_descontoPorCarga] (
     PRIMARY KEY ([IdRomaneio])
 )
 GO
-CREATE TABLE [view_desembolsoProjetado] (
-    [DataFluxoDeCaixa] DATETIME NOT NULL,
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdContaMae] INT NOT NULL DEFAULT 0,
-    [SaldoAPagar] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaPartida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDoLancamento] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_despesaAReembolsar] (
     [Tipo] NVARCHAR(MAX) NULL,
     [DataDoDocumento] DATETIME NOT NULL,
@@ -5390,17 +5360,6 @@ CREATE TABLE [view_frotas_integracao_taxa_de_administracao] (
     [SequenciaRegistro] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_geracaoDeCaixa] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdContaCorrente] INT NOT NULL DEFAULT 0,
-    [IdMovimento] INT NOT NULL DEFAULT 0,
-    [Data] DATETIME NOT NULL,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [IdGrupoContabil] INT NOT NULL DEFAULT 0,
-    [NomeDoGrupoContabil] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_ImpostoPorFazendaECultura] (
     [IdVersao] INT NOT NULL DEFAULT 0,
     [IdAnoAgricola] INT NOT NULL DEFAULT 0,
@@ -5446,18 +5405,6 @@ CREATE TABLE [view_ingredienteDePedido] (
     [NomeDoIngrediente] NVARCHAR(MAX) NULL,
     [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
     PRIMARY KEY ([IdPedido], [IdIngrediente])
-)
-GO
-CREATE TABLE [view_ingressoProjetado] (
-    [DataFluxoDeCaixa] DATETIME NOT NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdContaMae] INT NOT NULL DEFAULT 0,
-    [SaldoAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaPartida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDoLancamento] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_insumoUtilizadoPorLavoura] (
@@ -5701,61 +5648,6 @@ CREATE TABLE [view_itemDeRequisicaoDeMaterial] (
     [QuantidadeARetirar] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_LancamentoCaixa] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdContaCorrente] INT NOT NULL DEFAULT 0,
-    [TipoDeConta] NVARCHAR(MAX) NULL,
-    [DataReferencia] DATETIME NOT NULL,
-    [IdMovimentacao] INT NOT NULL DEFAULT 0,
-    [IdLancamentoContabil] INT NOT NULL DEFAULT 0,
-    [NomeFavorecido] NVARCHAR(MAX) NULL,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdUnidadeMae] INT NULL,
-    [IdCentroDeCusto] INT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Classificacao] NVARCHAR(MAX) NULL,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL,
-    [CodigoReduzido] INT NOT NULL DEFAULT 0,
-    [IdContraPartida] INT NOT NULL DEFAULT 0,
-    [ClassificacaoContraPartida] NVARCHAR(MAX) NULL,
-    [NomeDaContraPartida] NVARCHAR(MAX) NULL,
-    [CodigoReduzidoDaContraPartida] INT NOT NULL DEFAULT 0,
-    [Origem] NVARCHAR(MAX) NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [ValorEntrada] DECIMAL(29,10) NULL,
-    [ValorSaida] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_lancamentoLCDPR] (
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdMovimentacaoFinanceira] INT NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [DataReferencia] DATETIME NOT NULL,
-    [IdContaCorrente] INT NULL,
-    [TipoDeContaCorrente] NVARCHAR(MAX) NULL,
-    [CodigoDoBanco] NVARCHAR(MAX) NULL,
-    [NomeDoBanco] NVARCHAR(MAX) NULL,
-    [CodigoDaAgencia] NVARCHAR(MAX) NULL,
-    [NumeroDaContaCorrente] NVARCHAR(MAX) NULL,
-    [TipoLanc] INT NOT NULL DEFAULT 0,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [IdImovelRural] INT NULL,
-    [NirfDoImovelRural] NVARCHAR(MAX) NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NULL,
-    [CodigoDoTipoDeDocumento] INT NOT NULL DEFAULT 0,
-    [Historico] NVARCHAR(MAX) NULL,
-    [IdClienteFornecedor] INT NULL,
-    [CnpjCpfDoClienteFornecedor] NVARCHAR(MAX) NULL,
-    [NomeDoClienteFornecedor] NVARCHAR(MAX) NULL,
-    [ValorEntrada] DECIMAL(29,10) NULL,
-    [ValorSaida] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_LeituraDORNEVO] (
     [Id] INT NOT NULL DEFAULT 0,
     [DataEHora] DATETIME NOT NULL,
@@ -5800,17 +5692,6 @@ CREATE TABLE [view_ManutencaoDeAtivoFixo] (
     [AbreviaturaDaUnidadeDeMedida] NVARCHAR(MAX) NULL,
     [Quantidade] DECIMAL(29,10) NULL,
     [ValorLiquido] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_moeda] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [TimeStamp] VARBINARY(MAX) NULL,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Simbolo] NVARCHAR(MAX) NULL,
-    [DataDaPrimeiraCotacao] DATETIME NULL,
-    [DataDaUltimaCotacao] DATETIME NULL,
-    [ValorDaUltimaCotacaoCompra] DECIMAL(29,10) NULL,
-    [ValorDaUltimaCotacaoVenda] DECIMAL(29,10) NULL
 )
 GO
 CREATE TABLE [view_motorista] (
@@ -6088,18 +5969,6 @@ CREATE TABLE [view_pagamentoDeTitulo] (
     [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_parcelaDeContratoDeFinanciamento] (
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [IdContaAPagar] INT NULL,
-    [DataVencimento] DATETIME NULL,
-    [DataDoUltimoPagamento] DATETIME NULL,
-    [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorAcrescimosEDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPrincipalPago] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorTotalPago] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_parcelaDeOrdemDeCompra] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [DataVencimento] DATETIME NOT NULL,
@@ -6107,57 +5976,6 @@ CREATE TABLE [view_parcelaDeOrdemDeCompra] (
     [ValorAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorOriginalDaParcela] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorAjustadoDaParcela] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_partidaContabil] (
-    [LancamentoId] INT NOT NULL DEFAULT 0,
-    [LancamentoTimeStamp] VARBINARY(MAX) NULL,
-    [LancamentoDataReferencia] DATETIME NOT NULL,
-    [LancamentoIdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [LancamentoIdEmpresa] INT NOT NULL DEFAULT 0,
-    [LancamentoHistorico] NVARCHAR(MAX) NULL,
-    [LancamentoNumeroDocumento] NVARCHAR(MAX) NULL,
-    [LancamentoOrigem] NVARCHAR(MAX) NULL,
-    [LancamentoIdOrigem] INT NOT NULL DEFAULT 0,
-    [LancamentoIsPrevisao] INT NOT NULL DEFAULT 0,
-    [LancamentoIsTransferenciaDeSaldo] INT NOT NULL DEFAULT 0,
-    [LancamentoValor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PartidaId] INT NOT NULL DEFAULT 0,
-    [PartidaTimeStamp] VARBINARY(MAX) NULL,
-    [PartidaIdContaContabil] INT NOT NULL DEFAULT 0,
-    [PartidaIdClienteFornecedor] INT NULL,
-    [PartidaIdVinculo] INT NULL,
-    [PartidaIdCentroDeCusto] INT NULL,
-    [PartidaIdUnidadeDeNegocio] INT NULL,
-    [PartidaQuantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PartidaTipoDeVinculo] NVARCHAR(MAX) NULL,
-    [PartidaNatureza] NVARCHAR(MAX) NULL,
-    [PartidaValor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PartidaHistorico] NVARCHAR(MAX) NULL,
-    [PartidaIdImovelRural] INT NULL,
-    [AnoAgricolaAnoFormatado] NVARCHAR(MAX) NULL,
-    [EmpresaNome] NVARCHAR(MAX) NULL,
-    [ContaCodigoReduzido] INT NOT NULL DEFAULT 0,
-    [ContaNome] NVARCHAR(MAX) NULL,
-    [ContaGrupoDoDRE] NVARCHAR(MAX) NULL,
-    [ContaGrupoDeOrcamentoAgricola] NVARCHAR(MAX) NULL,
-    [CentroDeCustoNome] NVARCHAR(MAX) NULL,
-    [CliforNome] NVARCHAR(MAX) NULL,
-    [UnidadeDeNegocioNome] NVARCHAR(MAX) NULL,
-    [ContratoDeServicosNumero] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_PartidaContabilDeContaAReceber] (
-    [IdContaAReceber] INT NOT NULL DEFAULT 0,
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdClienteFornecedor] INT NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdCentroDeCusto] INT NULL,
-    [IdImovelRural] INT NULL,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_PDFDeNFDeFornecedor] (
@@ -6226,18 +6044,6 @@ CREATE TABLE [View_ProventoEmFolhaDePagamento] (
     [NomeDaContaContabil] NVARCHAR(MAX) NULL
 )
 GO
-CREATE TABLE [view_provisaoContabilDeContaAPagar] (
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdClienteFornecedor] INT NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdCentroDeCusto] INT NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_quantidadeARetirarPorRequisicao] (
     [IdRequisicao] INT NOT NULL DEFAULT 0,
     [QuantidadeARetirar] DECIMAL(29,10) NOT NULL DEFAULT 0
@@ -6252,53 +6058,6 @@ GO
 CREATE TABLE [view_RacaoFormulada] (
     [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
     [NomeDoItemDeEstoque] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_rateio] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdCentroDeCusto] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [DataReferencia] DATETIME NOT NULL,
-    [ValorDebitos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorCreditosDeRateio] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorOutrosCreditos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [CodigoReduzidoDaConta] INT NOT NULL DEFAULT 0,
-    [ClassificacaoDaConta] NVARCHAR(MAX) NULL,
-    [NomeDaConta] NVARCHAR(MAX) NULL,
-    [NomeDoCentroDeCusto] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_rateioLancamentoCaixa] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdCentroDeCusto] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [DataReferencia] DATETIME NOT NULL,
-    [ValorDebitos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorCreditos] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_razao] (
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdClienteFornecedor] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [CodigoReduzido] INT NOT NULL DEFAULT 0,
-    [IdCentroDeCusto] INT NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [DataReferencia] DATETIME NOT NULL,
-    [IsPrevisao] INT NOT NULL DEFAULT 0,
-    [Origem] NVARCHAR(MAX) NULL,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [Natureza] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [TipoDeVinculo] NVARCHAR(MAX) NULL,
-    [IdVinculo] INT NULL
 )
 GO
 CREATE TABLE [view_RecebidoPorFatura] (
@@ -6556,11 +6315,6 @@ CREATE TABLE [View_TributoEmFolhaDePagamento] (
     [IdContaCredito] INT NOT NULL DEFAULT 0,
     [CodigoReduzidoDaContaCredito] INT NOT NULL DEFAULT 0,
     [NomeDaContaCredito] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_ultimaConciliacaoDeSaldoEmContaCorrente] (
-    [IdContaCorrente] INT NOT NULL DEFAULT 0,
-    [IdConciliacao] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_ultimaEntregaDeCompraPorRequisicao] (
