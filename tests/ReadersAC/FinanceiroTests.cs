@@ -74,14 +74,15 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                Action<int, int, decimal, decimal> item = (idApropriacao, idOrigem, perc, valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_apropriacaoDoBudget (IdApropriacao, IdEmpresa, Origem, IdOrigem, IdContaDoBudget, NomeDaConta, Data, Natureza, Descricao, Percentagem, Valor) VALUES ({0}, 1, 'Conta a pagar', {1}, {0}, {2}, {3}, 'D', 'Adubo', {4}, {5})",
-                    idApropriacao, idOrigem, "Conta " + idApropriacao, new DateTime(2024, 1, 1), perc, valor);
-                item(1, 900001, 60, 600); item(2, 900001, 40, 400); item(3, 900002, 100, 50);
-                var dto = new ApropriacaoDoBudgetReader().ConsultaApropriacao("Conta a pagar", 900001);
-                Assert.Equal(1000, dto.Valor);
+                var caixa = w.Seed(new ContaCorrenteEntity { IdEmpresa = 1, Nome = "ZZ Caixa", IdBanco = 1, TipoDeConta = "Caixa", Situacao = "Ativa" });
+                Func<MovimentacaoFinanceiraEntity> mov = () => w.Movimento(caixa, "SAIDA", new DateTime(2024, 1, 1), 1000, "Adubo");
+                Action<MovimentacaoFinanceiraEntity, string, decimal, decimal> item = (m, nome, perc, valor) => w.Apropria(m, w.Seed(new ContaDoBudgetEntity { Nome = nome, Ordem = "9", Grau = 1, Natureza = "D" }).Id, valor, perc);
+                var adubo = mov(); var outra = mov();
+                item(adubo, "Conta 1", 60, 600); item(adubo, "Conta 2", 40, 400); item(outra, "Conta 3", 100, 50);
+                var dto = new ApropriacaoDoBudgetReader().ConsultaApropriacao("Movimentação Financeira", adubo.Id);
+                Assert.Equal((1000m, "Adubo"), (dto.Valor, dto.Descricao));
                 Assert.Equal(new[] { "Conta 1", "Conta 2" }, dto.Itens.Select(i => i.NomeDaConta).OrderBy(n => n));
-                Assert.Null(new ApropriacaoDoBudgetReader().ConsultaApropriacao("Conta a pagar", 900009));
+                Assert.Null(new ApropriacaoDoBudgetReader().ConsultaApropriacao("Movimentação Financeira", -1));
             }
         }
 

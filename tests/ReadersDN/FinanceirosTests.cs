@@ -105,18 +105,19 @@ namespace Tests.ReadersDN
         }
 
         [Fact]
-        public void MoedaSemCotacaoValeUm()
+        public void MoedaComSuasCotacoesEMoedaSemCotacaoValeUm()
         {
             using (var w = new Work(fixture))
             {
-                w.Db.ExecuteCommand("INSERT INTO view_moeda (Id, Nome, Simbolo, ValorDaUltimaCotacaoCompra, ValorDaUltimaCotacaoVenda) VALUES (987101, 'Dólar', 'US$', 5.10, 5.20)");
-                w.Db.ExecuteCommand("INSERT INTO view_moeda (Id, Nome, Simbolo) VALUES (987102, 'Real', 'R$')");
+                var dolar = w.Seed(new MoedaEntity { Nome = "Dólar", Simbolo = "US$" });
+                var real = w.Seed(new MoedaEntity { Nome = "Real", Simbolo = "R$" });
+                foreach (var (mes, compra, venda) in new[] { (3, 4.90m, 4.95m), (5, 5.10m, 5.20m), (4, 5.00m, 5.05m) })
+                    w.Seed(new ValorDeMoedaEntity { IdMoeda = dolar.Id, Data = new DateTime(2024, mes, 1), ValorCompra = compra, ValorVenda = venda });
 
-                var dolar = new MoedaReader().ConsultaMoeda(987101);
-                Assert.Equal(5.20m, dolar.ValorDaUltimaCotacaoVenda);
-                var real = new MoedaReader().ListaMoedas().Single(m => m.Id == 987102);
-                Assert.Equal(1m, real.ValorDaUltimaCotacaoCompra);
-                Assert.Equal(1m, real.ValorDaUltimaCotacaoVenda);
+                var lido = new MoedaReader().ConsultaMoeda(dolar.Id);
+                Assert.Equal((new DateTime(2024, 3, 1), new DateTime(2024, 5, 1), 5.10m, 5.20m), (lido.DataDaPrimeiraCotacao, lido.DataDaUltimaCotacao, lido.ValorDaUltimaCotacaoCompra, lido.ValorDaUltimaCotacaoVenda));
+                var semCotacao = new MoedaReader().ListaMoedas().Single(m => m.Id == real.Id);
+                Assert.Equal(("R$", 1m, 1m), (semCotacao.Simbolo, semCotacao.ValorDaUltimaCotacaoCompra, semCotacao.ValorDaUltimaCotacaoVenda));
             }
         }
 
@@ -125,17 +126,14 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                void lancamento(int idEmpresa, DateTime data, int idMovimentacao, int idConta, decimal entrada) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_LancamentoCaixa (IdEmpresa, IdContaCorrente, DataReferencia, IdMovimentacao, IdLancamentoContabil, IdContaContabil, IdAnoAgricola, CodigoReduzido, IdContraPartida, CodigoReduzidoDaContraPartida, ValorEntrada) " +
-                    "VALUES ({0}, 1, {1}, {2}, {2}, {3}, 1, 1, 2, 2, {4})", idEmpresa, data, idMovimentacao, idConta, entrada);
-                lancamento(987201, new DateTime(2024, 5, 20), 3, 10, 30m);
-                lancamento(987201, new DateTime(2024, 5, 2), 2, 10, 20m);
-                lancamento(987201, new DateTime(2024, 5, 3), 4, 99, 500m);
-                lancamento(987201, new DateTime(2024, 6, 1), 5, 10, 700m);
-                lancamento(987202, new DateTime(2024, 5, 3), 6, 10, 900m);
+                var empresa = w.Seed(new EmpresaEntity { Nome = "DN Caixa", RazaoSocial = "DN Caixa" }).Id;
+                var banco = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "DN Banco", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" });
+                var alheio = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa + 1000, Nome = "DN Alheio", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" });
+                var movimentos = new[] { (banco, 20, 10, 30m), (banco, 2, 10, 20m), (banco, 3, 99, 500m), (banco, 32, 10, 700m), (alheio, 3, 10, 900m) }
+                    .Select(m => w.Movimenta(m.Item1, "ENTRADA", new DateTime(2024, 5, 1).AddDays(m.Item2 - 1), Lancamentos.Credito(m.Item3, m.Item4)).Id).ToList();
 
-                var itens = new LancamentoCaixaReader().Lista(new System.Collections.Generic.List<int> { 987201 }, new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), 99);
-                Assert.Equal(new[] { 2, 3 }, itens.Select(i => i.IdMovimentacao));
+                var itens = new LancamentoCaixaReader().Lista(new System.Collections.Generic.List<int> { empresa }, new DateTime(2024, 5, 1), new DateTime(2024, 5, 31), 99);
+                Assert.Equal(new[] { movimentos[1], movimentos[0] }, itens.Select(i => i.IdMovimentacao));
                 Assert.Equal(50m, itens.Sum(i => i.ValorEntrada));
             }
         }

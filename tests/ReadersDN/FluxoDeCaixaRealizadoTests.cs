@@ -37,17 +37,12 @@ namespace Tests.ReadersDN
                     ContaCorrenteEntity contaCorrente(string nome) => w.Seed(new ContaCorrenteEntity { IdEmpresa = 1, Nome = nome, IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" });
                     var banco = contaCorrente("FC Banco");
                     var outra = contaCorrente("FC Outra");
-                    void movimento(int idConta, string natureza, decimal valor, DateTime data, int idContaContabil)
-                    {
-                        var m = w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = idConta, Natureza = natureza, Valor = valor, Data = data, DataVencimento = data, Descricao = "FC", Situacao = "Normal", Origem = "Manual" });
-                        w.Db.ExecuteCommand("INSERT INTO view_LancamentoCaixa (IdEmpresa, IdContaCorrente, DataReferencia, IdMovimentacao, IdContaContabil, Natureza, " + (natureza == "ENTRADA" ? "ValorEntrada" : "ValorSaida") + ") VALUES (1, {0}, {1}, {2}, {3}, {4}, {5})",
-                            idConta, data, m.Id, idContaContabil, natureza, valor);
-                    }
-                    movimento(banco.Id, "ENTRADA", 500m, new DateTime(2024, 2, 10), vendas.Id);
-                    movimento(banco.Id, "ENTRADA", 1000m, new DateTime(2024, 3, 2), vendas.Id);
-                    movimento(banco.Id, "SAIDA", 300m, new DateTime(2024, 3, 20), adubo.Id);
-                    movimento(banco.Id, "ENTRADA", 200m, new DateTime(2024, 4, 10), vendas.Id);
-                    movimento(outra.Id, "ENTRADA", 999m, new DateTime(2024, 3, 3), vendas.Id);
+                    void movimento(ContaCorrenteEntity c, string natureza, decimal valor, DateTime data, int idContaContabil) => w.Movimenta(c, natureza, data, Lancamentos.Credito(idContaContabil, valor));
+                    movimento(banco, "ENTRADA", 500m, new DateTime(2024, 2, 10), vendas.Id);
+                    movimento(banco, "ENTRADA", 1000m, new DateTime(2024, 3, 2), vendas.Id);
+                    movimento(banco, "SAIDA", 300m, new DateTime(2024, 3, 20), adubo.Id);
+                    movimento(banco, "ENTRADA", 200m, new DateTime(2024, 4, 10), vendas.Id);
+                    movimento(outra, "ENTRADA", 999m, new DateTime(2024, 3, 3), vendas.Id);
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 
                     var fluxo = new FluxoDeCaixaRealizadoReader().MontaFluxo(new FiltroDoFluxoDeCaixaRealizadoDTO

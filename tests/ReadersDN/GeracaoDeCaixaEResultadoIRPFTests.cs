@@ -41,9 +41,9 @@ namespace Tests.ReadersDN
                     var vendas = conta("Vendas GC", grau, conta("Receitas GC", grau - 1, null).Id);
                     var adubo = conta("Adubo GC", grau, conta("Despesas GC", grau - 1, null).Id);
                     var sede = w.Seed(new UnidadeDeNegocioEntity { Nome = "Sede GC", Ativa = true });
-                    void movimento(decimal entrada, decimal saida, DateTime data, int idConta, int? idUnidade) =>
-                        w.Db.ExecuteCommand("INSERT INTO view_LancamentoCaixa (IdEmpresa, IdContaCorrente, DataReferencia, IdContaContabil, ValorEntrada, ValorSaida, IdUnidadeMae) VALUES ({5}, 1, {0}, {1}, {2}, {3}, " + (idUnidade == null ? "NULL)" : "{4})"),
-                            data, idConta, entrada, saida, idUnidade ?? 0, idEmpresa);
+                    var banco = w.Seed(new ContaCorrenteEntity { IdEmpresa = idEmpresa, Nome = "Banco GC", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" });
+                    void movimento(decimal entrada, decimal saida, DateTime data, int idConta, int? idUnidade) => w.Movimenta(banco, entrada > 0 ? "ENTRADA" : "SAIDA", data,
+                        new Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida { IdContaContabil = idConta, ValorDebito = entrada + saida, IdUnidadeDeNegocios = idUnidade });
                     movimento(1000m, 0m, new DateTime(2024, 3, 2), vendas.Id, sede.Id);
                     movimento(200m, 0m, new DateTime(2024, 3, 5), vendas.Id, null);
                     movimento(0m, 300m, new DateTime(2024, 3, 20), adubo.Id, sede.Id);

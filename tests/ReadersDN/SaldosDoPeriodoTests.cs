@@ -28,13 +28,12 @@ namespace Tests.ReadersDN
                 var empresa = AtivosELavourasTests.Empresa(w);
                 w.Seed(new ContaContabilEntity { CodigoReduzido = 98799, Classificacao = "DN.1", SequenciaClassificacao = "DN.1", Nome = "DN Caixa", Grau = 1, Natureza = "D", Ativa = true });
                 var segunda = w.Seed(new EmpresaEntity { Nome = "DN Alfa", RazaoSocial = "DN Alfa", CnpjCpf = "98700000000300" }).Id;
-                void lancamento(int idEmpresa, int dia, int id, string coluna, decimal valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_LancamentoCaixa (IdEmpresa, IdContaCorrente, DataReferencia, IdMovimentacao, IdLancamentoContabil, IdContaContabil, IdAnoAgricola, CodigoReduzido, IdContraPartida, CodigoReduzidoDaContraPartida, Historico, " + coluna + ") " +
-                    "VALUES ({0}, 1, {1}, {2}, {2}, 10, 1, 1, 2, 2, 'DN', {3})", idEmpresa, new DateTime(2031, 7, dia), id, valor);
-                lancamento(empresa, 2, 987901, "ValorEntrada", 500m);
-                lancamento(segunda, 9, 987902, "ValorSaida", 120m);
-                lancamento(empresa, 20, 987903, "ValorSaida", 80m);
-                lancamento(empresa, 1, 987904, "ValorEntrada", 7000m);
+                void lancamento(int idEmpresa, int dia, string natureza, decimal valor) => w.Movimenta(w.Seed(new ContaCorrenteEntity { IdEmpresa = idEmpresa, Nome = "DN Banco", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" }),
+                    natureza, new DateTime(2031, 7, dia), new Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida { IdContaContabil = 10, ValorDebito = valor, Historico = "DN" });
+                lancamento(empresa, 2, "ENTRADA", 500m);
+                lancamento(segunda, 9, "SAIDA", 120m);
+                lancamento(empresa, 20, "SAIDA", 80m);
+                lancamento(empresa, 1, "ENTRADA", 7000m);
 
                 var filtro = new LivroCaixaDTO.Filtro { IdsEmpresas = new List<int> { empresa, segunda }, DataInicial = new DateTime(2031, 7, 2), DataFinal = new DateTime(2031, 7, 31) };
                 var livro = AtivosELavourasTests.SemCaches(w, () => new LivroCaixaReader().MontaLivro(filtro));
@@ -84,18 +83,14 @@ namespace Tests.ReadersDN
                 var caixa = conta("DN Caixa");
                 var alheia = conta("DN Alheia");
                 w.Seed(new PermissaoDeContaCorrenteEntity { IdContaCorrente = caixa.Id, IdUsuario = w.Db.IdUsuario });
-                void mov(ContaCorrenteEntity c, int mes, int dia, string natureza, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = c.Id, Data = new DateTime(2036, mes, dia), DataVencimento = new DateTime(2036, mes, dia), Natureza = natureza, Valor = valor, Descricao = "DN", Situacao = "N", Origem = "Direta", NomeFavorecido = "", NumeroDoDocumento = "", NumeroDoDocumentoBancario = "" });
+                MovimentacaoFinanceiraEntity mov(ContaCorrenteEntity c, int mes, int dia, string natureza, decimal valor) => w.Movimento(c, natureza, new DateTime(2036, mes, dia), valor);
+                void apropria(MovimentacaoFinanceiraEntity m, params decimal[] valores) { foreach (var v in valores) w.Apropria(m, 1, v); }
                 mov(caixa, 6, 1, "ENTRADA", 1000m);
-                mov(caixa, 8, 10, "SAIDA", 200m);
-                mov(caixa, 9, 5, "ENTRADA", 300m);
-                mov(caixa, 9, 20, "SAIDA", 50m);
-                mov(alheia, 9, 5, "ENTRADA", 9999m);
-                void apropria(int mes, int dia, string natureza, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_apropriacaoDoBudget (IdEmpresa, Origem, IdOrigem, IdContaCorrente, Data, Natureza, Valor) VALUES ({0}, 'Manual', 0, {1}, {2}, {3}, {4})", empresa, caixa.Id, new DateTime(2036, mes, dia), natureza, valor);
-                apropria(8, 10, "SAIDA", 150m);
-                apropria(9, 5, "ENTRADA", 300m);
-                apropria(9, 20, "SAIDA", 40m);
-                apropria(9, 21, "SAIDA", 10m);
-                apropria(10, 1, "SAIDA", 777m);
+                apropria(mov(caixa, 8, 10, "SAIDA", 200m), 150m);
+                apropria(mov(caixa, 9, 5, "ENTRADA", 300m), 300m);
+                apropria(mov(caixa, 9, 20, "SAIDA", 50m), 40m, 10m);
+                apropria(mov(alheia, 9, 5, "ENTRADA", 9999m), 9999m);
+                apropria(mov(caixa, 10, 1, "SAIDA", 777m), 777m);
 
                 var filtro = new FiltroDeApropriacoesDoBudgetDTO { IsFiltrarData = true, Periodo = new PeriodoDTO(new DateTime(2036, 9, 1), new DateTime(2036, 9, 30)) };
                 var fechamento = AtivosELavourasTests.SemCaches(w, () => new FechamentoDasApropriacoesDoBudgetReader().ConsultaFechamento(filtro));

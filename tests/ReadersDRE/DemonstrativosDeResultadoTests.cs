@@ -199,7 +199,7 @@ namespace Tests.ReadersDRE
                     w.Seed(new VerbaDeBudgetEntity { IdBudget = budget.Id, IdConta = adubo.Id, Valor01 = 100 });
                     w.Seed(new VerbaDeBudgetEntity { IdBudget = budget.Id, IdConta = semente.Id, Valor02 = 20 });
                     void apropria(int empresa, ContaDoBudgetEntity c, DateTime data, string natureza, decimal valor) =>
-                        w.Db.ExecuteCommand("INSERT INTO view_apropriacaoDoBudget (IdEmpresa, Origem, IdOrigem, IdContaDoBudget, Data, Natureza, Valor) VALUES ({0}, 'Manual', 0, {1}, {2}, {3}, {4})", empresa, c.Id, data, natureza, valor);
+                        w.Apropria(w.Movimento(w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "DR Caixa", IdBanco = 1, TipoDeConta = "Caixa", Situacao = "Ativa" }), natureza, data, valor), c.Id, valor);
                     apropria(e, adubo, new DateTime(2080, 7, 10), "SAIDA", 80);
                     apropria(e, adubo, new DateTime(2080, 8, 3), "ENTRADA", 10);
                     apropria(e, semente, new DateTime(2080, 8, 20), "SAIDA", 30);

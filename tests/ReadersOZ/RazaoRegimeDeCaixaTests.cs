@@ -27,13 +27,13 @@ namespace Tests.ReadersOZ
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Caixa", Ativa = true });
                 var outra = w.Seed(new EmpresaEntity { Nome = "OZ Caixa 2", Ativa = true });
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 98790, Classificacao = "OZ.1", SequenciaClassificacao = "OZ.1", Nome = "OZ Manutencao", Grau = 3, Natureza = "DEVEDORA", Ativa = true });
-                void caixa(int idEmpresa, int mov, DateTime data, decimal? entrada, decimal? saida) =>
-                    w.Db.ExecuteCommand("INSERT INTO view_LancamentoCaixa (IdEmpresa, IdMovimentacao, DataReferencia, IdContaContabil, Historico, " + (entrada.HasValue ? "ValorEntrada" : "ValorSaida") + ") VALUES ({0}, {1}, {2}, {3}, {4}, {5})",
-                        idEmpresa, mov, data, conta.Id, "Mov " + mov, entrada ?? saida.Value);
-                caixa(empresa.Id, 2, new DateTime(2024, 2, 10), 30M, null);
-                caixa(empresa.Id, 1, new DateTime(2024, 2, 3), null, 100M);
-                caixa(outra.Id, 3, new DateTime(2024, 2, 5), null, 999M);
-                caixa(empresa.Id, 4, new DateTime(2024, 3, 5), null, 999M);
+                void caixa(EmpresaEntity e, int mov, DateTime data, string natureza, decimal valor) =>
+                    w.Movimenta(w.Seed(new ContaCorrenteEntity { IdEmpresa = e.Id, Nome = "OZ Banco", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" }), natureza, data,
+                        new Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida { IdContaContabil = conta.Id, ValorDebito = valor, Historico = "Mov " + mov });
+                caixa(empresa, 2, new DateTime(2024, 2, 10), "ENTRADA", 30M);
+                caixa(empresa, 1, new DateTime(2024, 2, 3), "SAIDA", 100M);
+                caixa(outra, 3, new DateTime(2024, 2, 5), "SAIDA", 999M);
+                caixa(empresa, 4, new DateTime(2024, 3, 5), "SAIDA", 999M);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 
                 var razao = new RazaoRegimeDeCaixaReader().ConsultaRazao(new FiltroDoRazaoRegimeDeCaixaDTO

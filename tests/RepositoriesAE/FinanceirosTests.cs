@@ -259,19 +259,19 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                var apropriacao = new ApropriacaoDoBudgetBO { Origem = "ContaAPagar", IdOrigem = 901 };
+                var caixa = w.Seed(new ContaCorrenteEntity { IdEmpresa = 1, Nome = "AE Caixa", IdBanco = 1, TipoDeConta = "Caixa", Situacao = "Ativa" });
+                var movimento = w.Movimento(caixa, "SAIDA", new DateTime(2024, 3, 1), 100, "Sementes");
+                var apropriacao = new ApropriacaoDoBudgetBO { Origem = "Movimentação Financeira", IdOrigem = movimento.Id };
                 apropriacao.IncluiItem(new ApropriacaoDoBudgetBO.Item { IdConta = 1, Percentagem = 60, Valor = 60 });
                 apropriacao.IncluiItem(new ApropriacaoDoBudgetBO.Item { IdConta = 2, Percentagem = 40, Valor = 40 });
                 new ApropriacaoDoBudgetRepository().Salva(apropriacao);
                 w.Db.SubmitChanges();
-                Assert.Equal(2, w.Db.GetTable<ApropriacaoDoBudgetEntity>().Count(a => a.IdOrigem == 901));
+                Assert.Equal(2, w.Db.GetTable<ApropriacaoDoBudgetEntity>().Count(a => a.IdOrigem == movimento.Id));
 
-                foreach (var item in new[] { (1, 60m), (2, 40m) })
-                    w.Db.ExecuteCommand("INSERT INTO view_apropriacaoDoBudget (Origem, IdOrigem, IdContaDoBudget, Data, Descricao, Valor) VALUES ('ContaAPagar', 901, {0}, {1}, 'Sementes', {2})", item.Item1, new DateTime(2024, 3, 1), item.Item2);
-                var lida = new ApropriacaoDoBudgetRepository().Consulta("ContaAPagar", 901);
-                Assert.Equal(100, lida.Valor);
+                var lida = new ApropriacaoDoBudgetRepository().Consulta("Movimentação Financeira", movimento.Id);
+                Assert.Equal((100m, "Sementes"), (lida.Valor, lida.Descricao));
                 Assert.Equal(new[] { 1, 2 }, lida.Itens.Select(i => i.IdConta).OrderBy(i => i));
-                Assert.Null(new ApropriacaoDoBudgetRepository().Consulta("ContaAPagar", 902));
+                Assert.Null(new ApropriacaoDoBudgetRepository().Consulta("Movimentação Financeira", -1));
             }
         }
 
