@@ -10,6 +10,10 @@ namespace Tests
     /// entry that classifies them, the tables the views of the cash book, ledgers and apportionments read.</summary>
     public static class Lancamentos
     {
+        /// <summary>A new active accounting account with the code and name; gives its id.</summary>
+        public static int ContaContabil(this Work w, int codigoReduzido, string nome) =>
+            w.Seed(new ContaContabilEntity { CodigoReduzido = codigoReduzido, Classificacao = "T." + codigoReduzido, Nome = nome, Grau = 1, Natureza = "D", Ativa = true }).Id;
+
         public static LancamentoContabilBO.Partida Debito(int idConta, decimal valor) => new LancamentoContabilBO.Partida { IdContaContabil = idConta, ValorDebito = valor };
 
         public static LancamentoContabilBO.Partida Credito(int idConta, decimal valor) => new LancamentoContabilBO.Partida { IdContaContabil = idConta, ValorCredito = valor };

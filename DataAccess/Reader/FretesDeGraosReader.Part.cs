@@ -18,7 +18,7 @@ namespace DataAccess.Reader
                     from romaneio in Db.GetTable<RomaneioDBView>()
                     join autorizacao in Db.GetTable<AutorizacaoDePagamentoDeServicosEntity>() on romaneio.IdAutorizacaoDePagamentoDoFrete equals (int?)autorizacao.Id
                     where idsEmpresas.Contains(autorizacao.IdEmpresa)
-                    join p in Db.GetTable<PartidaContabilDBView>().Where(p => p.LancamentoOrigem == "FreteDeGraos" && p.PartidaNatureza == "D")
+                    join p in Db.GetTable<PartidaContabilDBView>().Where(p => p.LancamentoOrigem == "FreteDeGraos" && p.PartidaNatureza == "DEBITO")
                         on romaneio.Id equals p.LancamentoIdOrigem into partidas
                     from debito in partidas.DefaultIfEmpty()
                     select new FretesDeGraosDTO.Item

@@ -126,10 +126,8 @@ namespace Tests.ReadersAC
                     Natureza = tipo == "Baixa" ? "DEBITO" : "CREDITO", Valor = valor, IdUsuario = 1
                 });
                 var sem = adiantamento("Adiantamento", 500); var baixa = adiantamento("Baixa", 200);
-                Action<int, int, string> partida = (id, idConta, natureza) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_partidaContabil (LancamentoId, LancamentoDataReferencia, LancamentoIdAnoAgricola, LancamentoIdEmpresa, LancamentoOrigem, LancamentoIdOrigem, LancamentoIsPrevisao, LancamentoIsTransferenciaDeSaldo, LancamentoValor, PartidaId, PartidaIdContaContabil, PartidaQuantidade, PartidaNatureza, PartidaValor, ContaCodigoReduzido) VALUES (900001, {0}, 1, 900001, 'Adiantamento', {1}, 0, 0, 200, {2}, {3}, 0, {4}, 200, 0)",
-                    new DateTime(2024, 3, 1), baixa.Id, id, idConta, natureza);
-                partida(900001, 900011, "DEBITO"); partida(900002, 900012, "CREDITO");
+                w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = 900001, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 3, 1), Origem = "Adiantamento", IdOrigem = baixa.Id },
+                    Lancamentos.Debito(900011, 200), Lancamentos.Credito(900012, 200));
 
                 var dto = new AdiantamentoAFornecedorReader().Consulta(sem.Id);
                 Assert.Equal("Adto Zeca", dto.NomeDaContaDeAdiantamento);

@@ -83,14 +83,18 @@ namespace Tests.ReadersContas
                 });
                 var liberacao = movimento(OperacaoFinanceiraVO.LiberacaoDeFinanciamento.Id, 1000m);
                 movimento(OperacaoFinanceiraVO.LiberacaoDeFinanciamento.Id + 1, 5m);
-                w.Db.ExecuteCommand("INSERT INTO view_parcelaDeContratoDeFinanciamento (IdContrato, IdContaAPagar, DataVencimento, ValorPrincipal, ValorAcrescimosEDescontos, ValorTotal, ValorPrincipalPago, ValorTotalPago) VALUES ({0}, 41, {1}, 550, 0, 550, 0, 0)", contrato.Id, new DateTime(2024, 7, 10));
+                var ano = w.Seed(new AnoAgricolaEntity { AnoFormatado = "H4", DataInicial = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31) });
+                var parcela = w.Seed(new ContaAPagar { IdFornecedor = banco.Id, IdEmpresa = empresa, IdAnoAgricola = ano.Id, IdMoeda = 1, IdContratoDeFinanciamento = contrato.Id, Origem = "Manual", Tipo = "Titulo",
+                    ValorPrincipal = 550m, Valor = 550m, DataEmissao = new DateTime(2024, 1, 1), DataVencimento = new DateTime(2024, 7, 10), DataFluxoDeCaixa = new DateTime(2024, 7, 10) });
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = parcela.Id, ValorPrincipal = 200m, ValorPago = 210m, DataPagamento = new DateTime(2024, 7, 12), FormaPagamento = "Dinheiro" });
 
                 var dto = new ContratoDeFinanciamentoReader().Consulta("H4-F1");
 
                 Assert.Equal((contrato.Id, "DN Empresa", "H4 Banco"), (dto.Id, dto.NomeDaEmpresa, dto.NomeDoFornecedor));
                 Assert.Equal(new[] { 550m, 600m }, dto.Parcelas.Select(p => p.ValorDaPrestacao));
                 Assert.Equal((liberacao.Id, "H4 Conta", 1000m), (dto.Liberacoes.Single().IdMovimentacaoFinanceira, dto.Liberacoes.Single().NomeDaContaCorrente, dto.Liberacoes.Single().Valor));
-                Assert.Equal(41, dto.ContasAPagar.Single().IdContaAPagar);
+                var paga = dto.ContasAPagar.Single();
+                Assert.Equal(((int?)parcela.Id, 200m, 210m, (DateTime?)new DateTime(2024, 7, 12)), (paga.IdContaAPagar, paga.ValorPrincipalPago, paga.ValorTotalPago, paga.DataDoUltimoPagamento));
                 Assert.Empty(dto.Anexos);
                 Assert.Null(new ContratoDeFinanciamentoReader().Consulta(-1));
             }
@@ -404,8 +408,11 @@ namespace Tests.ReadersContas
                 romaneio(94901, 10, "VERAO", autorizacao.Id, null);
                 romaneio(94903, 5, "VERAO", null, 3);
                 romaneio(94904, 5, "INVERNO", autorizacao.Id, 3);
-                w.Db.ExecuteCommand("INSERT INTO view_partidaContabil (LancamentoId, LancamentoOrigem, LancamentoIdOrigem, LancamentoDataReferencia, PartidaId, PartidaNatureza, PartidaIdContaContabil, PartidaIdCentroDeCusto, CentroDeCustoNome, PartidaValor) " +
-                    "VALUES (1, 'FreteDeGraos', 94902, {0}, 1, 'D', {1}, 77, 'H4 Lavoura', 450)", new DateTime(2095, 2, 20), conta.Id);
+                var lavoura = w.Seed(new CentroDeCusto { Nome = "H4 Lavoura", Ativo = true });
+                var frete = Lancamentos.Debito(conta.Id, 450m);
+                frete.IdCentroDeCustos = lavoura.Id;
+                w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 94, DataReferencia = new DateTime(2095, 2, 20), Origem = "FreteDeGraos", IdOrigem = 94902 },
+                    frete, Lancamentos.Credito(w.ContaContabil(9442, "H4 Transportadoras"), 450m));
 
                 var fretes = SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(94, "VERAO"));
 
@@ -413,7 +420,7 @@ namespace Tests.ReadersContas
                 Assert.Equal(new decimal?[] { null, 450m }, fretes.Itens.Select(i => i.ValorDoFrete));
                 Assert.Equal(("H4 Agro Ltda", "H4 Soja", "H4 Trading"), (fretes.Empresas[empresa.Id].Nome, fretes.ItensDeEstoque[soja.Id].Nome, fretes.Clientes[cliente.Id].Nome));
                 Assert.Equal(("H4 Transportes", "55555555000155"), (fretes.Transportadoras[transportadora.Id].Nome, fretes.Transportadoras[transportadora.Id].CnpjCpf));
-                Assert.Equal((9441, "H4 Intacta", "H4 Lavoura"), (fretes.ContasContabeis[conta.Id].CodigoReduzido, fretes.Variedades[3].Nome, fretes.CentrosDeCustos[77].Nome));
+                Assert.Equal((9441, "H4 Intacta", "H4 Lavoura"), (fretes.ContasContabeis[conta.Id].CodigoReduzido, fretes.Variedades[3].Nome, fretes.CentrosDeCustos[lavoura.Id].Nome));
                 Assert.Equal(new[] { 94904 }, SemCachesDeClientes(w, () => new FretesDeGraosReader().ListaFretes(new List<int> { 94903, 94904 })).Itens.Select(i => i.Id));
             }
         }

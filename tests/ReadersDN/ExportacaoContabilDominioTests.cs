@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using Domain.ContabilidadeGerencial;
 using DataTransfer.Command;
 using Xunit;
 
@@ -30,16 +31,13 @@ namespace Tests.ReadersDN
                     var caixa = conta("ED Caixa", 11, "1010");
                     var receita = conta("ED Receita", 31, null);
                     var despesa = conta("ED Despesa", 41, "4.1");
-                    var idPartida = 990100;
-                    void partida(int idLancamento, DateTime data, decimal total, int idConta, string natureza, decimal valor) =>
-                        w.Db.ExecuteCommand("INSERT INTO view_partidaContabil (LancamentoId, LancamentoDataReferencia, LancamentoIdAnoAgricola, LancamentoIdEmpresa, LancamentoOrigem, LancamentoIdOrigem, LancamentoIsPrevisao, LancamentoIsTransferenciaDeSaldo, LancamentoValor, LancamentoHistorico, PartidaId, PartidaIdContaContabil, PartidaQuantidade, PartidaNatureza, PartidaValor, PartidaHistorico) VALUES ({0}, {1}, 1, {2}, 'MovimentacaoFinanceira', 0, 0, 0, {3}, 'Hist', {4}, {5}, 0, {6}, {7}, 'P')",
-                            idLancamento, data, empresa.Id, total, ++idPartida, idConta, natureza, valor);
-                    partida(990001, new DateTime(2024, 3, 5), 100m, caixa.Id, "DEBITO", 100m);
-                    partida(990001, new DateTime(2024, 3, 5), 100m, receita.Id, "CREDITO", 100m);
-                    partida(990002, new DateTime(2024, 3, 6), 90m, despesa.Id, "DEBITO", 60m);
-                    partida(990002, new DateTime(2024, 3, 6), 90m, caixa.Id, "DEBITO", 30m);
-                    partida(990002, new DateTime(2024, 3, 6), 90m, receita.Id, "CREDITO", 90m);
-                    partida(990003, new DateTime(2024, 4, 1), 7m, caixa.Id, "DEBITO", 7m);
+                    LancamentoContabilBO.Partida partida(ContaContabilEntity c, string natureza, decimal valor) =>
+                        new LancamentoContabilBO.Partida { IdContaContabil = c.Id, ValorDebito = natureza == "DEBITO" ? valor : (decimal?)null, ValorCredito = natureza == "CREDITO" ? valor : (decimal?)null, Historico = "P" };
+                    void lancamento(DateTime data, decimal total, params LancamentoContabilBO.Partida[] partidas) =>
+                        w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 1, DataReferencia = data, Origem = "MovimentacaoFinanceira", Historico = "Hist", Valor = total }, partidas);
+                    lancamento(new DateTime(2024, 3, 5), 100m, partida(caixa, "DEBITO", 100m), partida(receita, "CREDITO", 100m));
+                    lancamento(new DateTime(2024, 3, 6), 90m, partida(despesa, "DEBITO", 60m), partida(caixa, "DEBITO", 30m), partida(receita, "CREDITO", 90m));
+                    lancamento(new DateTime(2024, 4, 1), 7m, partida(caixa, "DEBITO", 7m));
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 
                     var command = new ExportacaoContabilDominioCommand { IdEmpresa = empresa.Id, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), Layout = "6000", CodigoDaEmpresa = 7, NomeDoUsuario = "admin" };

@@ -41,20 +41,19 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                void partida(int lancamento, int idOrigem, int id, string natureza, decimal valor, string grupoDoDre) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_partidaContabil (LancamentoId, LancamentoDataReferencia, LancamentoIdAnoAgricola, LancamentoIdEmpresa, LancamentoOrigem, LancamentoIdOrigem, LancamentoValor, PartidaId, PartidaIdContaContabil, PartidaNatureza, PartidaValor, ContaCodigoReduzido, ContaNome, ContaGrupoDoDRE) VALUES ({0}, '2024-05-01', 1, 1, 'Compra', {1}, 300, {2}, 7, {3}, {4}, 70, 'Insumos', {5})",
-                    lancamento, idOrigem, id, natureza, valor, grupoDoDre);
-                partida(987511, 41, 1, "DEBITO", 300m, "DESPESAS");
-                partida(987511, 41, 2, "CREDITO", 300m, "");
-                partida(987512, 42, 3, "DEBITO", 120m, "");
-                partida(987512, 42, 4, "CREDITO", 120m, "");
-                partida(987513, 43, 5, "DEBITO", 1m, "");
+                var insumos = w.Seed(new ContaContabilEntity { CodigoReduzido = 70, Classificacao = "T.70", Nome = "Insumos", GrupoDoDRE = "DESPESAS", Grau = 1, Natureza = "D", Ativa = true }).Id;
+                var fornecedores = w.ContaContabil(71, "Fornecedores");
+                int lancamento(int idOrigem, int idDebito, decimal valor, bool comCredito = true) => w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = 1, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 5, 1), Origem = "Compra", IdOrigem = idOrigem },
+                    comCredito ? new[] { Lancamentos.Debito(idDebito, valor), Lancamentos.Credito(fornecedores, valor) } : new[] { Lancamentos.Debito(idDebito, valor) }).Id;
+                var primeiro = lancamento(41, insumos, 300m);
+                var segundo = lancamento(42, fornecedores, 120m);
+                lancamento(43, insumos, 1m, false);
 
                 var reader = new LancamentoContabilReader();
                 var lancamentos = reader.Lista("Compra", new[] { 41, 42 });
-                Assert.Equal(new[] { 987511, 987512 }, lancamentos.Select(l => l.Id).OrderBy(i => i));
+                Assert.Equal(new[] { primeiro, segundo }, lancamentos.Select(l => l.Id).OrderBy(i => i));
                 Assert.All(lancamentos, l => Assert.Equal(l.Partidas.Sum(p => p.ValorDebito ?? 0), l.Partidas.Sum(p => p.ValorCredito ?? 0)));
-                var debito = reader.Consulta(987511).Partidas.First();
+                var debito = reader.Consulta(primeiro).Partidas.First();
                 Assert.Equal("70 - Insumos", debito.NomeDaContaContabil);
                 Assert.True(debito.ExigeCentroDeCustos);
                 Assert.Null(reader.Consulta("Compra", 44));

@@ -52,10 +52,10 @@ namespace Tests.ReadersDN
                 ConhecimentoDeTransporteEntity cte(DateTime? fechamento) => w.Seed(new ConhecimentoDeTransporteEntity { IdEmpresa = empresa.Id, DataDeEmissao = new DateTime(2031, 2, 2), DataDeEntrada = new DateTime(2031, 2, 2), Origem = "Nota Fiscal de Saída", IdOrigem = nota.Id, ValorTotalLiquido = 900m, DataDeFechamento = fechamento, Observacoes = "", NomeDoMotorista = "", PlacaDoVeiculo1 = "", PlacaDoVeiculo2 = "", Serie = "" });
                 var aberto = cte(null);
                 var fechado = cte(new DateTime(2031, 2, 5));
-                var lancamento = "INSERT INTO view_partidaContabil (LancamentoId, LancamentoOrigem, LancamentoIdOrigem, PartidaNatureza, PartidaValor, ContaCodigoReduzido, ContaNome, PartidaIdCentroDeCusto, CentroDeCustoNome, PartidaId, PartidaIdContaContabil, LancamentoIdEmpresa, LancamentoIdAnoAgricola, LancamentoDataReferencia, LancamentoIsPrevisao, LancamentoIsTransferenciaDeSaldo, LancamentoValor, PartidaQuantidade) VALUES (1, 'FreteDeVenda', {0}, {1}, {2}, {3}, {4}, 7, 'Frota', {5}, 1, 1, 1, '2031-02-02', 0, 0, 0, 0)";
-                w.Db.ExecuteCommand(lancamento, aberto.Id, "DEBITO", 600m, 41, "Fretes", 1);
-                w.Db.ExecuteCommand(lancamento, aberto.Id, "DEBITO", 300m, 42, "Pedágios", 2);
-                w.Db.ExecuteCommand(lancamento, aberto.Id, "CREDITO", 900m, 43, "Fornecedores", 3);
+                var frota = w.Seed(new Domain.entity.CentroDeCusto { Nome = "Frota", Ativo = true });
+                Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida debito(int codigo, string nome, decimal valor) { var p = Lancamentos.Debito(w.ContaContabil(codigo, nome), valor); p.IdCentroDeCustos = frota.Id; return p; }
+                w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 1, DataReferencia = new DateTime(2031, 2, 2), Origem = "FreteDeVenda", IdOrigem = aberto.Id },
+                    debito(41, "Fretes", 600m), debito(42, "Pedágios", 300m), Lancamentos.Credito(w.ContaContabil(43, "Fornecedores"), 900m));
 
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var itens = new FretesDeVendasReader().ListaFretes(true, false).Itens.Where(i => i.IdEmpresa == empresa.Id).ToList();
@@ -64,7 +64,7 @@ namespace Tests.ReadersDN
                 Assert.Equal(aberto.Id, item.Id);
                 Assert.Equal("Silo DN", item.NomesDosLocaisDeArmazenagem);
                 Assert.Equal("41 - Fretes", item.NomeDaContaContabil);
-                Assert.Equal("7 - Frota", item.NomeDoCentroDeCustos);
+                Assert.Equal(frota.Id + " - Frota", item.NomeDoCentroDeCustos);
                 var porId = new FretesDeVendasReader().ListaFretes(new[] { fechado.Id }).Itens;
                 Assert.Equal(new[] { fechado.Id }, porId.Select(i => i.Id));
             }

@@ -33,10 +33,8 @@ namespace Tests.ReadersDN
                 var tarde = cte(9, new DateTime(2031, 3, 20));
                 var cedo = cte(2, new DateTime(2031, 3, 20));
                 cte(5, null);
-                var lancamento = "INSERT INTO view_partidaContabil (LancamentoId, LancamentoOrigem, LancamentoIdOrigem, PartidaNatureza, PartidaValor, ContaCodigoReduzido, ContaNome, PartidaId, PartidaIdContaContabil, LancamentoIdEmpresa, LancamentoIdAnoAgricola, LancamentoDataReferencia, LancamentoIsPrevisao, LancamentoIsTransferenciaDeSaldo, LancamentoValor, PartidaQuantidade) VALUES (1, 'FreteDeCompra', {0}, {1}, {2}, {3}, {4}, {5}, 1, 1, 1, '2031-03-02', 0, 0, 0, 0)";
-                w.Db.ExecuteCommand(lancamento, cedo.Id, "DEBITO", 50m, 51, "Seguro", 1);
-                w.Db.ExecuteCommand(lancamento, cedo.Id, "DEBITO", 130m, 52, "Fretes sobre compras", 2);
-                w.Db.ExecuteCommand(lancamento, cedo.Id, "CREDITO", 900m, 53, "Transportadoras", 3);
+                w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = empresa, IdAnoAgricola = 1, DataReferencia = new DateTime(2031, 3, 2), Origem = "FreteDeCompra", IdOrigem = cedo.Id },
+                    Lancamentos.Debito(w.ContaContabil(51, "Seguro"), 50m), Lancamentos.Debito(w.ContaContabil(52, "Fretes sobre compras"), 130m), Lancamentos.Credito(w.ContaContabil(53, "Transportadoras"), 900m));
 
                 var itens = AtivosELavourasTests.SemCaches(w, () => new FretesDeComprasReader().ListaFretes(false, true)).Itens.Where(i => i.IdEmpresa == empresa).ToList();
                 Assert.Equal(new[] { cedo.Id, tarde.Id }, itens.Select(i => i.Id));
