@@ -18,6 +18,9 @@ namespace Tests
 
         public static LancamentoContabilBO.Partida Credito(int idConta, decimal valor) => new LancamentoContabilBO.Partida { IdContaContabil = idConta, ValorCredito = valor };
 
+        /// <summary>A debit or a credit (natureza DEBITO or CREDITO) of the value to the account.</summary>
+        public static LancamentoContabilBO.Partida Partida(int idConta, string natureza, decimal valor) => natureza == "DEBITO" ? Debito(idConta, valor) : Credito(idConta, valor);
+
         /// <summary>Saves the entry with its partidas (its value, when not given, the sum of the debits) and gives it back with its key.</summary>
         public static LancamentoContabilBO Lanca(this Work w, LancamentoContabilBO lancamento, params LancamentoContabilBO.Partida[] partidas)
         {

@@ -219,12 +219,10 @@ namespace Tests.ReadersAC
                 Func<string, ContaCorrenteEntity> conta = nome => w.Seed(new ContaCorrenteEntity { IdEmpresa = 900001, Nome = nome, IdBanco = 1, TipoDeConta = "Caixa", Situacao = "ATIVA" });
                 var caixa = conta("ZZ Caixa"); var banco = conta("ZZ Banco");
                 Func<ContaCorrenteEntity, int, decimal, ConciliacaoDeSaldoEntity> conciliacao = (cc, dia, saldo) => w.Seed(new ConciliacaoDeSaldoEntity { IdContaCorrente = cc.Id, Data = new DateTime(2024, 3, dia), IdUsuario = 1, Saldo = saldo });
-                conciliacao(caixa, 1, 100); var ultimaDoCaixa = conciliacao(caixa, 9, 250); var doBanco = conciliacao(banco, 5, -40);
-                foreach (var c in new[] { ultimaDoCaixa, doBanco })
-                    w.Db.ExecuteCommand("INSERT INTO view_ultimaConciliacaoDeSaldoEmContaCorrente (IdContaCorrente, IdConciliacao) VALUES ({0}, {1})", c.IdContaCorrente, c.Id);
+                conciliacao(caixa, 9, 250); conciliacao(caixa, 1, 100); conciliacao(banco, 5, -40);
 
                 var reader = new ConciliacoesDeSaldosReader();
-                Assert.Equal(new[] { 100m, 250m }, reader.ListaConciliacoesDaConta(caixa.Id).Select(c => c.Saldo));
+                Assert.Equal(new[] { 250m, 100m }, reader.ListaConciliacoesDaConta(caixa.Id).Select(c => c.Saldo));
                 var atuais = reader.ListaConciliacoesAtuais().Itens.Where(i => i.IdEmpresa == 900001).ToDictionary(i => i.NomeDaContaCorrente);
                 Assert.Equal(Tuple.Create(250m, (DateTime?)new DateTime(2024, 3, 9)), Tuple.Create(atuais["ZZ Caixa"].Saldo, atuais["ZZ Caixa"].Data));
                 Assert.Equal(-40m, atuais["ZZ Banco"].Saldo);

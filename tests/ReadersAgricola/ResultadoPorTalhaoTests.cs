@@ -6,6 +6,7 @@ using DataAccess.Context;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DTO;
+using Domain.ContabilidadeGerencial;
 using Domain.entity;
 using Xunit;
 
@@ -47,11 +48,16 @@ namespace Tests.ReadersAgricola
                         return cc;
                     }
                     var c1 = lavoura(soja.Id, "H8T1", 10, 600); var c2 = lavoura(soja.Id, "H8T2", 30, 1200); var milho = lavoura(soja.Id + 1, "H8T3", 5, 100);
-                    void razao(int lancamento, ContaContabilEntity c, int? cc, string natureza, decimal valor, int previsao = 0) => w.Db.ExecuteCommand(
-                        "INSERT INTO view_razao (IdLancamento, IdAnoAgricola, IdContaContabil, IdCentroDeCusto, IdUnidadeDeNegocio, DataReferencia, IsPrevisao, Natureza, Valor) VALUES ({0}, {1}, {2}, "
-                        + (cc == null ? "NULL, {3}" : "{3}, NULL") + ", {4}, {5}, {6}, {7})", lancamento, ano.Id, c.Id, cc ?? unidade, new DateTime(2031, 3, 1), previsao, natureza, valor);
-                    razao(1, venda, null, "CREDITO", 9000); razao(1, funrural, null, "DEBITO", 180); razao(2, funrural, null, "DEBITO", 50);
-                    razao(3, sementes, c1, "DEBITO", 1000); razao(3, sementes, c2, "DEBITO", 600); razao(4, sementes, c1, "DEBITO", 999, 1); razao(5, sementes, milho, "DEBITO", 70);
+                    LancamentoContabilBO.Partida partida(ContaContabilEntity c, int? cc, string natureza, decimal valor)
+                    {
+                        var p = Lancamentos.Partida(c.Id, natureza, valor);
+                        if (cc == null) p.IdUnidadeDeNegocios = unidade; else p.IdCentroDeCustos = cc;
+                        return p;
+                    }
+                    void razao(bool previsao, params LancamentoContabilBO.Partida[] partidas) =>
+                        w.Lanca(new LancamentoContabilBO { IdEmpresa = 1, IdAnoAgricola = ano.Id, DataReferencia = new DateTime(2031, 3, 1), IsPrevisao = previsao, Origem = "H8" }, partidas);
+                    razao(false, partida(venda, null, "CREDITO", 9000), partida(funrural, null, "DEBITO", 180)); razao(false, partida(funrural, null, "DEBITO", 50));
+                    razao(false, partida(sementes, c1, "DEBITO", 1000), partida(sementes, c2, "DEBITO", 600)); razao(true, partida(sementes, c1, "DEBITO", 999)); razao(false, partida(sementes, milho, "DEBITO", 70));
                     CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
 
                     var r = new ResultadoPorTalhaoReader().Consulta(new PreferenciasDeResultadoPorTalhaoDTO { IdMoeda = 1, Metrica = "Valor total", CriterioDeApuracao = "Todas", Ordem = "Alfabética" },

@@ -31,8 +31,7 @@ namespace Tests.ReadersDN
                     var caixa = conta("ED Caixa", 11, "1010");
                     var receita = conta("ED Receita", 31, null);
                     var despesa = conta("ED Despesa", 41, "4.1");
-                    LancamentoContabilBO.Partida partida(ContaContabilEntity c, string natureza, decimal valor) =>
-                        new LancamentoContabilBO.Partida { IdContaContabil = c.Id, ValorDebito = natureza == "DEBITO" ? valor : (decimal?)null, ValorCredito = natureza == "CREDITO" ? valor : (decimal?)null, Historico = "P" };
+                    LancamentoContabilBO.Partida partida(ContaContabilEntity c, string natureza, decimal valor) { var p = Lancamentos.Partida(c.Id, natureza, valor); p.Historico = "P"; return p; }
                     void lancamento(DateTime data, decimal total, params LancamentoContabilBO.Partida[] partidas) =>
                         w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 1, DataReferencia = data, Origem = "MovimentacaoFinanceira", Historico = "Hist", Valor = total }, partidas);
                     lancamento(new DateTime(2024, 3, 5), 100m, partida(caixa, "DEBITO", 100m), partida(receita, "CREDITO", 100m));

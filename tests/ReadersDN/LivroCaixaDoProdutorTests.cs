@@ -34,20 +34,22 @@ namespace Tests.ReadersDN
                     var fazenda = w.Seed(new ImovelRuralEntity { Nome = "Fazenda QL", Nirf = "1.234.567-8", Cep = "85001-000", IdMunicipio = municipio.Id, IsHabilitadoParaLancamentos = true });
                     w.Seed(new ExploracaoDeImovelRuralEntity { IdImovel = fazenda.Id, IdEmpresa = produtor.Id, DataInicial = new DateTime(2023, 1, 1), CodigoDoTipoDeExploracao = 2, PercentagemDeParticipacao = 50m });
                     w.Seed(new ExploracaoDeImovelRuralEntity { IdImovel = fazenda.Id, IdEmpresa = parceira.Id, DataInicial = new DateTime(2023, 1, 1), CodigoDoTipoDeExploracao = 2, PercentagemDeParticipacao = 50m });
-                    void lancamento(int id, int idPartida, int idEmpresa, DateTime data, string coluna, decimal valor, string cnpjCpf = "99888777000166") =>
-                        w.Db.ExecuteCommand("INSERT INTO view_lancamentoLCDPR (IdLancamento, IdPartida, IdEmpresa, DataReferencia, TipoLanc, CodigoDoTipoDeDocumento, Historico, IdImovelRural, CnpjCpfDoClienteFornecedor, " + coluna + ") VALUES ({0}, {1}, {2}, {3}, 1, 4, {4}, {5}, {6}, {7})",
-                            id, idPartida, idEmpresa, data, "Lançamento " + id, fazenda.Id, cnpjCpf, valor);
-                    lancamento(9101, 1, produtor.Id, new DateTime(2024, 1, 10), "ValorEntrada", 600m);
-                    lancamento(9101, 2, produtor.Id, new DateTime(2024, 1, 10), "ValorEntrada", 400m);
-                    lancamento(9102, 3, produtor.Id, new DateTime(2024, 1, 20), "ValorSaida", 300m, "00000000000");
-                    lancamento(9103, 4, produtor.Id, new DateTime(2024, 3, 5), "ValorSaida", 200m);
-                    lancamento(9104, 5, parceira.Id, new DateTime(2024, 2, 5), "ValorEntrada", 999m);
-                    lancamento(9105, 6, produtor.Id, new DateTime(2025, 1, 5), "ValorEntrada", 50m);
+                    var comprador = w.Seed(new ClienteFornecedorEntity { Nome = "Comprador QL", Cnpj = "99.888.777/0001-66", Juridica = true, IsCliente = true, Ativo = true }).Id;
+                    var semDocumento = w.Seed(new ClienteFornecedorEntity { Nome = "Avulso QL", Cpf = "000.000.000-00", IsFornecedor = true, Ativo = true }).Id;
+                    Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida partida(decimal valor, int idClifor = 0) { var p = Lancamentos.Credito(1, valor); p.IdImovelRural = fazenda.Id; p.IdClienteFornecedor = idClifor == 0 ? comprador : idClifor; return p; }
+                    int lancamento(EmpresaEntity e, DateTime data, string natureza, params Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida[] partidas) =>
+                        w.Movimenta(w.Seed(new ContaCorrenteEntity { IdEmpresa = e.Id, Nome = "Banco QL", IdBanco = 1, TipoDeConta = "Banco", Situacao = "Ativa" }), natureza, data, partidas).Id;
+                    var janeiro = lancamento(produtor, new DateTime(2024, 1, 10), "ENTRADA", partida(600m), partida(400m));
+                    var avulso = lancamento(produtor, new DateTime(2024, 1, 20), "SAIDA", partida(300m, semDocumento));
+                    var marco = lancamento(produtor, new DateTime(2024, 3, 5), "SAIDA", partida(200m));
+                    lancamento(parceira, new DateTime(2024, 2, 5), "ENTRADA", partida(999m));
+                    lancamento(produtor, new DateTime(2025, 1, 5), "ENTRADA", partida(50m));
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 
                     var livro = new LCDPRReader().Consulta(new FiltroDoLCDPRDTO { IdsEmpresas = new List<int> { produtor.Id }, Periodo = new PeriodoDTO(new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)) });
 
-                    Assert.Equal(new[] { 9101, 9102, 9103 }, livro.Itens.Select(i => i.IdLancamento));
+                    Assert.Equal(new int?[] { janeiro, avulso, marco }, livro.Itens.Select(i => i.IdMovimentacaoFinanceira));
+                    Assert.Equal("99888777000166", livro.Itens[0].CnpjCpfDoClienteFornecedor);
                     Assert.Equal(new[] { 1000m, 700m, 500m }, livro.Itens.Select(i => i.Saldo));
                     Assert.Equal("12345678901", livro.Itens[1].CnpjCpfDoClienteFornecedor); // a blank document takes the company's
                     Assert.Equal(new[] { 1, 2, 3 }, livro.ResumosDosMeses.Select(r => r.Mes));

@@ -90,20 +90,23 @@ namespace Tests.ReadersDN
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 987401, Classificacao = "S3.1", SequenciaClassificacao = "S3.1", Nome = "S3 Conta", Grau = 1, Natureza = "DEVEDORA", Ativa = true });
                 var talhao = w.Seed(new CentroDeCusto { Nome = "S3 Talhão 1", Ativo = true, Origem = "LAVOURA" });
                 var outro = w.Seed(new CentroDeCusto { Nome = "S3 Talhão 2", Ativo = true, Origem = "LAVOURA" });
-                void razao(int lancamento, int idCentro, int dia, string natureza, decimal valor, bool previsao = false) =>
-                    w.Db.ExecuteCommand("INSERT INTO view_razao (IdPartida, IdLancamento, IdAnoAgricola, IdEmpresa, IdClienteFornecedor, IdContaContabil, CodigoReduzido, IdCentroDeCusto, DataReferencia, IsPrevisao, Origem, NumeroDocumento, Historico, Natureza, Valor) VALUES ({0}, {0}, {1}, 1, 0, {2}, 987401, {3}, {4}, {5}, 'S3', {6}, {7}, {8}, {9})",
-                        lancamento, ano.Id, conta.Id, idCentro, new DateTime(2096, 10, dia), previsao, "NF " + lancamento, "Lançamento " + lancamento, natureza, valor);
-                razao(987403, talhao.Id, 3, "DEBITO", 20);
-                razao(987401, talhao.Id, 1, "DEBITO", 100);
-                razao(987402, talhao.Id, 2, "CREDITO", 30);
-                razao(987404, talhao.Id, 4, "DEBITO", 500, true);
-                razao(987405, outro.Id, 4, "DEBITO", 700);
+                int razao(int idCentro, int dia, string natureza, decimal valor, bool previsao = false)
+                {
+                    var p = Lancamentos.Partida(conta.Id, natureza, valor);
+                    p.IdCentroDeCustos = idCentro;
+                    return w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = 1, IdAnoAgricola = ano.Id, DataReferencia = new DateTime(2096, 10, dia), IsPrevisao = previsao, Origem = "S3", Historico = "S3" }, p).Id;
+                }
+                var terceiro = razao(talhao.Id, 3, "DEBITO", 20);
+                var primeiro = razao(talhao.Id, 1, "DEBITO", 100);
+                var segundo = razao(talhao.Id, 2, "CREDITO", 30);
+                razao(talhao.Id, 4, "DEBITO", 500, true);
+                razao(outro.Id, 4, "DEBITO", 700);
 
                 var r = new DetalhesResultadoPorTalhaoReader().Consulta(new PreferenciasDeResultadoPorTalhaoDTO { Metrica = "Valor total" }, new FiltroDetalhesResultadoPorTalhaoDTO { IdContaContabil = conta.Id, IdCentroDeCustos = talhao.Id });
 
                 Assert.Equal("S3 Conta (987401)", r.DescricaoDaContaContabil);
                 Assert.Equal("S3 Talhão 1", r.NomeDoCentroDeCustos);
-                Assert.Equal(new int[] { 0, 987401, 987402, 987403, 0 }, r.Detalhes.Select(d => d.IdMovimentacao));
+                Assert.Equal(new int[] { 0, primeiro, segundo, terceiro, 0 }, r.Detalhes.Select(d => d.IdMovimentacao));
                 Assert.Equal(new decimal?[] { 0, 100, 70, 90, 90 }, r.Detalhes.Select(d => d.ValorSaldo));
                 Assert.Equal(new decimal?[] { 120, 30 }, new[] { r.Detalhes.Last().ValorDebito, r.Detalhes.Last().ValorCredito });
             }

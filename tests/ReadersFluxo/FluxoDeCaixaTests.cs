@@ -72,20 +72,15 @@ namespace Tests.ReadersFluxo
             {
                 var empresa = Empresa(w, "ZZ Balanco");
                 var transitorio = w.Seed(new ContaContabilEntity { CodigoReduzido = 99100, Classificacao = "ZZ.8", SequenciaClassificacao = "ZZ.8", Nome = "ZZ Transitorio", Grau = 1, Natureza = "D", Ativa = true });
-                w.Seed(new ContaContabilEntity { CodigoReduzido = 99101, Classificacao = "ZZ.8.1", SequenciaClassificacao = "ZZ.8.1", Nome = "ZZ Transferencias", Grau = 2, Natureza = "D", Ativa = true, IdContaMae = transitorio.Id });
+                var transferencias = w.Seed(new ContaContabilEntity { CodigoReduzido = 99101, Classificacao = "ZZ.8.1", SequenciaClassificacao = "ZZ.8.1", Nome = "ZZ Transferencias", Grau = 2, Natureza = "D", Ativa = true, IdContaMae = transitorio.Id });
+                var vendas = w.Seed(new ContaContabilEntity { CodigoReduzido = 99111, Classificacao = "ZZ.9.1", Nome = "ZZ Vendas", Grau = 2, Natureza = "C", Ativa = true, IdContaMae = w.ContaContabil(99110, "ZZ Receitas") });
                 w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_TRANSFERENCIAS", Valor = "99101" });
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Banco", IdBanco = 1, TipoDeConta = "CORRENTE", Situacao = "ATIVA" });
                 w.Seed(new PermissaoDeContaCorrenteEntity { IdContaCorrente = cc.Id, IdUsuario = w.Db.IdUsuario });
-                void mov(DateTime data, string natureza, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = cc.Id, Data = data, DataVencimento = data, Natureza = natureza, Valor = valor, Situacao = "N", Origem = "Direta" });
-                mov(new DateTime(2030, 12, 20), "ENTRADA", 1000m);
-                mov(new DateTime(2031, 1, 5), "ENTRADA", 300m);
-                mov(new DateTime(2031, 1, 6), "SAIDA", 100m);
-                mov(new DateTime(2031, 2, 1), "SAIDA", 999m);
-                void geracao(string natureza, int grupo, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_geracaoDeCaixa (IdEmpresa, IdContaCorrente, IdMovimento, Data, Natureza, IdGrupoContabil, NomeDoGrupoContabil, Valor) VALUES ({0}, {1}, 1, {2}, {3}, {4}, {5}, {6})",
-                    empresa.Id, cc.Id, new DateTime(2031, 1, 5), natureza, grupo, "ZZ Grupo " + grupo, valor);
-                geracao("ENTRADA", 1, 300m);
-                geracao("SAIDA", transitorio.Id, 60m);
-                geracao("SAIDA", transitorio.Id, 40m);
+                w.Movimento(cc, "ENTRADA", new DateTime(2030, 12, 20), 1000m);
+                w.Movimenta(cc, "ENTRADA", new DateTime(2031, 1, 5), Lancamentos.Credito(vendas.Id, 300m));
+                w.Movimenta(cc, "SAIDA", new DateTime(2031, 1, 6), Lancamentos.Debito(transferencias.Id, 60m), Lancamentos.Debito(transferencias.Id, 40m));
+                w.Movimento(cc, "SAIDA", new DateTime(2031, 2, 1), 999m);
 
                 ContaAReceber receber(DateTime emissao, decimal valor) => w.Seed(new ContaAReceber { IdCliente = 1, IdEmpresa = empresa.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = valor, DataEmissao = emissao, DataVencimento = emissao.AddDays(30), DataFluxoDeCaixa = emissao.AddDays(30) });
                 var antiga = receber(new DateTime(2030, 11, 1), 200m);

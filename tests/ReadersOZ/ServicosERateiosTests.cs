@@ -57,19 +57,24 @@ namespace Tests.ReadersOZ
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Rateio", Ativa = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
-                void Rateio(int idCentro, DateTime data, decimal debitos, decimal creditosDeRateio) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_rateio (IdEmpresa, IdAnoAgricola, IdCentroDeCusto, IdContaContabil, DataReferencia, ValorDebitos, ValorCreditosDeRateio, ValorOutrosCreditos, NomeDaEmpresa, CodigoReduzidoDaConta, NomeDaConta, NomeDoCentroDeCusto) VALUES ({0}, 7, {1}, 77, {2}, {3}, {4}, 0, {5}, 770, {6}, {7})",
-                    empresa.Id, idCentro, data, debitos, creditosDeRateio, empresa.Nome, "ZZ Combustíveis", "ZZ Centro " + idCentro);
-                Rateio(1, new DateTime(2024, 3, 1), 100, 0);
-                Rateio(1, new DateTime(2024, 3, 20), 50, 30);
-                Rateio(2, new DateTime(2024, 3, 5), 80, 0);
-                Rateio(2, new DateTime(2024, 4, 5), 999, 0);
-                Rateio(3, new DateTime(2024, 3, 5), 0, 0);
+                var conta = w.ContaContabil(770, "ZZ Combustíveis");
+                var centros = Enumerable.Range(1, 3).Select(i => w.Seed(new CentroDeCusto { Nome = "ZZ Centro " + i, Ativo = true }).Id).ToList();
+                void Lanca(string origem, int centro, DateTime data, Domain.ContabilidadeGerencial.LancamentoContabilBO.Partida partida)
+                {
+                    partida.IdCentroDeCustos = centros[centro - 1];
+                    w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 7, DataReferencia = data, Origem = origem }, partida);
+                }
+                Lanca("ZZ", 1, new DateTime(2024, 3, 1), Lancamentos.Debito(conta, 100));
+                Lanca("ZZ", 1, new DateTime(2024, 3, 20), Lancamentos.Debito(conta, 50));
+                Lanca("Rateio", 1, new DateTime(2024, 3, 20), Lancamentos.Credito(conta, 30));
+                Lanca("ZZ", 1, new DateTime(2024, 3, 21), Lancamentos.Credito(conta, 5));
+                Lanca("ZZ", 2, new DateTime(2024, 3, 5), Lancamentos.Debito(conta, 80));
+                Lanca("ZZ", 2, new DateTime(2024, 4, 5), Lancamentos.Debito(conta, 999));
 
                 var itens = new RateiosReader().ConsultaRelatorio(7, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Itens.Where(i => i.IdEmpresa == empresa.Id).OrderBy(i => i.IdCentroDeCusto).ToList();
-                Assert.Equal(new[] { 1, 2 }, itens.Select(i => i.IdCentroDeCusto));
+                Assert.Equal(centros.Take(2), itens.Select(i => i.IdCentroDeCusto));
                 Assert.Equal(new[] { 150m, 80m }, itens.Select(i => i.Debitos));
-                Assert.Equal(30, itens[0].CreditosDeRateio);
+                Assert.Equal((30m, 5m, "ZZ Combustíveis", "ZZ Centro 1"), (itens[0].CreditosDeRateio, itens[0].OutrosCreditos, itens[0].NomeDaConta, itens[0].NomeDoCentroDeCusto));
                 Assert.Equal(1229, new RateiosReader().ConsultaRelatorio(0, null, null).Itens.Where(i => i.IdEmpresa == empresa.Id).Sum(i => i.Debitos));
             }
         }
