@@ -3,6 +3,7 @@ using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DTO;
+using Domain.ContabilidadeGerencial;
 using Domain.entity;
 using Domain.selectable;
 using Xunit;
@@ -192,6 +193,18 @@ namespace Tests.ReadersFluxo
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 1, DataVencimento = mes1, Valor = 500m });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 2, DataVencimento = mes2, Valor = 500m });
                 w.Db.ExecuteCommand("INSERT INTO view_valorDeOrdemDeCompra (IdOrdem, ValorTotal, ValorAReceber) VALUES ({0}, 1000, 600)", ordem.Id);
+                var ano = w.Seed(new AnoAgricolaEntity { AnoFormatado = "ZZ", DataInicial = hoje.AddYears(-1), DataFinal = hoje.AddYears(1) });
+                var despesas = conta("ZZ Despesas", 1, null);
+                var adubo = conta("ZZ Adubo", 2, despesas.Id);
+                var vendas = conta("ZZ Vendas", 2, conta("ZZ Receitas", 1, null).Id);
+                var pagar = Conta(empresa.Id, fornecedor.Id, "Titulo", 400m, mes2);
+                pagar.IdAnoAgricola = ano.Id;
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = w.Seed(pagar).Id, ValorPrincipal = 100m, ValorPago = 100m, DataPagamento = hoje, FormaPagamento = "Dinheiro" });
+                w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, DataReferencia = hoje, Origem = "ContasAPagar", IdOrigem = pagar.Id },
+                    Lancamentos.Debito(adubo.Id, 300m), Lancamentos.Debito(conta("ZZ Frete", 2, despesas.Id).Id, 100m), Lancamentos.Credito(fornecedores.Id, 400m));
+                var receber = w.Seed(new ContaAReceber { IdCliente = fornecedor.Id, IdEmpresa = empresa.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = 500m, DataEmissao = hoje, DataVencimento = mes1, DataFluxoDeCaixa = mes1 });
+                w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, DataReferencia = hoje, Origem = "ContasAReceber", IdOrigem = receber.Id },
+                    Lancamentos.Debito(conta("ZZ Clientes", 2, null).Id, 500m), Lancamentos.Credito(vendas.Id, 500m));
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 FluxoDeCaixaLayout2DTO fluxo;
                 try
@@ -208,7 +221,9 @@ namespace Tests.ReadersFluxo
                 Assert.Equal(new[] { 1000m, 200m, 0m }, fluxo.Ingressos.Itens[banco.IdContaMae.Value].Itens[banco.Id].Valores);
                 Assert.Equal(new[] { 0m, 0m, 50m }, fluxo.Desembolsos.Itens[banco.IdContaMae.Value].Itens[banco.Id].Valores);
                 Assert.Equal(new[] { 0m, 100m, 500m }, fluxo.Desembolsos.Itens[fornecedores.IdContaMae.Value].Itens[fornecedores.Id].Valores);
-                Assert.Equal(new[] { 1000m, 1100m, 550m }, fluxo.Saldo.Valores);
+                Assert.Equal(new[] { 0m, 500m, 0m }, fluxo.Ingressos.Itens[vendas.IdContaMae.Value].Itens[vendas.Id].Valores);
+                Assert.Equal(new[] { 0m, 0m, 225m }, fluxo.Desembolsos.Itens[despesas.Id].Itens[adubo.Id].Valores);
+                Assert.Equal(new[] { 1000m, 1600m, 750m }, fluxo.Saldo.Valores);
             }
         }
 
