@@ -69,14 +69,14 @@ LEFT JOIN UnidadeDeNegocio u ON u.Id = p.IdUnidadeDeNegocio
 OUTER APPLY (SELECT TOP 1 k.Id, k.Classificacao, k.Nome, k.CodigoReduzido FROM PartidaContabil op
     JOIN ContaContabil k ON k.Id = op.IdContaContabil WHERE op.IdLancamento = l.Id AND op.Natureza <> p.Natureza ORDER BY op.Id) AS [o]
 GO
--- The rural producer's cash book (LCDPR): the cash entries with bank, property and the supplier's or client's document.
+-- The rural producer's cash book (LCDPR): the cash entries with bank, property, the entry's history and the supplier's or client's document.
 CREATE VIEW [view_lancamentoLCDPR] AS
 SELECT l.Id AS IdLancamento, p.Id AS IdPartida, m.Id AS IdMovimentacaoFinanceira, cc.IdEmpresa, e.Nome AS NomeDaEmpresa,
     m.DataVencimento AS DataReferencia, m.IdContaCorrente, cc.TipoDeConta AS TipoDeContaCorrente, b.Codigo AS CodigoDoBanco,
     b.Nome AS NomeDoBanco, cc.CodigoAgencia AS CodigoDaAgencia, cc.Numero AS NumeroDaContaCorrente,
     CASE WHEN m.Natureza = 'ENTRADA' THEN 1 ELSE 2 END AS TipoLanc, ISNULL(m.NumeroDoDocumento, l.NumeroDocumento) AS NumeroDocumento,
     p.IdImovelRural, i.Nirf AS NirfDoImovelRural, l.Origem, l.IdOrigem,
-    CAST(ISNULL(m.CodigoDoTipoDeDocumento, 0) AS INT) AS CodigoDoTipoDeDocumento, ISNULL(p.Historico, l.Historico) AS Historico,
+    CAST(ISNULL(m.CodigoDoTipoDeDocumento, 0) AS INT) AS CodigoDoTipoDeDocumento, l.Historico,
     f.Id AS IdClienteFornecedor,
     REPLACE(REPLACE(REPLACE(CASE WHEN f.Juridica <> 0 THEN f.Cnpj ELSE f.Cpf END, '.', ''), '/', ''), '-', '') AS CnpjCpfDoClienteFornecedor,
     f.Nome AS NomeDoClienteFornecedor,
