@@ -3,6 +3,7 @@ using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DTO;
+using Domain.ContabilidadeGerencial;
 using Domain.entity;
 using Domain.selectable;
 using Xunit;
@@ -72,20 +73,15 @@ namespace Tests.ReadersFluxo
             {
                 var empresa = Empresa(w, "ZZ Balanco");
                 var transitorio = w.Seed(new ContaContabilEntity { CodigoReduzido = 99100, Classificacao = "ZZ.8", SequenciaClassificacao = "ZZ.8", Nome = "ZZ Transitorio", Grau = 1, Natureza = "D", Ativa = true });
-                w.Seed(new ContaContabilEntity { CodigoReduzido = 99101, Classificacao = "ZZ.8.1", SequenciaClassificacao = "ZZ.8.1", Nome = "ZZ Transferencias", Grau = 2, Natureza = "D", Ativa = true, IdContaMae = transitorio.Id });
+                var transferencias = w.Seed(new ContaContabilEntity { CodigoReduzido = 99101, Classificacao = "ZZ.8.1", SequenciaClassificacao = "ZZ.8.1", Nome = "ZZ Transferencias", Grau = 2, Natureza = "D", Ativa = true, IdContaMae = transitorio.Id });
+                var vendas = w.Seed(new ContaContabilEntity { CodigoReduzido = 99111, Classificacao = "ZZ.9.1", Nome = "ZZ Vendas", Grau = 2, Natureza = "C", Ativa = true, IdContaMae = w.ContaContabil(99110, "ZZ Receitas") });
                 w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_TRANSFERENCIAS", Valor = "99101" });
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Banco", IdBanco = 1, TipoDeConta = "CORRENTE", Situacao = "ATIVA" });
                 w.Seed(new PermissaoDeContaCorrenteEntity { IdContaCorrente = cc.Id, IdUsuario = w.Db.IdUsuario });
-                void mov(DateTime data, string natureza, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = cc.Id, Data = data, DataVencimento = data, Natureza = natureza, Valor = valor, Situacao = "N", Origem = "Direta" });
-                mov(new DateTime(2030, 12, 20), "ENTRADA", 1000m);
-                mov(new DateTime(2031, 1, 5), "ENTRADA", 300m);
-                mov(new DateTime(2031, 1, 6), "SAIDA", 100m);
-                mov(new DateTime(2031, 2, 1), "SAIDA", 999m);
-                void geracao(string natureza, int grupo, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_geracaoDeCaixa (IdEmpresa, IdContaCorrente, IdMovimento, Data, Natureza, IdGrupoContabil, NomeDoGrupoContabil, Valor) VALUES ({0}, {1}, 1, {2}, {3}, {4}, {5}, {6})",
-                    empresa.Id, cc.Id, new DateTime(2031, 1, 5), natureza, grupo, "ZZ Grupo " + grupo, valor);
-                geracao("ENTRADA", 1, 300m);
-                geracao("SAIDA", transitorio.Id, 60m);
-                geracao("SAIDA", transitorio.Id, 40m);
+                w.Movimento(cc, "ENTRADA", new DateTime(2030, 12, 20), 1000m);
+                w.Movimenta(cc, "ENTRADA", new DateTime(2031, 1, 5), Lancamentos.Credito(vendas.Id, 300m));
+                w.Movimenta(cc, "SAIDA", new DateTime(2031, 1, 6), Lancamentos.Debito(transferencias.Id, 60m), Lancamentos.Debito(transferencias.Id, 40m));
+                w.Movimento(cc, "SAIDA", new DateTime(2031, 2, 1), 999m);
 
                 ContaAReceber receber(DateTime emissao, decimal valor) => w.Seed(new ContaAReceber { IdCliente = 1, IdEmpresa = empresa.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = valor, DataEmissao = emissao, DataVencimento = emissao.AddDays(30), DataFluxoDeCaixa = emissao.AddDays(30) });
                 var antiga = receber(new DateTime(2030, 11, 1), 200m);
@@ -197,6 +193,18 @@ namespace Tests.ReadersFluxo
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 1, DataVencimento = mes1, Valor = 500m });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 2, DataVencimento = mes2, Valor = 500m });
                 w.Db.ExecuteCommand("INSERT INTO view_valorDeOrdemDeCompra (IdOrdem, ValorTotal, ValorAReceber) VALUES ({0}, 1000, 600)", ordem.Id);
+                var ano = w.Seed(new AnoAgricolaEntity { AnoFormatado = "ZZ", DataInicial = hoje.AddYears(-1), DataFinal = hoje.AddYears(1) });
+                var despesas = conta("ZZ Despesas", 1, null);
+                var adubo = conta("ZZ Adubo", 2, despesas.Id);
+                var vendas = conta("ZZ Vendas", 2, conta("ZZ Receitas", 1, null).Id);
+                var pagar = Conta(empresa.Id, fornecedor.Id, "Titulo", 400m, mes2);
+                pagar.IdAnoAgricola = ano.Id;
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = w.Seed(pagar).Id, ValorPrincipal = 100m, ValorPago = 100m, DataPagamento = hoje, FormaPagamento = "Dinheiro" });
+                w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, DataReferencia = hoje, Origem = "ContasAPagar", IdOrigem = pagar.Id },
+                    Lancamentos.Debito(adubo.Id, 300m), Lancamentos.Debito(conta("ZZ Frete", 2, despesas.Id).Id, 100m), Lancamentos.Credito(fornecedores.Id, 400m));
+                var receber = w.Seed(new ContaAReceber { IdCliente = fornecedor.Id, IdEmpresa = empresa.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = 500m, DataEmissao = hoje, DataVencimento = mes1, DataFluxoDeCaixa = mes1 });
+                w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, DataReferencia = hoje, Origem = "ContasAReceber", IdOrigem = receber.Id },
+                    Lancamentos.Debito(conta("ZZ Clientes", 2, null).Id, 500m), Lancamentos.Credito(vendas.Id, 500m));
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 FluxoDeCaixaLayout2DTO fluxo;
                 try
@@ -213,7 +221,9 @@ namespace Tests.ReadersFluxo
                 Assert.Equal(new[] { 1000m, 200m, 0m }, fluxo.Ingressos.Itens[banco.IdContaMae.Value].Itens[banco.Id].Valores);
                 Assert.Equal(new[] { 0m, 0m, 50m }, fluxo.Desembolsos.Itens[banco.IdContaMae.Value].Itens[banco.Id].Valores);
                 Assert.Equal(new[] { 0m, 100m, 500m }, fluxo.Desembolsos.Itens[fornecedores.IdContaMae.Value].Itens[fornecedores.Id].Valores);
-                Assert.Equal(new[] { 1000m, 1100m, 550m }, fluxo.Saldo.Valores);
+                Assert.Equal(new[] { 0m, 500m, 0m }, fluxo.Ingressos.Itens[vendas.IdContaMae.Value].Itens[vendas.Id].Valores);
+                Assert.Equal(new[] { 0m, 0m, 225m }, fluxo.Desembolsos.Itens[despesas.Id].Itens[adubo.Id].Valores);
+                Assert.Equal(new[] { 1000m, 1600m, 750m }, fluxo.Saldo.Valores);
             }
         }
 
