@@ -4817,42 +4817,6 @@ CREATE TABLE [view_balancoDeFaturamentoAntecipado] (
     [ValorDebitos] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_balancoDeOrdemDeServicoFrotas] (
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [NomeFantasiaDoCliente] NVARCHAR(MAX) NULL,
-    [NomeDepartamento] NVARCHAR(MAX) NULL,
-    [NumeroDaOS] INT NOT NULL DEFAULT 0,
-    [Medicao] INT NULL,
-    [NumeroDoOrcamento] INT NULL,
-    [DataDeEntrada] DATETIME NOT NULL,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [ValorDasPecas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDosServicos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorContasAPagar] DECIMAL(29,10) NULL,
-    [DataEmissaoContaAPagar] DATETIME NULL,
-    [VencimentoContaAPagar] DATETIME NULL,
-    [ValorPrincipal] DECIMAL(29,10) NULL,
-    [ValorPago] DECIMAL(29,10) NULL,
-    [DataPagamento] DATETIME NULL,
-    [ValorRecebido] DECIMAL(29,10) NULL,
-    [DataRecebimento] DATETIME NULL,
-    [NumeroDaNota] INT NULL,
-    [DataDeEmissao] DATETIME NULL,
-    [DataDeVencimento] DATETIME NULL,
-    [ValorRecebidoPorAdiantamento] DECIMAL(29,10) NULL,
-    [ValorFaturado] DECIMAL(29,10) NULL,
-    [ValorFaturamentoAutorizado] DECIMAL(29,10) NULL,
-    [ValorAguardandoAutorizacao] DECIMAL(29,10) NULL,
-    [ValorAguardandoEncaminhamento] DECIMAL(29,10) NULL,
-    [ValorCancelado] DECIMAL(29,10) NULL,
-    [ValorAjuste] DECIMAL(29,10) NULL,
-    [ValorImpostosRetidos] DECIMAL(29,10) NULL,
-    [ValorDescontoCondicionado] DECIMAL(29,10) NULL,
-    [ValorDescontoIncondicionado] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_cargaDeContratoConfirmada] (
     [IdContrato] INT NOT NULL DEFAULT 0,
     [TipoDeDocumento] NVARCHAR(MAX) NULL,
@@ -5045,11 +5009,6 @@ CREATE TABLE [view_contagemDeJustificativasPorNFDeFornecedor] (
     [NfXml] INT NOT NULL DEFAULT 0,
     [Rse] INT NOT NULL DEFAULT 0,
     [AutorizacaoDeServico] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_contagemDePendenciasDeOrdemDeServicoDORNEVO] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [NumeroDePendencias] INT NULL
 )
 GO
 CREATE TABLE [view_contagensPorRequisicaoDeCompra] (
@@ -5756,52 +5715,6 @@ CREATE TABLE [view_lancamentoLCDPR] (
     [ValorSaida] DECIMAL(29,10) NULL
 )
 GO
-CREATE TABLE [view_LeituraDORNEVO] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [DataEHora] DATETIME NOT NULL,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [NumeroDeOrdensDeServico] INT NOT NULL DEFAULT 0,
-    [NumeroDeOrcamentos] INT NOT NULL DEFAULT 0,
-    [NumeroDeTaxasDeManutencao] INT NOT NULL DEFAULT 0,
-    [NumeroDeExcecoes] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_leiturasDeHorimetroOdometro] (
-    [IdItemDeImobilizado] INT NOT NULL DEFAULT 0,
-    [DataDeReferencia] DATETIME NOT NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0,
-    [Detalhes] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_ManutencaoDeAtivoFixo] (
-    [IdItemDeImobilizado] INT NULL,
-    [IdCategoria] INT NOT NULL DEFAULT 0,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [CodigoDeFrota] NVARCHAR(MAX) NULL,
-    [AnoDeFabricacao] INT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [AnoFormatado] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [UnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdFazenda] INT NULL,
-    [Fazenda] NVARCHAR(MAX) NULL,
-    [Data] DATETIME NOT NULL,
-    [Documento] NVARCHAR(MAX) NULL,
-    [NumeroDoDocumento] INT NOT NULL DEFAULT 0,
-    [IdFornecedor] INT NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [TipoDeManutencao] NVARCHAR(MAX) NULL,
-    [Especialidade] NVARCHAR(MAX) NULL,
-    [LeituraHorimetro] DECIMAL(29,10) NULL,
-    [Especificacoes] NVARCHAR(MAX) NULL,
-    [AbreviaturaDaUnidadeDeMedida] NVARCHAR(MAX) NULL,
-    [Quantidade] DECIMAL(29,10) NULL,
-    [ValorLiquido] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_moeda] (
     [Id] INT NOT NULL DEFAULT 0,
     [TimeStamp] VARBINARY(MAX) NULL,
@@ -5811,13 +5724,6 @@ CREATE TABLE [view_moeda] (
     [DataDaUltimaCotacao] DATETIME NULL,
     [ValorDaUltimaCotacaoCompra] DECIMAL(29,10) NULL,
     [ValorDaUltimaCotacaoVenda] DECIMAL(29,10) NULL
-)
-GO
-CREATE TABLE [view_motorista] (
-    [Nome] NVARCHAR(MAX) NULL,
-    [Placa1] NVARCHAR(MAX) NULL,
-    [Placa2] NVARCHAR(MAX) NULL,
-    [DataDeReferencia] DATETIME NOT NULL
 )
 GO
 CREATE TABLE [view_movimentoConsolidadoDeAnimal] (
@@ -5979,45 +5885,6 @@ GO
 CREATE TABLE [view_ordemDeCarregamentoDeRacao] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_ordemDeServicoFrotas] (
-    [IdOrdemDeServico] INT NOT NULL DEFAULT 0,
-    [UIdOrdemDeServico] UNIQUEIDENTIFIER NOT NULL,
-    [NumeroDaOS] INT NOT NULL DEFAULT 0,
-    [Medicao] INT NULL,
-    [NumeroDoOrcamento] INT NULL,
-    [DataDaEntrada] DATETIME NOT NULL,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [IdTipoDeEntrada] INT NULL,
-    [IdFornecedor] INT NULL,
-    [SituacaoOS] NVARCHAR(MAX) NULL,
-    [PlacaOuIdentificacao] NVARCHAR(MAX) NULL,
-    [IdOrdemDeCompra] INT NOT NULL DEFAULT 0,
-    [IdItemDeOrdemDeCompraPecas] INT NULL,
-    [IdItemDeOrdemDeCompraServicos] INT NULL,
-    [ValorBrutoOSPecas] DECIMAL(29,10) NULL,
-    [ValorBrutoOSServicos] DECIMAL(29,10) NULL,
-    [ValorBrutoOS] DECIMAL(29,10) NULL,
-    [ValorBrutoOSPrejuizoPecas] DECIMAL(29,10) NULL,
-    [ValorBrutoOSPrejuizoServicos] DECIMAL(29,10) NULL,
-    [ValorLiquidoOSPecas] DECIMAL(29,10) NULL,
-    [ValorLiquidoOSServicos] DECIMAL(29,10) NULL,
-    [ValorDescontoPrejuizoPecas] DECIMAL(29,10) NULL,
-    [ValorDescontoPrejuizoServicos] DECIMAL(29,10) NULL,
-    [ValorBrutoNotasPecas] DECIMAL(29,10) NULL,
-    [ValorBrutoNotasServicos] DECIMAL(29,10) NULL,
-    [ValorLiquidoNotasPecas] DECIMAL(29,10) NULL,
-    [ValorLiquidoNotasServicos] DECIMAL(29,10) NULL,
-    [ValorIntegrado] DECIMAL(29,10) NULL,
-    [ExigePdf] SMALLINT NULL,
-    [ExigeXml] SMALLINT NULL,
-    [ExigeRse] SMALLINT NULL,
-    [ExigeAutorizacaoDeServico] SMALLINT NULL,
-    [DataEHoraDaNotificacao] DATETIME NULL,
-    [DataEHoraDaAnexacao] DATETIME NULL,
-    [NomeDoOrgaoDoEmpenho] NVARCHAR(MAX) NULL,
-    [NomeDoDepartamento] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [view_origemDeContaAPagar] (
@@ -6182,11 +6049,6 @@ GO
 CREATE TABLE [view_pedidoDeVenda] (
     [IdPedido] INT NOT NULL DEFAULT 0,
     [ValorDosItens] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_pendenciaDeOrdemDeServicoDORNEVO] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [Descricao] NVARCHAR(MAX) NULL
 )
 GO
 CREATE TABLE [view_PrimeiroVencimentoDeNotaFiscalDeFornecedor] (
@@ -6566,12 +6428,6 @@ GO
 CREATE TABLE [view_ultimaEntregaDeCompraPorRequisicao] (
     [IdRequisicaoDeCompra] INT NOT NULL DEFAULT 0,
     [DataDeEntrega] DATETIME NOT NULL
-)
-GO
-CREATE TABLE [view_ultimaLeituraDeHorimetroOdometro] (
-    [IdItemDeImobilizado] INT NOT NULL DEFAULT 0,
-    [DataDeReferencia] DATETIME NOT NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_ultimaOrdemDeCompraPorRequisicao] (

@@ -61,10 +61,10 @@ namespace DataAccess.Reader
 
             var builder = new Builder(ordem);
 
-            var notas = QueryNotas.Where(n => n.IdOrdem == ordem.DetalhesDaOrdem.IdOrdemDeCompra).OrderBy(n => n.DataDeEntrada).ThenBy(n => n.IdNota);
+            var notas = QueryNotas.Where(n => n.IdOrdem == ordem.DetalhesDaOrdem.Id).OrderBy(n => n.DataDeEntrada).ThenBy(n => n.IdNota);
             builder.CarregaNotas(notas);
 
-            var pendencias = QueryPendencias.Where(a => a.IdOrdem == ordem.DetalhesDaOrdem.IdOrdemDeCompra);
+            var pendencias = QueryPendencias.Where(a => a.IdOrdem == ordem.DetalhesDaOrdem.Id);
             builder.CarregaPendencias(pendencias);
 
             return ordem;
