@@ -101,13 +101,17 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                Action<int, DateTime, int, string, decimal?> seed = (categoria, data, documento, frota, valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_ManutencaoDeAtivoFixo (IdCategoria, Categoria, Descricao, CodigoDeFrota, IdAnoAgricola, Data, Documento, NumeroDoDocumento, TipoDeManutencao, ValorLiquido) VALUES ({0}, 'ZZ Tratores', {1}, {1}, 1, {2}, 'NF', {3}, 'Corretiva', " + (valor == null ? "NULL" : "{4}") + ")",
-                    categoria, frota, data, documento, valor ?? 0);
-                seed(900001, new DateTime(2024, 4, 10), 3, "T2", 50m);
-                seed(900001, new DateTime(2024, 4, 2), 7, "T1", null);
-                seed(900001, new DateTime(2024, 5, 20), 9, "T1", 999m);
-                seed(900002, new DateTime(2024, 4, 5), 5, "T3", 777m);
+                int seed(int categoria, DateTime data, string frota, decimal? valor)
+                {
+                    var bem = w.Seed(new ItemDeImobilizadoEntity { IdCategoria = categoria, Descricao = frota, CodigoDeFrota = frota, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                    var manutencao = w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = bem.Id, DataReferencia = data, IdAnoAgricola = 1 });
+                    if (valor != null) w.Seed(new ItemDeManutencaoDeAtivoFixoEntity { IdManutencao = manutencao.Id, Descricao = "Peça", Quantidade = 1, Valor = valor.Value });
+                    return manutencao.Id;
+                }
+                var segunda = seed(900001, new DateTime(2024, 4, 10), "T2", 50m);
+                var primeira = seed(900001, new DateTime(2024, 4, 2), "T1", null);
+                seed(900001, new DateTime(2024, 5, 20), "T1", 999m);
+                seed(900002, new DateTime(2024, 4, 5), "T3", 777m);
 
                 var filtro = new FiltroDeCustosDeManutencaoAnaliticoDTO
                 {
@@ -116,7 +120,7 @@ namespace Tests.ReadersAC
                 };
                 var itens = new CustosDeManutencaoAnaliticoReader().Lista(filtro).Itens;
 
-                Assert.Equal(new[] { 7, 3 }, itens.Select(i => i.NumeroDoDocumento));
+                Assert.Equal(new[] { primeira, segunda }, itens.Select(i => i.NumeroDoDocumento));
                 Assert.Equal(new decimal?[] { 0, 50 }, itens.Select(i => i.ValorTotal));
                 Assert.Equal("T1", itens[0].DescricaoDoBem);
             }

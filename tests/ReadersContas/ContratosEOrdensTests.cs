@@ -241,28 +241,41 @@ namespace Tests.ReadersContas
         {
             using (var w = new Work(fixture))
             {
-                void ordem(int os, int dia, decimal total, decimal principal, decimal pago, decimal recebido) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_balancoDeOrdemDeServicoFrotas (IdCliente, NomeFantasiaDoCliente, NumeroDaOS, DataDeEntrada, IdFornecedor, NomeDoFornecedor, ValorDasPecas, ValorDosServicos, ValorTotal, ValorPrincipal, ValorPago, ValorRecebido, ValorFaturado, DataDeVencimento) " +
-                    "VALUES (94004, 'H4 Prefeitura', {0}, {1}, 7, 'H4 Oficina', {2}, 0, {2}, {3}, {4}, {5}, 0, {1})", os, new DateTime(2031, 5, dia), total, principal, pago, recebido);
-                ordem(902, 20, 300m, 250m, 250m, 0m);
-                ordem(901, 10, 100m, 80m, 0m, 100m);
-                ordem(903, 30, 50m, 40m, 0m, 0m);
-                ordem(904, 2, 999m, 0m, 0m, 0m);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Prefeitura", NomeFantasia = "H4 Pref", IsCliente = true, Ativo = true });
+                void ordem(int os, int dia, decimal total, decimal desconto) => new DataAccess.Repository.OrdemDeServicoFrotasRepository().SalvaOrdem(new Domain.Compras.OrdemDeServicoFrotasBO
+                {
+                    Uid = Guid.NewGuid(), IdCliente = cliente.Id, NumeroDaOS = os, DataDeFaturamento = new DateTime(2031, 5, dia), ValorDasPecas = total, ValorTotal = total, ValorDescontoContratualPecas = desconto
+                });
+                FaturavelEntity faturavel(int os, string situacao, decimal valor, int? idItemDeNota = null) => w.Seed(new FaturavelEntity
+                {
+                    IdEmpresa = 1, IdCliente = cliente.Id, IdSacado = cliente.Id, Origem = "Ordem de serviço", IdOrigem = os, Situacao = situacao, ValorTotal = valor, IdItemDeNotaFiscal = idItemDeNota, DataDeVencimento = new DateTime(2031, 6, os - 890)
+                });
+                ordem(902, 20, 300m, 0m);
+                ordem(901, 10, 100m, 0m);
+                ordem(903, 30, 50m, 10m);
+                ordem(904, 2, 999m, 0m);
+                w.Db.SubmitChanges();
+                var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdCliente = cliente.Id, NumeroNotaFiscal = "4401", SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 5, 12), DataDeSaida = new DateTime(2031, 5, 12) });
+                faturavel(901, "Faturado", 100m, w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, ValorLiquido = 100m }).Id);
+                var titulo = w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdMoeda = 1, Origem = "NF Saída", Tipo = "Titulo", ValorPrincipal = 100m, IdNotaFiscal = nota.Id, DataEmissao = nota.DataDeEmissao, DataVencimento = new DateTime(2031, 6, 11), DataFluxoDeCaixa = new DateTime(2031, 6, 11) });
+                w.Seed(new RecebimentoDeTitulo { IdContaAReceber = titulo.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 100m, ValorRecebido = 100m, DataRecebimento = new DateTime(2031, 6, 11) });
+                faturavel(902, "Faturado", 250m);
+                faturavel(902, "Cancelado", 50m);
                 var filtro = new FiltroDoBalancoDeOrdensDeServicosFrotasDTO
                 {
-                    IsFiltrarClientes = true, IdsClientes = new List<int> { 94004 }, IsFiltrarDataDeEntrada = true, PeriodoDeEntrada = new PeriodoDTO(new DateTime(2031, 5, 5), new DateTime(2031, 5, 31))
+                    IsFiltrarClientes = true, IdsClientes = new List<int> { cliente.Id }, IsFiltrarDataDeEntrada = true, PeriodoDeEntrada = new PeriodoDTO(new DateTime(2031, 5, 5), new DateTime(2031, 5, 31))
                 };
 
                 var balanco = new BalancoDeOrdensDeServicosFrotasReader().Lista(filtro);
                 Assert.Equal(new[] { 901, 902, 903 }, balanco.Itens.Select(i => i.NumeroDaOS));
-                Assert.Equal(new[] { 80m, 0m, 40m }, balanco.Itens.Select(i => i.ValorAPagar));
-                Assert.Equal(new[] { 0m, 300m, 50m }, balanco.Itens.Select(i => i.ValorAReceber));
-                Assert.Null(balanco.Itens[0].DataDeVencimento);
-                Assert.Equal((450m, 350m), (balanco.Total.ValorTotal, balanco.Total.ValorAReceber));
+                Assert.Equal(new[] { 0m, 250m, 40m }, balanco.Itens.Select(i => i.ValorAReceber));
+                Assert.Equal((4401, 100m), (balanco.Itens[0].NumeroDaNota, balanco.Itens[0].ValorRecebido));
+                Assert.Equal(new DateTime?[] { new DateTime(2031, 6, 11), new DateTime(2031, 6, 12), null }, balanco.Itens.Select(i => i.DataDeVencimento));
+                Assert.Equal("H4 Pref", balanco.Itens[2].NomeFantasiaDoCliente);
+                Assert.Equal((450m, 290m), (balanco.Total.ValorTotal, balanco.Total.ValorAReceber));
 
-                filtro.IsFiltrarSituacaoDePagamento = true; filtro.IsIncluirOrdensComSaldoAPagar = true;
                 filtro.IsFiltrarSituacaoDeRecebimento = true; filtro.IsIncluirOrdensComSaldoAReceber = true;
-                Assert.Equal(new[] { 903 }, new BalancoDeOrdensDeServicosFrotasReader().Lista(filtro).Itens.Select(i => i.NumeroDaOS));
+                Assert.Equal(new[] { 902, 903 }, new BalancoDeOrdensDeServicosFrotasReader().Lista(filtro).Itens.Select(i => i.NumeroDaOS));
             }
         }
 

@@ -64,20 +64,20 @@ namespace Tests.ReadersDN
                 var empresa = Empresa(w);
                 var trator = Ativo(w, empresa, "DNT");
                 var outro = Ativo(w, empresa, "DNO");
-                void manutencao(ItemDeImobilizadoEntity i, int dia) => w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = i.Id, DataReferencia = new DateTime(2024, 5, dia), Notas = "", IdAnoAgricola = 1 });
-                manutencao(trator, 5);
-                manutencao(outro, 20);
-                manutencao(trator, 30);
-                void detalhe(int idItem, int ano, int dia, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_ManutencaoDeAtivoFixo (IdItemDeImobilizado, IdCategoria, IdAnoAgricola, Data, NumeroDoDocumento, TipoDeManutencao, ValorLiquido) VALUES ({0}, 1, {1}, {2}, 1, 'Corretiva', {3})", idItem, ano, new DateTime(2024, 5, dia), valor);
-                detalhe(trator.Id, 1, 20, 200m);
-                detalhe(trator.Id, 1, 2, 50m);
-                detalhe(trator.Id, 1, 28, 70m);
-                detalhe(trator.Id, 2, 10, 900m);
-                detalhe(outro.Id, 1, 10, 800m);
+                void manutencao(ItemDeImobilizadoEntity i, int ano, int dia, decimal valor)
+                {
+                    var m = w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = i.Id, DataReferencia = new DateTime(2024, 5, dia), Notas = "", IdAnoAgricola = ano });
+                    w.Seed(new ItemDeManutencaoDeAtivoFixoEntity { IdManutencao = m.Id, Descricao = "Peça", Quantidade = 1, Valor = valor });
+                }
+                manutencao(trator, 1, 20, 200m);
+                manutencao(trator, 1, 2, 50m);
+                manutencao(trator, 1, 28, 70m);
+                manutencao(trator, 2, 15, 900m);
+                manutencao(outro, 1, 12, 800m);
                 var periodo = new BasicPeriodoDTO { DataInicial = new DateTime(2024, 5, 1), DataFinal = new DateTime(2024, 5, 25) };
 
                 var lista = SemCaches(w, () => new ManutencoesDeAtivoFixoReader().ListaManutencoes(periodo)).Manutencoes.Where(m => m.CodigoDeFrota.StartsWith("DN"));
-                Assert.Equal(new[] { trator.Id, outro.Id }, lista.OrderBy(m => m.DataReferencia).Select(m => m.IdItemDeImobilizado));
+                Assert.Equal(new[] { trator.Id, outro.Id, trator.Id, trator.Id }, lista.OrderBy(m => m.DataReferencia).Select(m => m.IdItemDeImobilizado));
                 periodo.ConsiderarDataFinal = true;
                 var itens = SemCaches(w, () => new DetalhesDasManutencoesDoAtivoFixoReader().Consulta(trator.Id, periodo, 1)).Itens;
                 Assert.Equal(new decimal?[] { 50m, 200m }, itens.Select(i => i.ValorLiquido));

@@ -63,8 +63,8 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                void m(string nome, string placa, int dia) => w.Db.ExecuteCommand("INSERT INTO view_motorista (Nome, Placa1, Placa2, DataDeReferencia) VALUES ({0}, {1}, '', {2})", nome, placa, new DateTime(2024, 1, dia));
-                m("DN JOAO", "AAA1111", 1);
+                void m(string nome, string placa, int dia) => w.Seed(new ConhecimentoDeTransporteEntity { NomeDoMotorista = nome, PlacaDoVeiculo1 = placa, DataDeEmissao = new DateTime(2024, 1, dia), DataDeEntrada = new DateTime(2024, 1, dia) });
+                m(" dn joao ", "AAA1111", 1);
                 m("DN JOAO", "BBB2222", 9);
                 m("DN ZE", "CCC3333", 5);
                 Assert.Equal("BBB2222", new MotoristaReader().ListaMotoristas().Single(x => x.Nome == "DN JOAO").Placa1);

@@ -150,10 +150,10 @@ namespace Tests.ReadersDN
             {
                 var trator = w.Seed(new ItemDeImobilizadoEntity { Descricao = "DN Trator", CodigoDeFrota = "T1", DataDeAquisicao = new DateTime(2020, 1, 1) });
                 var caminhao = w.Seed(new ItemDeImobilizadoEntity { Descricao = "DN Caminhão", CodigoDeFrota = "C1", DataDeAquisicao = new DateTime(2020, 1, 1) });
-                void leitura(int item, int dia, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_leiturasDeHorimetroOdometro (IdItemDeImobilizado, DataDeReferencia, Origem, IdOrigem, Detalhes, Valor) VALUES ({0}, {1}, 'Abastecimento', 1, '', {2})", item, new DateTime(2024, 3, dia), valor);
-                leitura(trator.Id, 20, 1200m);
-                leitura(trator.Id, 5, 1100m);
-                leitura(caminhao.Id, 10, 90000m);
+                void leitura(int item, int dia, int valor) => w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Preventiva", IdItemDeImobilizado = item, DataReferencia = new DateTime(2024, 3, dia), HorimetroOdometro = valor, IdAnoAgricola = 1 });
+                leitura(trator.Id, 20, 1200);
+                leitura(trator.Id, 5, 1100);
+                leitura(caminhao.Id, 10, 90000);
                 w.Seed(new ManutencaoAgendadaEntity { IdItemDeImobilizado = trator.Id, IdTipoDeManutencao = 1, TipoDeCiclo = "HORIMETRO", HorimetroPrevisto = 1250 });
 
                 var historicos = new HistoricoDeHorimetroOdometroReader().ListaHistoricos(new[] { trator.Id, caminhao.Id }.ToList());

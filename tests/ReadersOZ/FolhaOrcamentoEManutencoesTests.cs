@@ -105,15 +105,24 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Frota" });
-                var trator = w.Seed(new ItemDeImobilizadoEntity { Codigo = "OZM", Descricao = "OZ Trator", IdEmpresa = empresa.Id, DataDeAquisicao = new DateTime(2020, 1, 1) });
-                void manutencao(int categoria, int dia, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_ManutencaoDeAtivoFixo (IdItemDeImobilizado, IdCategoria, Categoria, Descricao, IdAnoAgricola, Data, NumeroDoDocumento, ValorLiquido) VALUES ({0}, {1}, {2}, 'OZ Trator', 987911, {3}, 1, {4})", trator.Id, categoria, "Cat" + categoria, new DateTime(2024, 4, dia), valor);
-                manutencao(2, 3, 100m);
-                manutencao(2, 9, 50m);
-                manutencao(1, 5, 30m);
-                manutencao(1, 28, 999m);
+                ItemDeImobilizadoEntity bem(string descricao, string categoria) => w.Seed(new ItemDeImobilizadoEntity
+                {
+                    Codigo = "OZM", Descricao = descricao, IdEmpresa = empresa.Id, IdCategoria = w.Seed(new CategoriaDeImobilizado { Nome = categoria }).Id, DataDeAquisicao = new DateTime(2020, 1, 1)
+                });
+                var colhedora = bem("OZ Colhedora", "Cat1");
+                var trator = bem("OZ Trator", "Cat2");
+                void manutencao(ItemDeImobilizadoEntity item, int dia, decimal valor)
+                {
+                    var m = w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = item.Id, DataReferencia = new DateTime(2024, 4, dia), IdAnoAgricola = 987911 });
+                    w.Seed(new ItemDeManutencaoDeAtivoFixoEntity { IdManutencao = m.Id, Descricao = "Peça", Quantidade = 1, Valor = valor });
+                }
+                manutencao(trator, 3, 100m);
+                manutencao(trator, 9, 50m);
+                manutencao(colhedora, 5, 30m);
+                manutencao(colhedora, 28, 999m);
 
                 var filtro = new FiltroSinteseDasManutencoesDoAtivoFixoDTO { IsFiltrarPeriodo = true, Periodo = new PeriodoDTO(new DateTime(2024, 4, 1), new DateTime(2024, 4, 15)) };
-                var itens = SemCaches(w, () => new SinteseDasManutencoesDoAtivoFixoReader().Consulta(filtro)).Itens.Where(i => i.IdItemDeImobilizado == trator.Id).ToList();
+                var itens = SemCaches(w, () => new SinteseDasManutencoesDoAtivoFixoReader().Consulta(filtro)).Itens.Where(i => i.IdItemDeImobilizado == trator.Id || i.IdItemDeImobilizado == colhedora.Id).ToList();
                 Assert.Equal(new[] { ("Cat1", 30m), ("Cat2", 150m) }, itens.Select(i => (i.NomeDaCategoria, i.ValorLiquido.Value)));
                 Assert.Equal("", itens[0].NomeDaFazenda);
             }

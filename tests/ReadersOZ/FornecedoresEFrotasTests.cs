@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.ReadersOZ
 {
-    /// <summary>Previsões e pagamentos a fornecedor, e as ordens de serviço do sistema de frotas com suas notas e pendências.</summary>
+    /// <summary>Previsões e pagamentos a fornecedor, e as ordens de serviço do sistema de frotas com suas pendências.</summary>
     [Collection("Database")]
     public class FornecedoresEFrotasTests
     {
@@ -78,33 +78,21 @@ namespace Tests.ReadersOZ
         }
 
         [Fact]
-        public void OrdemDeServicoFrotasTrazAsNotasDosItensDaOrdemDeCompraEAsPendencias()
+        public void OrdemDeServicoFrotasSalvaTrazClienteFornecedorEPendenciasPeloIdOuUid()
         {
             using (var w = new Work(fixture))
             {
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Prefeitura", Ativo = true });
-                var uid = Guid.NewGuid();
-                w.Db.ExecuteCommand("INSERT INTO view_ordemDeServicoFrotas (IdOrdemDeServico, UIdOrdemDeServico, NumeroDaOS, DataDaEntrada, IdCliente, IdOrdemDeCompra, IdItemDeOrdemDeCompraPecas, IdItemDeOrdemDeCompraServicos, ValorLiquidoOSPecas, ValorLiquidoOSServicos) VALUES (9101, {0}, 77, {1}, {2}, 9201, 9301, 9302, 400, 250)",
-                    uid, new DateTime(2031, 3, 1), cliente.Id);
-                NotaFiscalDeFornecedorEntity Nota(int numero, int dia, params int[] itensDaOrdem)
-                {
-                    var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = cliente.Id, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 3, dia), DataDeEntrada = new DateTime(2031, 3, dia), ValorLiquido = numero });
-                    foreach (var item in itensDaOrdem)
-                        w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdItemDeOrdemDeCompra = item, Quantidade = 1 });
-                    return nota;
-                }
-                Nota(880, 9, 9301, 9302);  // peças e serviços na mesma nota: uma linha só
-                Nota(870, 4, 9302);
-                Nota(860, 2, 9999);        // item de outra ordem
-                w.Db.ExecuteCommand("INSERT INTO view_pendenciaDeOrdemDeServicoDORNEVO (IdOrdem, Descricao) VALUES (9101, 'ZZ Falta o XML')");
+                var oficina = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Oficina", Ativo = true });
+                var pendente = OrdensDeServicosFrotasTests.SalvaOrdem(w, cliente.Id, 77, new DateTime(2031, 3, 1), oficina.Id, "99888777000166");
+                var semFornecedor = OrdensDeServicosFrotasTests.SalvaOrdem(w, cliente.Id, 78, new DateTime(2031, 3, 2), null);
 
-                var ordem = new OrdemDeServicoFrotasReader().ConsultaOrdem(9101);
-                Assert.Equal(77, ordem.DetalhesDaOrdem.NumeroDaOS);
-                Assert.Equal("ZZ Prefeitura", ordem.DetalhesDaOrdem.NomeDoCliente);
-                Assert.Equal(650m, ordem.DetalhesDaOrdem.ValorLiquidoPecas + ordem.DetalhesDaOrdem.ValorLiquidoServicos);
-                Assert.Equal(new[] { 870, 880 }, ordem.Notas.Select(n => n.NumeroNotaFiscal));
-                Assert.Equal("ZZ Falta o XML", Assert.Single(ordem.Pendencias));
-                Assert.Equal(2, new OrdemDeServicoFrotasReader().ListaOrdens(new[] { 9101 }).Single().Notas.Count);
+                var ordem = new OrdemDeServicoFrotasReader().ConsultaOrdem(pendente.Id);
+                Assert.Equal((77, "ZZ Prefeitura", "ZZ Oficina"), (ordem.DetalhesDaOrdem.NumeroDaOS, ordem.DetalhesDaOrdem.NomeDoCliente, ordem.DetalhesDaOrdem.NomeDoFornecedor));
+                Assert.Equal(150m, ordem.DetalhesDaOrdem.ValorLiquidoPecas + ordem.DetalhesDaOrdem.ValorLiquidoServicos);
+                Assert.Contains("99888777000166", Assert.Single(ordem.Pendencias));
+                Assert.Single(new OrdemDeServicoFrotasReader().ConsultaOrdem(pendente.Uid.ToString()).Pendencias);
+                Assert.Equal(new[] { 1, 1 }, new OrdemDeServicoFrotasReader().ListaOrdens(new[] { pendente.Id, semFornecedor.Id }).Select(o => o.Pendencias.Count));
                 Assert.Null(new OrdemDeServicoFrotasReader().ConsultaOrdem(-1));
             }
         }

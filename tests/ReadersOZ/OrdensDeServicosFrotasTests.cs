@@ -4,7 +4,9 @@ using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
 using DataAccess.Reader;
+using DataAccess.Repository;
 using DataTransfer.DTO;
+using Domain.Compras;
 using Xunit;
 
 namespace Tests.ReadersOZ
@@ -28,16 +30,11 @@ namespace Tests.ReadersOZ
                 var prefeitura = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Prefeitura", NomeFantasia = "OZ Pref", IsCliente = true, Ativo = true });
                 var outro = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Outro", NomeFantasia = "OZ Outro", IsCliente = true, Ativo = true });
                 var oficina = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Oficina Ltda", NomeFantasia = "OZ Oficina", Cnpj = "33333333000133", IsFornecedor = true, Ativo = true });
-                void ordem(int id, int os, int dia, int cliente, int? pendencias)
-                {
-                    w.Db.ExecuteCommand("INSERT INTO view_ordemDeServicoFrotas (IdOrdemDeServico, UIdOrdemDeServico, NumeroDaOS, DataDaEntrada, IdCliente, IdFornecedor, SituacaoOS, IdOrdemDeCompra, ValorLiquidoOSPecas, ValorLiquidoOSServicos) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, 'Fechada', 0, 100, 50)", id, Guid.NewGuid(), os, new DateTime(2024, 5, dia), cliente, oficina.Id);
-                    if (pendencias.HasValue)
-                        w.Db.ExecuteCommand("INSERT INTO view_contagemDePendenciasDeOrdemDeServicoDORNEVO (IdOrdem, NumeroDePendencias) VALUES ({0}, {1})", id, pendencias.Value);
-                }
-                ordem(987711, 31, 20, prefeitura.Id, 2);
-                ordem(987712, 30, 10, prefeitura.Id, null);
-                ordem(987713, 29, 12, outro.Id, 1);
-                ordem(987714, 28, 28, prefeitura.Id, 0);
+                void ordem(int os, int dia, int cliente, int pendencias) => SalvaOrdem(w, cliente, os, new DateTime(2024, 5, dia), oficina.Id, Enumerable.Range(1, pendencias).Select(i => "9900000000000" + i).ToArray());
+                ordem(31, 20, prefeitura.Id, 2);
+                ordem(30, 10, prefeitura.Id, 0);
+                ordem(29, 12, outro.Id, 1);
+                ordem(28, 28, prefeitura.Id, 0);
                 var caches = CacheProvider.RecuperaCache(w.Db.Connection.Database);
                 caches.ClientesFornecedores = null; // the cache reloads with the seeded customers and supplier
                 FiltroDeOrdensDeServicosFrotasDTO filtro(bool com, bool sem) => new FiltroDeOrdensDeServicosFrotasDTO
@@ -57,6 +54,18 @@ namespace Tests.ReadersOZ
                 Assert.Equal(new[] { 30 }, new OrdensDeServicosFrotasReader().ListaOrdens(filtro(false, true)).Ordens.Select(o => o.NumeroDaOS));
                 caches.ClientesFornecedores = null;
             }
+        }
+
+        /// <summary>Saves a fleet service order of R$ 150 (100 in parts) through its repository: a first budget from the supplier, then one budget
+        /// per CNPJ of an unregistered supplier (each a pendency).</summary>
+        internal static OrdemDeServicoFrotasBO SalvaOrdem(Work w, int cliente, int os, DateTime data, int? fornecedor, params string[] cnpjsNaoCadastrados)
+        {
+            var ordem = new OrdemDeServicoFrotasBO { Uid = Guid.NewGuid(), IdCliente = cliente, NumeroDaOS = os, DataDeFaturamento = data, SituacaoOS = "Fechada", ValorDasPecas = 100, ValorDosServicos = 50, ValorTotal = 150 };
+            ordem.Orcamentos.Add(new OrdemDeServicoFrotasBO.Orcamento { IdFornecedor = fornecedor, NumeroDaOS = os, NumeroDoOrcamento = 1, ValorTotal = 150 });
+            ordem.Orcamentos.AddRange(cnpjsNaoCadastrados.Select((cnpj, i) => new OrdemDeServicoFrotasBO.Orcamento { CnpjDoFornecedor = cnpj, NumeroDaOS = os, NumeroDoOrcamento = 2 + i, Sequencia = 1 + i }));
+            new OrdemDeServicoFrotasRepository().SalvaOrdem(ordem);
+            w.Db.SubmitChanges();
+            return ordem;
         }
 
         [Fact]

@@ -59,13 +59,14 @@ namespace Tests.RepositoriesFZ
             using (var w = new Work(fixture))
             {
                 var trator = w.Seed(new ItemDeImobilizadoEntity { Descricao = "Trator ZZ", CodigoDeFrota = "T-01", DataDeAquisicao = new DateTime(2020, 1, 1), Ativo = true });
-                void leitura(DateTime data, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_leiturasDeHorimetroOdometro (IdItemDeImobilizado, DataDeReferencia, Origem, IdOrigem, Valor) VALUES ({0}, {1}, 'Abastecimento', 1, {2})", trator.Id, data, valor);
-                leitura(new DateTime(2024, 3, 1), 1250);
+                void leitura(DateTime data, int valor) => w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = trator.Id, DataReferencia = data, HorimetroOdometro = valor, IdAnoAgricola = 1 });
+                leitura(new DateTime(2024, 3, 1), 40);
                 leitura(new DateTime(2024, 2, 1), 1100);
+                new HistoricoDeHorimetroOdometroRepository().SalvaZeramentoDeHorimetroOdometro(trator.Id, new DateTime(2024, 2, 15));
 
                 var historico = new HistoricoDeHorimetroOdometroRepository().ConsultaHistorico(trator.Id);
                 Assert.Equal("T-01", historico.Item.CodigoDeFrota);
-                Assert.Equal(new[] { 1100m, 1250m }, historico.Leituras.Select(l => l.Valor));
+                Assert.Equal(new[] { (1100m, "Manutenção"), (0m, "Zeramento"), (40m, "Manutenção") }, historico.Leituras.Select(l => (l.Valor, l.Origem)));
                 Assert.Throws<Exception>(() => new HistoricoDeHorimetroOdometroRepository().ConsultaHistorico(-1));
             }
         }
@@ -182,7 +183,8 @@ namespace Tests.RepositoriesFZ
                 new ItemDeImobilizadoRepository().Salva(trator);
                 w.Db.SubmitChanges();
                 var id = w.Db.GetTable<ItemDeImobilizadoEntity>().Where(i => i.Descricao == "Trator ZZ").Select(i => i.Id).Single();
-                w.Db.ExecuteCommand("INSERT INTO view_ultimaLeituraDeHorimetroOdometro (IdItemDeImobilizado, DataDeReferencia, Valor) VALUES ({0}, {1}, 1234.6)", id, new DateTime(2024, 5, 5));
+                foreach (var (dia, valor) in new[] { (1, 5000), (5, 1235), (3, 900) })
+                    w.Seed(new ManutencaoDeAtivoFixoEntity { Tipo = "Corretiva", IdItemDeImobilizado = id, DataReferencia = new DateTime(2024, 5, dia), HorimetroOdometro = valor, IdAnoAgricola = 1 });
 
                 Assert.Contains(new ItemDeImobilizadoRepository().ListaItensProprios(901), i => i.Id == id);
                 Assert.Equal(1235, new ItemDeImobilizadoRepository().ConsultaUltimaLeituraDeHorimetroOdometro(id));

@@ -113,6 +113,9 @@ namespace Tests.RepositoriesFZ
 
                 var excecao = new LeituraFrotasRepository().ListaExcecoesProxy().Single(e => e.IdObjeto == 15);
                 Assert.Equal(leitura.Id, excecao.IdLeitura);
+                var lida = new LeituraFrotasRepository().ListaLeiturasProxy(new DateTime(2024, 6, 1), new DateTime(2024, 6, 1)).Single(l => l.Id == leitura.Id);
+                Assert.Equal((3, 1), (lida.NumeroDeOrdensDeServico, lida.NumeroDeExcecoes));
+                Assert.DoesNotContain(new LeituraFrotasRepository().ListaLeiturasProxy(new DateTime(2024, 6, 2), new DateTime(2024, 6, 30)), l => l.Id == leitura.Id);
             }
         }
 
