@@ -286,7 +286,7 @@ CREATE TABLE [AssociacaoDeTag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdTag] INT NOT NULL DEFAULT 0,
-    [Tela] NVARCHAR(MAX) NULL,
+    [Tela] NVARCHAR(200) NULL,
     [Rotulo] NVARCHAR(MAX) NULL,
     [Obrigatorio] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
@@ -359,8 +359,8 @@ CREATE TABLE [Balanca] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Prefixo] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
+    [Prefixo] NVARCHAR(50) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     [Porta] NVARCHAR(MAX) NULL,
     [TaxaDeTransmissao] NVARCHAR(MAX) NULL,
@@ -492,7 +492,7 @@ GO
 CREATE TABLE [CategoriaDeClienteFornecedor] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -1048,11 +1048,11 @@ GO
 CREATE TABLE [ContaDeEmail] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     [ServidorSMTP] NVARCHAR(MAX) NULL,
     [Porta] INT NOT NULL DEFAULT 0,
     [Dominio] NVARCHAR(MAX) NULL,
-    [Usuario] NVARCHAR(MAX) NULL,
+    [Usuario] NVARCHAR(200) NULL,
     [Senha] NVARCHAR(MAX) NULL,
     [IsSslHabilitado] SMALLINT NOT NULL DEFAULT 0,
     [Token] NVARCHAR(MAX) NULL,
@@ -1169,7 +1169,7 @@ CREATE TABLE [ContratoDeServicos] (
     [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
     [IdCliente] INT NOT NULL DEFAULT 0,
     [IdRepresentante] INT NULL,
-    [NumeroContrato] NVARCHAR(MAX) NULL,
+    [NumeroContrato] NVARCHAR(100) NULL,
     [DataInicio] DATETIME NOT NULL,
     [DataTermino] DATETIME NOT NULL,
     [Observacao] NVARCHAR(MAX) NULL,
@@ -1430,7 +1430,7 @@ GO
 CREATE TABLE [DescricaoParaNotaDeDebito] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1688,7 +1688,7 @@ GO
 CREATE TABLE [EventoFinanceiro] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1848,7 +1848,7 @@ GO
 CREATE TABLE [FaturaPadrao] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1889,7 +1889,7 @@ CREATE TABLE [Fazenda] (
     [TimeStamp] ROWVERSION NOT NULL,
     [Ativa] INT NOT NULL DEFAULT 0,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [InscricaoEstadual] NVARCHAR(MAX) NULL,
     PRIMARY KEY ([Id])
 )
@@ -1916,7 +1916,7 @@ CREATE TABLE [FiltroDeFluxoDeCaixa] (
     [CriterioVencimento] INT NOT NULL DEFAULT 0,
     [DataAlteracao] DATETIME NOT NULL,
     [IdUsuario] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1924,7 +1924,7 @@ CREATE TABLE [FixacaoDePreco] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdContrato] INT NOT NULL DEFAULT 0,
-    [NumeroDoContratoDeFixacao] NVARCHAR(MAX) NULL,
+    [NumeroDoContratoDeFixacao] NVARCHAR(100) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1983,7 +1983,7 @@ CREATE TABLE [Granja] (
     [TimeStamp] ROWVERSION NOT NULL,
     [IdLocalDeArmazenagem] INT NOT NULL DEFAULT 0,
     [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Situacao] BIT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -2050,7 +2050,7 @@ CREATE TABLE [Imposto] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [ValorMinimoRetencao] DECIMAL(29,10) NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -2966,9 +2966,9 @@ GO
 CREATE TABLE [ModeloDeDocumento] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Texto] NVARCHAR(MAX) NULL,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
+    [TipoDeDocumento] NVARCHAR(100) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -3209,7 +3209,7 @@ CREATE TABLE [NotaFiscalDeFornecedor] (
     [DataDeEmissao] DATETIME NOT NULL,
     [DataDeVencimento] DATETIME NULL,
     [NumeroNotaFiscal] INT NOT NULL DEFAULT 0,
-    [SerieNotaFiscal] NVARCHAR(MAX) NULL,
+    [SerieNotaFiscal] NVARCHAR(20) NULL,
     [IdFornecedor] INT NOT NULL DEFAULT 0,
     [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [Observacao] NVARCHAR(MAX) NULL,
@@ -3421,7 +3421,7 @@ CREATE TABLE [Obrigacao] (
     [IsIncluirDomingos] BIT NOT NULL DEFAULT 0,
     [IsIncluirSabados] BIT NOT NULL DEFAULT 0,
     [MesInicial] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Observacao] NVARCHAR(MAX) NULL,
     [Periodicidade] NVARCHAR(MAX) NULL,
     [PrazoPorCliente] BIT NOT NULL DEFAULT 0,
@@ -3921,7 +3921,7 @@ GO
 CREATE TABLE [Pluviometro] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [IdFazenda] INT NOT NULL DEFAULT 0,
     [Ativo] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
@@ -4043,7 +4043,7 @@ GO
 CREATE TABLE [RacaAnimal] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4131,7 +4131,7 @@ GO
 CREATE TABLE [RegimeTributacaoMunicipal] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4306,7 +4306,7 @@ CREATE TABLE [Servico] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdUnidadeDeMedida] INT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4342,7 +4342,7 @@ CREATE TABLE [TabelaDeCustosDeRecepcao] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -4350,7 +4350,7 @@ GO
 CREATE TABLE [Tag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4386,7 +4386,7 @@ GO
 CREATE TABLE [TipoDeDocumento] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Tipo] NVARCHAR(MAX) NULL,
+    [Tipo] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4578,7 +4578,7 @@ CREATE TABLE [ValorDeTag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdTag] INT NOT NULL DEFAULT 0,
-    [Valor] NVARCHAR(MAX) NULL,
+    [Valor] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO

@@ -202,6 +202,27 @@ sealed class Session
 
     void Exec(string sql) { using var c = new NpgsqlCommand(sql, pg); c.ExecuteNonQuery(); }
 
+    /// <summary>A unique or foreign key violation as SQL Server reports it (2627, 547), the constraint named as the script wrote it.</summary>
+    SqlError ConstraintError(PostgresException pe, Translation tr)
+    {
+        string Name(string t) => "dbo." + (tr.Names.TryGetValue(t, out var n) ? n : t);
+        if (pe.SqlState == "23505")
+        {
+            string kind = pe.ConstraintName.EndsWith("_pkey") ? "PRIMARY KEY" : "UNIQUE KEY";
+            var value = System.Text.RegularExpressions.Regex.Match(pe.Detail ?? "", @"=\((.*)\) already exists").Groups[1].Value;
+            return new SqlError(2627, $"Violation of {kind} constraint '{pe.ConstraintName}'. Cannot insert duplicate key in object '{Name(pe.TableName)}'. The duplicate key value is ({value}).");
+        }
+        // the referencing table and column (DELETE) or the referenced ones (INSERT, UPDATE)
+        bool delete = tr.Verb == "DELETE";
+        using var c = new NpgsqlCommand($"SELECT {(delete ? "conrelid" : "confrelid")}::regclass::text, (SELECT string_agg(attname, ', ') FROM pg_attribute " +
+            $"WHERE attrelid = {(delete ? "conrelid" : "confrelid")} AND attnum = ANY({(delete ? "conkey" : "confkey")})) FROM pg_constraint WHERE conname = $1", pg);
+        c.Parameters.Add(new NpgsqlParameter { Value = pe.ConstraintName });
+        string table = pe.TableName, column = "";
+        using (var rd = c.ExecuteReader()) if (rd.Read()) { table = rd.GetString(0).Trim('"'); column = rd.IsDBNull(1) ? "" : rd.GetString(1); }
+        return new SqlError(547, $"The {tr.Verb} statement conflicted with the {(delete ? "REFERENCE" : "FOREIGN KEY")} constraint \"{pe.ConstraintName}\". " +
+            $"The conflict occurred in database \"{dbName}\", table \"{Name(table)}\", column '{(tr.Names.TryGetValue(column, out var col) ? col : column)}'.");
+    }
+
     // ---------- statements ----------
     /// <summary>Runs every statement of a batch; returns false after the first error (already written).</summary>
     bool RunBatch(TdsWriter w, string sql, Dictionary<string, SqlValue> pars, byte doneToken, out int lastCmd, out long lastCount)
@@ -282,9 +303,10 @@ sealed class Session
             foreach (var after in tr.After) Exec(after);
             return result;
         }
-        catch
+        catch (Exception e)
         {
             if (sp) try { Exec("ROLLBACK TO SAVEPOINT __stmt"); Exec("RELEASE SAVEPOINT __stmt"); } catch { }
+            if (e is PostgresException pe && pe.SqlState is "23505" or "23503") throw ConstraintError(pe, tr);
             throw;
         }
     }

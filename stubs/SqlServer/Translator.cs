@@ -206,6 +206,7 @@ static class Translator
         for (int i = 0; i < t.Count; i++)
         {
             var k = t[i]; string u = k.U; var next = i + 1 < t.Count ? t[i + 1] : null;
+            if (k.IsName && i > 0 && t[i - 1].Is("CONSTRAINT")) { o.Add("\"" + k.V.Replace("\"", "\"\"") + "\""); continue; } // named as written, as SQL Server reports it
             switch (k.K)
             {
                 case TK.QIdent:
@@ -281,6 +282,7 @@ static class Translator
                 case "WITH" when g != null: i++; continue; // table hints, index options
                 case "WITH" when next != null && (next.Is("CHECK") || next.Is("NOCHECK")): i++; continue;
                 case "CLUSTERED" or "NONCLUSTERED" or "ROWGUIDCOL": continue;
+                case "UNIQUE" when ctx.Ddl && g != null: o.Add("UNIQUE NULLS NOT DISTINCT"); continue; // SQL Server: one NULL per unique key
                 case "ASC" or "DESC" when keyList: continue;
                 case "COLLATE": i++; continue;
                 case "TEXTIMAGE_ON": i++; continue;

@@ -24,6 +24,7 @@ namespace Tests.DaosAndCaches
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 1, 2, "AnoAgricola", 0, "ClienteFornecedor", 1, "Empresa", 1);
                 var conta = w.Seed(new ContaAPagar { IdFornecedor = 1, IdEmpresa = 1, IdMoeda = 1, Origem = "Manual", IdOrigem = 7, NumeroDocumento = "NF-1", ValorPrincipal = 300m, DataEmissao = new DateTime(2024, 1, 2), DataVencimento = new DateTime(2024, 2, 2), DataFluxoDeCaixa = new DateTime(2024, 2, 2) });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 100m, ValorPago = 100m, DataPagamento = new DateTime(2024, 2, 1), FormaPagamento = "Dinheiro" });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, IdMovimentacaoFinanceira = 2, ValorPrincipal = 50m, ValorPago = 50m, DataPagamento = new DateTime(2024, 2, 10), FormaPagamento = "Dinheiro" });
@@ -42,6 +43,7 @@ namespace Tests.DaosAndCaches
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0, "ClienteFornecedor", 5, "Empresa", 1);
                 w.Seed(new ContaAPagar { IdFornecedor = 5, IdEmpresa = 1, IdMoeda = 1, NumeroDocumento = "DUP", Origem = "Manual", DataEmissao = DateTime.Today, DataVencimento = DateTime.Today, DataFluxoDeCaixa = DateTime.Today });
                 var db = DataAccess.Context.WorkingUnit.GetDb();
                 Assert.False(new ContaAPagarDAO().Unica(db, 0, 5, "DUP"));
@@ -68,6 +70,7 @@ namespace Tests.DaosAndCaches
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 40, "AnoAgricola", 0, "ClienteFornecedor", 1, "Empresa", 1);
                 var aPagar = w.Seed(new ContaAPagar { IdFornecedor = 1, IdEmpresa = 1, IdMoeda = 1, NumeroDocumento = "P-9", NumeroParcela = "1/1", Origem = "Manual", DataEmissao = DateTime.Today, DataVencimento = DateTime.Today, DataFluxoDeCaixa = DateTime.Today });
                 var aReceber = w.Seed(new ContaAReceber { IdCliente = 1, IdEmpresa = 1, IdMoeda = 1, NumeroDocumento = "R-9", Origem = "Manual", DataEmissao = DateTime.Today, DataVencimento = DateTime.Today, DataFluxoDeCaixa = DateTime.Today });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = aPagar.Id, IdMovimentacaoFinanceira = 40, ValorPago = 10m, DataPagamento = DateTime.Today, FormaPagamento = "Pix" });
@@ -222,6 +225,7 @@ namespace Tests.DaosAndCaches
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 1);
                 var item = w.Seed(new ItemDeEstoqueEntity { Nome = "Milho" });
                 w.Seed(new MovimentoDeEstoque { IdItem = item.Id, IdLocal = 1, Origem = "Romaneio", IdOrigem = 55, Natureza = "E", Quantidade = 10m, DataEHora = DateTime.Now, DataReferencia = DateTime.Today });
 

@@ -22,6 +22,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 1, "Servico", 1);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa", Ativa = true });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cliente", IsCliente = true, Ativo = true });
                 Func<string, bool, ContratoDeServicosEntity> contrato = (numero, ativo) => w.Seed(new ContratoDeServicosEntity

@@ -108,6 +108,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1, "ClienteFornecedor", 1, "Empresa", 1);
                 Func<string, string, decimal, Domain.entity.ContaAPagar> conta = (documento, origem, principal) => w.Seed(new Domain.entity.ContaAPagar
                 {
                     Origem = origem, IdEmpresa = 1, IdFornecedor = 1, IdMoeda = 1, IdAnoAgricola = 1, NumeroDocumento = documento, Observacoes = "Obs " + documento,
@@ -243,7 +244,7 @@ namespace Tests.ReadersAC
                     var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 99077, Classificacao = "ZZ.7", SequenciaClassificacao = "ZZ.7", Nome = "Adiantamentos a funcionarios", Grau = 1, Natureza = "D", Ativa = true });
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                     Assert.Contains("não parametrizada", Assert.Throws<Exception>(() => new BalancoDeAdiantamentosAFuncionariosReader().ConsultaBalanco(filtro)).Message);
-                    w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_A_FUNCIONARIOS", Valor = "99077" });
+                    w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_A_FUNCIONARIOS", "99077");
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                     var bia = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Bia", Cpf = "111", IsFuncionario = true, Ativo = true });
                     var caio = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Caio", Cpf = "222", IsFuncionario = true, Ativo = true });

@@ -54,6 +54,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1, "ClienteFornecedor", 1, "Empresa", 1);
                 Func<int, decimal, Domain.entity.ContaAPagar> conta = (idOrigem, multa) => w.Seed(new Domain.entity.ContaAPagar
                 {
                     Origem = "Tributo Sobre Folha", IdOrigem = idOrigem, IdEmpresa = 1, IdFornecedor = 1, IdMoeda = 1, IdAnoAgricola = 1, NumeroDocumento = "D" + idOrigem,
@@ -296,7 +297,7 @@ namespace Tests.ReadersAC
                 try
                 {
                     var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 99001, Classificacao = "ZZ.2", SequenciaClassificacao = "ZZ.2", Nome = "Adiantamentos de clientes", Grau = 1, Natureza = "C", Ativa = true });
-                    w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", Valor = "99001" });
+                    w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", "99001");
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                     Action<string, decimal, DateTime> partida = (natureza, valor, data) => w.Seed(new Domain.entity.PartidaContabil
                     {

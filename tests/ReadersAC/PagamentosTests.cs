@@ -30,6 +30,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, "AnoAgricola", 1);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "Fazenda", Ativa = true });
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "BB 123", IdBanco = 1, Numero = "123", TipoDeConta = "Corrente", Situacao = "Ativa" });
                 var zeca = w.Seed(new ClienteFornecedorEntity { Nome = "Zeca", IsFornecedor = true, Ativo = true });
@@ -68,6 +69,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1, "Empresa", 1);
                 w.Seed(new ContaContabilEntity { CodigoReduzido = 900001, Classificacao = "9", SequenciaClassificacao = "9", Nome = "Fornecedores", Grau = 1, Natureza = "C", Ativa = true });
                 var com = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Com movimento", IsFornecedor = true, Ativo = true });
                 var sem = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Sem movimento", IsFornecedor = true, Ativo = true });

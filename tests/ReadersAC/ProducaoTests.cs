@@ -135,6 +135,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 900002);
                 Func<string, Domain.entity.Talhao> talhao = nome => w.Seed(new Domain.entity.Talhao { IdAnoAgricola = 900001, IdFazenda = 900002, Nome = nome, Codigo = nome, AreaUtil = 100 });
                 var t2 = talhao("T2"); var t1 = talhao("T1");
                 Action<int, string, decimal> lavoura = (idTalhao, safra, area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 900001, IdFazenda = 900002, IdTalhao = idTalhao, Safra = safra, Area = area, IdCultura = 1, IdCentroDeCusto = 1, IdUnidadeDeNegocio = 1 });
@@ -193,6 +194,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("LocalDeArmazenagem", 900009);
                 try
                 {
                     Func<string, ItemDeEstoqueEntity> item = nome => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
@@ -209,7 +211,7 @@ namespace Tests.ReadersAC
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                     Assert.Equal("Local de armazenagem de ração não parametrizado!", Assert.Throws<Exception>(() => new BateladaDeRacaoReader().Consulta(b.Id)).Message);
 
-                    w.Seed(new ParametroDeSistemaEntity { Nome = "RACOES_ID_LOCAL_DE_ARMAZENAGEM", Valor = "900009" });
+                    w.Parametro("RACOES_ID_LOCAL_DE_ARMAZENAGEM", "900009");
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                     var dto = new BateladaDeRacaoReader().Consulta(b.Id);
                     Assert.Equal(new[] { 3800m, 0m }, dto.Ingredientes.OrderBy(i => i.NomeDoProduto == "Milho" ? 0 : 1).Select(i => i.EstoqueAtual));

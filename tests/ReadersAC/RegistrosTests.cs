@@ -79,6 +79,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Pasta", 900001);
                 var u = w.Seed(new UsuarioEntity { Nome = "ZZ Arquivista", Senha = "x", Ativo = true, IdPerfil = 1 });
                 var nota = w.Seed(new TipoDeDocumento { Tipo = "Nota" });
                 var foto = w.Seed(new TipoDeDocumento { Tipo = "Foto" });

@@ -65,6 +65,7 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 try
                 {
                     var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "23/24", Ativo = true, DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30) });

@@ -24,6 +24,7 @@ namespace Tests.ReadersAgricola
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 var empresa = Empresa(w);
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2040, AnoFinal = 2041, AnoFormatado = "H8 40/41", Ativo = true, DataInicial = new DateTime(2040, 7, 1), DataFinal = new DateTime(2041, 6, 30) });
                 var fazenda = w.Seed(new Fazenda { Nome = "H8 Fazenda MDTO", Ativa = 1, IdEmpresa = empresa });

@@ -59,6 +59,7 @@ namespace Tests.ReadersAgricola
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 try
                 {
                     AnoAgricolaEntity ano(int inicio) => w.Seed(new AnoAgricolaEntity { AnoInicial = inicio, AnoFinal = inicio + 1, AnoFormatado = $"H8 {inicio}", Ativo = true, DataInicial = new DateTime(inicio, 7, 1), DataFinal = new DateTime(inicio + 1, 6, 30) });

@@ -28,6 +28,7 @@ namespace Tests.ReadersAgricola
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 try
                 {
                     const int unidade = 987805;

@@ -84,7 +84,7 @@ namespace Tests.ReadersContabil
                 lancamento(w, e, new DateTime(2024, 2, 5), despesas, ac, 300);
                 lancamento(w, e, new DateTime(2024, 3, 5), ac, pc, 500);
                 w.Seed(new GrauDeContaContabil { Grau = 2, Digitos = 1 });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTAS_CONTABEIS_SERVICO_DA_DIVIDA", Valor = pc.CodigoReduzido.ToString() });
+                w.Parametro("CONTAS_CONTABEIS_SERVICO_DA_DIVIDA", pc.CodigoReduzido.ToString());
 
                 var dto = SemCaches(w, () => new IndicadoresDeBalancoReader().ConsultaIndicadores(new FiltroDosIndicadoresDeBalancoDTO
                 {

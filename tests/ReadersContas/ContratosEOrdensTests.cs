@@ -101,6 +101,7 @@ namespace Tests.ReadersContas
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "Empresa", 0, "Fatura", 94601);
                 var empresa = Empresa(w);
                 var sacado = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Sacado", Cnpj = "55555555000155", IsCliente = true, Ativo = true });
                 ContaAReceber titulo(decimal valor, int dias, int? nota = null, int? fatura = null) => w.Seed(new ContaAReceber
@@ -140,6 +141,7 @@ namespace Tests.ReadersContas
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "Empresa", 0, "Fatura", 94777);
                 var empresa = Empresa(w);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Trading", Cnpj = "66666666000166", IsCliente = true, Ativo = true });
                 NotaFiscalDeSaidaEntity nota(string numero, int dia, int ie = 41) => w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, IdInscricaoEstadual = ie, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 3, dia), DataDeSaida = new DateTime(2031, 3, dia) });
@@ -273,8 +275,8 @@ namespace Tests.ReadersContas
             {
                 var empresa = Empresa(w);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Comprador", Cnpj = "88888888000188", IsCliente = true, Ativo = true });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "VERTICAL", Valor = "Serviços" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_CUSTOMIZACAO_COMPRAS", Valor = "true" });
+                w.Parametro("VERTICAL", "Serviços");
+                w.Parametro("DORNEVO_CUSTOMIZACAO_COMPRAS", "true");
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa, Nome = "H4 Banco", IdBanco = 1, TipoDeConta = "Corrente", Situacao = "Ativa" });
                 ContaAReceber titulo(string numero, int mes, decimal valor, int? nota = null) => w.Seed(new ContaAReceber
                 {
@@ -322,6 +324,7 @@ namespace Tests.ReadersContas
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1);
                 var empresa = Empresa(w);
                 var matriz = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Insumos Matriz", Cnpj = "12.345.678/0001-90", IsFornecedor = true, Ativo = true });
                 var filial = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Insumos Filial", Cnpj = "12.345.678/0002-71", IsFornecedor = true, Ativo = true });
@@ -359,8 +362,8 @@ namespace Tests.ReadersContas
                 var empresa = Empresa(w);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Prefeitura", Cnpj = "11222333000181", IsCliente = true, Ativo = true });
                 var oficina = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Oficina", Cnpj = "11444777000161", IsFornecedor = true, Ativo = true });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", Valor = "94801" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "94802" });
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", "94801");
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", "94802");
                 void ordem(int numero, int dia) => w.Seed(new OrdemDeServicoFrotasEntity { IdCliente = cliente.Id, CnpjDoCliente = cliente.Cnpj, NumeroDaOS = numero, DataDeFaturamento = new DateTime(2031, 8, dia), SituacaoOS = "Faturada", ValorDasPecas = 70m, ValorDosServicos = 30m, ValorTotal = 100m, Uid = Guid.NewGuid() });
                 ordem(5002, 20);
                 ordem(5001, 10);

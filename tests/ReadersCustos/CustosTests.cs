@@ -31,6 +31,7 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("LocalDeArmazenagem", 1, "Usuario", 0);
                 var racao = item(w, "CU Racao");
                 var umido = item(w, "CU Milho umido");
                 var seco = item(w, "CU Milho seco");
@@ -40,7 +41,7 @@ namespace Tests.ReadersCustos
                 var rateio = w.Seed(new ContaContabilEntity { CodigoReduzido = 99301, Nome = "CU Rateio", Grau = 1, Natureza = "D", Ativa = true, Classificacao = "CU.1", SequenciaClassificacao = "CU.1", GrupoDoDRE = "CUSTOS" });
                 var energia = w.Seed(new ContaContabilEntity { CodigoReduzido = 99302, Nome = "CU Energia", Grau = 1, Natureza = "D", Ativa = true, Classificacao = "CU.2", SequenciaClassificacao = "CU.2", GrupoDoDRE = "CUSTOS" });
                 foreach (var (nome, valor) in new[] { ("RACOES_ID_ITEM_DE_ESTOQUE_MILHO_UMIDO", umido.Id), ("RACOES_ID_ITEM_DE_ESTOQUE_MILHO_SECO", seco.Id), ("RACOES_ID_UNIDADE_DE_NEGOCIO_FABRICA", 7801), ("CONTA_CONTABIL_RATEIO_CUSTOS_RACOES", 99301) })
-                    w.Seed(new ParametroDeSistemaEntity { Nome = nome, Valor = valor.ToString() });
+                    w.Parametro(nome, valor.ToString());
                 w.Seed(new FormulaDeRacao { IdProduto = racao.Id, IdUsuario = w.Db.IdUsuario, Versao = 1, DataDaAtivacao = new DateTime(2024, 1, 1), PercentagemMilhoUmido = 30m, PercentagemMilhoSeco = 20m });
                 var data = new DateTime(2024, 5, 10);
                 saida(w, "ConsumoDeRacao", racao.Id, galpao.Id, 1000m, 2000m, data);
@@ -105,8 +106,9 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 1);
                 var empresa = AtivosELavourasTests.Empresa(w);
-                w.Seed(new ParametroDeSistemaEntity { Nome = "MES_INICIAL_DO_ANO_AGRICOLA", Valor = "7" }); // the year closes in June
+                w.Parametro("MES_INICIAL_DO_ANO_AGRICOLA", "7"); // the year closes in June
                 var cafe = w.Seed(new CulturaEntity { Nome = "CU Cafe", Ativo = true, IdUnidadeDeMedida = 1 });
                 var safra = w.Seed(new AnoAgricolaEntity { AnoInicial = 2024, AnoFinal = 2025, AnoFormatado = "CU 24/25", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30), Ativo = true });
                 var centro = w.Seed(new CentroDeCusto { Nome = "CU Talhao cafe", Ativo = true, Origem = "LAVOURA" });

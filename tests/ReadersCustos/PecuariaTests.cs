@@ -30,6 +30,7 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 var silo = w.Seed(new LocalDeArmazenagemEntity { Nome = "CU Silo", IdEmpresa = 1 });
                 var outro = w.Seed(new LocalDeArmazenagemEntity { Nome = "CU Outro", IdEmpresa = 1 });
                 var racao = item(w, "CU Racao");
@@ -53,6 +54,7 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 var piquete = w.Seed(new LocalDePecuariaEntity { Nome = "CU Piquete", IdEmpresa = 1, Ativo = true, IdUnidadeDeNegocio = 7701 });
                 var deposito = w.Seed(new LocalDeArmazenagemEntity { Nome = "CU Deposito", IdEmpresa = 1, IdUnidadeDeNegocio = 7701 });
                 var vedado = w.Seed(new LocalDeArmazenagemEntity { Nome = "CU Vedado", IdEmpresa = 1, IdUnidadeDeNegocio = 7701 });
@@ -118,6 +120,7 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 1, "LocalDeArmazenagem", 1, "Usuario", 0);
                 var (local, idCentro, animal) = rebanho(w, "CU-1", new DateTime(2024, 1, 10));
                 vacina(w, animal.Id, local.Id, new DateTime(2024, 1, 20), 2m);
                 racao(w, local.Id, new DateTime(2024, 2, 1));
@@ -146,6 +149,7 @@ namespace Tests.ReadersCustos
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 1, "LocalDeArmazenagem", 1, "Usuario", 0);
                 var (local, idCentro, animal) = rebanho(w, "CU-2", new DateTime(2024, 3, 1));
                 vacina(w, animal.Id, local.Id, new DateTime(2024, 3, 5), 2m);
                 racao(w, local.Id, new DateTime(2024, 4, 1));

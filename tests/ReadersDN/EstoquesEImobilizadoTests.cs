@@ -32,6 +32,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 987311, 987312);
                 var item = Item(w, "DN Semente", TipoDeEstoqueVO.Insumo.Id);
                 Movimento(w, item.Id, 987311, "ENTRADA", 10m, "L2", "Compra", 5);
                 Movimento(w, item.Id, 987311, "ENTRADA", 4m, "L1", "Compra", 6);
@@ -74,6 +75,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 987321, 987322);
                 var un = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "L", Multiplo = 1 });
                 var comSaldo = Item(w, "DN b herbicida", TipoDeEstoqueVO.Insumo.Id, un.Id);
                 var aReceber = Item(w, "DN a fungicida", TipoDeEstoqueVO.Insumo.Id, un.Id);

@@ -24,6 +24,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 1);
                 try
                 {
                     var empresa = w.Seed(new EmpresaEntity { Nome = "FT Agro", RazaoSocial = "FT Agro", Ativa = true });

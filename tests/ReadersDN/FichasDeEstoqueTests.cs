@@ -23,6 +23,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 try
                 {
                     var saca = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "sc", Multiplo = 1 });

@@ -22,6 +22,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "Empresa", 0, "Fatura", 4242);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "DN Cliente", IsCliente = true, Ativo = true });
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Notas", RazaoSocial = "DN Notas" });
                 NotaDeDebitoEntity nota(decimal desconto) => w.Seed(new NotaDeDebitoEntity { DataDeEmissao = new DateTime(2024, 7, 1), IdEmpresa = empresa.Id, IdCliente = cliente.Id, IdContaCredito = 1, ValorDoDesconto = desconto, Observacoes = "", NomeDoContato = "" });

@@ -44,6 +44,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0, "ClienteFornecedor", 1);
                 var empresa = AtivosELavourasTests.Empresa(w);
                 var perfil = w.Seed(new PerfilEntity { Nome = "DN Financeiro" });
                 var versao = w.Seed(new VersaoDePermissaoPorFuncionalidadeEntity { DataEHora = new DateTime(2099, 1, 1) });

@@ -49,6 +49,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 var empresa = AtivosELavourasTests.Empresa(w);
                 LocalDeArmazenagemEntity local(string nome) => w.Seed(new LocalDeArmazenagemEntity { Nome = nome, IdEmpresa = empresa, ArmazenaInsumos = true });
                 var deposito = local("DN Deposito");

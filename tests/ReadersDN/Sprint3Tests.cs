@@ -54,7 +54,8 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "RACOES_ID_GRUPO_DE_ESTOQUE_MILHO_UMIDO", Valor = "987301" });
+                w.Pais("Usuario", 0);
+                w.Parametro("RACOES_ID_GRUPO_DE_ESTOQUE_MILHO_UMIDO", "987301");
                 var local = w.Seed(new LocalDeArmazenagemEntity { Nome = "S3 Silo", IdEmpresa = 1 });
                 var granja = w.Seed(new Granja { Nome = "S3 Granja", IdLocalDeArmazenagem = local.Id, Situacao = true });
                 var racao = w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Ração", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.Racao.Id });

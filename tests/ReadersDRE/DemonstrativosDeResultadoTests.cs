@@ -96,8 +96,8 @@ namespace Tests.ReadersDRE
                 var u2 = w.Seed(new UnidadeDeNegocioEntity { Nome = "DR Filial", Ativa = true }).Id;
                 var (caixa, vendas, fretes, _) = plano(w);
                 var adiantamentos = conta(w, "D4.9", "DR Adiantamentos", 9, null, w.Db.GetTable<ContaContabilEntity>().Cast<ContaContabilEntity>().Single(c => c.Id == fretes.IdContaMae), ebitda: true);
-                w.Seed(new ParametroDeSistemaEntity { Nome = "INCLUIR_ADIANTAMENTOS_NO_RESULTADO_REGIME_DE_CAIXA", Valor = "S" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_A_FORNECEDORES", Valor = adiantamentos.CodigoReduzido.ToString() });
+                w.Parametro("INCLUIR_ADIANTAMENTOS_NO_RESULTADO_REGIME_DE_CAIXA", "S");
+                w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_A_FORNECEDORES", adiantamentos.CodigoReduzido.ToString());
                 var contaDoFornecedor = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = e, IdContaContabil = adiantamentos.Id, Nome = "DR Fornecedor", Ativa = true });
                 void adiantamento(string tipo, DateTime data, decimal valor) => w.Seed(new Adiantamento { IdContaDeAdiantamento = contaDoFornecedor.Id, Tipo = tipo, Natureza = "CREDITO", Data = data, DataEHora = data, Valor = valor, IdUnidadeDeNegocio = u1, IdUsuario = 1, Historico = "DR" });
                 adiantamento("Adiantamento", new DateTime(2024, 3, 4), 250);
@@ -161,6 +161,7 @@ namespace Tests.ReadersDRE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 1);
                 var e = Empresa(w);
                 var u1 = w.Seed(new UnidadeDeNegocioEntity { Nome = "DR Sede", Ativa = true }).Id;
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "DR 23/24", DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30), Ativo = true }).Id;

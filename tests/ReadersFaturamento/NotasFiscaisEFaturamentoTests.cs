@@ -39,7 +39,7 @@ namespace Tests.ReadersFaturamento
                 var item = w.Seed(new ItemDeNotaFiscalDeServicosEntity { IdNota = primeira.Id, IdContrato = contrato.Id, Descricao = "Manutenção", Quantidade = 1, Valor = 100m, ValorUnitario = 100m });
                 w.Seed(new ReceitaDeNotaFiscalDeServicosEntity { IdNota = primeira.Id, IdContaContabil = conta.Id, Valor = 100m });
                 w.Seed(new FaturavelEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, IdSacado = cliente.Id, Origem = "Ordem de serviço", IdOrigem = 1, Descricao = "Peças", Situacao = "Faturado", DataDeVencimento = new DateTime(2024, 7, 1), IdItemDeNotaFiscal = item.Id, NomeDoDepartamento = "Obras", NomeDoCentroDeCustos = " " });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_CUSTOMIZACAO_COMPRAS", Valor = "S" });
+                w.Parametro("DORNEVO_CUSTOMIZACAO_COMPRAS", "S");
 
                 var notas = SemCaches(w, () => new NotasFiscaisDeServicosReader().ListaNotas(empresa.Id, 2024, 6)).Notas;
 
@@ -71,8 +71,8 @@ namespace Tests.ReadersFaturamento
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", Valor = "987771" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "987772" });
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", "987771");
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", "987772");
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente da OS", IsCliente = true, Ativo = true }).Id;
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true });
                 SeedFaturavelComNotas(w, 987901, 1, cliente, 5501, 300m, 0m);
@@ -101,9 +101,9 @@ namespace Tests.ReadersFaturamento
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "FT Fila" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_CUSTOMIZACAO_COMPRAS", Valor = "S" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", Valor = "987771" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "987772" });
+                w.Parametro("DORNEVO_CUSTOMIZACAO_COMPRAS", "S");
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", "987771");
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", "987772");
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente da fila", IsCliente = true, Ativo = true }).Id;
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true, NotaFiscalEmXml = true });
                 SeedFaturavelComNotas(w, 987911, empresa.Id, cliente, 5601, 300m, 100m);
@@ -167,8 +167,9 @@ namespace Tests.ReadersFaturamento
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", Valor = "987771" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", Valor = "987772" });
+                w.Pais("ClienteFornecedor", 0, "NotaFiscalDeFornecedor", 987831);
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", "987771");
+                w.Parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_SERVICOS", "987772");
                 var municipio = w.Seed(new MunicipioEntity { Nome = "FT Município", CodigoIBGE = "9870001" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente de frotas", Cnpj = "98700000000360", IsCliente = true, Ativo = true });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "FT Oficina", Cnpj = "98700000000441", InscricaoMunicipal = "IM-1", IdMunicipio = municipio.Id, IsFornecedor = true, Ativo = true });

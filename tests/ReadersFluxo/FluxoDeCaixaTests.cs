@@ -36,6 +36,7 @@ namespace Tests.ReadersFluxo
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 1, "AnoAgricola", 0);
                 var empresa = Empresa(w, "ZZ Fluxo");
                 var outra = Empresa(w, "ZZ Outra");
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor", Ativo = true });
@@ -70,10 +71,11 @@ namespace Tests.ReadersFluxo
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 1, "AnoAgricola", 0, "ClienteFornecedor", 1);
                 var empresa = Empresa(w, "ZZ Balanco");
                 var transitorio = w.Seed(new ContaContabilEntity { CodigoReduzido = 99100, Classificacao = "ZZ.8", SequenciaClassificacao = "ZZ.8", Nome = "ZZ Transitorio", Grau = 1, Natureza = "D", Ativa = true });
                 w.Seed(new ContaContabilEntity { CodigoReduzido = 99101, Classificacao = "ZZ.8.1", SequenciaClassificacao = "ZZ.8.1", Nome = "ZZ Transferencias", Grau = 2, Natureza = "D", Ativa = true, IdContaMae = transitorio.Id });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_TRANSFERENCIAS", Valor = "99101" });
+                w.Parametro("CONTA_CONTABIL_TRANSFERENCIAS", "99101");
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Banco", IdBanco = 1, TipoDeConta = "CORRENTE", Situacao = "ATIVA" });
                 w.Seed(new PermissaoDeContaCorrenteEntity { IdContaCorrente = cc.Id, IdUsuario = w.Db.IdUsuario });
                 void mov(DateTime data, string natureza, decimal valor) => w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = cc.Id, Data = data, DataVencimento = data, Natureza = natureza, Valor = valor, Situacao = "N", Origem = "Direta" });
@@ -133,11 +135,12 @@ namespace Tests.ReadersFluxo
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0);
                 var hoje = DateTime.Today;
                 var mes1 = new DateTime(hoje.Year, hoje.Month, 1).AddMonths(1).AddDays(4);
                 var mes2 = mes1.AddMonths(1);
                 var empresa = Empresa(w, "ZZ Projetado");
-                w.Seed(new ParametroDeSistemaEntity { Nome = "COLUNAS_FLUXO_DE_CAIXA_MENSAL", Valor = "3" });
+                w.Parametro("COLUNAS_FLUXO_DE_CAIXA_MENSAL", "3");
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Banco", IdBanco = 1, TipoDeConta = "BANCO CONTA MOVIMENTO", Situacao = "ATIVA" });
                 w.Seed(new MovimentacaoFinanceiraEntity { IdContaCorrente = cc.Id, Data = hoje.AddDays(-1), DataVencimento = hoje.AddDays(-1), Natureza = "ENTRADA", Valor = 1000m, Situacao = "N", Origem = "Direta" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cliente", Ativo = true });
@@ -182,7 +185,7 @@ namespace Tests.ReadersFluxo
                 var mes1 = new DateTime(hoje.Year, hoje.Month, 1).AddMonths(1).AddDays(4);
                 var mes2 = mes1.AddMonths(1);
                 var empresa = Empresa(w, "ZZ Layout2");
-                w.Seed(new ParametroDeSistemaEntity { Nome = "COLUNAS_FLUXO_DE_CAIXA_MENSAL", Valor = "3" });
+                w.Parametro("COLUNAS_FLUXO_DE_CAIXA_MENSAL", "3");
                 ContaContabilEntity conta(string nome, int grau, int? mae) => w.Seed(new ContaContabilEntity { Nome = nome, Classificacao = "ZZ." + nome, SequenciaClassificacao = "ZZ." + nome, CodigoReduzido = 0, Grau = grau, Natureza = "D", Ativa = true, IdContaMae = mae });
                 var banco = conta("ZZ Banco", 2, conta("ZZ Disponivel", 1, null).Id);
                 var fornecedores = conta("ZZ Fornecedores", 2, conta("ZZ Passivo", 1, null).Id);
@@ -221,7 +224,7 @@ namespace Tests.ReadersFluxo
         {
             ContaContabilEntity conta(int codigo, string parametro)
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = parametro, Valor = codigo.ToString() });
+                w.Parametro(parametro, codigo.ToString());
                 return w.Seed(new ContaContabilEntity { CodigoReduzido = codigo, Classificacao = "ZZ." + codigo, SequenciaClassificacao = "ZZ." + codigo, Nome = parametro, Grau = 1, Natureza = "C", Ativa = true });
             }
             idAdiantamentos = conta(99201, "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES").Id;
@@ -261,8 +264,8 @@ namespace Tests.ReadersFluxo
             {
                 var mes1 = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1).AddDays(4);
                 var empresa = Empresa(w, "ZZ Adiantamentos");
-                w.Seed(new ParametroDeSistemaEntity { Nome = "COLUNAS_FLUXO_DE_CAIXA_MENSAL", Valor = "2" });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "CONSIDERAR_ADIANTAMENTOS_A_FORNECEDORES_NO_FLUXO", Valor = "S" });
+                w.Parametro("COLUNAS_FLUXO_DE_CAIXA_MENSAL", "2");
+                w.Parametro("CONSIDERAR_ADIANTAMENTOS_A_FORNECEDORES_NO_FLUXO", "S");
                 ContasDeAdiantamentosDeClientes(w, out var adiantamentos, out _);
                 var comAdiantamento = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Com adiantamento", Ativo = true });
                 var semAdiantamento = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Sem adiantamento", Ativo = true });

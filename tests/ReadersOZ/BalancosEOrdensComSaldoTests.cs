@@ -25,7 +25,8 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "MES_INICIAL_DO_ANO_AGRICOLA", Valor = "7" });
+                w.Pais("Usuario", 0);
+                w.Parametro("MES_INICIAL_DO_ANO_AGRICOLA", "7");
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Balanço" });
                 var local = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Silo", IdEmpresa = empresa.Id });
                 var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Soja Balanço", IdCultura = 987861, Ativo = true });
@@ -69,7 +70,7 @@ namespace Tests.ReadersOZ
                 Assert.Equal("OC-987871", ordens.Single().NumeroDoPedido);
                 Assert.Equal(new[] { (1, 10m, 4m), (3, 8m, 0m) }, ordens[0].Itens.Select(i => (i.Id, i.Quantidade, i.QuantidadeRecebida)).OrderBy(i => i.Item1));
 
-                w.Seed(new ParametroDeSistemaEntity { Nome = "PERMITIR_VINCULACAO_DE_OC_PELA_RAIZ_DO_CNPJ", Valor = "S" });
+                w.Parametro("PERMITIR_VINCULACAO_DE_OC_PELA_RAIZ_DO_CNPJ", "S");
                 var pelaRaiz = SemCaches(w, () => new OrdemDeCompraComSaldoAReceberReader().ListaOrdens(matriz.Id, null));
                 Assert.Equal(new[] { 987871, 987873 }, pelaRaiz.Select(o => o.Id).OrderBy(i => i));
             }

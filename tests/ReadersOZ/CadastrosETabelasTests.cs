@@ -114,6 +114,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 2, 1);
                 var conta = w.Seed(new ContaContabilEntity { Nome = "Salários", CodigoReduzido = 501, Classificacao = "3.1" });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ INSS" });
                 var parametro = w.Seed(new ParametroDeFolhaDePagamentoEntity { IdContaContabil = conta.Id, IdFornecedor = fornecedor.Id });

@@ -48,9 +48,10 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 2, 1);
                 var pecas = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Peças", Ativo = true });
                 var email = w.Seed(new ContaDeEmailEntity { Descricao = "OZ Compras", ServidorSMTP = "127.0.0.1", Porta = 2525, Usuario = "compras@oz", Senha = "s" });
-                void parametro(string nome, string valor) => w.Seed(new ParametroDeSistemaEntity { Nome = nome, Valor = valor });
+                void parametro(string nome, string valor) => w.Parametro(nome, valor);
                 parametro("DORNEVO_ID_ITEM_DE_ESTOQUE_PECAS", pecas.Id.ToString());
                 parametro("DORNEVO_ID_CONTA_DE_EMAIL", email.Id.ToString());
                 parametro("DORNEVO_INTERVALO_ENTRE_LEITURAS", "15");

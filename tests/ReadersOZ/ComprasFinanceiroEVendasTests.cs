@@ -47,6 +47,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "ItemDeEstoque", 0, "LocalDeArmazenagem", 0);
                 ItemDeImobilizadoEntity bem(string codigo, bool consome) => w.Seed(new ItemDeImobilizadoEntity { Codigo = codigo, Descricao = codigo, ConsomeCombustivel = consome, DataDeAquisicao = new DateTime(2020, 1, 1) });
                 var trator = bem("OZ1", true);
                 var colheitadeira = bem("OZ2", true);

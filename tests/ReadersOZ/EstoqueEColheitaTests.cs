@@ -26,6 +26,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0);
                 var grupo = w.Seed(new GrupoDeEstoqueEntity { Nome = "ZZ Defensivos", Ativo = true, IdContaContabil = 1 });
                 var unidade = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "ZZL", Multiplo = 1 });
                 ItemDeEstoqueEntity Item(string nome, bool ativo) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = ativo, IdGrupo = grupo.Id, IdUnidade = unidade.Id, IdTipo = 1 });
@@ -64,6 +65,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 1);
                 void Lavoura(decimal area, decimal colhida, decimal producao, decimal produtividade, int dia) => w.Seed(new Lavoura
                     { IdAnoAgricola = 987654, Safra = "ZZ", IdCultura = 1, IdUnidadeDeNegocio = 1, IdFazenda = 1, IdCentroDeCusto = 1, Area = area, PercentagemColhida = colhida,
                       Producao = producao, Produtividade = produtividade, DataMedia = new DateTime(2031, 3, dia), Situacao = true });

@@ -26,6 +26,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ContaCorrente", 987);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Agro", RazaoSocial = "OZ Agro", Ativa = true });
                 var banco = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Banco Rural", Cnpj = "11.111.111/0001-11", IsFornecedor = true, Ativo = true });
                 var cooperativa = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cooperativa", Cnpj = "22.222.222/0001-22", IsFornecedor = true, Ativo = true });

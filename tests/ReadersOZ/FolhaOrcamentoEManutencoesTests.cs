@@ -45,7 +45,8 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "UNIDADE_DE_AREA", Valor = "ha" });
+                w.Pais("Fazenda", 0);
+                w.Parametro("UNIDADE_DE_AREA", "ha");
                 var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987901, Safra = "OZ" });
                 ContaContabilEntity conta(string classificacao) => w.Seed(new ContaContabilEntity { CodigoReduzido = 0, Classificacao = classificacao, SequenciaClassificacao = classificacao, Nome = "Conta " + classificacao, Grau = 1, Natureza = "D", Ativa = true });
                 var sementes = conta("OZ.2");
@@ -69,7 +70,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "VALIDADE_REQUISICAO_DE_COMPRA", Valor = "30" });
+                w.Parametro("VALIDADE_REQUISICAO_DE_COMPRA", "30");
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Requisitante", RazaoSocial = "OZ Requisitante Ltda" });
                 RequisicaoDeCompraEntity requisicao(string situacao, int diasAtras, bool encerrada, int itens, int pedidos)
                 {
@@ -124,6 +125,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Destinatária", CnpjCpf = "98.123.456/0001-07" });
                 w.Seed(new NotaFiscalDeFornecedorEntity { ChaveDeAcesso = "OZCHAVE2", DataDeEntrada = new DateTime(2024, 5, 12), DataDeEmissao = new DateTime(2024, 5, 10) });
                 ResumoNFeEntity resumo(string nsu, string chave, string destinatario, int dia) => w.Seed(new ResumoNFeEntity { Nsu = nsu, ChaveDeAcesso = chave, CnpjCpfDestinatario = destinatario, DataDeEmissao = new DateTime(2024, 5, 1), DataDoRecebimento = new DateTime(2024, 5, dia, 18, 0, 0), Valor = 10m });

@@ -30,6 +30,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Previsoes", Ativa = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor Previsto", Ativo = true });
@@ -49,6 +50,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0, "Empresa", 1);
                 var a = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Alfa", Ativo = true });
                 var b = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Beta", Ativo = true });
                 var c1 = Conta(w, a.Id, "Titulo", 100m, new DateTime(2031, 2, 1));
@@ -82,6 +84,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeOrdemDeCompra", 9301, 9302, 9999);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Prefeitura", Ativo = true });
                 var uid = Guid.NewGuid();
                 w.Db.ExecuteCommand("INSERT INTO view_ordemDeServicoFrotas (IdOrdemDeServico, UIdOrdemDeServico, NumeroDaOS, DataDaEntrada, IdCliente, IdOrdemDeCompra, IdItemDeOrdemDeCompraPecas, IdItemDeOrdemDeCompraServicos, ValorLiquidoOSPecas, ValorLiquidoOSServicos) VALUES (9101, {0}, 77, {1}, {2}, 9201, 9301, 9302, 400, 250)",

@@ -146,6 +146,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 0);
                 var local = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Almoxarifado" });
                 var oleo = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Óleo" });
                 var requisicao = w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = local.Id, NomeRequisitante = "OZ Zé", DataDeEmissao = DateTime.Today, Origem = "Direta" });

@@ -22,6 +22,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 OrdemDeServicoEntity ordem(string numero, int dia, string situacao) => w.Seed(new OrdemDeServicoEntity { Numero = numero, DataDeEmissao = new DateTime(2024, 10, dia), DataExecucaoInicial = new DateTime(2024, 10, dia), DataExecucaoFinal = new DateTime(2024, 10, dia + 2), IdAnoAgricola = 1, Safra = "OZ", Situacao = situacao, AreaTotal = 10m });
                 var pulverizacao = ordem("OZ-2", 9, "Em Aberto");
                 var plantio = ordem("OZ-1", 3, "Em Aberto");

@@ -52,6 +52,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Operações" });
                 OrdemDeServicoEntity ordem(string numero) => w.Seed(new OrdemDeServicoEntity { Numero = numero, DataDeEmissao = new DateTime(2024, 10, 1), DataExecucaoInicial = new DateTime(2024, 10, 1), DataExecucaoFinal = new DateTime(2024, 10, 1), IdAnoAgricola = 987931, Safra = "OZ", Situacao = "ABERTA" });
                 var plantio = ordem("OS-P");

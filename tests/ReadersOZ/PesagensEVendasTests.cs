@@ -41,9 +41,11 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new PermissaoDeAcessoABalancaEntity { IdBalanca = 31, IdUsuario = w.Db.IdUsuario });
-                w.Seed(new PermissaoDeAcessoABalancaEntity { IdBalanca = 32, IdUsuario = w.Db.IdUsuario + 1000 });
-                Assert.Equal(new[] { 31 }, new SumariosDePesagensReader().IdsBalancasAutorizadas);
+                w.Pais("Empresa", 0, "Usuario", w.Db.IdUsuario + 1000);
+                var balancas = new[] { "OZ 1", "OZ 2" }.Select(nome => w.Seed(new BalancaEntity { Nome = nome, Prefixo = nome }).Id).ToList();
+                w.Seed(new PermissaoDeAcessoABalancaEntity { IdBalanca = balancas[0], IdUsuario = w.Db.IdUsuario });
+                w.Seed(new PermissaoDeAcessoABalancaEntity { IdBalanca = balancas[1], IdUsuario = w.Db.IdUsuario + 1000 });
+                Assert.Equal(new[] { balancas[0] }, new SumariosDePesagensReader().IdsBalancasAutorizadas);
             }
         }
 
@@ -52,7 +54,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                var parametro = w.Seed(new ParametroDeSistemaEntity { Nome = "MES_INICIAL_DO_ANO_AGRICOLA", Valor = "7" });
+                var parametro = w.Parametro("MES_INICIAL_DO_ANO_AGRICOLA", "7");
                 Assert.Equal(6, AtivosELavourasTests.SemCaches(w, () => new SumarioDeVendasPorAnoDeBalancoReader().MesDeReferencia));
                 parametro.Valor = "1";
                 w.Db.SubmitChanges();
@@ -65,6 +67,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1, "ClienteFornecedor", 1, "Empresa", 1);
                 var titulo = w.Seed(new ContaAPagar
                 {
                     IdEmpresa = 1, IdFornecedor = 1, IdMoeda = 1, IdAnoAgricola = 1, Tipo = "Titulo", NumeroDocumento = "OZ1", DataEmissao = new DateTime(2024, 1, 10),

@@ -65,6 +65,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("LocalDeArmazenagem", 0, "AnoAgricola", 0);
                 var lote = w.Seed(new CentroDeCusto { Nome = "OZ Lote 1", Ativo = true });
                 var crescimento = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Crescimento" });
                 var inicial = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Inicial" });

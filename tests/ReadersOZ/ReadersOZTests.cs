@@ -29,6 +29,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 1, 2, "AnoAgricola", 0, "Empresa", 1);
                 var ana = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Ana Insumos", Ativo = true });
                 var beto = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Beto Peças", Ativo = true });
                 var paga = w.Seed(Conta(ana.Id, "Titulo", "A1", 500m, new DateTime(2031, 1, 10)));
@@ -174,6 +175,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 3);
                 w.Seed(new OperadorEntity { Nome = "ZZ Zé", Ativo = true });
                 var abel = w.Seed(new OperadorEntity { Nome = "ZZ Abel", Ativo = false, IdFazenda = 3 });
                 var nomes = new OperadorReader().ListaOperadores().Select(o => o.Nome).Where(n => n.StartsWith("ZZ")).ToList();
@@ -236,6 +238,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 1, "AnoAgricola", 0);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Saldos" });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor", Ativo = true });
                 var pagar = Conta(fornecedor.Id, "Titulo", "P1", 300m, new DateTime(2031, 11, 10));

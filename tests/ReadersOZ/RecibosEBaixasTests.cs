@@ -48,6 +48,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 8, 9, "AnoAgricola", 0, "Empresa", 1);
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor Baixas", Ativo = true });
                 ContaAPagar Conta(string documento, decimal valor, int dia) => w.Seed(new ContaAPagar { IdFornecedor = fornecedor.Id, IdEmpresa = 1, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo",
                     NumeroDocumento = documento, ValorPrincipal = valor, Valor = valor, DataEmissao = new DateTime(2032, 1, 1), DataVencimento = new DateTime(2032, 5, dia), DataFluxoDeCaixa = new DateTime(2032, 5, dia) });

@@ -24,6 +24,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 0);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Servicos", Ativa = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 void Ordem(int id, string situacao, decimal area) => w.Db.ExecuteCommand(

@@ -68,6 +68,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Pagamentos", Ativa = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var cc = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Caixa", IdBanco = 1, Numero = "2", TipoDeConta = "Corrente", Situacao = "Ativa" });

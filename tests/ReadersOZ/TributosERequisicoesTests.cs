@@ -25,6 +25,7 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 1, "ClienteFornecedor", 1);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Folha", RazaoSocial = "OZ Folha Ltda", Ativa = true });
                 var tributo = w.Seed(new TributoSobreFolhaEntity { IdEmpresa = empresa.Id, AnoDeCompetencia = 2024, MesDeCompetencia = 3, DataDeLancamento = new DateTime(2024, 4, 1), DataDeVencimento = new DateTime(2024, 4, 20), Valor = 900m });
                 var inss = w.Seed(new ItemDeTributoSobreFolhaEntity { IdTributoSobreFolha = tributo.Id, Codigo = "1200", TipoItemTributoSobreFolha = "INSS", Valor = 600m });

@@ -87,7 +87,7 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 987821, Classificacao = "OZ.ADT", SequenciaClassificacao = "OZ.ADT", Nome = "OZ Adiantamentos", Grau = 1, Natureza = "C", Ativa = true });
-                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES_PGTO_DESPESAS", Valor = "987821" });
+                w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES_PGTO_DESPESAS", "987821");
                 void partida(int idConta, int dia, string natureza, decimal valor) => w.Seed(new PartidaContabil { IdEmpresa = 1, IdClienteFornecedor = 987822, IdContaContabil = idConta, DataReferencia = new DateTime(2024, 6, dia), Natureza = natureza, Valor = valor });
                 partida(conta.Id, 1, "CREDITO", 100m);
                 partida(conta.Id, 5, "DEBITO", 30m);

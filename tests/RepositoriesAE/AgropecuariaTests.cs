@@ -86,6 +86,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("CentroDeCusto", 901, 902, "AnoAgricola", 1, "ItemDeEstoque", 2, "LocalDeArmazenagem", 3);
                 var data = new DateTime(2024, 5, 31);
                 ConsumoDeRacaoDTO consumo(int idCentro, DateTime dia, decimal quantidade) => new ConsumoDeRacaoDTO { IdCentroDeCusto = idCentro, DataDeReferencia = dia, IdAnoAgricola = 1, IdItemDeEstoque = 2, IdLocalDeArmazenagem = 3, NumeroDeAnimais = 10, Quantidade = quantidade };
                 var repositorio = new ConsumoDeRacaoRepository();
@@ -171,7 +172,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "MES_INICIAL_DO_ANO_AGRICOLA", Valor = "7" });
+                w.Parametro("MES_INICIAL_DO_ANO_AGRICOLA", "7");
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 try
                 {

@@ -27,7 +27,8 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "ESTOQUE_NEGATIVO", Valor = "Sim" });
+                w.Pais("LocalDeArmazenagem", 902, "ItemDeEstoque", 901, "UnidadeDeMedida", 3);
+                w.Parametro("ESTOQUE_NEGATIVO", "Sim");
                 var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "E", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
                 // the parameters are read through the cache: an earlier test may have loaded it without the seeded one
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
@@ -47,6 +48,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "NotaFiscalDeFornecedor", 901);
                 var item = w.Seed(new ItemDeOrdemDeCompraEntity { Quantidade = 100 });
                 var itemDaNota = w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = 901, Quantidade = 30 });
                 new EntregaDeCompraRepository().Salva(new[] { 30m, 20m }.Select(q => new EntregaDeCompraBO { IdItemDeOrdemDeCompra = item.Id, IdItemDeNotaFiscalDeFornecedor = itemDaNota.Id, Quantidade = q }));
@@ -65,6 +67,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 CustoDeArmazenagemBO custo(int mes, int quinzena) => new CustoDeArmazenagemBO { IdLocalDeArmazenagem = 901, IdItemDeEstoque = 902, Ano = 2024, Mes = mes, NumeroDaQuinzena = quinzena, CustoArmazenagem = mes * 10 + quinzena };
                 new CustoDeArmazenagemRepository().SalvaCustos(new[] { custo(3, 2), custo(3, 1), custo(2, 2) });
                 w.Db.SubmitChanges();

@@ -187,6 +187,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 901, "ContaCorrente", 1, 2);
                 var repositorio = new ContaCorrenteParaDepositoRepository();
                 repositorio.Salva(901, new[] { 1, 2 }.Select(c => new ContaCorrenteParaDepositoDTO { IdEmpresa = 901, IdContaCorrente = c }).ToList());
                 var mantida = repositorio.Lista(901).Single(c => c.IdContaCorrente == 2);
@@ -280,6 +281,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, 2, 3, 901, 902, "ContaContabil", 0, "ContaCorrente", 0);
                 ContratoDeMutuoDTO contrato(int cedente, int favorecido) => new ContratoDeMutuoDTO { IdCedente = cedente, IdFavorecido = favorecido, Data = new DateTime(2024, 1, 1), Ativo = true };
                 foreach (var c in new[] { contrato(902, 1), contrato(901, 3), contrato(901, 2) }) new ContratoDeMutuoRepository().SalvaContratoDTO(c);
 

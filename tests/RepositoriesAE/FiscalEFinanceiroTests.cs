@@ -37,6 +37,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("AnoAgricola", 0, "ClienteFornecedor", 1, "Empresa", 1);
                 var dia = new DateTime(2024, 7, 1);
                 new ContaAPagarRepository().SalvaNovaContaAPagar(new ContaAPagar { Origem = "Teste", IdOrigem = 81, IdEmpresa = 1, IdFornecedor = 1, Valor = 320, DataEmissao = dia, DataFluxoDeCaixa = dia, DataVencimento = dia.AddDays(30) }, true);
                 Assert.Equal(320, new ContaAPagarRepository().Consulta("Teste", 81).Valor);
@@ -64,6 +65,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, "ClienteFornecedor", 1);
                 var nota = w.Seed(new NotaFiscalDeFornecedorEntity { NumeroNotaFiscal = 4455, SerieNotaFiscal = "1", IdFornecedor = 1, IdEmpresa = 1, DataDeEmissao = new DateTime(2024, 2, 1), DataDeEntrada = new DateTime(2024, 2, 2), ValorLiquido = 985 });
                 var idNota = nota.Id;
                 w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = idNota, NomeDoImposto = "IR", Percentagem = 1.5m, Valor = 15 });

@@ -92,6 +92,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, "ContaContabil", 2, "LancamentoContabil", 77, 78);
                 var repositorio = new AjusteDeCompetenciaRepository();
                 repositorio.SalvaAjuste(new AjusteDeCompetenciaDTO { IdEmpresa = 1, IdContaContabil = 2, IdLancamento = 77, Valor = 10.5m, DataDeReferenciaOriginal = new DateTime(2024, 1, 31), DataDeReferenciaAjustada = new DateTime(2024, 2, 29) });
                 repositorio.SalvaAjuste(new AjusteDeCompetenciaDTO { IdEmpresa = 1, IdContaContabil = 2, IdLancamento = 78, Valor = 1, DataDeReferenciaOriginal = new DateTime(2024, 1, 31), DataDeReferenciaAjustada = new DateTime(2024, 2, 29) });
@@ -106,6 +107,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1);
                 var balanca = new BalancaDTO { Nome = "Balança ZZ", Prefixo = "ZZ", IdEmpresa = 1, Ativa = true, Comunicacao = "TCP", CoeficienteDeCorrecao = 1 };
                 balanca.IdsUsuariosAutorizados.Add(w.Db.IdUsuario);
                 new BalancaRepository().SalvaBalanca(balanca);
@@ -133,6 +135,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, "ClienteFornecedor", 1, "Servico", 1);
                 var contrato = new ContratoDeServicosDTO { NumeroContrato = "CS-ZZ", IdCliente = 1, IdEmpresa = 1, IdUnidadeDeNegocio = 1, Ativo = true, DataContratacao = new DateTime(2023, 12, 15), DataInicio = new DateTime(2024, 1, 1), DataTermino = new DateTime(2024, 12, 31) };
                 contrato.Itens.Add(new ContratoDeServicosDTO.Item { DescricaoParaNF = "Assessoria", IdServico = 1, IdSacado = 1, IdContaDeReceita = 1, DiaDeVencimento = 10, ValorTotal = 1200 });
                 new ContratoDeServicosRepository().Salva(contrato);

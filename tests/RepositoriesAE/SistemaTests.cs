@@ -176,13 +176,14 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                ArquivoBO arquivo(string nome) => new ArquivoBO { Nome = nome, Extensao = "pdf", Tamanho = 10, IdTipoDeDocumento = 1, IdUsuario = w.Db.IdUsuario, ArquivadoEm = new DateTime(2024, 1, 1), Origem = "ZZ", IdPasta = 1 };
+                var pastas = new[] { "ZZ 1", "ZZ 7" }.Select(nome => w.Seed(new PastaEntity { Nome = nome }).Id).ToList();
+                ArquivoBO arquivo(string nome) => new ArquivoBO { Nome = nome, Extensao = "pdf", Tamanho = 10, IdTipoDeDocumento = 1, IdUsuario = w.Db.IdUsuario, ArquivadoEm = new DateTime(2024, 1, 1), Origem = "ZZ", IdPasta = pastas[0] };
                 new ArquivoRepository().Salva(new[] { arquivo("a"), arquivo("b") });
                 w.Db.SubmitChanges();
                 var ids = w.Db.GetTable<ArquivoEntity>().Where(a => a.Origem == "ZZ").Select(a => a.Id).ToList();
 
-                new ArquivoRepository().AlteraPasta(ids, 7);
-                Assert.Equal(new int?[] { 7, 7 }, new ArquivoRepository().Lista(ids).Select(a => a.IdPasta));
+                new ArquivoRepository().AlteraPasta(ids, pastas[1]);
+                Assert.Equal(new int?[] { pastas[1], pastas[1] }, new ArquivoRepository().Lista(ids).Select(a => a.IdPasta));
                 new ArquivoRepository().Exclui(ids);
                 Assert.Empty(new ArquivoRepository().Lista(ids));
                 Assert.Throws<Exception>(() => new ArquivoRepository().Exclui(ids[0]));

@@ -78,6 +78,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 4);
                 var operador = new OperadorBO { Nome = "Tratorista ZZ", IsAtivo = true, IdFazenda = 4 };
                 new OperadorRepository().SalvaOperador(operador);
                 w.Db.SubmitChanges();

@@ -200,6 +200,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 3);
                 new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, Area = c - 800, Safra = "Verão", Situacao = true }));
                 w.Db.SubmitChanges();
 

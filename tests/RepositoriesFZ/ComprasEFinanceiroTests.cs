@@ -58,6 +58,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 40, "AnoAgricola", 0, "ClienteFornecedor", 0, "Empresa", 0, "ContaAPagar", 5);
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 1), FormaPagamento = "Outra", IdMovimentacaoFinanceira = 40, ValorPago = 100 });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 2), FormaPagamento = "Outra", IdAdiantamento = 8, ValorPago = 30 });
 

@@ -54,7 +54,7 @@ namespace Tests.RepositoriesFZ
             {
                 try
                 {
-                    w.Seed(new ParametroDeSistemaEntity { Nome = "DATA_LIMITE_LANCAMENTOS_CONTABEIS", Valor = "31/05/2024", Descricao = "Teste" });
+                    w.Parametro("DATA_LIMITE_LANCAMENTOS_CONTABEIS", "31/05/2024");
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                     w.Seed(new LancamentoContabilEntity { DataReferencia = new DateTime(2024, 5, 20), DataEHoraAtualizacao = DateTime.Now, IdEmpresa = 1, IdAnoAgricola = 1, Origem = "Teste", IdOrigem = 78, Historico = "Teste", Valor = 10 });
                     var erro = Assert.Throws<Exception>(() => new LancamentoContabilRepository().Exclui("Teste", 78));
@@ -78,6 +78,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 72, "LocalDeArmazenagem", 71);
                 w.Seed(Movimento("ENTRADA", 10, 100, 1));
                 w.Seed(Movimento("ENTRADA", 10, 140, 3));
                 var saida = w.Seed(Movimento("SAIDA", 5, 0, 4));
@@ -99,6 +100,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 1);
                 var fazenda = w.Seed(new Fazenda { Nome = "Teste", IdEmpresa = 3 });
                 var grupo = w.Seed(new GrupoDeEstoqueEntity { Nome = "Defensivos", IdContaContabil = 501, IdCustoDespesa = 601, Ativo = true });
                 var item = w.Seed(new ItemDeEstoqueEntity { Nome = "Herbicida", IdGrupo = grupo.Id, IdTipo = 1, Ativo = true });

@@ -45,6 +45,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 2, "Empresa", 1);
                 var fatura = new FaturaBO { IdEmpresa = 1, IdCliente = 2, DataDeEmissao = new DateTime(2024, 5, 3), TipoDeFatura = "Serviços", ValorTotalLiquido = 1500 };
                 fatura.Itens.Add(new FaturaBO.Item { TipoDeOrigem = "NOTA FISCAL DE SERVIÇOS", IdOrigem = 901, Quantidade = 1, ValorBruto = 1500, ValorLiquido = 1500 });
                 new FaturaRepository().SalvaFatura(fatura);
@@ -91,6 +92,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 3);
                 var dia = new DateTime(2024, 10, 10);
                 var ordem = new OrdemDeServicoBO { Numero = "OS-ZZ", IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdOperacaoAgricola = 4, IdUsuario = w.Db.IdUsuario, DataDeEmissao = dia, DataExecucaoInicial = dia, DataExecucaoFinal = dia.AddDays(2), Safra = "Verão", Situacao = "Aberta" };
                 new OrdemDeServicoRepository().SalvaOrdem(ordem);

@@ -64,6 +64,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "ItemDeEstoque", 7, "LocalDeArmazenagem", 2);
                 var inventario = w.Seed(new InventarioDeRacoesEmGranjaEntity { IdGranja = 1, IdLocalDeArmazenagem = 2, IdAnoAgricola = 3, Ano = 2024, Mes = 5 });
                 void movimento(string origem, decimal quantidade) => w.Seed(new MovimentoDeEstoque { Origem = origem, IdOrigem = inventario.Id, IdItem = 7, IdLocal = 2, Natureza = "S", Quantidade = quantidade, Valor = quantidade * 2, DataEHora = new DateTime(2024, 5, 31) });
                 movimento("ConsumoDeRacao", 40);
@@ -211,6 +212,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "ItemDeEstoque", 902, "LocalDeArmazenagem", 3);
                 var consumo = new ConsumoDeRacoesDaPecuariaBO { IdLocalDePecuaria = 901, DataDeReferencia = new DateTime(2024, 5, 31), NumeroDeVacas = 40 };
                 consumo.Itens.Add(new ConsumoDeRacoesDaPecuariaBO.Item { IdItemDeEstoque = 902, IdLocalDeArmazenagem = 3, ConsumoPorVaca = 2.5m });
                 new ConsumoDeRacoesDaPecuariaRepository().SalvaConsumo(consumo);
@@ -344,6 +346,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 1, 2, 3);
                 MovimentoDeEstoqueBO movimento(int idLocal, int dia) => new MovimentoDeEstoqueBO { Origem = "ZZ", IdOrigem = 901, IdItem = 902, IdLocal = idLocal, Natureza = "E", Quantidade = dia, Multiplo = 1, DataEHora = new DateTime(2024, 1, dia), DataReferencia = new DateTime(2024, 1, dia), IdUsuario = w.Db.IdUsuario };
                 new MovimentoDeEstoqueRepository().SalvaMovimentos(new[] { movimento(1, 9), movimento(2, 4), movimento(3, 2) });
                 w.Db.SubmitChanges();

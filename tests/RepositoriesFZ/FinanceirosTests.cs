@@ -44,6 +44,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 1, "ClienteFornecedor", 2);
                 var data = new DateTime(2024, 6, 3);
                 var notificacao = new NotificacaoDePagamentoDTO { IdEmpresa = 1, IdFornecedor = 2, ValorTotal = 320, DataDoPagamento = data, DataDoEnvio = data, Email = "zz@fazenda", FormaDePagamento = "PIX" };
                 new NotificacaoDePagamentoRepository().Inclui(new[] { notificacao });
@@ -128,6 +129,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("MovimentacaoFinanceira", 0, "Empresa", 0, "ClienteFornecedor", 0, "AnoAgricola", 0, "ContaAPagar", 901, 902, "ContaCorrente", 3);
                 var lote = new PagamentoDeTitulosDTO { DataDePagamento = new DateTime(2024, 7, 15), FormaDePagamento = "TED", IdContaSacada = 3 };
                 lote.Pagamentos.Add(new PagamentoDeTitulosDTO.Pagamento { IdContaAPagar = 901, ValorPrincipal = 100, ValorDosJuros = 2, ValorParaPagamento = 102 });
                 lote.Pagamentos.Add(new PagamentoDeTitulosDTO.Pagamento { IdContaAPagar = 902, ValorPrincipal = 50, ValorParaPagamento = 50 });

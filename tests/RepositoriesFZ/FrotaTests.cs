@@ -26,6 +26,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 new RegraDeManutencaoRepository().Salva(new RegraDeManutencaoBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 1, TipoDeCiclo = "Horas", Ciclo = 250, IsAtiva = true });
                 new RegraDeManutencaoRepository().Salva(new RegraDeManutencaoBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 2, TipoDeCiclo = "Km", Ciclo = 10000 });
                 w.Db.SubmitChanges();
@@ -75,6 +76,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 MovimentoDeImobilizadoBO movimento(int idAno, decimal valor) => new MovimentoDeImobilizadoBO { IdTipo = 2, IdItem = 901, IdAnoAgricola = idAno, DataDeReferencia = new DateTime(2023 + idAno, 6, 30), DataDoMovimento = new DateTime(2024, 7, 1), Valor = valor };
                 new MovimentoDeImobilizadoRepository().SalvaMovimentos(new[] { movimento(1, 1000), movimento(2, 900) });
                 w.Db.SubmitChanges();
@@ -91,6 +93,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 901);
                 new OrigemDeIntegracaoRepository().SalvaOrigens(new[] { new OrigemDeIntegracaoBO { IdCliente = 901, NomeDoLinkedServer = "FROTAS_ZZ", NumeroDeTaxasAdm = 3 } });
                 w.Db.SubmitChanges();
                 var origem = new OrigemDeIntegracaoRepository().ConsultaOrigemRelacionadaAoCliente(901);
@@ -144,6 +147,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 new ManutencaoAgendadaRepository().SalvaManutencoes(new[] { 500, 750 }.Select(h => new ManutencaoAgendadaBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 1, TipoDeCiclo = "Horas", HorimetroPrevisto = h }));
                 w.Db.SubmitChanges();
                 var ultimo = new ManutencaoAgendadaRepository().ConsultaUltimoId();
@@ -161,6 +165,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 var manutencao = new ManutencaoDeAtivoFixoBO { IdItemDeImobilizado = 901, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 8, 1), Tipo = "Corretiva", HorimetroOdometro = 1500 };
                 manutencao.Itens.Add(new ManutencaoDeAtivoFixoBO.Item { Descricao = "Filtro", Quantidade = 2, Unidade = "UN", Valor = 90 });
                 new ManutencaoDeAtivoFixoRepository().SalvaManutencao(manutencao);

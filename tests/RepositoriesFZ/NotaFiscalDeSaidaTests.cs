@@ -26,6 +26,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "Empresa", 0, "Fatura", 777);
                 var lavoura = new NotaFiscalDeSaidaBO.LavouraDeOrigem { IdLavoura = 8, Percentagem = 100, Quantidade = 10 };
                 var item = new NotaFiscalDeSaidaBO.Item { CfopSaida = 0, IdItem = 4, Quantidade = 10, ValorUnitario = 12, ValorTotal = 120, ValorLiquido = 120, CodificacaoDoCredito = new CodificacaoContabilBO { IdContaContabil = 41, IdCentroDeCusto = 2 }, LavourasDeOrigem = new List<NotaFiscalDeSaidaBO.LavouraDeOrigem> { lavoura } };
                 var semConta = new NotaFiscalDeSaidaBO.Item { CfopSaida = 5101, IdItem = 5, Quantidade = 1, ValorTotal = 30, ValorLiquido = 30, CodificacaoDoDebito = new CodificacaoContabilBO { IdContaContabil = 0 } };

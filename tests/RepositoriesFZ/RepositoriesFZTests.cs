@@ -27,6 +27,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Moeda", 1, "UnidadeDeNegocio", 1, "ClienteFornecedor", 3, "Empresa", 1, "ItemDeEstoque", 2, "AnoAgricola", 1);
                 var opcao = w.Seed(new OpcaoDeVendaEntity { IdAnoAgricola = 1, IdProduto = 2, IdVendedor = 1, IdComprador = 3, IdMoeda = 1, IdUnidadeDeNegocio = 1, DataDaOpcao = new DateTime(2024, 1, 10), DataDoExercicio = new DateTime(2024, 2, 1), Quantidade = 1000, Preco = 80 });
 
                 var lida = new OpcaoDeVendaRepository().Consulta(opcao.Id);
@@ -136,6 +137,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ContaCorrente", 1);
                 var arquivo = new ArquivoDeRetornoDeCobrancaDTO { Nome = "RET001.txt", IdContaCorrente = 1, IdUsuario = 1, Sequencia = 1, DataDaImportacao = new DateTime(2024, 3, 20), DataDaGravacao = "150324" };
                 arquivo.Detalhes.Add(new ArquivoDeRetornoDeCobrancaDTO.Detalhe { NossoNumero = "123", CodigoDaOcorrencia = "06", IsPagamento = true, DataDaOcorrencia = "14032024", ValorPrincipal = 10 });
                 new OcorrenciaDeCobrancaRepository().SalvaArquivo(arquivo);
@@ -211,6 +213,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 w.Seed(Movimento("ENTRADA", 1, 100, 1000));
                 w.Seed(Movimento("SAIDA", 2, 30, 300));
                 w.Seed(Movimento("SAIDA", 5, 50, 500));
@@ -227,6 +230,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 w.Seed(Movimento("ENTRADA", 1, 100, 1000));
                 w.Seed(Movimento("SAIDA", 5, 50, 500));
 
@@ -248,6 +252,7 @@ namespace Tests.RepositoriesFZ
             }
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 42);
                 w.Seed(new OrigemDeIntegracaoEntity { IdCliente = 42, NomeDoServidor = "127.0.0.1", Porta = 3306, NomeDoBancoDeDados = "frotas", NomeDoUsuario = "frotas", Senha = "frotas", MetodoDeCalculoVencimentoFaturas = "Dias" });
                 var origem = new ParametrosDeIntegracaoFrotasRepository().ListaOrigens().Single(o => o.IdCliente == 42);
 
