@@ -176,6 +176,18 @@ namespace Tests.DaosAndCaches
         }
 
         [Fact]
+        public void FazendaDAO_Exclui_RecusaAFazendaComPluviometro()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fazenda = w.Seed(new Fazenda { Nome = "ZZ Fazenda", IdEmpresa = 1, Ativa = 1 });
+                w.Seed(new PluviometroEntity { Nome = "Sede", IdFazenda = fazenda.Id });
+                var recusa = Assert.Throws<Exception>(() => new FazendaDAO().Exclui(fazenda.Id));
+                Assert.Equal("Fazenda possui lançamentos. Utilize a opção inativar!", recusa.Message);
+            }
+        }
+
+        [Fact]
         public void ObrigacaoDAO_ListaTipos_SemRepeticaoNemVazios()
         {
             using (var w = new Work(fixture))

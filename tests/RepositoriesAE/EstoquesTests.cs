@@ -28,18 +28,18 @@ namespace Tests.RepositoriesAE
             using (var w = new Work(fixture))
             {
                 w.Pais("LocalDeArmazenagem", 902, "ItemDeEstoque", 901, "UnidadeDeMedida", 3);
-                w.Parametro("ESTOQUE_NEGATIVO", "Sim");
-                var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "E", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
-                // the parameters are read through the cache: an earlier test may have loaded it without the seeded one
+                var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "ENTRADA", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
+                // ESTOQUE_NEGATIVO as the schema seeds it ("N"), read through the cache: an earlier test may have loaded another value
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
-                try { new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario); }
-                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+                new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario);
 
                 var movimento = w.Db.GetTable<MovimentoDeEstoque>().Where(m => m.IdItem == 901).Select(m => new { m.Id, m.Origem, m.NumeroDeVolumes, m.IdLocal, m.NumeroDoLote }).Single();
                 Assert.Equal(ajuste.Id, movimento.Id);
                 Assert.Equal("Ajuste", movimento.Origem);
                 Assert.Equal(12, movimento.NumeroDeVolumes);
                 Assert.Null(movimento.NumeroDoLote);
+                var saida = new AjusteDeEstoqueDTO { Item = ajuste.Item, Local = ajuste.Local, Natureza = "SAIDA", Quantidade = 20, DataReferencia = ajuste.DataReferencia, NumeroDoLote = "" };
+                Assert.StartsWith("Saldo negativo de ", Assert.Throws<Exception>(() => new AjusteDeEstoqueRepository().Salva(saida, w.Db.IdUsuario)).Message);
             }
         }
 

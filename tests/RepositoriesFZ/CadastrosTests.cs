@@ -183,6 +183,16 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void PluviometroDeFazendaInexistenteRecusado()
+        {
+            using (new Work(fixture))
+            {
+                var recusa = Assert.Throws<Exception>(() => new PluviometroRepository().SalvaPluviometro(new PluviometroDTO { Nome = "ZZ Sede", IdFazenda = 999999 }));
+                Assert.Equal("Fazenda não cadastrada!", recusa.Message);
+            }
+        }
+
+        [Fact]
         public void GranjasPermitidasAoUsuario()
         {
             using (var w = new Work(fixture))

@@ -107,6 +107,25 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void ParametrosDaIntegracaoDeFrotasSalvos()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("ClienteFornecedor", 901);
+                var origem = new DataTransfer.DTO.ParametrosDeIntegracaoFrotasDTO.Origem { IdCliente = 901, NomeDoServidor = "ZZ" };
+                try
+                {
+                    new ParametrosDeIntegracaoFrotasRepository().SalvaParametros(new DataTransfer.DTO.ParametrosDeIntegracaoFrotasDTO { EmailsANotificar = "frota@zz", IntervaloEntreLeituras = 15, LeituraAtiva = true, Origens = new[] { origem }.ToList() });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var lidos = new DataAccess.Reader.ParametrosDeIntegracaoFrotasReader().ConsultaParametros();
+                    Assert.Equal(("frota@zz", 15, true, false, null), (lidos.EmailsANotificar, lidos.IntervaloEntreLeituras, lidos.LeituraAtiva, lidos.NotificacaoAtiva, lidos.IdContaDeEmail));
+                    Assert.Equal(origem.Id, lidos.Origens.Single().Id);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
+
+        [Fact]
         public void TaxasDeAdministracaoDoClienteAtualizamASequenciaDaOrigem()
         {
             using (var w = new Work(fixture))

@@ -133,6 +133,22 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void TagExcluidaComSeusValoresERepetidaRecusada()
+        {
+            using (var w = new Work(fixture))
+            {
+                TagDTO tag(string nome) => new TagDTO { Nome = nome, Valores = new List<TagDTO.ValorDeTag> { new TagDTO.ValorDeTag { Valor = "2024/25" } }, Associacoes = new List<TagDTO.Associacao>() };
+                var velha = tag("ZZ Velha");
+                new TagRepository().SalvaTag(velha);
+                new TagRepository().ExcluiTag(velha.Id);
+                Assert.False(w.Db.GetTable<ValorDeTagEntity>().Any(v => v.IdTag == velha.Id));
+
+                new TagRepository().SalvaTag(tag("ZZ Safra"));
+                Assert.Equal("Tag já existe!", Assert.Throws<Exception>(() => new TagRepository().SalvaTag(tag("ZZ Safra"))).Message);
+            }
+        }
+
+        [Fact]
         public void ArquivoDeRetornoGravaAsDatasDoBanco()
         {
             using (var w = new Work(fixture))
