@@ -286,7 +286,7 @@ CREATE TABLE [AssociacaoDeTag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdTag] INT NOT NULL DEFAULT 0,
-    [Tela] NVARCHAR(MAX) NULL,
+    [Tela] NVARCHAR(200) NULL,
     [Rotulo] NVARCHAR(MAX) NULL,
     [Obrigatorio] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
@@ -359,8 +359,8 @@ CREATE TABLE [Balanca] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Prefixo] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
+    [Prefixo] NVARCHAR(50) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     [Porta] NVARCHAR(MAX) NULL,
     [TaxaDeTransmissao] NVARCHAR(MAX) NULL,
@@ -492,7 +492,7 @@ GO
 CREATE TABLE [CategoriaDeClienteFornecedor] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -1041,11 +1041,11 @@ GO
 CREATE TABLE [ContaDeEmail] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     [ServidorSMTP] NVARCHAR(MAX) NULL,
     [Porta] INT NOT NULL DEFAULT 0,
     [Dominio] NVARCHAR(MAX) NULL,
-    [Usuario] NVARCHAR(MAX) NULL,
+    [Usuario] NVARCHAR(200) NULL,
     [Senha] NVARCHAR(MAX) NULL,
     [IsSslHabilitado] SMALLINT NOT NULL DEFAULT 0,
     [Token] NVARCHAR(MAX) NULL,
@@ -1149,7 +1149,7 @@ CREATE TABLE [ContratoDeServicos] (
     [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
     [IdCliente] INT NOT NULL DEFAULT 0,
     [IdRepresentante] INT NULL,
-    [NumeroContrato] NVARCHAR(MAX) NULL,
+    [NumeroContrato] NVARCHAR(100) NULL,
     [DataInicio] DATETIME NOT NULL,
     [DataTermino] DATETIME NOT NULL,
     [Observacao] NVARCHAR(MAX) NULL,
@@ -1410,7 +1410,7 @@ GO
 CREATE TABLE [DescricaoParaNotaDeDebito] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1668,7 +1668,7 @@ GO
 CREATE TABLE [EventoFinanceiro] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1828,7 +1828,7 @@ GO
 CREATE TABLE [FaturaPadrao] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1869,7 +1869,7 @@ CREATE TABLE [Fazenda] (
     [TimeStamp] ROWVERSION NOT NULL,
     [Ativa] INT NOT NULL DEFAULT 0,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [InscricaoEstadual] NVARCHAR(MAX) NULL,
     PRIMARY KEY ([Id])
 )
@@ -1896,7 +1896,7 @@ CREATE TABLE [FiltroDeFluxoDeCaixa] (
     [CriterioVencimento] INT NOT NULL DEFAULT 0,
     [DataAlteracao] DATETIME NOT NULL,
     [IdUsuario] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1904,7 +1904,7 @@ CREATE TABLE [FixacaoDePreco] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdContrato] INT NOT NULL DEFAULT 0,
-    [NumeroDoContratoDeFixacao] NVARCHAR(MAX) NULL,
+    [NumeroDoContratoDeFixacao] NVARCHAR(100) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -1963,7 +1963,7 @@ CREATE TABLE [Granja] (
     [TimeStamp] ROWVERSION NOT NULL,
     [IdLocalDeArmazenagem] INT NOT NULL DEFAULT 0,
     [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Situacao] BIT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -2030,7 +2030,7 @@ CREATE TABLE [Imposto] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [ValorMinimoRetencao] DECIMAL(29,10) NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -2948,9 +2948,9 @@ GO
 CREATE TABLE [ModeloDeDocumento] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Texto] NVARCHAR(MAX) NULL,
-    [TipoDeDocumento] NVARCHAR(MAX) NULL,
+    [TipoDeDocumento] NVARCHAR(100) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -3191,7 +3191,7 @@ CREATE TABLE [NotaFiscalDeFornecedor] (
     [DataDeEmissao] DATETIME NOT NULL,
     [DataDeVencimento] DATETIME NULL,
     [NumeroNotaFiscal] INT NOT NULL DEFAULT 0,
-    [SerieNotaFiscal] NVARCHAR(MAX) NULL,
+    [SerieNotaFiscal] NVARCHAR(20) NULL,
     [IdFornecedor] INT NOT NULL DEFAULT 0,
     [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [Observacao] NVARCHAR(MAX) NULL,
@@ -3403,7 +3403,7 @@ CREATE TABLE [Obrigacao] (
     [IsIncluirDomingos] BIT NOT NULL DEFAULT 0,
     [IsIncluirSabados] BIT NOT NULL DEFAULT 0,
     [MesInicial] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Observacao] NVARCHAR(MAX) NULL,
     [Periodicidade] NVARCHAR(MAX) NULL,
     [PrazoPorCliente] BIT NOT NULL DEFAULT 0,
@@ -3903,7 +3903,7 @@ GO
 CREATE TABLE [Pluviometro] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [IdFazenda] INT NOT NULL DEFAULT 0,
     [Ativo] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
@@ -4025,7 +4025,7 @@ GO
 CREATE TABLE [RacaAnimal] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4113,7 +4113,7 @@ GO
 CREATE TABLE [RegimeTributacaoMunicipal] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
+    [Descricao] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4288,7 +4288,7 @@ CREATE TABLE [Servico] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdUnidadeDeMedida] INT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4324,7 +4324,7 @@ CREATE TABLE [TabelaDeCustosDeRecepcao] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     [Ativa] SMALLINT NOT NULL DEFAULT 0,
     PRIMARY KEY ([Id])
 )
@@ -4332,7 +4332,7 @@ GO
 CREATE TABLE [Tag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Nome] NVARCHAR(MAX) NULL,
+    [Nome] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4368,7 +4368,7 @@ GO
 CREATE TABLE [TipoDeDocumento] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
-    [Tipo] NVARCHAR(MAX) NULL,
+    [Tipo] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO
@@ -4560,7 +4560,7 @@ CREATE TABLE [ValorDeTag] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
     [IdTag] INT NOT NULL DEFAULT 0,
-    [Valor] NVARCHAR(MAX) NULL,
+    [Valor] NVARCHAR(200) NULL,
     PRIMARY KEY ([Id])
 )
 GO

@@ -27,18 +27,19 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ParametroDeSistemaEntity { Nome = "ESTOQUE_NEGATIVO", Valor = "Sim" });
-                var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "E", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
-                // the parameters are read through the cache: an earlier test may have loaded it without the seeded one
+                w.Pais("LocalDeArmazenagem", 902, "ItemDeEstoque", 901, "UnidadeDeMedida", 3);
+                var ajuste = new AjusteDeEstoqueDTO { Item = new ItemDeEstoqueDTO { Id = 901, Nome = "Adubo ZZ", IdUnidade = 3 }, Local = new LocalDeArmazenagemDTO { Id = 902 }, Natureza = "ENTRADA", Quantidade = 12, Valor = 600, DataReferencia = new DateTime(2024, 4, 30), NumeroDoLote = "" };
+                // ESTOQUE_NEGATIVO as the schema seeds it ("N"), read through the cache: an earlier test may have loaded another value
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
-                try { new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario); }
-                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+                new AjusteDeEstoqueRepository().Salva(ajuste, w.Db.IdUsuario);
 
                 var movimento = w.Db.GetTable<MovimentoDeEstoque>().Where(m => m.IdItem == 901).Select(m => new { m.Id, m.Origem, m.NumeroDeVolumes, m.IdLocal, m.NumeroDoLote }).Single();
                 Assert.Equal(ajuste.Id, movimento.Id);
                 Assert.Equal("Ajuste", movimento.Origem);
                 Assert.Equal(12, movimento.NumeroDeVolumes);
                 Assert.Null(movimento.NumeroDoLote);
+                var saida = new AjusteDeEstoqueDTO { Item = ajuste.Item, Local = ajuste.Local, Natureza = "SAIDA", Quantidade = 20, DataReferencia = ajuste.DataReferencia, NumeroDoLote = "" };
+                Assert.StartsWith("Saldo negativo de ", Assert.Throws<Exception>(() => new AjusteDeEstoqueRepository().Salva(saida, w.Db.IdUsuario)).Message);
             }
         }
 
@@ -47,6 +48,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 0, "NotaFiscalDeFornecedor", 901);
                 var item = w.Seed(new ItemDeOrdemDeCompraEntity { Quantidade = 100 });
                 var itemDaNota = w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = 901, Quantidade = 30 });
                 new EntregaDeCompraRepository().Salva(new[] { 30m, 20m }.Select(q => new EntregaDeCompraBO { IdItemDeOrdemDeCompra = item.Id, IdItemDeNotaFiscalDeFornecedor = itemDaNota.Id, Quantidade = q }));
@@ -65,6 +67,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Usuario", 0, "ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 CustoDeArmazenagemBO custo(int mes, int quinzena) => new CustoDeArmazenagemBO { IdLocalDeArmazenagem = 901, IdItemDeEstoque = 902, Ano = 2024, Mes = mes, NumeroDaQuinzena = quinzena, CustoArmazenagem = mes * 10 + quinzena };
                 new CustoDeArmazenagemRepository().SalvaCustos(new[] { custo(3, 2), custo(3, 1), custo(2, 2) });
                 w.Db.SubmitChanges();

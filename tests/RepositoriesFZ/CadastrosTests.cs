@@ -183,6 +183,16 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void PluviometroDeFazendaInexistenteRecusado()
+        {
+            using (new Work(fixture))
+            {
+                var recusa = Assert.Throws<Exception>(() => new PluviometroRepository().SalvaPluviometro(new PluviometroDTO { Nome = "ZZ Sede", IdFazenda = 999999 }));
+                Assert.Equal("Fazenda não cadastrada!", recusa.Message);
+            }
+        }
+
+        [Fact]
         public void GranjasPermitidasAoUsuario()
         {
             using (var w = new Work(fixture))
@@ -200,6 +210,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Fazenda", 3);
                 new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdEmpresa = 4, TipoDeCultura = "Anual", Area = c - 800, Safra = "Verão", Situacao = true }));
                 w.Db.SubmitChanges();
 

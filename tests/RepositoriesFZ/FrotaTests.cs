@@ -26,6 +26,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 new RegraDeManutencaoRepository().Salva(new RegraDeManutencaoBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 1, TipoDeCiclo = "Horas", Ciclo = 250, IsAtiva = true });
                 new RegraDeManutencaoRepository().Salva(new RegraDeManutencaoBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 2, TipoDeCiclo = "Km", Ciclo = 10000 });
                 w.Db.SubmitChanges();
@@ -76,6 +77,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 MovimentoDeImobilizadoBO movimento(int idAno, decimal valor) => new MovimentoDeImobilizadoBO { IdTipo = 2, IdItem = 901, IdAnoAgricola = idAno, DataDeReferencia = new DateTime(2023 + idAno, 6, 30), DataDoMovimento = new DateTime(2024, 7, 1), Valor = valor };
                 new MovimentoDeImobilizadoRepository().SalvaMovimentos(new[] { movimento(1, 1000), movimento(2, 900) });
                 w.Db.SubmitChanges();
@@ -92,6 +94,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 901);
                 new OrigemDeIntegracaoRepository().SalvaOrigens(new[] { new OrigemDeIntegracaoBO { IdCliente = 901, NomeDoLinkedServer = "FROTAS_ZZ", NumeroDeTaxasAdm = 3 } });
                 w.Db.SubmitChanges();
                 var origem = new OrigemDeIntegracaoRepository().ConsultaOrigemRelacionadaAoCliente(901);
@@ -101,6 +104,25 @@ namespace Tests.RepositoriesFZ
 
                 Assert.Equal(12, new OrigemDeIntegracaoRepository().ListaOrigens().Single(o => o.IdCliente == 901).NumeroDeOrdensDeServico);
                 Assert.Throws<Exception>(() => new OrigemDeIntegracaoRepository().SalvaOrigens(new[] { new OrigemDeIntegracaoBO { Id = 999999 } }));
+            }
+        }
+
+        [Fact]
+        public void ParametrosDaIntegracaoDeFrotasSalvos()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("ClienteFornecedor", 901);
+                var origem = new DataTransfer.DTO.ParametrosDeIntegracaoFrotasDTO.Origem { IdCliente = 901, NomeDoServidor = "ZZ" };
+                try
+                {
+                    new ParametrosDeIntegracaoFrotasRepository().SalvaParametros(new DataTransfer.DTO.ParametrosDeIntegracaoFrotasDTO { EmailsANotificar = "frota@zz", IntervaloEntreLeituras = 15, LeituraAtiva = true, Origens = new[] { origem }.ToList() });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var lidos = new DataAccess.Reader.ParametrosDeIntegracaoFrotasReader().ConsultaParametros();
+                    Assert.Equal(("frota@zz", 15, true, false, null), (lidos.EmailsANotificar, lidos.IntervaloEntreLeituras, lidos.LeituraAtiva, lidos.NotificacaoAtiva, lidos.IdContaDeEmail));
+                    Assert.Equal(origem.Id, lidos.Origens.Single().Id);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
             }
         }
 
@@ -147,6 +169,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 new ManutencaoAgendadaRepository().SalvaManutencoes(new[] { 500, 750 }.Select(h => new ManutencaoAgendadaBO { IdItemDeImobilizado = 901, IdTipoDeManutencao = 1, TipoDeCiclo = "Horas", HorimetroPrevisto = h }));
                 w.Db.SubmitChanges();
                 var ultimo = new ManutencaoAgendadaRepository().ConsultaUltimoId();
@@ -164,6 +187,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeImobilizado", 901);
                 var manutencao = new ManutencaoDeAtivoFixoBO { IdItemDeImobilizado = 901, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 8, 1), Tipo = "Corretiva", HorimetroOdometro = 1500 };
                 manutencao.Itens.Add(new ManutencaoDeAtivoFixoBO.Item { Descricao = "Filtro", Quantidade = 2, Unidade = "UN", Valor = 90 });
                 new ManutencaoDeAtivoFixoRepository().SalvaManutencao(manutencao);

@@ -27,6 +27,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Moeda", 1, "UnidadeDeNegocio", 1, "ClienteFornecedor", 3, "Empresa", 1, "ItemDeEstoque", 2, "AnoAgricola", 1);
                 var opcao = w.Seed(new OpcaoDeVendaEntity { IdAnoAgricola = 1, IdProduto = 2, IdVendedor = 1, IdComprador = 3, IdMoeda = 1, IdUnidadeDeNegocio = 1, DataDaOpcao = new DateTime(2024, 1, 10), DataDoExercicio = new DateTime(2024, 2, 1), Quantidade = 1000, Preco = 80 });
 
                 var lida = new OpcaoDeVendaRepository().Consulta(opcao.Id);
@@ -135,10 +136,27 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void TagExcluidaComSeusValoresERepetidaRecusada()
+        {
+            using (var w = new Work(fixture))
+            {
+                TagDTO tag(string nome) => new TagDTO { Nome = nome, Valores = new List<TagDTO.ValorDeTag> { new TagDTO.ValorDeTag { Valor = "2024/25" } }, Associacoes = new List<TagDTO.Associacao>() };
+                var velha = tag("ZZ Velha");
+                new TagRepository().SalvaTag(velha);
+                new TagRepository().ExcluiTag(velha.Id);
+                Assert.False(w.Db.GetTable<ValorDeTagEntity>().Any(v => v.IdTag == velha.Id));
+
+                new TagRepository().SalvaTag(tag("ZZ Safra"));
+                Assert.Equal("Tag já existe!", Assert.Throws<Exception>(() => new TagRepository().SalvaTag(tag("ZZ Safra"))).Message);
+            }
+        }
+
+        [Fact]
         public void ArquivoDeRetornoGravaAsDatasDoBanco()
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ContaCorrente", 1);
                 var arquivo = new ArquivoDeRetornoDeCobrancaDTO { Nome = "RET001.txt", IdContaCorrente = 1, IdUsuario = 1, Sequencia = 1, DataDaImportacao = new DateTime(2024, 3, 20), DataDaGravacao = "150324" };
                 arquivo.Detalhes.Add(new ArquivoDeRetornoDeCobrancaDTO.Detalhe { NossoNumero = "123", CodigoDaOcorrencia = "06", IsPagamento = true, DataDaOcorrencia = "14032024", ValorPrincipal = 10 });
                 new OcorrenciaDeCobrancaRepository().SalvaArquivo(arquivo);
@@ -215,6 +233,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 w.Seed(Movimento("ENTRADA", 1, 100, 1000));
                 w.Seed(Movimento("SAIDA", 2, 30, 300));
                 w.Seed(Movimento("SAIDA", 5, 50, 500));
@@ -231,6 +250,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
                 w.Seed(Movimento("ENTRADA", 1, 100, 1000));
                 w.Seed(Movimento("SAIDA", 5, 50, 500));
 
@@ -252,6 +272,7 @@ namespace Tests.RepositoriesFZ
             }
             using (var w = new Work(fixture))
             {
+                w.Pais("ClienteFornecedor", 42);
                 w.Seed(new OrigemDeIntegracaoEntity { IdCliente = 42, NomeDoServidor = "127.0.0.1", Porta = 3306, NomeDoBancoDeDados = "frotas", NomeDoUsuario = "frotas", Senha = "frotas", MetodoDeCalculoVencimentoFaturas = "Dias" });
                 var origem = new ParametrosDeIntegracaoFrotasRepository().ListaOrigens().Single(o => o.IdCliente == 42);
 
