@@ -436,6 +436,7 @@ namespace Tests.ReadersContas
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 9441, Classificacao = "H4.1", SequenciaClassificacao = "H4.1", Nome = "H4 Fretes", Grau = 99, Natureza = "DEVEDORA", Ativa = true });
                 var autorizacao = w.Seed(new AutorizacaoDePagamentoDeServicosEntity { IdEmpresa = empresa.Id, IdFornecedor = transportadora.Id, Data = new DateTime(2095, 3, 1), ValorAutorizado = 900m, TipoDeServico = "Frete" });
                 var intacta = w.Seed(new VariedadeEntity { Nome = "H4 Intacta", IdCultura = 1, Ativo = true });
+                w.Pais("Fazenda", 0);
                 Lavoura lavoura(string safra, int? variedade) => w.Seed(new Lavoura { IdAnoAgricola = 94, IdCultura = 1, Safra = safra, IdVariedade = variedade });
                 Romaneio romaneio(int dia, Lavoura l, int autorizada)
                 {
