@@ -3015,14 +3015,6 @@ CREATE TABLE [MovimentacaoFinanceira] (
     PRIMARY KEY ([Id])
 )
 GO
-CREATE TABLE [MovimentoDeAdiantamentoView] (
-    [IdContaDeAdiantamento] INT NOT NULL DEFAULT 0,
-    [Data] DATETIME NOT NULL,
-    [ValorCreditos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDebitos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [MovimentoDeAnimal] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -4766,36 +4758,6 @@ CREATE TABLE [view_arquivoVinculado] (
     [IdOrigem] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_baixaDeContaAPagarPorAdiantamento] (
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [DataReferencia] DATETIME NOT NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [idCentroDeCusto] INT NULL,
-    [Classificacao] NVARCHAR(MAX) NULL,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL,
-    [CodigoReduzido] INT NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_baixaDeContaAReceberPorAdiantamento] (
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [DataReferencia] DATETIME NOT NULL,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [idCentroDeCusto] INT NULL,
-    [Classificacao] NVARCHAR(MAX) NULL,
-    [NomeDaContaContabil] NVARCHAR(MAX) NULL,
-    [CodigoReduzido] INT NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_balanca] (
     [idBalanca] INT NOT NULL DEFAULT 0,
     [NumeroDoUltimoTicket] INT NOT NULL DEFAULT 0
@@ -4973,37 +4935,6 @@ CREATE TABLE [View_ContaAPagarDeOrdemDeCompra] (
     [Valor] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_ContaAPagarVinculadaAFaturavel] (
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [CnpjDoFornecedor] NVARCHAR(MAX) NULL,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL,
-    [DataEmissao] DATETIME NOT NULL,
-    [DataVencimento] DATETIME NOT NULL,
-    [NumeroParcela] NVARCHAR(MAX) NULL,
-    [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DataDoUltimoPagamento] DATETIME NULL,
-    [ValorRecebido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorFaturado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorFaturamentoAutorizado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorAguardandoAutorizacao] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorAguardandoEncaminhamento] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorRecebidoPorAdiantamento] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorBrutoNotasFiscais] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorLiquidoNotasFiscais] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_contaAReceberPedidoDeVenda] (
-    [IdContaAReceber] INT NOT NULL DEFAULT 0,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [view_contaAReceberPorOrigem] (
     [Origem] NVARCHAR(MAX) NULL,
     [IdOrigem] INT NOT NULL DEFAULT 0,
@@ -5091,40 +5022,10 @@ CREATE TABLE [view_contratoDeVendaDeGraos] (
     [ValorMedioFlatReais] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_CreditoDeContaAReceber] (
-    [IdContaAReceber] INT NOT NULL DEFAULT 0,
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdClienteFornecedor] INT NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdCentroDeCusto] INT NULL,
-    [IdImovelRural] INT NULL,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_datasPorAnimal] (
     [IdAnimal] INT NOT NULL DEFAULT 0,
     [DataDaEntrada] DATETIME NULL,
     [DataDaSaida] DATETIME NULL
-)
-GO
-CREATE TABLE [view_DebitoDeContaAPagar] (
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [IdLancamento] INT NOT NULL DEFAULT 0,
-    [IdPartida] INT NOT NULL DEFAULT 0,
-    [IdContaContabil] INT NOT NULL DEFAULT 0,
-    [IdClienteFornecedor] INT NULL,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdCentroDeCusto] INT NULL,
-    [IdImovelRural] INT NULL,
-    [NomeDoImovelRural] NVARCHAR(MAX) NULL,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [HistoricoDoLancamento] NVARCHAR(MAX) NULL,
-    [Historico] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_deducoesDaReceitaPorCultura] (
@@ -5888,30 +5789,6 @@ CREATE TABLE [view_NotaFiscalDeSaida] (
     [IdFatura] INT NULL
 )
 GO
-CREATE TABLE [view_ocorrenciaDeCobranca] (
-    [Codigo] NVARCHAR(MAX) NULL,
-    [DataDaGravacao] DATETIME NOT NULL,
-    [DataDaImportacao] DATETIME NOT NULL,
-    [DataDaOcorrencia] DATETIME NOT NULL,
-    [DataDeVencimento] DATETIME NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [Id] INT NOT NULL DEFAULT 0,
-    [IdArquivo] INT NOT NULL DEFAULT 0,
-    [IdContaAReceber] INT NULL,
-    [IdOrigem] INT NULL,
-    [IdContaCorrente] INT NOT NULL DEFAULT 0,
-    [IdTipo] INT NULL,
-    [IsPagamento] SMALLINT NOT NULL DEFAULT 0,
-    [Mensagem] NVARCHAR(MAX) NULL,
-    [NomeDoArquivo] NVARCHAR(MAX) NULL,
-    [NomeDoCliente] NVARCHAR(MAX) NULL,
-    [NossoNumero] NVARCHAR(MAX) NULL,
-    [NumeroDaContaCorrente] NVARCHAR(MAX) NULL,
-    [SequenciaDoArquivo] INT NOT NULL DEFAULT 0,
-    [SituacaoDeRegistro] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NULL
-)
-GO
 CREATE TABLE [view_opcoesDeVendaAExercer] (
     [IdCultura] INT NOT NULL DEFAULT 0,
     [NomeDaCultura] NVARCHAR(MAX) NULL,
@@ -6018,74 +5895,6 @@ CREATE TABLE [view_ordemDeServicoFrotas] (
     [DataEHoraDaAnexacao] DATETIME NULL,
     [NomeDoOrgaoDoEmpenho] NVARCHAR(MAX) NULL,
     [NomeDoDepartamento] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_origemDeContaAPagar] (
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [DataVencimento] DATETIME NOT NULL,
-    [NumeroParcela] NVARCHAR(MAX) NULL,
-    [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NumeroDocumento] NVARCHAR(MAX) NULL,
-    [DataEntrada] DATETIME NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [NumeroDaOS] INT NULL,
-    [IdCliente] INT NULL,
-    [NomeDoDepartamento] NVARCHAR(MAX) NULL,
-    [NomeDaUnidade] NVARCHAR(MAX) NULL,
-    [NomeDoCentroDeCustos] NVARCHAR(MAX) NULL,
-    [PlacaOuIdentificacao] NVARCHAR(MAX) NULL,
-    [ValorDaOrigem] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_pagamentoAFornecedor] (
-    [IdContaAPagar] INT NULL,
-    [IdFornecedor] INT NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [Data] DATETIME NOT NULL,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NomeDaContaCorrente] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DataVencimento] DATETIME NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [Situacao] NVARCHAR(MAX) NULL,
-    [NumeroDoDocumento] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_pagamentoDeServicos] (
-    [IdOrdemDeServico] INT NOT NULL DEFAULT 0,
-    [NumeroOrdemDeServico] NVARCHAR(MAX) NULL,
-    [SituacaoOrdemDeServico] NVARCHAR(MAX) NULL,
-    [DataRealizacao] DATETIME NULL,
-    [IdContrato] INT NOT NULL DEFAULT 0,
-    [NumeroContrato] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeEmpresa] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [NomeCultura] NVARCHAR(MAX) NULL,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [NomeFornecedor] NVARCHAR(MAX) NULL,
-    [IdOperacao] INT NOT NULL DEFAULT 0,
-    [NomeOperacao] NVARCHAR(MAX) NULL,
-    [valorHA] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Area] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [NomeDaFazenda] NVARCHAR(MAX) NULL,
-    [DataLiquidacao] DATETIME NULL,
-    [IdAutorizacaoDePagamento] INT NULL
-)
-GO
-CREATE TABLE [view_pagamentoDeTitulo] (
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [DataDoUltimoPagamento] DATETIME NOT NULL,
-    [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDosJuros] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaMulta] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDeOutrosAcrescimos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaVariacaoCambial] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDosDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_parcelaDeContratoDeFinanciamento] (
@@ -6315,18 +6124,6 @@ CREATE TABLE [view_RecebimentoDeContratoDeVenda] (
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_recebimentoDeTitulo] (
-    [IdContaAReceber] INT NOT NULL DEFAULT 0,
-    [DataDoUltimoRecebimento] DATETIME NOT NULL,
-    [ValorPrincipal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDosJuros] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaMulta] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDeOutrosAcrescimos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDaVariacaoCambial] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDosDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorRecebido] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_ReciboDeServicos] (
     [IdRecibo] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
@@ -6425,21 +6222,6 @@ CREATE TABLE [view_saldoAEntregarVendaDeGraos] (
     [VolumeEmTransito] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_saldoDeAdiantamentosPorCliente] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [RaizDoCnpj] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_saldoDeAdiantamentosPorFornecedor] (
-    [IdContaDeAdiantamento] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdTitular] INT NOT NULL DEFAULT 0,
-    [RaizDoCnpj] NVARCHAR(MAX) NULL,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_saldoDeOrdemDeCompra] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [DataDeElaboracao] DATETIME NOT NULL,
@@ -6457,19 +6239,6 @@ CREATE TABLE [view_saldoDeOrdemDeCompra] (
     [QuantidadeOrdem] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [QuantidadeRecebida] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorRecebido] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_saldoPorFornecedor] (
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [CnpjDoFornecedor] NVARCHAR(MAX) NULL,
-    [CpfDoFornecedor] NVARCHAR(MAX) NULL,
-    [Categoria] NVARCHAR(MAX) NULL,
-    [SaldoAPagar] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [SaldoVencido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [SaldoAVencer] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPago15Dias] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPago30Dias] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_servicoAFaturar] (
@@ -6577,13 +6346,6 @@ GO
 CREATE TABLE [view_ultimaOrdemDeCompraPorRequisicao] (
     [IdRequisicaoDeCompra] INT NOT NULL DEFAULT 0,
     [DataDeElaboracao] DATETIME NOT NULL
-)
-GO
-CREATE TABLE [view_UltimoBoleto] (
-    [IdContaAReceber] INT NOT NULL DEFAULT 0,
-    [IdBoleto] INT NOT NULL DEFAULT 0,
-    [NossoNumero] NVARCHAR(MAX) NULL,
-    [IdContaCorrente] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_valorDeManutencaoDeAtivoFixo] (

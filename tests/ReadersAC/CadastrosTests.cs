@@ -161,6 +161,7 @@ namespace Tests.ReadersAC
                 Assert.Equal(new[] { "N1", "N2", "N3" }, lista.Select(b => b.NossoNumero));
                 Assert.Equal(300, new BoletoBancarioReader().ConsultaBoleto("N3", 900002).Valor);
                 Assert.Single(new BoletoBancarioReader().ListaBoletos("123", new List<string> { "N4" }));
+                Assert.Equal(new[] { "N1", "N3" }, new BoletoBancarioReader().ListaBoletosAtuais(new List<int> { 900001, 900002 }).Select(b => b.NossoNumero));
             }
         }
     }

@@ -119,16 +119,20 @@ namespace Tests.ReadersAC
                 w.Seed(new Domain.entity.PagamentoDeTitulo { IdContaAPagar = nota.Id, DataPagamento = new DateTime(2024, 2, 1), ValorPrincipal = 200, ValorPago = 210, ValorDosJuros = 10 });
                 w.Seed(new Domain.entity.PagamentoDeTitulo { IdContaAPagar = nota.Id, DataPagamento = new DateTime(2024, 3, 1), ValorPrincipal = 100, ValorPago = 100 });
                 w.Seed(new Domain.entity.PagamentoDeTitulo { IdContaAPagar = quitada.Id, DataPagamento = new DateTime(2024, 2, 1), ValorPrincipal = 100, ValorPago = 100 });
-                const string origem = "INSERT INTO view_origemDeContaAPagar (Origem, IdContaAPagar, DataVencimento, ValorPrincipal, Valor, DataEntrada, Descricao, IdCliente, ValorDaOrigem) VALUES ('Nota fiscal', {0}, {1}, 500, 500, {2}, {3}, ";
-                w.Db.ExecuteCommand(origem + "7, 300)", nota.Id, new DateTime(2024, 2, 1), new DateTime(2024, 1, 3), "NF 10");
-                w.Db.ExecuteCommand(origem + "NULL, 200)", nota.Id, new DateTime(2024, 2, 1), new DateTime(2024, 1, 3), "NF 11");
+                var emitente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Emitente", IsFornecedor = true, Ativo = true });
+                void origem(int numero, decimal valor)
+                {
+                    var nf = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = emitente.Id, NumeroNotaFiscal = numero, DataDeEmissao = new DateTime(2024, 1, 2), DataDeEntrada = new DateTime(2024, 1, 3), ValorLiquido = valor });
+                    w.Seed(new Domain.entity.IntegracaoDeNotaFiscalDeFornecedor { TipoDeIntegracao = "CONTA A PAGAR", IdObjeto = nota.Id, IdNotaFiscal = nf.Id, Data = new DateTime(2024, 1, 3), UidFatura = Guid.NewGuid(), Valor = valor, ValorDoObjeto = 500 });
+                }
+                origem(10, 300); origem(11, 200);
 
                 var contas = new ContaAPagarComOrigensReader().ListaContasAPagarComOrigens().Where(c => new[] { nota.Id, importada.Id, quitada.Id }.Contains(c.Id)).ToDictionary(c => c.Id);
                 Assert.Equal(new[] { nota.Id, importada.Id }, contas.Keys.OrderBy(i => i));
                 Assert.Equal(200, contas[nota.Id].Saldo);
                 Assert.Equal(310, contas[nota.Id].ValorPago);
                 Assert.Equal(new DateTime(2024, 3, 1), contas[nota.Id].DataDoUltimoPagamento);
-                Assert.Equal(new[] { "NF 10:300:7", "NF 11:200:0" }, contas[nota.Id].Origens.Select(o => o.Descricao + ":" + o.ValorTotal.ToString("0") + ":" + o.IdCliente).OrderBy(d => d));
+                Assert.Equal(new[] { "NF 10 - ZZ Emitente:300:2024-01-03", "NF 11 - ZZ Emitente:200:2024-01-03" }, contas[nota.Id].Origens.Select(o => o.Descricao + ":" + o.ValorTotal.ToString("0") + ":" + o.DataEntrada.ToString("yyyy-MM-dd")).OrderBy(d => d));
                 var antiga = Assert.Single(contas[importada.Id].Origens);
                 Assert.Equal(Tuple.Create("Obs ZZ-IMP", 80m, new DateTime(2024, 1, 5)), Tuple.Create(antiga.Descricao, antiga.ValorTotal, antiga.DataEntrada));
                 Assert.Equal(80, contas[importada.Id].Saldo);

@@ -98,19 +98,37 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                Action<int, string, DateTime, decimal, decimal> conta = (id, documento, vencimento, principal, pago) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_ContaAPagarVinculadaAFaturavel (IdContaAPagar, IdEmpresa, NomeDaEmpresa, IdCliente, NomeDoCliente, NomeDoFornecedor, NumeroDocumento, DataEmissao, DataVencimento, ValorPrincipal, ValorPago, ValorRecebido, ValorFaturado, ValorFaturamentoAutorizado, ValorAguardandoAutorizacao, ValorAguardandoEncaminhamento, ValorRecebidoPorAdiantamento, ValorBrutoNotasFiscais, ValorLiquidoNotasFiscais) VALUES ({0}, 900001, 'Empresa', 900002, 'Cliente', 'Fornecedor', {1}, {2}, {3}, {4}, {5}, 0, 0, 0, 0, 0, 0, 0, 0)",
-                    id, documento, new DateTime(2024, 1, 1), vencimento, principal, pago);
-                conta(1, "aberta", new DateTime(2024, 2, 10), 100, 40); conta(2, "paga", new DateTime(2024, 2, 15), 100, 100);
-                conta(3, "fora", new DateTime(2024, 4, 1), 100, 0); conta(4, "outra", new DateTime(2024, 2, 20), 50, 0);
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Vinculos", Ativa = true });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Oficina", IsFornecedor = true, Ativo = true });
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Prefeitura", IsCliente = true, Ativo = true });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "ZZ 23/24", Ativo = true, DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30) });
+                ContaAPagar conta(string documento, DateTime vencimento, decimal principal, decimal pago, params (string Situacao, decimal Valor)[] faturaveis)
+                {
+                    var c = w.Seed(new ContaAPagar
+                    {
+                        IdEmpresa = empresa.Id, IdFornecedor = fornecedor.Id, IdMoeda = 1, IdAnoAgricola = ano.Id, Tipo = "Titulo", Origem = "Manual", NumeroDocumento = documento,
+                        DataEmissao = new DateTime(2024, 1, 1), DataVencimento = vencimento, DataFluxoDeCaixa = vencimento, Valor = principal, ValorPrincipal = principal
+                    });
+                    if (pago > 0) w.Seed(new PagamentoDeTitulo { IdContaAPagar = c.Id, DataPagamento = new DateTime(2024, 1, 20), ValorPrincipal = pago, ValorPago = pago });
+                    foreach (var f in faturaveis)
+                        w.Seed(new FaturavelEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, IdSacado = cliente.Id, Origem = "Conta a pagar", IdOrigem = c.Id, Descricao = documento, Situacao = f.Situacao, ValorTotal = f.Valor, DataDeVencimento = vencimento });
+                    return c;
+                }
+                conta("aberta", new DateTime(2024, 2, 10), 100, 40, ("Faturado", 60), ("Aguardando autorização", 40));
+                conta("paga", new DateTime(2024, 2, 15), 100, 100, ("Faturado", 100));
+                conta("fora", new DateTime(2024, 4, 1), 100, 0, ("Faturado", 100));
+                conta("outra", new DateTime(2024, 2, 20), 50, 0, ("Aguardando encaminhamento", 50));
+                conta("sem vinculo", new DateTime(2024, 2, 20), 70, 0);
                 var filtro = new DataTransfer.DTO.FiltroDeContasAPagarVinculadasAContasAReceberDTO
                 {
-                    IdsEmpresas = new System.Collections.Generic.List<int> { 900001 }, IdsClientes = new System.Collections.Generic.List<int> { 900002 },
+                    IdsEmpresas = new System.Collections.Generic.List<int> { empresa.Id }, IdsClientes = new System.Collections.Generic.List<int> { cliente.Id },
                     PeriodoDeVencimento = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 2, 1), new DateTime(2024, 2, 28))
                 };
                 var itens = new ContasAPagarVinculadasAContasAReceberReader().EmiteRelatorio(filtro).Itens;
                 Assert.Equal(new[] { "aberta", "outra" }, itens.Select(i => i.NumeroDocumento).OrderBy(d => d));
                 Assert.Equal(110, itens.Sum(i => i.ValorPrincipal - i.ValorPago));
+                var aberta = itens.Single(i => i.NumeroDocumento == "aberta");
+                Assert.Equal(("ZZ Prefeitura", "ZZ Oficina", 60m, 40m, 0m), (aberta.NomeDoCliente, aberta.NomeDoFornecedor, aberta.ValorFaturado, aberta.ValorAguardandoAutorizacao, aberta.ValorAguardandoEncaminhamento));
             }
         }
 

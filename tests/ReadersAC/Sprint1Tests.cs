@@ -51,6 +51,10 @@ namespace Tests.ReadersAC
                 filtro.IsOmitirFornecedoresSemSaldo = true;
                 var comSaldo = new AdiantamentosAFornecedoresReader().ListaAdiantamentos(filtro);
                 Assert.Equal(new[] { a.Id }, comSaldo.Itens.Where(i => i.IdEmpresa == empresa.Id).Select(i => i.IdContaAdiantamento));
+
+                var saldos = new AdiantamentosAFornecedoresReader().ListaSaldos().Where(s => s.IdEmpresa == empresa.Id).ToDictionary(s => s.NomeDaConta);
+                Assert.Equal((1069m, new DateTime(2024, 3, 5)), (saldos["Fornecedor A"].Saldo, saldos["Fornecedor A"].DataDoUltimoAdiantamento.Value));
+                Assert.Equal(0m, saldos["Fornecedor B"].Saldo);
             }
         }
 

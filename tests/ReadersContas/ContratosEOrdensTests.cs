@@ -282,17 +282,22 @@ namespace Tests.ReadersContas
                     DataEmissao = new DateTime(2031, 1, 1), DataVencimento = new DateTime(2031, mes, 10), DataFluxoDeCaixa = new DateTime(2031, mes, 10)
                 });
                 void recebe(ContaAReceber t, int mes, int dia, decimal valor, decimal juros) => w.Seed(new RecebimentoDeTitulo { IdContaAReceber = t.Id, IdContaCorrente = cc.Id, IdMovimentacaoFinanceira = 1, DataRecebimento = new DateTime(2031, mes, dia), ValorPrincipal = valor, ValorDosJuros = juros, ValorRecebido = valor + juros });
-                var marco = titulo("H4-R2", 3, 500m, 94701);
+                var pedido = w.Seed(new PedidoDeVendaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2031, 1, 1), NumeroDoPedido = "P-9" });
+                var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroNotaFiscal = "94701", DataDeEmissao = new DateTime(2031, 1, 1), DataDeSaida = new DateTime(2031, 1, 1), IdPedido = pedido.Id });
+                var marco = titulo("H4-R2", 3, 500m, nota.Id);
                 var fevereiro = titulo("H4-R1", 2, 300m);
                 var aberto = titulo("H4-R3", 4, 200m);
                 recebe(marco, 3, 5, 200m, 0m);
                 recebe(marco, 3, 20, 100m, 4m);
                 recebe(marco, 5, 2, 200m, 0m);
                 recebe(fevereiro, 2, 10, 300m, 0m);
-                var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = 94701 });
+                var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id });
                 w.Db.ExecuteCommand("INSERT INTO view_Faturavel (IdEmpresa, IdCliente, NomeDaUnidade, NomeDoDepartamento, NomeDoCentroDeCustos, NumeroDoContrato, DataDeVencimento, IdItemDeNotaFiscal) VALUES ({0}, 1, 'H4 Sede', 'H4 Obras', 'H4 CC', 'H4-CT', {1}, {2})", empresa, DateTime.Today, item.Id);
-                w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorCliente (IdEmpresa, IdCliente, Valor) VALUES ({0}, {1}, 75)", empresa, cliente.Id);
-                w.Db.ExecuteCommand("INSERT INTO view_contaAReceberPedidoDeVenda (IdContaAReceber, NumeroDoPedido) VALUES ({0}, 'P-9')", marco.Id);
+                var adiantamentos = w.Seed(new ContaContabilEntity { Classificacao = "H4.2.1", CodigoReduzido = 94702, Grau = 3, Nome = "H4 Adiantamentos de clientes", Natureza = "CREDORA", Ativa = true });
+                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", Valor = "94702" });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = empresa, IdAnoAgricola = 1, DataReferencia = new DateTime(2031, 1, 5), Origem = "MovimentacaoFinanceira", Valor = 100, DataEHoraAtualizacao = new DateTime(2031, 1, 5) });
+                foreach (var (natureza, valor) in new[] { ("CREDITO", 100m), ("DEBITO", 25m) })
+                    w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = empresa, IdContaContabil = adiantamentos.Id, IdClienteFornecedor = cliente.Id, Natureza = natureza, Valor = valor, DataReferencia = new DateTime(2031, 1, 5) });
                 ContasAReceberDTO lista(Action<FiltroContasAReceberDTO> ajusta)
                 {
                     var filtro = new FiltroContasAReceberDTO { IsFiltrarClientes = true, IdsClientes = new List<int> { cliente.Id } };
@@ -312,7 +317,7 @@ namespace Tests.ReadersContas
                 Assert.Equal(doMes.Departamentos.Single().Id, r2.IdsDepartamentos.Single());
 
                 var daNota = w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa, IdMoeda = 1, Origem = "H4 Nota", IdOrigem = 5, Tipo = "Parcela", ValorPrincipal = 200m, DataEmissao = new DateTime(2031, 1, 1), DataVencimento = new DateTime(2031, 6, 1), DataFluxoDeCaixa = new DateTime(2031, 6, 1) });
-                w.Db.ExecuteCommand("INSERT INTO view_recebimentoDeTitulo (IdContaAReceber, DataDoUltimoRecebimento, ValorPrincipal) VALUES ({0}, {1}, 50)", daNota.Id, new DateTime(2031, 6, 1));
+                recebe(daNota, 6, 1, 50m, 0m);
                 Assert.Equal(new[] { (daNota.Id, 150m) }, new ContasAReceberReader().ConsultaContasAReceberDeOrigemIdentificada("H4 Nota", 5).Itens.Select(i => (i.IdContaAReceber, i.SaldoPrincipalAReceber)));
             }
         }
@@ -338,7 +343,9 @@ namespace Tests.ReadersContas
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = paga.Id, DataPagamento = new DateTime(2031, 7, 5), ValorPrincipal = 100m, ValorPago = 100m });
                 var sheet = w.Seed(new FolhaDePagamentoEntity { IdEmpresa = empresa, IdCentroDeCusto = 1, IdAnoAgricola = 1, DataDeReferencia = new DateTime(2031, 6, 30), DataDeLancamento = new DateTime(2031, 7, 1), Categoria = "H4", ValorTotalLiquido = 900m });
                 w.Seed(new CompromissoDeFolhaDePagamentoEntity { IdFolha = sheet.Id, IdContaAPagar = folha.Id });
-                w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorFornecedor (IdContaDeAdiantamento, IdEmpresa, IdTitular, RaizDoCnpj, Valor) VALUES (1, {0}, {1}, '12345678', 250)", empresa, matriz.Id);
+                var contaDeAdiantamento = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = empresa, IdTitular = matriz.Id, IdContaContabil = 1, Nome = "H4 Adto Matriz", Ativa = true });
+                foreach (var (natureza, valor) in new[] { ("CREDITO", 300m), ("DEBITO", 50m) })
+                    w.Seed(new Adiantamento { IdContaDeAdiantamento = contaDeAdiantamento.Id, Natureza = natureza, Valor = valor, Tipo = "Adiantamento", Data = new DateTime(2031, 6, 1), DataEHora = new DateTime(2031, 6, 1), IdUsuario = 1 });
                 var filtro = new FiltroContasAPagarDTO { IsFiltrarFornecedores = true, IdsFornecedores = new List<int> { matriz.Id, filial.Id } };
 
                 var relatorio = SemCachesDeClientes(w, () => new ContasAPagarReader().ListaContasAPagar(filtro));

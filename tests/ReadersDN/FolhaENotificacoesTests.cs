@@ -55,7 +55,7 @@ namespace Tests.ReadersDN
                 }
                 ContaAPagar pagar(string tipo, int dias, decimal pago) {
                     var c = w.Seed(new ContaAPagar { IdFornecedor = 1, IdEmpresa = empresa, IdMoeda = 1, Origem = "Manual", Tipo = tipo, NumeroDocumento = "DN", ValorPrincipal = 100m, Valor = 100m, DataEmissao = DateTime.Today.AddDays(-60), DataVencimento = DateTime.Today.AddDays(dias), DataFluxoDeCaixa = DateTime.Today });
-                    if (pago > 0) w.Db.ExecuteCommand("INSERT INTO view_pagamentoDeTitulo (IdContaAPagar, DataDoUltimoPagamento, ValorPrincipal) VALUES ({0}, {1}, {2})", c.Id, DateTime.Today, pago);
+                    if (pago > 0) w.Seed(new PagamentoDeTitulo { IdContaAPagar = c.Id, DataPagamento = DateTime.Today, ValorPrincipal = pago, ValorPago = pago });
                     return c;
                 }
                 pagar("Titulo", -10, 0m);

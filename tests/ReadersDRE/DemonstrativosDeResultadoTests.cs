@@ -99,11 +99,22 @@ namespace Tests.ReadersDRE
                 w.Seed(new ParametroDeSistemaEntity { Nome = "INCLUIR_ADIANTAMENTOS_NO_RESULTADO_REGIME_DE_CAIXA", Valor = "S" });
                 w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_A_FORNECEDORES", Valor = adiantamentos.CodigoReduzido.ToString() });
                 var contaDoFornecedor = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = e, IdContaContabil = adiantamentos.Id, Nome = "DR Fornecedor", Ativa = true });
-                void adiantamento(string tipo, DateTime data, decimal valor) => w.Seed(new Adiantamento { IdContaDeAdiantamento = contaDoFornecedor.Id, Tipo = tipo, Natureza = "CREDITO", Data = data, DataEHora = data, Valor = valor, IdUnidadeDeNegocio = u1, IdUsuario = 1, Historico = "DR" });
+                Adiantamento adiantamento(string tipo, DateTime data, decimal valor) => w.Seed(new Adiantamento { IdContaDeAdiantamento = contaDoFornecedor.Id, Tipo = tipo, Natureza = "CREDITO", Data = data, DataEHora = data, Valor = valor, IdUnidadeDeNegocio = u1, IdUsuario = 1, Historico = "DR" });
                 adiantamento("Adiantamento", new DateTime(2024, 3, 4), 250);
-                adiantamento("Baixa", new DateTime(2024, 3, 9), 100);
+                var baixa = adiantamento("Baixa", new DateTime(2024, 3, 9), 100);
                 adiantamento("Adiantamento", new DateTime(2024, 5, 4), 999);
-                w.Db.ExecuteCommand("INSERT INTO view_baixaDeContaAReceberPorAdiantamento (IdLancamento, IdPartida, IdEmpresa, IdAnoAgricola, DataReferencia, IdContaContabil, IdUnidadeDeNegocio, Valor) VALUES (0, 0, {0}, 0, {1}, {2}, {3}, 600)", e, new DateTime(2024, 3, 15), vendas.Id, u2);
+                // a payable of 400 of freight settled by the advance in 100, and a receivable of 1000 of sales received in 600 from the client's advances
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "DR Transportadora", IsFornecedor = true, Ativo = true });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "DR 23/24", DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30), Ativo = true });
+                var aPagar = w.Seed(new ContaAPagar { IdEmpresa = e, IdFornecedor = fornecedor.Id, IdAnoAgricola = ano.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", Valor = 400, ValorPrincipal = 400, DataVencimento = new DateTime(2024, 3, 9), DataFluxoDeCaixa = new DateTime(2024, 3, 9) });
+                lancamento(w, e, new DateTime(2024, 2, 1), fretes, caixa, 400, u1, origem: "ContasAPagar", idOrigem: aPagar.Id);
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = aPagar.Id, IdAdiantamento = baixa.Id, DataPagamento = new DateTime(2024, 3, 9), ValorPrincipal = 100, ValorPago = 100 });
+                var aReceber = w.Seed(new ContaAReceber { IdEmpresa = e, IdCliente = fornecedor.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = 1000, DataEmissao = new DateTime(2024, 2, 1), DataVencimento = new DateTime(2024, 3, 15), DataFluxoDeCaixa = new DateTime(2024, 3, 15) });
+                lancamento(w, e, new DateTime(2024, 2, 1), caixa, vendas, 1000, u2, origem: "ContasAReceber", idOrigem: aReceber.Id);
+                var adiantamentosDeClientes = conta(w, "D2.1", "DR Adiantamentos de clientes", 9, null);
+                w.Seed(new ParametroDeSistemaEntity { Nome = "CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", Valor = adiantamentosDeClientes.CodigoReduzido.ToString() });
+                var recebimento = w.Seed(new RecebimentoDeTitulo { IdContaAReceber = aReceber.Id, DataRecebimento = new DateTime(2024, 3, 15), ValorPrincipal = 600, ValorRecebido = 600 });
+                lancamento(w, e, new DateTime(2024, 3, 15), adiantamentosDeClientes, caixa, 600, null, origem: "RecebimentoDeTitulo", idOrigem: recebimento.Id);
                 lancamento(w, e, new DateTime(2024, 3, 5), caixa, vendas, 1000, u1);
 
                 var dre = semCaches(w, () => new DemonstrativoDeResultadoPorUnidadeReader().GeraDemonstrativo(new FiltroDoDemonstrativoDeResultadoPorUnidadeDTO
@@ -114,8 +125,8 @@ namespace Tests.ReadersDRE
 
                 var linhas = dre.Detalhes.Where(d => d.Grau == 0).ToDictionary(d => d.NomeConta, d => d.Valores);
                 Assert.Equal(new[] { 0m, 600m }, linhas["RECEITA BRUTA"]);
-                Assert.Equal(new[] { 250m, 0m }, linhas["DESPESAS"]);
-                Assert.Equal(new[] { -250m, 600m }, linhas["RESULTADO"]);
+                Assert.Equal(new[] { 350m, 0m }, linhas["DESPESAS"]);
+                Assert.Equal(new[] { -350m, 600m }, linhas["RESULTADO"]);
             }
         }
 

@@ -177,8 +177,12 @@ namespace Tests.ReadersFaturamento
                     "(987832, 3, {0}, 42, '2025-01-03', '2025-01-01', 987771, 10, '8002', {1}), (987833, 4, {0}, 43, '2024-12-04', '2024-12-04', 987771, 10, '8003', {2})", fornecedor.Id, cliente.Id, fornecedor.Id);
                 w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = 987831, NomeDoImposto = "ISS", Valor = 6m });
                 w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = 987831, NomeDoImposto = "IRPJ", Valor = 1.8m });
-                w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor, DataVencimento, ValorPago) VALUES (987831, 'CONTA A PAGAR', '2024-12-03', 987851, 412.2, '2025-01-10', 412.2)");
-                w.Db.ExecuteCommand("INSERT INTO view_pagamentoDeTitulo (IdContaAPagar, DataDoUltimoPagamento, ValorPrincipal, ValorPago) VALUES (987851, '2025-01-09', 412.2, 412.2)");
+                var empresa = w.Seed(new EmpresaEntity { Nome = "FT Frotas" });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2024, AnoFinal = 2025, AnoFormatado = "FT 24/25", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30), Ativo = true });
+                var conta = w.Seed(new ContaAPagar { IdEmpresa = empresa.Id, IdFornecedor = fornecedor.Id, IdAnoAgricola = ano.Id, IdMoeda = 1, Origem = "Nota Fiscal de Fornecedor", Tipo = "Titulo", Valor = 412.2m, ValorPrincipal = 412.2m, DataVencimento = new DateTime(2025, 1, 10), DataFluxoDeCaixa = new DateTime(2025, 1, 10) });
+                w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor, DataVencimento, ValorPago) VALUES (987831, 'CONTA A PAGAR', '2024-12-03', {0}, 412.2, '2025-01-10', 412.2)", conta.Id);
+                foreach (var (dia, valor) in new[] { (5, 212.2m), (9, 200m) })
+                    w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, DataPagamento = new DateTime(2025, 1, dia), ValorPrincipal = valor, ValorPago = valor });
 
                 var relatorio = SemCaches(w, () => new DataAccess.IntegracaoFrotasReader.NotasFiscaisDeEntradaReader().ListaNotas("98700000000360", new PeriodoDTO(new DateTime(2024, 12, 1), new DateTime(2024, 12, 31))));
 
@@ -189,7 +193,7 @@ namespace Tests.ReadersFaturamento
                 Assert.Equal(("FT Oficina", "IM-1", "FT Município"), (nf.Fornecedor.Nome, nf.Fornecedor.InscricaoMunicipal, nf.Fornecedor.Municipio));
                 Assert.Equal((6m, 1.8m, 0m), (nf.Retencoes.Iss, nf.Retencoes.Irrf, nf.Retencoes.Inss));
                 var pagamento = Assert.Single(nf.Pagamentos);
-                Assert.Equal((987851, 412.2m, new DateTime(2025, 1, 9)), (pagamento.IdContaAPagar, pagamento.ValorPago, pagamento.DataDoPagamento.Value));
+                Assert.Equal((conta.Id, 412.2m, new DateTime(2025, 1, 9)), (pagamento.IdContaAPagar, pagamento.ValorPago, pagamento.DataDoPagamento.Value));
                 var invalido = Assert.Throws<Exception>(() => new DataAccess.IntegracaoFrotasReader.NotasFiscaisDeEntradaReader().ListaNotas("98700000000361", new PeriodoDTO()));
                 Assert.Equal("O cnpj informado é inválido.", invalido.Message);
             }
@@ -217,8 +221,10 @@ namespace Tests.ReadersFaturamento
                 var fatura = w.Seed(new FaturaEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2025, 3, 10), TipoDeFatura = "Venda", ValorTotalBruto = 1450m, ValorTotalLiquido = 1450m });
                 w.Seed(new ItemDeFaturaEntity { IdFatura = fatura.Id, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = faturada.Id, Especificacao = "", UnidadeDeMedida = "sc", Quantidade = 29m, ValorLiquido = 1450m });
                 ContaAReceber receber(int? idFatura, int? idNota, decimal valor) => w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = empresa.Id, IdMoeda = 1, IdFatura = idFatura, Origem = idNota != null ? "NF Saída" : "Fatura", IdOrigem = idNota ?? idFatura, Tipo = "Titulo", ValorPrincipal = valor, DataEmissao = new DateTime(2025, 3, 10), DataVencimento = new DateTime(2025, 4, 10), DataFluxoDeCaixa = new DateTime(2025, 4, 10) });
-                void recebe(ContaAReceber conta, decimal valor, int dia) => w.Db.ExecuteCommand("INSERT INTO view_recebimentoDeTitulo (IdContaAReceber, DataDoUltimoRecebimento, ValorPrincipal, ValorRecebido) VALUES ({0}, {1}, {2}, {2})", conta.Id, new DateTime(2025, 4, dia), valor);
-                recebe(receber(fatura.Id, null, 1450m), 1000m, 8);
+                void recebe(ContaAReceber conta, decimal valor, int dia) => w.Seed(new RecebimentoDeTitulo { IdContaAReceber = conta.Id, DataRecebimento = new DateTime(2025, 4, dia), ValorPrincipal = valor, ValorRecebido = valor });
+                var duplicata = receber(fatura.Id, null, 1450m);
+                recebe(duplicata, 600m, 3);
+                recebe(duplicata, 400m, 8);
                 receber(null, notaFatura.Id, 600m);
                 recebe(receber(null, notaFatura.Id, 400m), 400m, 2);
 

@@ -32,14 +32,23 @@ namespace Tests.ReadersOZ
                 var autorizada = conta("OZ Cobrança");
                 var alheia = conta("OZ Alheia");
                 w.Seed(new PermissaoDeContaCorrenteEntity { IdContaCorrente = autorizada.Id, IdUsuario = w.Db.IdUsuario });
-                void ocorrencia(int id, int idConta, int dia) => w.Db.ExecuteCommand("INSERT INTO view_ocorrenciaDeCobranca (Id, IdArquivo, IdContaCorrente, DataDaGravacao, DataDaImportacao, DataDaOcorrencia, IsPagamento, SequenciaDoArquivo, NossoNumero) VALUES ({0}, 1, {1}, {2}, {2}, {2}, 1, 1, {3})", id, idConta, new DateTime(2024, 2, dia), "N" + id);
-                ocorrencia(987891, autorizada.Id, 1);
-                ocorrencia(987893, autorizada.Id, 12);
-                ocorrencia(987892, autorizada.Id, 10);
-                ocorrencia(987894, alheia.Id, 10);
+                void ocorrencia(string nossoNumero, ContaCorrenteEntity conta, int dia)
+                {
+                    var arquivo = w.Seed(new ArquivoDeRetornoDeCobrancaEntity { IdContaCorrente = conta.Id, Sequencia = dia, Nome = "OZ" + dia, DataDaGravacao = new DateTime(2024, 2, dia), DataDaImportacao = new DateTime(2024, 2, 20), IdUsuario = w.Db.IdUsuario });
+                    w.Seed(new OcorrenciaDeCobrancaEntity { IdArquivo = arquivo.Id, NossoNumero = nossoNumero, IsPagamento = true, Codigo = "06", DataDaOcorrencia = new DateTime(2024, 2, dia), ValorPrincipal = 300 });
+                }
+                ocorrencia("N1", autorizada, 1);
+                ocorrencia("N3", alheia, 10);
+                ocorrencia("N2", autorizada, 10);
+                ocorrencia("N4", autorizada, 12);
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Sacado", IsCliente = true, Ativo = true });
+                var titulo = w.Seed(new ContaAReceber { IdCliente = cliente.Id, IdEmpresa = 1, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = 300, DataEmissao = new DateTime(2024, 1, 2), DataVencimento = new DateTime(2024, 2, 9), DataFluxoDeCaixa = new DateTime(2024, 2, 9) });
+                w.Seed(new BoletoBancarioEntity { IdContaAReceber = titulo.Id, IdContaCorrente = autorizada.Id, NossoNumero = "N2", Valor = 300, DataDoDocumento = new DateTime(2024, 1, 2), DataDeVencimento = new DateTime(2024, 2, 9) });
 
                 var ocorrencias = SemCaches(w, () => new OcorrenciaDeCobrancaReader().ListaOcorrencias(new DateTime(2024, 2, 5), new DateTime(2024, 2, 15)));
-                Assert.Equal(new[] { "N987892", "N987893" }, ocorrencias.Select(o => o.NossoNumero));
+                Assert.Equal(new[] { "N2", "N4" }, ocorrencias.Select(o => o.NossoNumero));
+                Assert.Equal(("OZ Sacado", 300m, titulo.Id, "OZ10"), (ocorrencias[0].NomeDoCliente, ocorrencias[0].Valor.Value, ocorrencias[0].IdContaAReceber.Value, ocorrencias[0].NomeDoArquivo));
+                Assert.Null(ocorrencias[1].IdContaAReceber);
             }
         }
 

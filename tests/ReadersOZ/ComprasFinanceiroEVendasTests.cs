@@ -117,9 +117,24 @@ namespace Tests.ReadersOZ
                 Assert.Equal(300m, vendas.Sum(v => v.ValorTotalSaida));
                 Assert.Equal("OZ Cliente", vendas[0].NomeDoCliente);
 
-                foreach (var (nome, saldo) in new[] { ("OZ b", 20m), ("OZ a", 10m) })
-                    w.Db.ExecuteCommand("INSERT INTO view_saldoPorFornecedor (IdFornecedor, NomeDoFornecedor, SaldoAPagar) VALUES (1, {0}, {1})", nome, saldo);
-                Assert.Equal(new[] { 10m, 20m }, new SaldosPorFornecedorReader().ListaSaldosPorFornecedor().Itens.Where(i => i.NomeDoFornecedor.StartsWith("OZ ")).Select(i => i.SaldoAPagar));
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Empresa", Ativa = true });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2099, AnoFinal = 2100, AnoFormatado = "OZ 99/00", DataInicial = new DateTime(2099, 7, 1), DataFinal = new DateTime(2100, 6, 30), Ativo = true });
+                ContaAPagar conta(ClienteFornecedorEntity f, int dias, decimal valor) => w.Seed(new ContaAPagar
+                {
+                    IdEmpresa = empresa.Id, IdFornecedor = f.Id, IdAnoAgricola = ano.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", Valor = valor, ValorPrincipal = valor,
+                    DataVencimento = DateTime.Today.AddDays(dias), DataFluxoDeCaixa = DateTime.Today.AddDays(dias)
+                });
+                void paga(ContaAPagar c, int dias, decimal valor) => w.Seed(new PagamentoDeTitulo { IdContaAPagar = c.Id, DataPagamento = DateTime.Today.AddDays(-dias), ValorPrincipal = valor, ValorPago = valor });
+                var b = w.Seed(new ClienteFornecedorEntity { Nome = "OZ b", Cnpj = "11.111.111/0001-11", IsFornecedor = true, Ativo = true });
+                var a = w.Seed(new ClienteFornecedorEntity { Nome = "OZ a", IsFornecedor = true, Ativo = true });
+                var vencida = conta(b, -5, 50m);
+                conta(b, 10, 30m);
+                paga(vencida, 3, 20m);
+                paga(conta(b, -40, 40m), 20, 40m);
+                conta(a, 1, 10m);
+                var saldos = new SaldosPorFornecedorReader().ListaSaldosPorFornecedor().Itens.Where(i => i.NomeDoFornecedor.StartsWith("OZ ")).ToList();
+                Assert.Equal(new[] { 10m, 60m }, saldos.Select(i => i.SaldoAPagar));
+                Assert.Equal((30m, 30m, 20m, 60m, "11111111000111"), (saldos[1].SaldoVencido, saldos[1].SaldoAVencer, saldos[1].ValorPago15Dias, saldos[1].ValorPago30Dias, saldos[1].CnpjDoFornecedor));
             }
         }
     }

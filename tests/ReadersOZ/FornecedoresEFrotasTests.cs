@@ -51,17 +51,18 @@ namespace Tests.ReadersOZ
             {
                 var a = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Alfa", Ativo = true });
                 var b = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Beta", Ativo = true });
-                var c1 = Conta(w, a.Id, "Titulo", 100m, new DateTime(2031, 2, 1));
-                var c2 = Conta(w, a.Id, "Titulo", 50m, new DateTime(2031, 2, 5));
-                var c3 = Conta(w, b.Id, "Titulo", 70m, new DateTime(2031, 2, 3));
-                void Pagamento(ContaAPagar conta, string fornecedor, string empresa, int dia, decimal valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_pagamentoAFornecedor (IdContaAPagar, IdFornecedor, NomeDoFornecedor, Data, NomeDaEmpresa, Valor, Situacao) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, 'Pago')",
-                    conta.Id, conta.IdFornecedor, fornecedor, new DateTime(2031, 2, dia), empresa, valor);
-                Pagamento(c1, "ZZ Alfa", "ZZ Empresa", 10, 100m);
-                Pagamento(c2, "ZZ Alfa", "ZZ Empresa", 12, 50m);
-                Pagamento(c3, "ZZ Beta", "ZZ Empresa", 11, 70m);
-                Pagamento(c3, "ZZ Beta", "ZZ Outra", 11, 5m);
-                Pagamento(c1, "ZZ Alfa", "ZZ Empresa", 28, 1m); // fora do período
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa", Ativa = true }).Id;
+                var outra = w.Seed(new EmpresaEntity { Nome = "ZZ Outra", Ativa = true }).Id;
+                var c1 = Conta(w, a.Id, "Titulo", 100m, new DateTime(2031, 2, 1), empresa);
+                var c2 = Conta(w, a.Id, "Titulo", 50m, new DateTime(2031, 2, 5), empresa);
+                var c3 = Conta(w, b.Id, "Titulo", 70m, new DateTime(2031, 2, 3), empresa);
+                var c4 = Conta(w, b.Id, "Titulo", 5m, new DateTime(2031, 2, 3), outra);
+                void Pagamento(ContaAPagar conta, int dia, decimal valor) => w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, DataPagamento = new DateTime(2031, 2, dia), ValorPrincipal = valor, ValorPago = valor });
+                Pagamento(c1, 10, 100m);
+                Pagamento(c2, 12, 50m);
+                Pagamento(c3, 11, 70m);
+                Pagamento(c4, 11, 5m);
+                Pagamento(c1, 28, 1m); // fora do período
                 foreach (var numero in new[] { 501, 502 })
                 {
                     var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = a.Id, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 1, 5), DataDeEntrada = new DateTime(2031, 1, 5), ValorLiquido = 100m });

@@ -87,18 +87,24 @@ namespace Tests.ReadersOZ
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Adiantadora" });
                 var outra = w.Seed(new EmpresaEntity { Nome = "OZ Outra" });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cerealista", Juridica = true, Cnpj = "98.765.432/0001-10", IsFornecedor = true, Ativo = true });
-                var conta = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = empresa.Id, IdTitular = fornecedor.Id, Nome = "Adto OZ", IdContaContabil = 987851, Ativa = true });
-                void saldo(int idEmpresa, int titular, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_saldoDeAdiantamentosPorFornecedor (IdContaDeAdiantamento, IdEmpresa, IdTitular, RaizDoCnpj, Valor) VALUES ({0}, {1}, {2}, '98765432', {3})", conta.Id, idEmpresa, titular, valor);
-                saldo(empresa.Id, fornecedor.Id, -100m);
-                saldo(empresa.Id, fornecedor.Id, -50m);
-                saldo(empresa.Id, 987852, -30m);
-                saldo(outra.Id, fornecedor.Id, -20m);
-                saldo(empresa.Id, 987853, 0m);
+                var filial = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cerealista Filial", Juridica = true, Cnpj = "98.765.432/0002-00", IsFornecedor = true, Ativo = true });
+                var quitada = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Cerealista Quitada", Juridica = true, Cnpj = "98.765.432/0003-81", IsFornecedor = true, Ativo = true });
+                ContaDeAdiantamentoEntity contaDe(EmpresaEntity e, ClienteFornecedorEntity titular, params (string Natureza, decimal Valor)[] movimentos)
+                {
+                    var c = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = e.Id, IdTitular = titular.Id, Nome = "Adto " + titular.Nome, IdContaContabil = 987851, Ativa = true });
+                    foreach (var m in movimentos)
+                        w.Seed(new Adiantamento { IdContaDeAdiantamento = c.Id, Natureza = m.Natureza, Valor = m.Valor, Tipo = "Adiantamento", Data = new DateTime(2024, 8, 1), DataEHora = new DateTime(2024, 8, 1), IdUsuario = 1 });
+                    return c;
+                }
+                var conta = contaDe(empresa, fornecedor, ("DEBITO", 100m), ("DEBITO", 50m));
+                contaDe(empresa, filial, ("DEBITO", 30m));
+                contaDe(outra, fornecedor, ("DEBITO", 20m));
+                contaDe(empresa, quitada, ("DEBITO", 10m), ("CREDITO", 10m));
 
                 var sumario = SemCaches(w, () => new SumarioDeAdiantamentosAFornecedorReader().ConsultaSumario(empresa.Id, fornecedor.Id));
                 Assert.Equal((987851, conta.Id), (sumario.IdContaContabil, sumario.IdContaDeAdiantamento));
                 Assert.Equal((150m, 30m, 20m), (sumario.ValorAdiantamentosAoFornecedor, sumario.ValorAdiantamentosAOutrosCnpjs, sumario.ValorAdiantamentosDeOutrasEmpresas));
-                Assert.Equal(987852, sumario.AdiantamentosAOutrosCnpjs.Single().IdFornecedor);
+                Assert.Equal(filial.Id, sumario.AdiantamentosAOutrosCnpjs.Single().IdFornecedor);
                 var erro = Assert.Throws<Exception>(() => SemCaches(w, () => new SumarioDeAdiantamentosAFornecedorReader().ConsultaSumario(empresa.Id, 987854)));
                 Assert.Equal("Fornecedor não encontrado!", erro.Message);
             }

@@ -26,27 +26,31 @@ namespace Tests.ReadersOZ
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Empresa Servicos", Ativa = true });
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
-                void Ordem(int id, string situacao, decimal area) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_pagamentoDeServicos (IdOrdemDeServico, NumeroOrdemDeServico, SituacaoOrdemDeServico, DataRealizacao, IdEmpresa, Area, valorHA) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6})",
-                    id, "ZZ-" + id, situacao, new DateTime(2024, 5, id % 10 + 1), empresa.Id, area, 50m);
-                Ordem(930001, "Realizada", 10);
-                Ordem(930002, "Realizada", 20);
-                Ordem(930003, "Cancelada", 40);
-                w.Db.ExecuteCommand("UPDATE view_pagamentoDeServicos SET DataLiquidacao = {0} WHERE IdOrdemDeServico = 930002", new DateTime(2024, 6, 1));
+                var prestador = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Prestador", IsFornecedor = true, Ativo = true });
+                var contrato = w.Seed(new ContratoDeServicosEntity { IdEmpresa = empresa.Id, IdCliente = prestador.Id, IdUnidadeDeNegocio = 1, NumeroContrato = "ZZ-C", Ativo = true, DataContratacao = new DateTime(2024, 1, 1), DataInicio = new DateTime(2024, 1, 1), DataTermino = new DateTime(2024, 12, 31) });
+                var fazenda = w.Seed(new Fazenda { Nome = "ZZ Fazenda", Ativa = 1, IdEmpresa = empresa.Id });
+                int Ordem(int dia, string situacao, decimal area, DateTime? liquidacao = null) => w.Seed(new OrdemDeServicoEntity
+                {
+                    Numero = "ZZ-" + dia, Situacao = situacao, DataDeEmissao = new DateTime(2024, 5, dia), DataExecucaoInicial = new DateTime(2024, 5, dia), DataExecucaoFinal = new DateTime(2024, 5, dia),
+                    IdFazenda = fazenda.Id, AreaTotal = area, ValorPorHa = 50m, IdContratoDeServico = contrato.Id, DataLiquidacao = liquidacao
+                }).Id;
+                var realizada = Ordem(2, "Realizada", 10);
+                var liquidada = Ordem(3, "Realizada", 20, new DateTime(2024, 6, 1));
+                Ordem(4, "Cancelada", 40);
                 var t1 = w.Seed(new Talhao { Codigo = "T1", Nome = "Talhão 1" });
                 var t2 = w.Seed(new Talhao { Codigo = "T2", Nome = "Talhão 2" });
                 foreach (var (talhao, seq) in new[] { (t1, 1), (t2, 2), (t1, 3) })
                 {
                     var lavoura = w.Seed(new Lavoura { IdTalhao = talhao.Id, Safra = "ZZ", Area = 5 });
-                    w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = 930001, IdLavoura = lavoura.Id, Sequencia = seq, Area = 5 });
+                    w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = realizada, IdLavoura = lavoura.Id, Sequencia = seq, Area = 5 });
                 }
 
                 var aLiquidar = new PagamentosDeServicosReader().Lista("A liquidar");
                 var ordem = Assert.Single(aLiquidar.Itens, i => i.IdEmpresa == empresa.Id);
-                Assert.Equal(930001, ordem.IdOrdemDeServico);
+                Assert.Equal((realizada, "ZZ Prestador", "ZZ-C", "ZZ Fazenda"), (ordem.IdOrdemDeServico, ordem.NomeFornecedor, ordem.NumeroContrato, ordem.NomeDaFazenda));
                 Assert.Equal("T1, T2", ordem.NomesDosTalhoes);
                 Assert.Equal(30, new PagamentosDeServicosReader().Lista("Todas").Itens.Where(i => i.IdEmpresa == empresa.Id).Sum(i => i.Area));
-                Assert.Equal("", Assert.Single(new PagamentosDeServicosReader().Lista(new[] { 930002 }).Itens).NomesDosTalhoes);
+                Assert.Equal("", Assert.Single(new PagamentosDeServicosReader().Lista(new[] { liquidada }).Itens).NomesDosTalhoes);
             }
         }
 

@@ -54,22 +54,31 @@ namespace Tests.RepositoriesAE
             }
         }
 
+        /// <summary>An entry of origin <paramref name="origem"/>: one partida of each (natureza, valor).</summary>
+        private static int[] lancamento(Work w, string origem, int idOrigem, params (string Natureza, decimal Valor)[] partidas)
+        {
+            var l = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 3, 1), Origem = origem, IdOrigem = idOrigem, Historico = "ZZ", DataEHoraAtualizacao = new DateTime(2024, 3, 1) });
+            return partidas.Select(p => w.Seed(new PartidaContabil { IdLancamento = l.Id, IdEmpresa = 1, IdContaContabil = 5, Natureza = p.Natureza, Valor = p.Valor, DataReferencia = new DateTime(2024, 3, 1) }).Id).ToArray();
+        }
+
         [Fact]
-        public void DebitosDasContasAPagarSemRepeticao()
+        public void DebitosDosLancamentosDasContasAPagar()
         {
             using (var w = new Work(fixture))
             {
-                void debito(int idConta, int idPartida, decimal valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_DebitoDeContaAPagar (IdContaAPagar, IdLancamento, IdPartida, IdContaContabil, Valor) VALUES ({0}, 1, {1}, 5, {2})", idConta, idPartida, valor);
-                debito(901, 1, 10);
-                debito(901, 1, 10);
-                debito(901, 2, 5);
-                debito(902, 3, 7);
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Debitos", Ativa = true });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor", IsFornecedor = true, Ativo = true });
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2023, AnoFinal = 2024, AnoFormatado = "ZZ 23/24", DataInicial = new DateTime(2023, 7, 1), DataFinal = new DateTime(2024, 6, 30), Ativo = true });
+                int conta() => w.Seed(new ContaAPagar { IdEmpresa = empresa.Id, IdFornecedor = fornecedor.Id, IdAnoAgricola = ano.Id, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", Valor = 15, ValorPrincipal = 15, DataVencimento = new DateTime(2024, 4, 1), DataFluxoDeCaixa = new DateTime(2024, 4, 1) }).Id;
+                int a = conta(), b = conta();
+                var debitosDeA = lancamento(w, "ContasAPagar", a, ("DEBITO", 10), ("DEBITO", 5), ("CREDITO", 15));
+                var debitosDeB = lancamento(w, "ContasAPagar", b, ("DEBITO", 7), ("CREDITO", 7));
+                lancamento(w, "MovimentacaoFinanceira", a, ("DEBITO", 99), ("CREDITO", 99));
 
-                Assert.Equal(15, new DebitoDeContaAPagarRepository().ListaDebitosDeContasAPagar(new[] { 901 }).Sum(d => d.Valor));
+                Assert.Equal(15, new DebitoDeContaAPagarRepository().ListaDebitosDeContasAPagar(new[] { a }).Sum(d => d.Valor));
                 var comPool = new DebitoDeContaAPagarRepository();
                 comPool.CarregaPool();
-                Assert.Equal(new[] { 1, 2, 3 }, comPool.ListaDebitosDeContasAPagar(new[] { 901, 902, 903 }).Select(d => d.IdPartida).OrderBy(i => i));
+                Assert.Equal(new[] { debitosDeA[0], debitosDeA[1], debitosDeB[0] }, comPool.ListaDebitosDeContasAPagar(new[] { a, b, b + 1 }).Select(d => d.IdPartida).OrderBy(i => i));
             }
         }
 
@@ -109,21 +118,21 @@ namespace Tests.RepositoriesAE
         }
 
         [Fact]
-        public void CreditosDasContasAReceberSemRepeticao()
+        public void CreditosDosLancamentosDasContasAReceber()
         {
             using (var w = new Work(fixture))
             {
-                void credito(int idConta, int idPartida, decimal valor) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_CreditoDeContaAReceber (IdContaAReceber, IdLancamento, IdPartida, IdContaContabil, Valor) VALUES ({0}, 1, {1}, 5, {2})", idConta, idPartida, valor);
-                credito(901, 1, 30);
-                credito(901, 1, 30);
-                credito(902, 2, 8);
+                int conta() => w.Seed(new ContaAReceber { IdEmpresa = 1, IdCliente = 1, IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", ValorPrincipal = 30, DataEmissao = new DateTime(2024, 3, 1), DataVencimento = new DateTime(2024, 4, 1), DataFluxoDeCaixa = new DateTime(2024, 4, 1) }).Id;
+                int a = conta(), b = conta();
+                lancamento(w, "ContasAReceber", a, ("DEBITO", 30), ("CREDITO", 30));
+                lancamento(w, "ContasAReceber", b, ("DEBITO", 8), ("CREDITO", 8));
+                lancamento(w, "RecebimentoDeTitulo", a, ("DEBITO", 99), ("CREDITO", 99));
 
-                Assert.Equal(30, new CreditoDeContaAReceberRepository().ListaCreditosDeContaAReceber(901).Single().Valor);
+                Assert.Equal(30, new CreditoDeContaAReceberRepository().ListaCreditosDeContaAReceber(a).Single().Valor);
                 var comPool = new CreditoDeContaAReceberRepository();
                 comPool.CarregaPool();
-                Assert.Equal(38, comPool.ListaCreditosDeContasAReceber(new[] { 901, 902 }).Sum(c => c.Valor));
-                Assert.Empty(comPool.ListaCreditosDeContaAReceber(903));
+                Assert.Equal(38, comPool.ListaCreditosDeContasAReceber(new[] { a, b }).Sum(c => c.Valor));
+                Assert.Empty(comPool.ListaCreditosDeContaAReceber(b + 1));
             }
         }
 
