@@ -150,6 +150,7 @@ namespace DataAccess.Repository
             entity.NumeroComprovante = bo.NumeroComprovante;
 
             entity.IdMovimentacaoFinanceira = bo.IdMovimentacaoFinanceira;
+            entity.IdAdiantamento = bo.IdAdiantamento;
 
             entity.ValorPrincipal = bo.ValorPrincipal;
             entity.ValorDosJuros = bo.ValorDosJuros;

@@ -59,9 +59,9 @@ namespace Tests.RepositoriesFZ
             using (var w = new Work(fixture))
             {
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 1), FormaPagamento = "Outra", IdMovimentacaoFinanceira = 40, ValorPago = 100 });
-                w.Seed(new PagamentoDeTitulo { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 2), FormaPagamento = "Outra", IdAdiantamento = 8, ValorPago = 30 });
-
                 var repositorio = new PagamentoDeTituloRepository();
+                repositorio.SalvaPagamento(new Domain.Financeiro.PagamentoDeTituloBO { IdContaAPagar = 5, DataPagamento = new DateTime(2024, 7, 2), FormaPagamento = "Outra", IdAdiantamento = 8, ValorPago = 30 });
+                w.Db.SubmitChanges();
                 repositorio.CarregaPoolPorAdiantamentoCompensado(new DateTime(2024, 1, 1));
 
                 Assert.Equal(100, repositorio.ListaPagamentosDaMovimentacao(40).Single().ValorPago);
