@@ -388,18 +388,6 @@ CREATE TABLE [Banco] (
     PRIMARY KEY ([Id])
 )
 GO
-CREATE TABLE [BasePlanilhaDeCustosVariaveis] (
-    [IdLavoura] INT NOT NULL DEFAULT 0,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NULL,
-    [NomeDaVariedade] NVARCHAR(MAX) NULL,
-    [CodigoDoTalhao] NVARCHAR(MAX) NULL,
-    [AreaDaLavoura] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [BateladaDeRacao] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -4711,32 +4699,6 @@ CREATE TABLE [VersaoDePermissaoPorFuncionalidade] (
     PRIMARY KEY ([Id])
 )
 GO
-CREATE TABLE [view_aplicacaoDeInsumos] (
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NULL,
-    [IdLavoura] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [Data] DATETIME NOT NULL,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [Area] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Dose] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_apontamentoDeMaoDeObra] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [IdOrdemDeServico] INT NOT NULL DEFAULT 0,
-    [DataDeReferencia] DATETIME NOT NULL,
-    [NumeroDeFuncionarios] INT NOT NULL DEFAULT 0,
-    [HorasTrabalhadas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Meta] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [RemuneracaoPorUnidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [RemuneracaoPorUnidadeAcimaDaMeta] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ProducaoTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [RemuneracaoTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_apropriacaoDoBudget] (
     [IdApropriacao] INT NOT NULL DEFAULT 0,
     [IdEmpresa] INT NOT NULL DEFAULT 0,
@@ -4889,18 +4851,6 @@ CREATE TABLE [view_cargaPorLavoura] (
     [PesoLiquido] INT NULL,
     [PesoDescontado] INT NULL,
     [PesoLimpoSeco] INT NULL
-)
-GO
-CREATE TABLE [view_colheitaProjetada] (
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [Quantidade] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [View_CompromissoDeFolhaDePagamento] (
@@ -5135,19 +5085,6 @@ CREATE TABLE [view_deducoesDaReceitaPorCultura] (
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_demandaDeInsumo] (
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [IdVersaoDeOrcamento] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [Area] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [CustoTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [View_DescontoEmFolhaDePagamento] (
     [Id] INT NOT NULL DEFAULT 0,
     [TimeStamp] VARBINARY(MAX) NULL,
@@ -5225,23 +5162,9 @@ CREATE TABLE [view_EntregaRealizadaDeContrato] (
     [ValorFatura] DECIMAL(29,10) NULL
 )
 GO
-CREATE TABLE [view_especialidade] (
-    [Especialidade] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [view_estadoSedeDeEmpresa] (
     [IdEmpresa] INT NOT NULL DEFAULT 0,
     [SiglaDoEstado] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_estoqueAgricola] (
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeNegocio] INT NOT NULL DEFAULT 0,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [Quantidade] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_faturamentoPorCultura] (
@@ -5458,23 +5381,6 @@ CREATE TABLE [view_ingressoProjetado] (
     [SaldoAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDaPartida] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDoLancamento] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_insumoUtilizadoPorLavoura] (
-    [IdLavoura] INT NOT NULL,
-    [IdItemDeEstoque] INT NOT NULL,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [NomeDaFazenda] NVARCHAR(MAX) NULL,
-    [CodigoDoTalhao] NVARCHAR(MAX) NULL,
-    [NomeDoItemDeEstoque] NVARCHAR(MAX) NULL,
-    [Area] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadePlanejada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPlanejado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeUtilizada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorUtilizado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    PRIMARY KEY ([IdLavoura], [IdItemDeEstoque])
 )
 GO
 CREATE TABLE [view_integracaoConsolidadaDeNotaFiscalDeFornecedor] (
@@ -5922,60 +5828,6 @@ CREATE TABLE [view_opcoesDeVendaAExercer] (
     [Quantidade] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_operacaoAgricola] (
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [IdOperacaoAgricola] INT NOT NULL DEFAULT 0,
-    [NomeDoAnoAgricola] NVARCHAR(MAX) NULL,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [NomeDaFazenda] NVARCHAR(MAX) NULL,
-    [NomeDaOperacao] NVARCHAR(MAX) NULL,
-    [AreaDePlantio] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [AreaOrdenada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [AreaRealizada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [HorasTrabalhadas] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_operacaoPorLavoura] (
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdAnoAgricola] INT NOT NULL DEFAULT 0,
-    [Safra] NVARCHAR(MAX) NULL,
-    [IdCultura] INT NOT NULL DEFAULT 0,
-    [IdFazenda] INT NOT NULL DEFAULT 0,
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [TimeStampDaOrdem] VARBINARY(MAX) NULL,
-    [Situacao] NVARCHAR(MAX) NULL,
-    [DataDaRealizacao] DATETIME NULL,
-    [IdOperacaoAgricola] INT NOT NULL DEFAULT 0,
-    [NomeDoAnoAgricola] NVARCHAR(MAX) NULL,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [NomeDaFazenda] NVARCHAR(MAX) NULL,
-    [NomeDaOperacao] NVARCHAR(MAX) NULL,
-    [IdFornecedor] INT NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [IdOperador] INT NULL,
-    [IdMaquina] INT NULL,
-    [IdImplemento1] INT NULL,
-    [IdImplemento2] INT NULL,
-    [NomeDoOperador] NVARCHAR(MAX) NULL,
-    [CodigoDeFrotaDaMaquina] NVARCHAR(MAX) NULL,
-    [DescricaoDaMaquina] NVARCHAR(MAX) NULL,
-    [DescricaoDoImplemento1] NVARCHAR(MAX) NULL,
-    [DescricaoDoImplemento2] NVARCHAR(MAX) NULL,
-    [AreaRealizada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [HorasTrabalhadas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [HorimetroInicial] DECIMAL(29,10) NULL,
-    [HorimetroFinal] DECIMAL(29,10) NULL,
-    [IdTalhao] INT NULL,
-    [IdLavoura] INT NULL,
-    [AreaDePlantio] DECIMAL(29,10) NULL,
-    [CodigoDoTalhao] NVARCHAR(MAX) NULL,
-    [IdVariedade] INT NULL,
-    [NomeDaVariedade] NVARCHAR(MAX) NULL
-)
-GO
 CREATE TABLE [view_ordemDeCarregamentoDeRacao] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [Quantidade] DECIMAL(29,10) NOT NULL DEFAULT 0
@@ -6194,24 +6046,6 @@ CREATE TABLE [view_PrimeiroVencimentoDeNotaFiscalDeFornecedor] (
     [DataVencimento] DATETIME NOT NULL
 )
 GO
-CREATE TABLE [view_projecaoDeValorDeEstoque] (
-    [IdCenario] INT NOT NULL DEFAULT 0,
-    [NomeDoCenario] NVARCHAR(MAX) NULL,
-    [IdLocal] INT NOT NULL DEFAULT 0,
-    [NomeDoLocal] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdUnidadeDeNegocio] INT NULL,
-    [IdItem] INT NOT NULL DEFAULT 0,
-    [NomeDoItem] NVARCHAR(MAX) NULL,
-    [QuantidadeAtual] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [Custo] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PrecoBruto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PercentagemDeDesconto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DescontoPorSaca] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ReceitaBruta] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DescontosDaReceitaBruta] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [View_ProventoEmFolhaDePagamento] (
     [Id] INT NOT NULL DEFAULT 0,
     [TimeStamp] VARBINARY(MAX) NULL,
@@ -6351,15 +6185,6 @@ CREATE TABLE [view_ResumoParcelasDeContratoDeFinanciamento] (
     [IdContrato] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorTotalPago] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_retiradaDeInsumo] (
-    [IdOrdemDeServico] INT NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NOT NULL DEFAULT 0,
-    [QuantidadeRetirada] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeDevolvida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorRetirado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDevolvido] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_romaneio] (
@@ -6524,11 +6349,6 @@ GO
 CREATE TABLE [view_SumarioDeItensDeImportacaoDeDados] (
     [IdImportacao] INT NOT NULL DEFAULT 0,
     [NumeroDeItens] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_sumarioDeProducaoPorLavoura] (
-    [IdLavoura] INT NOT NULL DEFAULT 0,
-    [Producao] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_sumarioDescontosNaOrigem] (

@@ -112,7 +112,7 @@ static class Translator
                 string first = cur[0].U, u = t.U; var prev = cur[^1]; string pu = prev.U;
                 bool split = u switch
                 {
-                    "SELECT" => first == "INSERT" ? (sawValues || sawSelect) : first == "CREATE" ? pu != "AS" : !(pu != null && SetOps.Contains(pu)) && first != "WITH" && !(first == "DECLARE"),
+                    "SELECT" => first == "INSERT" ? (sawValues || sawSelect) : first == "CREATE" ? pu != "AS" && !(pu != null && SetOps.Contains(pu)) : !(pu != null && SetOps.Contains(pu)) && first != "WITH" && !(first == "DECLARE"),
                     "INSERT" => pu != "FOR" && pu != "OF" && first != "WITH",
                     "UPDATE" or "DELETE" => pu != "ON" && pu != "FOR" && pu != "OF" && first != "WITH",
                     "SET" => first != "UPDATE" && pu != "DELETE" && pu != "UPDATE",
