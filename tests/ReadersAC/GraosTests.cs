@@ -112,10 +112,13 @@ namespace Tests.ReadersAC
                 try
                 {
                     var empresa = Empresa(w);
-                    Action<string, string, int> colheita = (safra, cultura, quantidade) => w.Db.ExecuteCommand(
-                        "INSERT INTO view_colheitaProjetada (IdAnoAgricola, Safra, IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, Quantidade) VALUES (900001, {0}, 1, {1}, 1, 'Sede', {2}, 'ZZ Graos', {3})",
-                        safra, cultura, empresa.Id, quantidade);
-                    colheita("VERÃO", "Soja", 3000); colheita("VERÃO", "Milho", 5000); colheita("SAFRINHA", "Milho", 2000);
+                    var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "ZZ Graos", IdEmpresa = empresa.Id, Ativa = 1 }).Id;
+                    var soja = w.Seed(new CulturaEntity { Nome = "Soja", Ativo = true }).Id;
+                    var milho = w.Seed(new CulturaEntity { Nome = "Milho", Ativo = true }).Id;
+                    // area x expected yield of the part not harvested yet
+                    Action<string, int, decimal, decimal> lavoura = (safra, cultura, area, colhida) => w.Seed(new Domain.entity.Lavoura
+                        { IdAnoAgricola = 900001, Safra = safra, IdCultura = cultura, IdFazenda = fazenda, Area = area, Produtividade = 50, PercentagemColhida = colhida });
+                    lavoura("VERÃO", soja, 60, 0); lavoura("VERÃO", milho, 200, 50); lavoura("VERÃO", milho, 40, 100); lavoura("SAFRINHA", milho, 40, 0);
                     var lista = new ColheitaProjetadaReader().Lista(900001, "VERÃO");
                     Assert.Equal(new[] { "Milho", "Soja" }, lista.Select(c => c.NomeDaCultura));
                     Assert.Equal(8000, lista.Sum(c => c.Quantidade));

@@ -32,22 +32,32 @@ namespace Tests.ReadersAgricola
                 var cultura = w.Seed(new CulturaEntity { Nome = "H8 Soja", Ativo = true });
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2024, AnoFinal = 2025, AnoFormatado = "H8 24/25", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30), Ativo = true });
                 var lavoura = w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCultura = cultura.Id, Safra = "VERAO", Area = 10, Produtividade = 55, IdTalhao = w.Seed(new Talhao { Codigo = "H8", Nome = "T1", IdFazenda = fazenda.Id }).Id });
-                w.Db.ExecuteCommand("INSERT INTO view_sumarioDeProducaoPorLavoura (IdLavoura, Producao) VALUES ({0}, 600)", lavoura.Id);
+                w.Seed(new Romaneio { IdLavoura = lavoura.Id, IdAnoAgricola = ano.Id, DataDaEntrada = new DateTime(2025, 2, 1), PesoLiquidoFinalDestino = 600 });
                 ItemDeEstoqueEntity item(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
                 var herbicida = item("H8 Herbicida");
                 var adubo = item("H8 Adubo");
                 var ordem = w.Seed(new OrdemDeServicoEntity { Numero = "H8", DataDeEmissao = new DateTime(2024, 10, 1), DataExecucaoInicial = new DateTime(2024, 10, 1), DataExecucaoFinal = new DateTime(2024, 10, 5), IdAnoAgricola = ano.Id, Safra = "VERAO", IdFazenda = fazenda.Id, IdCultura = cultura.Id, IdOperacaoAgricola = w.Seed(new OperacaoAgricolaEntity { Nome = "H8 Pulverização", Ativa = true }).Id, Situacao = "Encerrada", AreaTotal = 10 });
                 w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdLavoura = lavoura.Id, Area = 10 });
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdItemDeEstoque = herbicida.Id, Dose = 1, QuantidadeTotal = 10 });
-                void aplicacao(string origem, int idOrigem, ItemDeEstoqueEntity i, DateTime data, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_aplicacaoDeInsumos (Origem, IdOrigem, IdLavoura, Data, IdItemDeEstoque, Area, Dose, Quantidade, Valor) VALUES ({0}, {1}, {2}, {3}, {4}, 10, 1, 10, {5})", origem, idOrigem, lavoura.Id, data, i.Id, valor);
-                aplicacao("Ordem de serviço", ordem.Id, herbicida, new DateTime(2024, 10, 5), 200);
-                aplicacao("Ficha", 77, adubo, new DateTime(2024, 9, 1), 300);
-                aplicacao("Ficha", 78, herbicida, new DateTime(2024, 10, 8), 100);
+                var local = Estoques.Local(w, fazenda.IdEmpresa);
+                var requisicao = w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = local, IdAnoAgricola = ano.Id, DataDeEmissao = new DateTime(2024, 10, 1), Situacao = "Aprovada", Origem = "Ordem de Serviço" });
+                w.Seed(new OrdemDeServicoDeRequisicaoDeMaterialEntity { IdRequisicaoDeMaterial = requisicao.Id, IdOrdemDeServico = ordem.Id });
+                Estoques.Movimento(w, "RequisicaoDeMateriais", requisicao.Id, local, herbicida.Id, "SAIDA", 12, 240);
+                Estoques.Movimento(w, "RequisicaoDeMateriais", requisicao.Id, local, herbicida.Id, "ENTRADA", 2, 40);
+                int ficha(ItemDeEstoqueEntity i, DateTime data, decimal valor)
+                {
+                    var f = w.Seed(new FichaDeAplicacaoDeInsumosEntity { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdLocalDeArmazenagem = local, DataDaAplicacao = data });
+                    var a = w.Seed(new AplicacaoDeInsumoEntity { Uid = Guid.NewGuid(), IdFicha = f.Id, IdItemDeEstoque = i.Id, IdLavoura = lavoura.Id, Dose = 1, Area = 10, QuantidadeTotal = 10 });
+                    Estoques.Movimento(w, "AplicacaoDeInsumos", a.Id, local, i.Id, "SAIDA", 10, valor);
+                    return f.Id;
+                }
+                var f77 = ficha(adubo, new DateTime(2024, 9, 1), 300);
+                var f78 = ficha(herbicida, new DateTime(2024, 10, 8), 100);
 
                 var historico = SemCaches(w, () => new HistoricoDeLavouraReader().Cria(lavoura.Id));
 
                 Assert.Equal(("H8 Fazenda - T1", "H8 24/25 - VERAO", 60m), (historico.FazendaTalhao, historico.AnoSafra, historico.ProdutividadeEfetiva));
-                Assert.Equal(new[] { "01/09/2024 - FICHA 77", "H8 Adubo", $"05/10/2024 - OS {ordem.Id}, FICHA 78 - H8 Pulverização", "H8 Herbicida", "H8 Herbicida", "TOTAL" }, historico.Detalhes.Select(d => d.Descricao));
+                Assert.Equal(new[] { $"01/09/2024 - FICHA {f77}", "H8 Adubo", $"05/10/2024 - OS {ordem.Id}, FICHA {f78} - H8 Pulverização", "H8 Herbicida", "H8 Herbicida", "TOTAL" }, historico.Detalhes.Select(d => d.Descricao));
                 Assert.Equal(new[] { 300m, 300m, 300m, 200m, 100m, 600m }, historico.Detalhes.Select(d => d.ValorTotal));
                 Assert.Equal(60m, historico.Detalhes.Last().ValorPorUnidadeDeArea);
                 Assert.Equal("Lavoura não encontrada!", Assert.Throws<Exception>(() => new HistoricoDeLavouraReader().Cria(-1)).Message);

@@ -43,7 +43,7 @@ namespace Tests.ReadersAgricola
                     {
                         var cc = w.Seed(new CentroDeCusto { Nome = "H8 " + talhao, Ativo = true, Origem = "LAVOURA" }).Id;
                         var l = w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdCultura = cultura, IdCentroDeCusto = cc, IdUnidadeDeNegocio = unidade, Safra = "VERAO", Area = area, Produtividade = 50, IdTalhao = w.Seed(new Talhao { Codigo = talhao, Nome = talhao }).Id });
-                        w.Db.ExecuteCommand("INSERT INTO view_sumarioDeProducaoPorLavoura (IdLavoura, Producao) VALUES ({0}, {1})", l.Id, producao);
+                        w.Seed(new Romaneio { IdLavoura = l.Id, IdAnoAgricola = ano.Id, DataDaEntrada = new DateTime(2031, 2, 1), PesoLiquidoFinalDestino = producao });
                         return cc;
                     }
                     var c1 = lavoura(soja.Id, "H8T1", 10, 600); var c2 = lavoura(soja.Id, "H8T2", 30, 1200); var milho = lavoura(soja.Id + 1, "H8T3", 5, 100);

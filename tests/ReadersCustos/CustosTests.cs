@@ -80,12 +80,14 @@ namespace Tests.ReadersCustos
                 var ureia = insumo("CU Ureia", 4m);
                 var adubo = insumo("CU Adubo", 2.5m);
                 var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 9001, Safra = "CU 24" });
-                foreach (var (idLavoura, talhao, area, safra) in new[] { (501, "T2", 100m, "CU 24"), (502, "T1", 50m, "CU 24"), (503, "T0", 10m, "CU 23") })
-                    w.Db.ExecuteCommand("INSERT INTO BasePlanilhaDeCustosVariaveis (IdLavoura, CodigoDoTalhao, NomeDaCultura, AreaDaLavoura, IdAnoAgricola, IdFazenda, Safra) VALUES ({0}, {1}, 'Soja', {2}, 9001, 1, {3})", idLavoura, talhao, area, safra);
+                var soja = w.Seed(new CulturaEntity { Nome = "Soja", Ativo = true }).Id;
+                int lavoura(string talhao, decimal area, string safra) => w.Seed(new Lavoura { IdAnoAgricola = 9001, Safra = safra, IdCultura = soja, IdFazenda = 1, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = 1 }).Id }).Id;
+                int t2 = lavoura("T2", 100m, "CU 24"), t1 = lavoura("T1", 50m, "CU 24");
+                lavoura("T0", 10m, "CU 23");
                 void custo(int idLavoura, int idItem, decimal coeficiente) => w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao.Id, IdLavoura = idLavoura, IdContaContabil = fertilizantes.Id, IdItemDeEstoque = idItem, CoeficienteDeUso = coeficiente });
-                custo(501, adubo.Id, 200m);
-                custo(501, ureia.Id, 50m);
-                custo(502, adubo.Id, 100m);
+                custo(t2, adubo.Id, 200m);
+                custo(t2, ureia.Id, 50m);
+                custo(t1, adubo.Id, 100m);
 
                 var dto = AtivosELavourasTests.SemCaches(w, () => new CustosVariaveisReader().ListaCustosVariaveis(new FiltroOrcamentoAgricolaDTO { IdAnoAgricola = 9001, Safra = "CU 24", IdContaContabil = fertilizantes.Id }));
 

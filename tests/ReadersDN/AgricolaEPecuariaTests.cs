@@ -26,18 +26,24 @@ namespace Tests.ReadersDN
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Demanda" });
                 var antiga = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
                 var atual = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
-                void demanda(int versao, int fazenda, int cultura, int item, decimal area, decimal qtd, decimal custo) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_demandaDeInsumo (IdAnoAgricola, IdVersaoDeOrcamento, IdEmpresa, IdFazenda, Safra, IdCultura, Area, IdItemDeEstoque, Quantidade, CustoTotal) VALUES (987401, {0}, {1}, {2}, 'VERAO', {3}, {4}, {5}, {6}, {7})",
-                    versao, empresa.Id, fazenda, cultura, area, item, qtd, custo);
-                demanda(atual.Id, 1, 10, 500, 100m, 20m, 200m);
-                demanda(atual.Id, 1, 10, 500, 50m, 10m, 100m);
-                demanda(atual.Id, 2, 10, 500, 30m, 6m, 60m);
-                demanda(atual.Id, 2, 11, 500, 99m, 9m, 9m);
-                demanda(antiga.Id, 1, 10, 500, 999m, 999m, 999m);
+                int fazenda() => w.Seed(new Fazenda { Nome = "DN Demanda", IdEmpresa = empresa.Id, Ativa = 1 }).Id;
+                int f1 = fazenda(), f2 = fazenda();
+                // the budget's costs of input 500 per crop field: quantity = use coefficient x the field's area
+                int demanda(int versao, int fazenda, int cultura, decimal area, decimal coeficiente, decimal custo, int lavoura = 0)
+                {
+                    lavoura = lavoura > 0 ? lavoura : w.Seed(new Lavoura { IdAnoAgricola = 987401, Safra = "VERAO", IdFazenda = fazenda, IdCultura = cultura, Area = area }).Id;
+                    w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao, IdLavoura = lavoura, IdContaContabil = 1, IdItemDeEstoque = 500, CoeficienteDeUso = coeficiente, CustoVariavelTotal = custo });
+                    return lavoura;
+                }
+                var l1 = demanda(atual.Id, f1, 10, 100m, 0.2m, 200m);
+                demanda(atual.Id, f1, 10, 50m, 0.2m, 100m);
+                demanda(atual.Id, f2, 10, 30m, 0.2m, 60m);
+                demanda(atual.Id, f2, 11, 99m, 0.1m, 9m);
+                demanda(antiga.Id, f1, 10, 100m, 9.99m, 999m, l1);
 
                 var porFazenda = new DemandaDeInsumosReader().MontaRelatorio(987401, "VERAO", new[] { empresa.Id }, new[] { 10 });
                 Assert.Equal(new[] { 30m, 6m }, porFazenda.OrderBy(d => d.IdFazenda).Select(d => d.Quantidade));
-                Assert.Equal(150m, porFazenda.Single(d => d.IdFazenda == 1).Area);
+                Assert.Equal(150m, porFazenda.Single(d => d.IdFazenda == f1).Area);
                 var consolidada = Assert.Single(new DemandaConsolidadaDeInsumosReader().MontaRelatorio(987401, "VERAO", new[] { empresa.Id }, new[] { 10 }));
                 Assert.Equal(360m, consolidada.CustoTotal);
                 Assert.Empty(new DemandaDeInsumosReader().MontaRelatorio(987402, "VERAO", new[] { empresa.Id }, new[] { 10 }));
@@ -70,11 +76,20 @@ namespace Tests.ReadersDN
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Estoque Agricola" });
-                void estoque(string cultura, string unidade, int quantidade) => w.Db.ExecuteCommand("INSERT INTO view_estoqueAgricola (IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, Quantidade) VALUES (1, {0}, 1, {1}, {2}, 'DN', {3})", cultura, unidade, empresa.Id, quantidade);
-                estoque("Soja", "B", 30);
-                estoque("Milho", "A", 10);
-                estoque("Soja", "A", 20);
-                w.Db.ExecuteCommand("INSERT INTO view_estoqueAgricola (IdCultura, NomeDaCultura, IdEmpresa, Quantidade) VALUES (1, 'Soja', -5, 99)");
+                int soja = w.Seed(new CulturaEntity { Nome = "Soja" }).Id, milho = w.Seed(new CulturaEntity { Nome = "Milho" }).Id;
+                int a = w.Seed(new UnidadeDeNegocioEntity { Nome = "A" }).Id, b = w.Seed(new UnidadeDeNegocioEntity { Nome = "B" }).Id;
+                // the stock of the crops' items in the storage places of each business unit: entries less exits
+                void estoque(int cultura, int unidade, int entrada, int saida, int empresaDoLocal = 0)
+                {
+                    var item = w.Seed(new ItemDeEstoqueEntity { Nome = "DN Grão", IdCultura = cultura }).Id;
+                    var local = Estoques.Local(w, empresaDoLocal == 0 ? empresa.Id : empresaDoLocal, unidade);
+                    Estoques.Movimento(w, "Romaneio", 1, local, item, "ENTRADA", entrada, 0);
+                    Estoques.Movimento(w, "NotaFiscalDeSaida", 1, local, item, "SAIDA", saida, 0);
+                }
+                estoque(soja, b, 40, 10);
+                estoque(milho, a, 10, 0);
+                estoque(soja, a, 20, 0);
+                estoque(soja, a, 99, 0, -5);
 
                 var lista = new EstoqueAgricolaReader().Lista().Where(e => e.IdEmpresa == empresa.Id || e.IdEmpresa == -5).ToList();
                 Assert.Equal(new[] { 10, 20, 30 }, lista.Select(e => e.Quantidade));

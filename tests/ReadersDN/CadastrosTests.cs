@@ -22,10 +22,13 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                foreach (var e in new[] { "Zootecnia", "Agronomia" })
-                    w.Db.ExecuteCommand("INSERT INTO view_especialidade (Especialidade) VALUES ({0})", e);
+                // the specialities named on the requisitions' items, each once
+                var requisicao = w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = Estoques.Local(w, 1), DataDeEmissao = new DateTime(2024, 1, 1), Situacao = "Aprovada", Origem = "Direta" }).Id;
+                foreach (var e in new[] { "Zootecnia", "Agronomia", "Zootecnia" })
+                    w.Seed(new ItemDeRequisicaoDeMaterialEntity { IdRequisicaoDeMaterial = requisicao, IdItemDeEstoque = 1, Quantidade = 1, Especialidade = e });
                 var lista = new EspecialidadeReader().Lista();
                 Assert.True(lista.IndexOf("Agronomia") < lista.IndexOf("Zootecnia"));
+                Assert.Single(lista, "Zootecnia");
             }
         }
 

@@ -54,10 +54,22 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var fazenda = w.Seed(new Fazenda { Nome = "OZ Insumos", Ativa = 1 });
-                void insumo(int lavoura, string talhao, decimal area, decimal qtd, decimal valor) => w.Seed(new ViewInsumoUtilizadoPorLavoura { IdLavoura = lavoura, IdItemDeEstoque = 1, IdAnoAgricola = 987811, Safra = "VERAO", IdFazenda = fazenda.Id, NomeDaFazenda = "OZ Insumos", CodigoDoTalhao = talhao, Area = area, QuantidadeUtilizada = qtd, ValorUtilizado = valor, QuantidadePlanejada = 2 * qtd, ValorPlanejado = valor });
-                insumo(2, "T2", 30m, 90m, 270m);
-                insumo(1, "T1", 40m, 10m, 35m);
-                insumo(3, "T3", 10m, 0m, 0m);
+                var local = Estoques.Local(w, 1);
+                var item = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Adubo", Ativo = true }).Id;
+                var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987811, Safra = "VERAO" }).Id;
+                var ficha = w.Seed(new FichaDeAplicacaoDeInsumosEntity { IdAnoAgricola = 987811, IdFazenda = fazenda.Id, IdLocalDeArmazenagem = local, DataDaAplicacao = new DateTime(2024, 11, 1) }).Id;
+                // planned: the budget's use coefficient x area; used: the application sheet's lines valued by their stock movements
+                void insumo(string talhao, decimal area, decimal qtd, decimal valor)
+                {
+                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 987811, Safra = "VERAO", IdFazenda = fazenda.Id, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id }).Id;
+                    w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao, IdLavoura = lavoura, IdContaContabil = 1, IdItemDeEstoque = item, CoeficienteDeUso = 2 * qtd / area, CustoVariavelTotal = valor });
+                    if (qtd == 0) return;
+                    var aplicacao = w.Seed(new AplicacaoDeInsumoEntity { Uid = Guid.NewGuid(), IdFicha = ficha, IdItemDeEstoque = item, IdLavoura = lavoura, Area = area, Dose = qtd / area, QuantidadeTotal = qtd });
+                    Estoques.Movimento(w, "AplicacaoDeInsumos", aplicacao.Id, local, item, "SAIDA", qtd, valor);
+                }
+                insumo("T2", 30m, 90m, 270m);
+                insumo("T1", 40m, 10m, 35m);
+                insumo("T3", 10m, 0m, 0m);
 
                 var lista = new RelatorioDeUtilizacaoDeInsumosPorTalhaoReader().Consulta(987811, "VERAO");
                 Assert.Equal(new[] { "T1", "T2" }, lista.Select(i => i.CodigoDoTalhao));
@@ -76,11 +88,18 @@ namespace Tests.ReadersOZ
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var fazenda = w.Seed(new Fazenda { Nome = "OZ Operada", IdEmpresa = empresa.Id, Ativa = 1 });
                 var alheia = w.Seed(new Fazenda { Nome = "OZ Alheia", IdEmpresa = -1, Ativa = 1 });
-                void operacao(int idFazenda, string cultura, string nome, decimal area) => w.Db.ExecuteCommand("INSERT INTO view_operacaoAgricola (IdAnoAgricola, Safra, IdFazenda, NomeDaCultura, NomeDaOperacao, AreaRealizada) VALUES (987821, 'VERAO', {0}, {1}, {2}, {3})", idFazenda, cultura, nome, area);
-                operacao(fazenda.Id, "Soja", "Plantio", 100m);
-                operacao(fazenda.Id, "Milho", "Plantio", 50m);
-                operacao(fazenda.Id, "Soja", "Colheita", 80m);
-                operacao(alheia.Id, "Soja", "Plantio", 999m);
+                int cadastro<T>(T entity) where T : BasicEntity => w.Seed(entity).Id;
+                int soja = cadastro(new CulturaEntity { Nome = "Soja" }), milho = cadastro(new CulturaEntity { Nome = "Milho" });
+                int plantio = cadastro(new OperacaoAgricolaEntity { Nome = "Plantio" }), colheita = cadastro(new OperacaoAgricolaEntity { Nome = "Colheita" });
+                void operacao(int idFazenda, int cultura, int nome, params decimal[] areas)
+                {
+                    var ordem = cadastro(new OrdemDeServicoEntity { IdAnoAgricola = 987821, Safra = "VERAO", IdFazenda = idFazenda, IdCultura = cultura, IdOperacaoAgricola = nome, Situacao = "Encerrada", AreaTotal = 100m, DataDeEmissao = DateTime.Today, DataExecucaoInicial = DateTime.Today, DataExecucaoFinal = DateTime.Today });
+                    foreach (var area in areas) w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = ordem, AreaRealizada = area, HorasTrabalhadas = 1 });
+                }
+                operacao(fazenda.Id, soja, plantio, 60m, 40m);
+                operacao(fazenda.Id, milho, plantio, 50m);
+                operacao(fazenda.Id, soja, colheita, 80m);
+                operacao(alheia.Id, soja, plantio, 999m);
 
                 var itens = new OperacoesAgricolasSinteticasReader().Lista(987821, "VERAO").Itens;
                 Assert.Equal(new[] { 50m, 80m, 100m }, itens.Select(i => i.AreaRealizada));

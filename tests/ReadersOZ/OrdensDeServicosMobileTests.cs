@@ -38,8 +38,16 @@ namespace Tests.ReadersOZ
                 var diesel = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Diesel", Ativo = true, IdGrupo = 1, IdUnidade = 2, IdTipo = 4 });
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdItemDeEstoque = semente.Id, Dose = 60m, QuantidadeTotal = 600m });
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = fechada.Id, IdItemDeEstoque = herbicida.Id, Dose = 2m, QuantidadeTotal = 20m });
-                w.Db.ExecuteCommand("INSERT INTO view_retiradaDeInsumo (IdOrdemDeServico, IdItemDeEstoque, QuantidadeRetirada, QuantidadeDevolvida, ValorRetirado, ValorDevolvido) VALUES ({0}, {1}, 650, 50, 0, 0)", plantio.Id, semente.Id);
-                w.Db.ExecuteCommand("INSERT INTO view_retiradaDeInsumo (IdOrdemDeServico, IdItemDeEstoque, QuantidadeRetirada, QuantidadeDevolvida, ValorRetirado, ValorDevolvido) VALUES ({0}, {1}, 20, 0, 0, 0)", fechada.Id, herbicida.Id);
+                var deposito = Estoques.Local(w, 1);
+                void retirada(OrdemDeServicoEntity o, ItemDeEstoqueEntity item, decimal retirado, decimal devolvido)
+                {
+                    var requisicao = w.Seed(new RequisicaoDeMaterialEntity { IdLocalDeArmazenagem = deposito, IdAnoAgricola = 1, DataDeEmissao = o.DataDeEmissao, Situacao = "Aprovada", Origem = "Ordem de Serviço" }).Id;
+                    w.Seed(new OrdemDeServicoDeRequisicaoDeMaterialEntity { IdRequisicaoDeMaterial = requisicao, IdOrdemDeServico = o.Id });
+                    Estoques.Movimento(w, "RequisicaoDeMateriais", requisicao, deposito, item.Id, "SAIDA", retirado, 0);
+                    if (devolvido > 0) Estoques.Movimento(w, "RequisicaoDeMateriais", requisicao, deposito, item.Id, "ENTRADA", devolvido, 0);
+                }
+                retirada(plantio, semente, 650, 50);
+                retirada(fechada, herbicida, 20, 0);
                 var tanque = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Tanque", IdEmpresa = 1, ArmazenaCombustivel = true });
                 var silo = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Silo", IdEmpresa = 1 });
                 w.Seed(new PermissaoDeLocalDeArmazenagemEntity { IdLocalDeArmazenagem = tanque.Id, IdUsuario = w.Db.IdUsuario });

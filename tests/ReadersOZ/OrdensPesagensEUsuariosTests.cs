@@ -53,22 +53,24 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Operações" });
-                OrdemDeServicoEntity ordem(string numero) => w.Seed(new OrdemDeServicoEntity { Numero = numero, DataDeEmissao = new DateTime(2024, 10, 1), DataExecucaoInicial = new DateTime(2024, 10, 1), DataExecucaoFinal = new DateTime(2024, 10, 1), IdAnoAgricola = 987931, Safra = "OZ", Situacao = "ABERTA" });
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Operada", IdEmpresa = empresa.Id, Ativa = 1 }).Id;
+                OrdemDeServicoEntity ordem(string numero, string safra = "OZ") => w.Seed(new OrdemDeServicoEntity { Numero = numero, DataDeEmissao = new DateTime(2024, 10, 1), DataExecucaoInicial = new DateTime(2024, 10, 1), DataExecucaoFinal = new DateTime(2024, 10, 1), IdAnoAgricola = 987931, Safra = safra, IdFazenda = fazenda, Situacao = "ABERTA" });
                 var plantio = ordem("OS-P");
                 var colheita = ordem("OS-C");
-                void operacao(OrdemDeServicoEntity o, int dia, decimal area, string safra = "OZ") => w.Db.ExecuteCommand("INSERT INTO view_operacaoPorLavoura (IdEmpresa, IdAnoAgricola, IdCultura, IdFazenda, IdOrdem, DataDaRealizacao, IdOperacaoAgricola, AreaRealizada, HorasTrabalhadas, Safra) VALUES ({0}, 987931, 1, 1, {1}, {2}, 1, {3}, 2, {4})", empresa.Id, o.Id, new DateTime(2024, 10, dia), area, safra);
-                operacao(plantio, 5, 50m);
+                int lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = 987931, Safra = "OZ", IdFazenda = fazenda, Area = 50, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda }).Id }).Id;
+                var l1 = lavoura("T21"); var l2 = lavoura("T22");
+                void operacao(OrdemDeServicoEntity o, int dia, decimal area, int? idLavoura = null) => w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = o.Id, DataEHoraTermino = new DateTime(2024, 10, dia), AreaRealizada = area, HorasTrabalhadas = 2, IdLavoura = idLavoura });
+                operacao(plantio, 5, 50m, l1);
                 operacao(colheita, 3, 20m);
-                operacao(colheita, 4, 99m, "OUTRA");
-                w.Db.ExecuteCommand("UPDATE view_operacaoPorLavoura SET IdLavoura = 11, IdTalhao = 21, AreaDePlantio = 50, CodigoDoTalhao = 'T21' WHERE IdOrdem = {0}", plantio.Id);
-                foreach (var sequencia in new[] { 2, 1 })
-                    w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdLavoura = 10 + sequencia, Sequencia = sequencia, Area = 25 });
+                operacao(ordem("OS-X", "OUTRA"), 4, 99m);
+                foreach (var (sequencia, idLavoura) in new[] { (2, l2), (1, l1) })
+                    w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdLavoura = idLavoura, Sequencia = sequencia, Area = 25 });
 
                 var itens = SemCaches(w, () => new RelatorioDetalhadoDeOperacoesAgricolasReader().Lista(987931, "OZ")).Itens;
                 Assert.Equal(new[] { (colheita.Id, 20m), (plantio.Id, 50m) }, itens.Select(i => (i.IdOrdem, i.AreaRealizada)));
                 Assert.Null(itens[0].LavouraDoApontamento);
-                Assert.Equal((11, "T21", (object)null), (itens[1].LavouraDoApontamento.Id, itens[1].LavouraDoApontamento.CodigoDoTalhao, (object)itens[1].LavouraDoApontamento.Variedade));
-                Assert.Equal(new[] { 11, 12 }, itens[1].LavourasDaOrdem.Select(l => l.IdLavoura));
+                Assert.Equal((l1, "T21", (object)null), (itens[1].LavouraDoApontamento.Id, itens[1].LavouraDoApontamento.CodigoDoTalhao, (object)itens[1].LavouraDoApontamento.Variedade));
+                Assert.Equal(new[] { l1, l2 }, itens[1].LavourasDaOrdem.Select(l => l.IdLavoura));
                 Assert.Empty(itens[0].LavourasDaOrdem);
             }
         }

@@ -25,13 +25,15 @@ namespace Tests.ReadersOZ
                 void view(string tabela, string coluna, int cultura, string nome, int quantidade, string extra = "", params object[] extras) =>
                     w.Db.ExecuteCommand("INSERT INTO " + tabela + " (IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, " + coluna + extra + ") VALUES ({0}, {1}, 7, 'OZ Sede', {2}, 'OZ Proj', {3}" + string.Concat(extras.Select((x, i) => ", {" + (4 + i) + "}")) + ")",
                         new object[] { cultura, nome, e, quantidade }.Concat(extras).ToArray());
-                view("view_estoqueAgricola", "Quantidade", 98761, "OZ Soja", 1000);
-                view("view_colheitaProjetada", "Quantidade", 98761, "OZ Soja", 500, ", IdAnoAgricola, Safra", 98700, "Verao");
-                view("view_colheitaProjetada", "Quantidade", 98761, "OZ Soja", 9999, ", IdAnoAgricola, Safra", 98700, "Inverno");
-                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", 98761, "OZ Soja", 800, ", VolumeEntregue, VolumeEmTransito", 100, 50);
-                view("view_opcoesDeVendaAExercer", "Quantidade", 98761, "OZ Soja", 200);
-                view("view_colheitaProjetada", "Quantidade", 98762, "OZ Milho", 300, ", IdAnoAgricola, Safra", 98700, "Verao");
-                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", 98762, "OZ Milho", 300, ", VolumeEntregue, VolumeEmTransito", 0, 0);
+                int soja = w.Seed(new CulturaEntity { Nome = "OZ Soja" }).Id, milho = w.Seed(new CulturaEntity { Nome = "OZ Milho" }).Id;
+                var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "OZ Proj", IdEmpresa = e, Ativa = 1 }).Id;
+                void lavoura(int cultura, string safra, decimal area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 98700, Safra = safra, IdCultura = cultura, IdFazenda = fazenda, IdUnidadeDeNegocio = 7, Area = area, Produtividade = 10 });
+                lavoura(soja, "Verao", 50); lavoura(soja, "Inverno", 999); lavoura(milho, "Verao", 30);
+                var grao = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Soja em grão", IdCultura = soja }).Id;
+                Estoques.Movimento(w, "Romaneio", 1, Estoques.Local(w, e, 7), grao, "ENTRADA", 1000, 0);
+                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", soja, "OZ Soja", 800, ", VolumeEntregue, VolumeEmTransito", 100, 50);
+                view("view_opcoesDeVendaAExercer", "Quantidade", soja, "OZ Soja", 200);
+                view("view_saldoAEntregarVendaDeGraos", "VolumeNegociado", milho, "OZ Milho", 300, ", VolumeEntregue, VolumeEmTransito", 0, 0);
                 view("view_opcoesDeVendaAExercer", "Quantidade", 98763, "OZ Trigo", 100);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 

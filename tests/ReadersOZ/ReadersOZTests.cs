@@ -272,6 +272,9 @@ namespace Tests.ReadersOZ
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdItemDeEstoque = herbicida.Id, Dose = 2m, QuantidadeTotal = 80m });
                 var operador = w.Seed(new OperadorEntity { Nome = "ZZ Operador OS", Ativo = true });
                 w.Seed(new OperadorDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdOperador = operador.Id });
+                var maoDeObra = w.Seed(new ApontamentoDeMaoDeObraEntity { IdOrdemDeServico = ordem.Id, DataDeReferencia = new DateTime(2031, 12, 2), Meta = 10m });
+                foreach (var (funcionario, horas, remuneracao) in new[] { (1, 8m, 120m), (2, 6m, 90m) })
+                    w.Seed(new ItemDeApontamentoDeMaoDeObraEntity { IdApontamento = maoDeObra.Id, IdFuncionario = funcionario, HorasTrabalhadas = horas, Producao = 5m, Remuneracao = remuneracao });
 
                 var lida = new OrdemDeServicoReader().ConsultaOrdem(ordem.Id);
                 Assert.Equal("ZZ Pulverização", lida.NomeDaOperacao);
@@ -279,6 +282,8 @@ namespace Tests.ReadersOZ
                 Assert.Equal(80m, Assert.Single(lida.Insumos).QuantidadeTotal);
                 Assert.Equal("ZZ Operador OS", Assert.Single(lida.Operadores).NomeDoOperador);
                 Assert.Empty(lida.Apontamentos);
+                var equipe = Assert.Single(lida.ApontamentosDeMaoDeObra);
+                Assert.Equal((2, 14m, 10m, 210m), (equipe.NumeroDeFuncionarios, equipe.HorasTrabalhadas, equipe.ProducaoTotal, equipe.RemuneracaoTotal));
             }
         }
     }
