@@ -25,18 +25,15 @@ namespace Tests.ReadersOZ
             {
                 var e = w.Seed(new EmpresaEntity { Nome = "OZ Proj", Ativa = true }).Id;
                 var sede = w.Seed(new UnidadeDeNegocioEntity { Nome = "OZ Sede", Ativa = true }).Id;
-                void view(string tabela, string coluna, int cultura, string nome, int quantidade, string extra = "", params object[] extras) =>
-                    w.Db.ExecuteCommand("INSERT INTO " + tabela + " (IdCultura, NomeDaCultura, IdUnidadeDeNegocio, NomeDaUnidadeDeNegocio, IdEmpresa, NomeDaEmpresa, " + coluna + extra + ") VALUES ({0}, {1}, " + sede + ", 'OZ Sede', {2}, 'OZ Proj', {3}" + string.Concat(extras.Select((x, i) => ", {" + (4 + i) + "}")) + ")",
-                        new object[] { cultura, nome, e, quantidade }.Concat(extras).ToArray());
                 var soja = Grao(w, "OZ Soja");
                 var milho = Grao(w, "OZ Milho");
                 var trigo = Grao(w, "OZ Trigo");
-                view("view_estoqueAgricola", "Quantidade", soja.IdCultura.Value, "OZ Soja", 1000);
-                view("view_colheitaProjetada", "Quantidade", soja.IdCultura.Value, "OZ Soja", 500, ", IdAnoAgricola, Safra", 98700, "Verao");
-                view("view_colheitaProjetada", "Quantidade", soja.IdCultura.Value, "OZ Soja", 9999, ", IdAnoAgricola, Safra", 98700, "Inverno");
+                var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "OZ Proj", IdEmpresa = e, Ativa = 1 }).Id;
+                void lavoura(ItemDeEstoqueEntity grao, string safra, decimal area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 98700, Safra = safra, IdCultura = grao.IdCultura.Value, IdFazenda = fazenda, IdUnidadeDeNegocio = sede, Area = area, Produtividade = 10 });
+                lavoura(soja, "Verao", 50); lavoura(soja, "Inverno", 999); lavoura(milho, "Verao", 30);
+                Estoques.Movimento(w, "Romaneio", 1, Estoques.Local(w, e, sede), soja.Id, "ENTRADA", 1000, 0);
                 Contrato(w, e, sede, soja, 800, entregue: 100, emTransito: 50);
                 Opcao(w, e, sede, soja, 200);
-                view("view_colheitaProjetada", "Quantidade", milho.IdCultura.Value, "OZ Milho", 300, ", IdAnoAgricola, Safra", 98700, "Verao");
                 Contrato(w, e, sede, milho, 300);
                 Opcao(w, e, sede, trigo, 100);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
