@@ -82,6 +82,7 @@ namespace Tests.ReadersCustos
                 var adubo = insumo("CU Adubo", 2.5m);
                 var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 9001, Safra = "CU 24" });
                 var soja = w.Seed(new CulturaEntity { Nome = "Soja", Ativo = true }).Id;
+                w.Pais("Fazenda", 1);
                 int lavoura(string talhao, decimal area, string safra) => w.Seed(new Lavoura { IdAnoAgricola = 9001, Safra = safra, IdCultura = soja, IdFazenda = 1, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = 1 }).Id }).Id;
                 int t2 = lavoura("T2", 100m, "CU 24"), t1 = lavoura("T1", 50m, "CU 24");
                 lavoura("T0", 10m, "CU 23");

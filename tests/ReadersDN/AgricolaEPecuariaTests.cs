@@ -27,8 +27,8 @@ namespace Tests.ReadersDN
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Demanda" });
                 var antiga = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
                 var atual = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
-                int fazenda() => w.Seed(new Fazenda { Nome = "DN Demanda", IdEmpresa = empresa.Id, Ativa = 1 }).Id;
-                int f1 = fazenda(), f2 = fazenda();
+                int fazenda(string nome) => w.Seed(new Fazenda { Nome = nome, IdEmpresa = empresa.Id, Ativa = 1 }).Id;
+                int f1 = fazenda("DN Demanda 1"), f2 = fazenda("DN Demanda 2");
                 // the budget's costs of input 500 per crop field: quantity = use coefficient x the field's area
                 int demanda(int versao, int fazenda, int cultura, decimal area, decimal coeficiente, decimal custo, int lavoura = 0)
                 {
