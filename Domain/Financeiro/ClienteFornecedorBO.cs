@@ -14,7 +14,7 @@ namespace Domain.Financeiro
         /// <summary>The CNPJ of a legal person, the CPF of a natural one.</summary>
         public string CnpjCpf => Juridica ? Cnpj : Cpf;
         [Newtonsoft.Json.JsonIgnore] public MunicipioBO Municipio => new global::DataAccess.Repository.MunicipioRepository().ConsultaMunicipio(IdMunicipio);
-        public Domain.Financeiro.ClienteFornecedorBO.DadosPixBO DadosPix { get; set; }
+        public Domain.Financeiro.ClienteFornecedorBO.DadosPixBO DadosPix { get; set; } = new Domain.Financeiro.ClienteFornecedorBO.DadosPixBO();
         public int DiasProtesto { get; set; }
         public string Email { get; set; }
         public string EmailNFe { get; set; }

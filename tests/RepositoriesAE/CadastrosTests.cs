@@ -8,6 +8,7 @@ using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain;
 using Domain.ContabilidadeGerencial;
+using Domain.Financeiro;
 using Domain.Servicos;
 using Domain.Vendas;
 using MySql.Data.MySqlClient;
@@ -232,8 +233,10 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Cooperativa", IsCliente = true, Juridica = true, Cnpj = "99888777000166", Ativo = true });
+                // saved as a new client is sent: without Pix data
+                new ClienteFornecedorRepository().Salva(new ClienteFornecedorBO { Nome = "ZZ Cooperativa", IsCliente = true, Juridica = true, Cnpj = "99888777000166", Ativo = true });
                 w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Sem Cnpj", IsCliente = true, Juridica = true, Cnpj = "00000000000000", Ativo = true });
+                w.Db.SubmitChanges();
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 try
                 {
