@@ -1,5 +1,5 @@
 -- GerenteRural base schema: every table and view that the mappings name (views as tables holding their columns),
--- the schema version row and the initial user (admin, password admin). Batches are separated by GO lines.
+-- the schema version row, the initial user (admin, password admin) and the first (empty) version of the permissions by function. Batches are separated by GO lines.
 CREATE TABLE [AbastecimentoDeCombustivel] (
     [Id] INT IDENTITY(1,1) NOT NULL,
     [TimeStamp] ROWVERSION NOT NULL,
@@ -5436,4 +5436,6 @@ GO
 INSERT INTO [Perfil] ([Nome]) VALUES ('Administrador')
 GO
 INSERT INTO [Usuario] ([Nome], [Senha], [Email], [Ativo], [IdPerfil]) VALUES ('admin', '21232f297a57a5a743894a0e4a801fc3', 'admin@localhost', 1, 1)
+GO
+INSERT INTO [VersaoDePermissaoPorFuncionalidade] ([DataEHora], [IdUsuario]) VALUES (GETDATE(), 1)
 GO

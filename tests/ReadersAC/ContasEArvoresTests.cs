@@ -95,7 +95,6 @@ namespace Tests.ReadersAC
                     Assert.Equal(new[] { "ZZ Cobranca", "ZZ Inativa", "ZZ Movimento" }, permitidas.Select(c => c.Nome));
                     Assert.All(permitidas, c => Assert.Equal(new[] { w.Db.IdUsuario }, c.IdsUsuariosAutorizados));
                     Assert.Equal(new[] { "ZZ Cobranca", "ZZ Movimento" }, reader.ListaContasBancariasAtivas().Where(c => c.IdEmpresa == empresa.Id).Select(c => c.Nome).OrderBy(n => n));
-                    w.Seed(new VersaoDePermissaoPorFuncionalidadeEntity { DataEHora = DateTime.Now, IdUsuario = w.Db.IdUsuario }); // no grant of option 1053: only the permitted accounts
                     Assert.Equal(new[] { "ZZ Cobranca" }, reader.ListaContasComContratoDeCobranca(empresa.Id).Select(c => c.Nome));
                 }
                 finally { CacheProvider.RemoveCache(w.Db.Connection.Database); }

@@ -229,7 +229,6 @@ namespace Tests.ReadersContas
                 w.Seed(new EntregaDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, DataInicial = new DateTime(2095, 4, 1), DataFinal = new DateTime(2095, 4, 30), Quantidade = 200 });
                 w.Seed(new EntregaDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, DataInicial = new DateTime(2095, 3, 1), DataFinal = new DateTime(2095, 3, 31), Quantidade = 400 });
                 w.Seed(new VencimentoDeContratoDeVendaDeGraosEntity { IdContratoDeVenda = c1.Id, Data = new DateTime(2095, 5, 10), Quantidade = 600, ValorEstimado = 72000m });
-                w.Seed(new VersaoDePermissaoPorFuncionalidadeEntity { DataEHora = new DateTime(2094, 1, 1) }); // the admin's profile holds no permission 1052 in it: linked purchases stay hidden
                 var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = cliente.Id, NumeroNotaFiscal = "H4-S1", DataDeEmissao = new DateTime(2095, 3, 5), DataDeSaida = new DateTime(2095, 3, 5) });
                 var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, IdItem = soja.Id, IdContratoDeVendaDeGraos = c1.Id, Quantidade = 300, ValorTotal = 36000m });
                 var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = nota.Id, DataDaEntrega = new DateTime(2095, 3, 7) });
