@@ -4754,18 +4754,6 @@ CREATE TABLE [view_apropriacaoDoBudget] (
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_arquivoVinculado] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
-    [Extensao] NVARCHAR(MAX) NULL,
-    [IdTipo] INT NOT NULL DEFAULT 0,
-    [Tamanho] INT NOT NULL DEFAULT 0,
-    [IdUsuario] INT NOT NULL DEFAULT 0,
-    [ArquivadoEm] DATETIME NOT NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [IdOrigem] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_baixaDeContaAPagarPorAdiantamento] (
     [IdLancamento] INT NOT NULL DEFAULT 0,
     [IdPartida] INT NOT NULL DEFAULT 0,
@@ -5039,23 +5027,9 @@ CREATE TABLE [view_contagemDeInsumosDeOrdemDeServico] (
     [NumeroDeItensSemSaldoARetirar] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_contagemDeJustificativasPorNFDeFornecedor] (
-    [IdNota] INT NOT NULL DEFAULT 0,
-    [NfPdf] INT NOT NULL DEFAULT 0,
-    [NfXml] INT NOT NULL DEFAULT 0,
-    [Rse] INT NOT NULL DEFAULT 0,
-    [AutorizacaoDeServico] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_contagemDePendenciasDeOrdemDeServicoDORNEVO] (
     [IdOrdem] INT NOT NULL DEFAULT 0,
     [NumeroDePendencias] INT NULL
-)
-GO
-CREATE TABLE [view_contagensPorRequisicaoDeCompra] (
-    [IdRequisicao] INT NOT NULL DEFAULT 0,
-    [NumeroDeItens] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensComPrioridadeAlta] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [View_ContaPagaDeOrdemDeCompra] (
@@ -5185,24 +5159,6 @@ CREATE TABLE [view_desembolsoProjetado] (
     [SaldoAPagar] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDaPartida] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [ValorDoLancamento] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_despesaAReembolsar] (
-    [Tipo] NVARCHAR(MAX) NULL,
-    [DataDoDocumento] DATETIME NOT NULL,
-    [Descricao] NVARCHAR(MAX) NULL,
-    [Id] INT NOT NULL DEFAULT 0,
-    [IdCliente] INT NOT NULL DEFAULT 0,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdFatura] INT NULL,
-    [IdFornecedor] INT NULL,
-    [IdNotaDeDebito] INT NULL,
-    [IdOrigem] INT NULL,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [NumeroDoDocumento] NVARCHAR(MAX) NULL,
-    [Origem] NVARCHAR(MAX) NULL,
-    [ValorDebito] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorCredito] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_documentoVinculadoAClassificacaoDeProduto] (
@@ -5482,23 +5438,6 @@ CREATE TABLE [view_integracaoConsolidadaDeNotaFiscalDeFornecedor] (
     [ValorIntegrado] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_integracaoDeContaAPagar] (
-    [IdContaAPagar] INT NOT NULL DEFAULT 0,
-    [ValorIntegrado] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_integracaoDeNotaFiscalDeFornecedor] (
-    [Id] INT NOT NULL DEFAULT 0,
-    [IdNotaFiscal] INT NOT NULL DEFAULT 0,
-    [TipoDeIntegracao] NVARCHAR(MAX) NULL,
-    [Data] DATETIME NOT NULL,
-    [IdObjeto] INT NOT NULL DEFAULT 0,
-    [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [DataVencimento] DATETIME NULL,
-    [ValorDoObjeto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorPago] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_ItemDeFolhaDePagamento] (
     [Id] INT NOT NULL DEFAULT 0,
     [TimeStamp] VARBINARY(MAX) NULL,
@@ -5508,171 +5447,6 @@ CREATE TABLE [view_ItemDeFolhaDePagamento] (
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [CodigoReduzido] INT NOT NULL DEFAULT 0,
     [NomeDaContaContabil] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_itemDeNotaFiscalDeFornecedor] (
-    [NotaId] INT NOT NULL DEFAULT 0,
-    [NotaTimeStamp] VARBINARY(MAX) NULL,
-    [NotaDataDeEntrada] DATETIME NOT NULL,
-    [NotaDataDeEmissao] DATETIME NOT NULL,
-    [NotaDataDeVencimento] DATETIME NULL,
-    [NotaNumeroNotaFiscal] INT NOT NULL DEFAULT 0,
-    [NotaSerieNotaFiscal] NVARCHAR(MAX) NULL,
-    [NotaIdFornecedor] INT NOT NULL DEFAULT 0,
-    [NotaIdUnidadeDeNegocio] INT NULL,
-    [NotaValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaObservacao] NVARCHAR(MAX) NULL,
-    [NotaInformacoesComplementares] NVARCHAR(MAX) NULL,
-    [NotaIdEmpresa] INT NULL,
-    [NotaIdInscricaoEstadual] INT NULL,
-    [NotaVerificarOrdemDeCompra] SMALLINT NOT NULL DEFAULT 0,
-    [NotaValorTotalDosProdutos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaChaveDeAcesso] NVARCHAR(MAX) NULL,
-    [NotaNaturezaDaOperacao] NVARCHAR(MAX) NULL,
-    [NotaSiglaDoEstadoDeOrigem] NVARCHAR(MAX) NULL,
-    [NotaSiglaDoEstadoDeDestino] NVARCHAR(MAX) NULL,
-    [NotaTipoDeOperacao] NVARCHAR(MAX) NULL,
-    [NotaValorDaBaseDeCalculoDasRetencoes] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaPercentagemTotalDasRetencoes] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaValorTotalDasRetencoes] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaIdPesagem] INT NULL,
-    [NotaNomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [NotaNomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [NotaNomeFantasiaDoFornecedor] NVARCHAR(MAX) NULL,
-    [NotaNomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [NotaValorIntegrado] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaIdLancamentoContabil] INT NULL,
-    [NotaIdNotaDeDebito] INT NULL,
-    [NotaNomeDoClienteDaNotaDeDebito] NVARCHAR(MAX) NULL,
-    [NotaIdAnoAgricola] INT NULL,
-    [NotaCnpjDoFornecedor] NVARCHAR(MAX) NULL,
-    [NotaCpfDoFornecedor] NVARCHAR(MAX) NULL,
-    [NotaNumeroDaInscricaoEstadual] NVARCHAR(MAX) NULL,
-    [NotaValorDoDesconto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [NotaTag1] NVARCHAR(MAX) NULL,
-    [NotaNumeroDoTicketDePesagem] INT NULL,
-    [NotaDataEHoraDaEmissaoDoTicket] DATETIME NULL,
-    [NotaPrimeiraPlacaDaPesagem] NVARCHAR(MAX) NULL,
-    [NotaPesoLiquidoDaPesagem] INT NULL,
-    [NotaCodigoDocumentoFiscalIcms] NVARCHAR(MAX) NULL,
-    [ItemId] INT NOT NULL DEFAULT 0,
-    [ItemTimeStamp] VARBINARY(MAX) NULL,
-    [ItemIdItem] INT NULL,
-    [ItemIdUnidade] INT NULL,
-    [ItemNumeroDoLote] NVARCHAR(MAX) NULL,
-    [ItemQuantidade] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemQuantidadeDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemQuantidadeLiquida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValor] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemIdClienteDaOS] INT NULL,
-    [ItemIdItemDeOrdemDeCompra] INT NULL,
-    [ItemIdLocalDeArmazenagem] INT NULL,
-    [ItemIdLocalDeArmazenagemDeOrigem] INT NULL,
-    [IdClassificacaoDeProduto] INT NULL,
-    [ItemEspecificacoes] NVARCHAR(MAX) NULL,
-    [ItemValorDesconto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemDestino] NVARCHAR(MAX) NULL,
-    [ItemValorFinalLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorRateioFrete] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemIdItemDeImobilizado] INT NULL,
-    [ItemLeituraHorimetro] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemEspecialidade] NVARCHAR(MAX) NULL,
-    [ItemValorIcms] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorIcmsSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorIpi] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorFrete] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorSeguro] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorOutrasDespesas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorAcrescimosEDescontos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemCfopSaida] INT NULL,
-    [ItemCfopEntrada] INT NULL,
-    [ItemGeraCreditoIcms] SMALLINT NOT NULL DEFAULT 0,
-    [ItemGeraCreditoIcmsSt] SMALLINT NOT NULL DEFAULT 0,
-    [ItemGeraCreditoIpi] SMALLINT NOT NULL DEFAULT 0,
-    [ItemNomeDoLocalDeArmazenagemDeOrigem] NVARCHAR(MAX) NULL,
-    [ItemNomeDoLocalDeArmazenagem] NVARCHAR(MAX) NULL,
-    [ItemIdOrdem] INT NULL,
-    [ItemIdUnidadeDeMedidaDaOrdem] INT NULL,
-    [ItemIdMoedaDaOrdem] INT NULL,
-    [ItemValorUnitarioMedioDaOrdem] FLOAT NOT NULL DEFAULT 0,
-    [ItemCodigoDeFrota] NVARCHAR(MAX) NULL,
-    [ItemUnidadeDeTrabalho] NVARCHAR(MAX) NULL,
-    [ItemDescricaoDoItemDeImobilizado] NVARCHAR(MAX) NULL,
-    [ItemNumeroDoPedido] NVARCHAR(MAX) NULL,
-    [IdTipoDeEntrada] INT NOT NULL DEFAULT 0,
-    [ValorNaoReembolsavel] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [OrigemDaOrdemDeCompra] NVARCHAR(MAX) NULL,
-    [IdOrigemDaOrdemDeCompra] INT NULL,
-    [NotaIdRemetente] INT NULL,
-    [NotaNomeRemetente] NVARCHAR(MAX) NULL,
-    [NotaCnpjRemetente] NVARCHAR(MAX) NULL,
-    [NotaCpfRemetente] NVARCHAR(MAX) NULL,
-    [NotaInscricaoEstadualRemetente] NVARCHAR(MAX) NULL,
-    [NotaModalidadeFrete] SMALLINT NULL,
-    [ItemValorPis] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorPisSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorCofins] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorCofinsSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemCstIcmsOrigem] NVARCHAR(MAX) NULL,
-    [ItemCstIcmsDestino] NVARCHAR(MAX) NULL,
-    [ItemCstPis] NVARCHAR(MAX) NULL,
-    [ItemCstCofins] NVARCHAR(MAX) NULL,
-    [ItemValorBcIcms] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorBcIcmsSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorBcPis] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorBcPisSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorBcCofins] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemValorBcCofinsSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaIcms] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaIcmsSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaPis] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaPisSt] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaCofins] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ItemAliquotaCofinsSt] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_itemDeOrdemDeCompra] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [IdItemDeOrdem] INT NULL,
-    [DataDeElaboracao] DATETIME NOT NULL,
-    [Titulo] NVARCHAR(MAX) NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [Situacao] INT NOT NULL DEFAULT 0,
-    [NomeDaEmpresa] NVARCHAR(MAX) NULL,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [NomeDoFornecedor] NVARCHAR(MAX) NULL,
-    [NomeFantasiaDoFornecedor] NVARCHAR(MAX) NULL,
-    [NomeDaMoeda] NVARCHAR(MAX) NULL,
-    [EnderecoDeEntrega] NVARCHAR(MAX) NULL,
-    [PrazoDeEntrega] NVARCHAR(MAX) NULL,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL,
-    [NomeDoAnoAgricola] NVARCHAR(MAX) NULL,
-    [NomeDaCultura] NVARCHAR(MAX) NULL,
-    [NomeDaUnidadeDeNegocio] NVARCHAR(MAX) NULL,
-    [NomeDoGrupo] NVARCHAR(MAX) NULL,
-    [IdItemDeEstoque] INT NULL,
-    [NomeDoItem] NVARCHAR(MAX) NULL,
-    [IdUnidadeDeMedida] INT NOT NULL DEFAULT 0,
-    [Prioridade] NVARCHAR(MAX) NULL,
-    [Aplicacao] NVARCHAR(MAX) NULL,
-    [Destino] NVARCHAR(MAX) NULL,
-    [CodigoDeFrota] NVARCHAR(MAX) NULL,
-    [UnidadeDeTrabalho] NVARCHAR(MAX) NULL,
-    [DescricaoDoBem] NVARCHAR(MAX) NULL,
-    [AbreviaturaDaUnidadeDeMedida] NVARCHAR(MAX) NULL,
-    [Multiplo] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadePedida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [PrecoUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorBruto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorDoDesconto] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorLiquido] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorUnitarioMedio] FLOAT NULL,
-    [IdMoeda] INT NOT NULL DEFAULT 0,
-    [IdItemDeImobilizado] INT NULL,
-    [ValorDaMercadoriaRecebida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeRecebida] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_itemDePedidoDeRacao] (
@@ -5873,12 +5647,6 @@ GO
 CREATE TABLE [view_NotaDeDebito] (
     [IdNota] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_NotaFiscalDeMDFe] (
-    [IdMDFe] INT NOT NULL DEFAULT 0,
-    [IdNotaFiscalDeSaida] INT NULL,
-    [IdNotaFiscalDeEntrada] INT NULL
 )
 GO
 CREATE TABLE [view_NotaFiscalDeSaida] (
@@ -6160,11 +5928,6 @@ CREATE TABLE [view_PartidaContabilDeContaAReceber] (
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_PDFDeNFDeFornecedor] (
-    [IdNota] INT NOT NULL DEFAULT 0,
-    [IdArquivo] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_pedidoDeRacao] (
     [IdPedidoDeRacao] INT NOT NULL DEFAULT 0,
     [IdGranja] INT NOT NULL DEFAULT 0,
@@ -6241,12 +6004,6 @@ GO
 CREATE TABLE [view_quantidadeARetirarPorRequisicao] (
     [IdRequisicao] INT NOT NULL DEFAULT 0,
     [QuantidadeARetirar] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_quantidadeCompradaPorItemDeRequisicao] (
-    [IdItemDeRequisicao] INT NOT NULL DEFAULT 0,
-    [QuantidadePedida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeAprovada] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_RacaoFormulada] (
@@ -6408,11 +6165,6 @@ CREATE TABLE [view_romaneio] (
     [NumeroDoTicket] INT NULL
 )
 GO
-CREATE TABLE [view_RSEDeNFDeFornecedor] (
-    [IdNota] INT NOT NULL DEFAULT 0,
-    [IdArquivo] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_saldoAEntregarVendaDeGraos] (
     [IdCultura] INT NOT NULL DEFAULT 0,
     [NomeDaCultura] NVARCHAR(MAX) NULL,
@@ -6438,25 +6190,6 @@ CREATE TABLE [view_saldoDeAdiantamentosPorFornecedor] (
     [IdTitular] INT NOT NULL DEFAULT 0,
     [RaizDoCnpj] NVARCHAR(MAX) NULL,
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_saldoDeOrdemDeCompra] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [DataDeElaboracao] DATETIME NOT NULL,
-    [IdEmpresa] INT NOT NULL DEFAULT 0,
-    [IdFornecedor] INT NOT NULL DEFAULT 0,
-    [NumeroDoPedido] NVARCHAR(MAX) NULL,
-    [IdMoeda] INT NOT NULL DEFAULT 0,
-    [IdItemDeOrdem] INT NOT NULL DEFAULT 0,
-    [IdItemDeEstoque] INT NULL,
-    [IdUnidadeDeMedida] INT NOT NULL DEFAULT 0,
-    [Nome] NVARCHAR(MAX) NULL,
-    [AbreviaturaDaUnidade] NVARCHAR(MAX) NULL,
-    [PrecoUnitario] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorUnitarioMedio] FLOAT NOT NULL DEFAULT 0,
-    [QuantidadeOrdem] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [QuantidadeRecebida] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorRecebido] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_saldoPorFornecedor] (
@@ -6488,27 +6221,6 @@ GO
 CREATE TABLE [view_situacaoDeBoleto] (
     [idBoleto] INT NOT NULL DEFAULT 0,
     [Situacao] NVARCHAR(MAX) NULL
-)
-GO
-CREATE TABLE [view_situacaoDeCompraPorRequisicao] (
-    [IdRequisicao] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensNaoPedidos] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensParcialmentePedidos] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensTotalmentePedidos] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensNaoAprovados] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensParcialmenteAprovados] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensTotalmenteAprovados] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensNaoRecebidos] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensParcialmenteRecebidos] INT NOT NULL DEFAULT 0,
-    [NumeroDeItensTotalmenteRecebidos] INT NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_SumarioDeComprasPorEmpenho] (
-    [IdEmpenho] INT NOT NULL DEFAULT 0,
-    [ValorOrdensPecas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorOrdensServicos] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorNotasPecas] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorNotasServicos] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_SumarioDeErrosDeImportacaoDeDados] (
@@ -6563,20 +6275,10 @@ CREATE TABLE [view_ultimaConciliacaoDeSaldoEmContaCorrente] (
     [IdConciliacao] INT NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_ultimaEntregaDeCompraPorRequisicao] (
-    [IdRequisicaoDeCompra] INT NOT NULL DEFAULT 0,
-    [DataDeEntrega] DATETIME NOT NULL
-)
-GO
 CREATE TABLE [view_ultimaLeituraDeHorimetroOdometro] (
     [IdItemDeImobilizado] INT NOT NULL DEFAULT 0,
     [DataDeReferencia] DATETIME NOT NULL,
     [Valor] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_ultimaOrdemDeCompraPorRequisicao] (
-    [IdRequisicaoDeCompra] INT NOT NULL DEFAULT 0,
-    [DataDeElaboracao] DATETIME NOT NULL
 )
 GO
 CREATE TABLE [view_UltimoBoleto] (
@@ -6589,12 +6291,6 @@ GO
 CREATE TABLE [view_valorDeManutencaoDeAtivoFixo] (
     [IdManutencao] INT NOT NULL DEFAULT 0,
     [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_valorDeOrdemDeCompra] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [ValorTotal] DECIMAL(29,10) NOT NULL DEFAULT 0,
-    [ValorAReceber] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [view_vendaAFaturar] (
@@ -6671,21 +6367,11 @@ CREATE TABLE [view_VinculoDePesagem] (
     [PesoVinculado] DECIMAL(29,10) NOT NULL DEFAULT 0
 )
 GO
-CREATE TABLE [view_VinculoOrdemDeServicoRequisicaoDeMaterial] (
-    [IdOrdem] INT NOT NULL DEFAULT 0,
-    [IdRequisicao] INT NOT NULL DEFAULT 0
-)
-GO
 CREATE TABLE [view_VinculosDePesagem] (
     [IdPesagem] INT NOT NULL DEFAULT 0,
     [NumeroDeDocumentos] INT NOT NULL DEFAULT 0,
     [PesoVinculadoEntrada] DECIMAL(29,10) NOT NULL DEFAULT 0,
     [PesoVinculadoSaida] DECIMAL(29,10) NOT NULL DEFAULT 0
-)
-GO
-CREATE TABLE [view_XMLDeNFDeFornecedor] (
-    [IdNota] INT NOT NULL DEFAULT 0,
-    [IdArquivo] INT NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE [VisualizacaoDeBoletimDeVersao] (

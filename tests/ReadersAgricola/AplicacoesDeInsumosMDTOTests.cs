@@ -40,7 +40,7 @@ namespace Tests.ReadersAgricola
                 var ficha = w.Seed(new FichaDeAplicacaoDeInsumosEntity { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdLocalDeArmazenagem = local.Id, DataDaAplicacao = new DateTime(2040, 9, 1) });
                 foreach (var l in new[] { aberta, fechada })
                     w.Seed(new AplicacaoDeInsumoEntity { IdFicha = ficha.Id, IdLavoura = l.Id, IdItemDeEstoque = herbicida.Id, Dose = 2, Area = 10, QuantidadeTotal = 20 });
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, IdEmpresa, Situacao, IdItemDeEstoque, QuantidadePedida, QuantidadeRecebida, Multiplo, DataDeElaboracao) VALUES (1, {0}, 1, {1}, 50, 20, 1, {2})", empresa, herbicida.Id, new DateTime(2040, 8, 1));
+                Compras.ItemDeOrdem(w, Compras.Ordem(w, empresa, 1, new DateTime(2040, 8, 1)), herbicida.Id, 50m, 1m, 20m);
 
                 var dto = new AplicacoesDeInsumosMDTOReader().ListaAplicacoes();
 

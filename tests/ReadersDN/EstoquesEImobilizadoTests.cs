@@ -83,8 +83,8 @@ namespace Tests.ReadersDN
                 Movimento(w, comSaldo.Id, 987322, "ENTRADA", 50m);
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Insumos" });
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, DataDeElaboracao, IdEmpresa, Situacao, IdItemDeEstoque, QuantidadePedida, QuantidadeRecebida, Multiplo) VALUES (1, GETDATE(), {0}, 1, {1}, 5, 2, 2)", empresa.Id, aReceber.Id);
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, DataDeElaboracao, IdEmpresa, Situacao, IdItemDeEstoque, QuantidadePedida, QuantidadeRecebida, Multiplo) VALUES (2, GETDATE(), {0}, 2, {1}, 9, 0, 1)", empresa.Id, aReceber.Id);
+                var dobro = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "2L", Multiplo = 2 });
+                Compras.ItemDeOrdem(w, Compras.Ordem(w, empresa.Id, 1, DateTime.Today), aReceber.Id, 5m, 1m, 2m, unidade: dobro.Id);
 
                 var itens = new InsumosDoEstoqueReader().Consulta(new FiltroDeInsumosDoEstoqueDTO { IdLocalDeArmazenagem = 987321 }).Itens;
                 Assert.Equal(new[] { "DN a fungicida", "DN b herbicida" }, itens.Select(i => i.NomeDoItem));

@@ -58,20 +58,20 @@ namespace Tests.ReadersOZ
                 ClienteFornecedorEntity fornecedor(string nome, string cnpj) => w.Seed(new ClienteFornecedorEntity { Nome = nome, Juridica = true, Cnpj = cnpj, IsFornecedor = true, Ativo = true });
                 var matriz = fornecedor("OZ Matriz", "87654321000110");
                 var filial = fornecedor("OZ Filial", "87654321000290");
-                void item(int ordem, int idItem, int idFornecedor, int situacao, decimal pedida, decimal recebida) => w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, IdItemDeOrdem, DataDeElaboracao, IdEmpresa, Situacao, IdFornecedor, NumeroDoPedido, IdUnidadeDeMedida, Multiplo, QuantidadePedida, PrecoUnitario, ValorBruto, ValorDoDesconto, ValorLiquido, IdMoeda, ValorDaMercadoriaRecebida, QuantidadeRecebida) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {6}, 1, 1, {7}, 2, 0, 0, 0, 1, 0, {8})", ordem, idItem, new DateTime(2024, 9, 1), empresa.Id, situacao, idFornecedor, "OC-" + ordem, pedida, recebida);
-                item(987871, 1, matriz.Id, 1, 10m, 4m);
-                item(987871, 2, matriz.Id, 1, 5m, 5m);
-                item(987871, 3, matriz.Id, 1, 8m, 0m);
-                item(987872, 4, matriz.Id, 2, 10m, 0m);
-                item(987873, 5, filial.Id, 1, 7m, 1m);
+                var daMatriz = Compras.Ordem(w, empresa.Id, matriz.Id, new DateTime(2024, 9, 1));
+                var aReceber = Compras.ItemDeOrdem(w, daMatriz, 1, 10m, 2m, 4m);
+                Compras.ItemDeOrdem(w, daMatriz, 1, 5m, 2m, 5m);
+                var naoRecebido = Compras.ItemDeOrdem(w, daMatriz, 1, 8m, 2m);
+                var daFilial = Compras.Ordem(w, empresa.Id, filial.Id, new DateTime(2024, 9, 1));
+                Compras.ItemDeOrdem(w, daFilial, 1, 7m, 2m, 1m);
 
                 var ordens = SemCaches(w, () => new OrdemDeCompraComSaldoAReceberReader().ListaOrdens(matriz.Id, empresa.Id));
-                Assert.Equal("OC-987871", ordens.Single().NumeroDoPedido);
-                Assert.Equal(new[] { (1, 10m, 4m), (3, 8m, 0m) }, ordens[0].Itens.Select(i => (i.Id, i.Quantidade, i.QuantidadeRecebida)).OrderBy(i => i.Item1));
+                Assert.Equal(daMatriz, ordens.Single().Id);
+                Assert.Equal(new[] { (aReceber, 10m, 4m), (naoRecebido, 8m, 0m) }, ordens[0].Itens.Select(i => (i.Id, i.Quantidade, i.QuantidadeRecebida)).OrderBy(i => i.Item1));
 
                 w.Seed(new ParametroDeSistemaEntity { Nome = "PERMITIR_VINCULACAO_DE_OC_PELA_RAIZ_DO_CNPJ", Valor = "S" });
                 var pelaRaiz = SemCaches(w, () => new OrdemDeCompraComSaldoAReceberReader().ListaOrdens(matriz.Id, null));
-                Assert.Equal(new[] { 987871, 987873 }, pelaRaiz.Select(o => o.Id).OrderBy(i => i));
+                Assert.Equal(new[] { daMatriz, daFilial }, pelaRaiz.Select(o => o.Id).OrderBy(i => i));
             }
         }
     }

@@ -24,17 +24,20 @@ namespace Tests.ReadersOZ
         {
             using (var w = new Work(fixture))
             {
-                void item(int ordem, int idItem, int dia, string frota, decimal valor) => w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, IdItemDeOrdem, DataDeElaboracao, Titulo, IdEmpresa, Situacao, CodigoDeFrota, ValorLiquido) VALUES ({0}, {1}, {2}, 'OZ', 1, 1, {3}, {4})", ordem, idItem, new DateTime(2024, 10, dia), frota, valor);
-                item(987902, 21, 4, "T1", 100m);
-                item(987902, 22, 4, "T1", 50m);
-                item(987902, 23, 4, "C2", 25m);
-                item(987901, 24, 2, "", 10m);
-                item(987903, 25, 30, "X9", 999m);
-                var requisitado = w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = 555, Quantidade = 1m });
-                w.Seed(new OrigemDeItemDeOrdemDeCompraEntity { IdItemDeOrdem = 22, IdItemDeRequisicao = requisitado.Id, Quantidade = 1m });
+                ItemDeImobilizadoEntity bem(string frota) => w.Seed(new ItemDeImobilizadoEntity { Codigo = frota, CodigoDeFrota = frota, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                void item(int ordem, decimal valor, ItemDeImobilizadoEntity destino) => Compras.ItemDeOrdem(w, ordem, 1, 1m, valor, itemDeRequisicao: destino == null ? (int?)null
+                    : w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = 555, Quantidade = 1m, IdItemDeImobilizado = destino.Id }).Id);
+                var primeira = Compras.Ordem(w, 1, 1, new DateTime(2024, 10, 2));
+                var segunda = Compras.Ordem(w, 1, 1, new DateTime(2024, 10, 4));
+                var t1 = bem("T1");
+                item(segunda, 100m, t1);
+                item(segunda, 50m, t1);
+                item(segunda, 25m, bem("C2"));
+                item(primeira, 10m, null);
+                item(Compras.Ordem(w, 1, 1, new DateTime(2024, 10, 30)), 999m, bem("X9"));
 
-                var ordens = new OrdensDeComprasReader().ListaOrdens(new DateTime(2024, 10, 1), new DateTime(2024, 10, 10)).Ordens.Where(o => o.Id >= 987901).ToList();
-                Assert.Equal(new[] { 987901, 987902 }, ordens.Select(o => o.Id));
+                var ordens = new OrdensDeComprasReader().ListaOrdens(new DateTime(2024, 10, 1), new DateTime(2024, 10, 10)).Ordens.Where(o => o.Id == primeira || o.Id == segunda).ToList();
+                Assert.Equal(new[] { primeira, segunda }, ordens.Select(o => o.Id));
                 Assert.Equal(175m, ordens[1].ValorLiquido);
                 Assert.Equal("T1, C2", ordens[1].Destinacao);
                 Assert.Equal("555", ordens[1].NumerosDasRequisicoesVinculadas);
@@ -58,7 +61,9 @@ namespace Tests.ReadersOZ
                 }
                 interno(1000, 100m, 500m);
                 interno(1010, 50m, 250m);
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaDataDeEntrada, NotaDataDeEmissao, ItemId, ItemIdItemDeImobilizado, ItemDestino, ItemLeituraHorimetro, ItemQuantidadeLiquida, ItemValorLiquido) VALUES (1, '2024-11-06', '2024-11-06', 1, {0}, 'Bem', 990, 30, 180)", trator.Id);
+                var posto = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Posto", IsFornecedor = true, Ativo = true });
+                var nota = Compras.Nota(w, posto.Id, 1, new DateTime(2024, 11, 6));
+                w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdItemDeImobilizado = trator.Id, Destino = "Bem", LeituraHorimetro = 990, QuantidadeLiquida = 30, ValorLiquido = 180 });
                 var apontamento = w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdMaquina = colheitadeira.Id, DataEHoraTermino = new DateTime(2024, 11, 7, 18, 0, 0), QuantidadeDeCombustivel = 40m, HorimetroFinal = 500m });
                 w.Seed(new MovimentoDeEstoque { Origem = "Apontamento de OS", IdOrigem = apontamento.Id, Valor = 200m, DataEHora = DateTime.Now });
 

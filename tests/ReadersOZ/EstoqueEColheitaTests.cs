@@ -38,7 +38,8 @@ namespace Tests.ReadersOZ
                 Movimento("ENTRADA", 10, 100, 1, 5);
                 Movimento("SAIDA", 4, 40, 1, 10);
                 Movimento("ENTRADA", 5, 60, 2, 10); // depois da data de referência
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeOrdemDeCompra (IdOrdem, DataDeElaboracao, IdEmpresa, Situacao, IdItemDeEstoque, QuantidadePedida, QuantidadeRecebida, Multiplo) VALUES (1, {1}, 1, 1, {0}, 8, 3, 2)", fungicida.Id, new DateTime(2031, 1, 2));
+                var dobro = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "ZZ2L", Multiplo = 2 });
+                Compras.ItemDeOrdem(w, Compras.Ordem(w, 1, 1, new DateTime(2031, 1, 2)), fungicida.Id, 8m, 1m, 3m, unidade: dobro.Id);
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
                 try
                 {

@@ -71,26 +71,23 @@ namespace Tests.ReadersOZ
             {
                 w.Seed(new ParametroDeSistemaEntity { Nome = "VALIDADE_REQUISICAO_DE_COMPRA", Valor = "30" });
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Requisitante", RazaoSocial = "OZ Requisitante Ltda" });
-                RequisicaoDeCompraEntity requisicao(string situacao, int diasAtras, bool encerrada, int itens, int pedidos)
+                var ordem = Compras.Ordem(w, empresa.Id, 1, DateTime.Today);
+                RequisicaoDeCompraEntity requisicao(string situacao, int diasAtras, bool encerrada, params (string nome, decimal quantidade, decimal pedida)[] itens)
                 {
                     var r = w.Seed(new RequisicaoDeCompraEntity { IdEmpresa = empresa.Id, IdUsuario = w.Db.IdUsuario, Data = DateTime.Today.AddDays(-diasAtras), Titulo = "OZ", SituacaoDaRequisicao = situacao, IsCompraEncerradaManualmente = encerrada });
-                    w.Db.ExecuteCommand("INSERT INTO view_contagensPorRequisicaoDeCompra (IdRequisicao, NumeroDeItens, NumeroDeItensComPrioridadeAlta) VALUES ({0}, {1}, 0)", r.Id, itens);
-                    w.Db.ExecuteCommand("INSERT INTO view_situacaoDeCompraPorRequisicao (IdRequisicao, NumeroDeItensNaoPedidos, NumeroDeItensParcialmentePedidos, NumeroDeItensTotalmentePedidos, NumeroDeItensNaoAprovados, NumeroDeItensParcialmenteAprovados, NumeroDeItensTotalmenteAprovados, NumeroDeItensNaoRecebidos, NumeroDeItensParcialmenteRecebidos, NumeroDeItensTotalmenteRecebidos) VALUES ({0}, 0, 0, {1}, 0, 0, 0, 0, 0, 0)", r.Id, pedidos);
+                    foreach (var (nome, quantidade, pedida) in itens)
+                    {
+                        var i = w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = r.Id, NomeDoItem = nome, Quantidade = quantidade });
+                        if (pedida > 0) Compras.ItemDeOrdem(w, ordem, 1, pedida, 1m, itemDeRequisicao: i.Id);
+                    }
                     return r;
                 }
-                var aberta = requisicao("Aprovada", 5, false, 2, 1);
-                requisicao("Aprovada", 5, true, 2, 0);
-                requisicao("Aprovada", 60, false, 2, 0);
-                requisicao("Pendente", 5, false, 2, 0);
-                requisicao("Aprovada", 5, false, 1, 1);
-                ItemDeRequisicaoDeCompraEntity item(string nome, decimal quantidade, decimal pedida)
-                {
-                    var i = w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = aberta.Id, NomeDoItem = nome, Quantidade = quantidade });
-                    w.Db.ExecuteCommand("INSERT INTO view_quantidadeCompradaPorItemDeRequisicao (IdItemDeRequisicao, QuantidadePedida, QuantidadeAprovada) VALUES ({0}, {1}, {1})", i.Id, pedida);
-                    return i;
-                }
-                item("OZ Filtro", 10m, 10m);
-                item("OZ Correia", 5m, 2m);
+                var aPedir = ("OZ Luvas", 2m, 0m);
+                var aberta = requisicao("Aprovada", 5, false, ("OZ Filtro", 10m, 10m), ("OZ Correia", 5m, 2m));
+                requisicao("Aprovada", 5, true, aPedir);
+                requisicao("Aprovada", 60, false, aPedir);
+                requisicao("Pendente", 5, false, aPedir);
+                requisicao("Aprovada", 5, false, ("OZ Pneu", 1m, 1m));
 
                 var requisicoes = SemCaches(w, () => new RequisicaoDeCompraReader().ListaRequisicoesEmAberto(empresa.Id));
                 Assert.Equal(aberta.Id, requisicoes.Single().Id);

@@ -66,22 +66,22 @@ namespace Tests.ReadersOZ
                 var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Compras", RazaoSocial = "OZ Compras SA", Ativa = true });
                 var usuario = w.Seed(new UsuarioEntity { Nome = "OZ Comprador", Senha = "x", Ativo = true, IdPerfil = 1 });
                 var centro = w.Seed(new CentroDeCusto { Nome = "OZ Frota", Ativo = true });
-                RequisicaoDeCompraEntity requisicao(int dia, bool encerrada, int itens, int naoAprovados, int aprovados, int naoRecebidos, int recebidos)
-                {
-                    var r = w.Seed(new RequisicaoDeCompraEntity { Data = new DateTime(2024, 6, dia), Titulo = "OZ " + dia, SituacaoDaRequisicao = "Aprovada", IdUsuario = usuario.Id, IdEmpresa = empresa.Id, IdCentroDeCusto = centro.Id, IsCompraEncerradaManualmente = encerrada });
-                    w.Db.ExecuteCommand("INSERT INTO view_contagensPorRequisicaoDeCompra (IdRequisicao, NumeroDeItens, NumeroDeItensComPrioridadeAlta) VALUES ({0}, {1}, 0)", r.Id, itens);
-                    w.Db.ExecuteCommand("INSERT INTO view_situacaoDeCompraPorRequisicao (IdRequisicao, NumeroDeItensNaoAprovados, NumeroDeItensTotalmenteAprovados, NumeroDeItensNaoRecebidos, NumeroDeItensTotalmenteRecebidos) VALUES ({0}, {1}, {2}, {3}, {4})", r.Id, naoAprovados, aprovados, naoRecebidos, recebidos);
-                    return r;
-                }
-                var encerrada = requisicao(3, true, 2, 2, 0, 2, 0);
-                var nova = requisicao(5, false, 3, 3, 0, 3, 0);
-                var comprada = requisicao(9, false, 2, 0, 2, 1, 1);
-                w.Db.ExecuteCommand("INSERT INTO view_ultimaOrdemDeCompraPorRequisicao (IdRequisicaoDeCompra, DataDeElaboracao) VALUES ({0}, {1})", comprada.Id, new DateTime(2024, 6, 12));
-                w.Db.ExecuteCommand("INSERT INTO view_ultimaEntregaDeCompraPorRequisicao (IdRequisicaoDeCompra, DataDeEntrega) VALUES ({0}, {1})", comprada.Id, new DateTime(2024, 6, 20));
+                RequisicaoDeCompraEntity requisicao(int dia, bool encerrada) => w.Seed(new RequisicaoDeCompraEntity { Data = new DateTime(2024, 6, dia), Titulo = "OZ " + dia,
+                    SituacaoDaRequisicao = "Aprovada", IdUsuario = usuario.Id, IdEmpresa = empresa.Id, IdCentroDeCusto = centro.Id, IsCompraEncerradaManualmente = encerrada });
+                int item(RequisicaoDeCompraEntity r, string nome, decimal quantidade, int? imobilizado = null) =>
+                    w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = r.Id, IdItemDeImobilizado = imobilizado, NomeDoItem = nome, Quantidade = quantidade }).Id;
+                var encerrada = requisicao(3, true);
+                var nova = requisicao(5, false);
+                var comprada = requisicao(9, false);
                 var trator = w.Seed(new ItemDeImobilizadoEntity { Codigo = "OZT", Descricao = "Trator OZ", IdEmpresa = empresa.Id, DataDeAquisicao = new DateTime(2020, 1, 1) });
-                w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = comprada.Id, IdItemDeImobilizado = trator.Id, NomeDoItem = "Filtro", Quantidade = 2m });
-                w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = comprada.Id, IdItemDeImobilizado = trator.Id, NomeDoItem = "Correia", Quantidade = 1m });
-                w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = nova.Id, NomeDoItem = "Luvas", Quantidade = 10m });
+                item(encerrada, "Pneu", 2m);
+                item(nova, "Luvas", 10m);
+                var filtroDeOleo = item(comprada, "Filtro", 2m, trator.Id);
+                var correia = item(comprada, "Correia", 1m, trator.Id);
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Pecas", IsFornecedor = true, Ativo = true }).Id;
+                var nota = Compras.Nota(w, fornecedor, 1, new DateTime(2024, 6, 20), empresa.Id);
+                Compras.ItemDeOrdem(w, Compras.Ordem(w, empresa.Id, fornecedor, new DateTime(2024, 6, 11)), 1, 1m, 5m, itemDeRequisicao: correia);
+                Compras.ItemDeOrdem(w, Compras.Ordem(w, empresa.Id, fornecedor, new DateTime(2024, 6, 12)), 1, 2m, 5m, 2m, Compras.ItemDeNota(w, nota.Id, 10m), filtroDeOleo);
 
                 var caches = CacheProvider.RecuperaCache(w.Db.Connection.Database);
                 caches.Empresas = null; // the company cache reloads with the seeded company
