@@ -114,7 +114,7 @@ namespace Tests.DaosAndCaches
                 var comSaldo = w.Seed(new OrdemDeCompraEntity { IdEmpresa = 1, IdMoeda = 92 });
                 var recebida = w.Seed(new OrdemDeCompraEntity { IdEmpresa = 1, IdMoeda = 92 });
                 foreach (var ordem in new[] { comSaldo, recebida })
-                    w.Db.ExecuteCommand("INSERT INTO view_saldoDeOrdemDeCompra (IdOrdem, DataDeElaboracao, IdEmpresa, IdFornecedor, IdMoeda, IdItemDeOrdem, IdUnidadeDeMedida, PrecoUnitario, ValorUnitarioMedio, QuantidadeOrdem, QuantidadeRecebida, ValorRecebido) VALUES ({0}, {1}, 1, 1, 92, 1, 1, 1, 1, 10, {2}, 0)", ordem.Id, DateTime.Today, ordem == comSaldo ? 4 : 10);
+                    Compras.ItemDeOrdem(w, ordem.Id, 1, 10m, 1m, ordem == comSaldo ? 4m : 10m);
 
                 Assert.Equal(new[] { comSaldo.Id }, new OrdemDeCompraDAO().ListaOrdensEmMoedaEstrangeiraComSaldoAReceber(92).Select(o => o.Id));
                 Assert.Equal(2, new OrdemDeCompraDAO().Lista(new[] { comSaldo.Id, recebida.Id }).Count);

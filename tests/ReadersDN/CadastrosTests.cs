@@ -142,10 +142,11 @@ namespace Tests.ReadersDN
             {
                 var usuario = w.Seed(new UsuarioEntity { Nome = "dn.arquiva", Ativo = true });
                 var tipo = w.Seed(new Domain.entity.TipoDeDocumento { Tipo = "Contrato" });
-                void arq(int id, string nome, int dia, int idOrigem) => w.Db.ExecuteCommand("INSERT INTO view_arquivoVinculado (Id, Nome, Extensao, IdTipo, Tamanho, IdUsuario, ArquivadoEm, Origem, IdOrigem) VALUES ({0}, {1}, 'pdf', {2}, 10, {3}, {4}, 'Compra', {5})", id, nome, tipo.Id, usuario.Id, new DateTime(2024, 5, dia), idOrigem);
-                arq(987211, "segundo", 9, 50);
-                arq(987212, "primeiro", 2, 50);
-                arq(987213, "outro", 1, 51);
+                void arq(string nome, int dia, int idOrigem) => w.Seed(new ArquivoEntity { Nome = nome, Extensao = "pdf", IdTipoDeDocumento = tipo.Id, Tamanho = 10, IdUsuario = usuario.Id,
+                    ArquivadoEm = new DateTime(2024, 5, dia), Origem = "Compra", IdOrigem = idOrigem });
+                arq("segundo", 9, 50);
+                arq("primeiro", 2, 50);
+                arq("outro", 1, 51);
 
                 var docs = new DocumentosVinculadosReader().ListaDocumentosVinculados("Compra", 50).Itens;
                 Assert.Equal(new[] { "primeiro", "segundo" }, docs.Select(d => d.Nome));

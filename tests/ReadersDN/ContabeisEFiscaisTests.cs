@@ -132,13 +132,12 @@ namespace Tests.ReadersDN
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Compras", RazaoSocial = "DN Compras" });
-                void item(int idNota, int idItem, DateTime entrada, int idItemDeEstoque, decimal quantidade) => w.Db.ExecuteCommand(
-                    "INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaIdEmpresa, NotaDataDeEntrada, NotaDataDeEmissao, NotaNumeroNotaFiscal, NotaSerieNotaFiscal, NotaIdFornecedor, " +
-                    "NotaNomeDoFornecedor, ItemId, ItemIdItem, ItemQuantidade, ItemValorUnitario, ItemValorLiquido) VALUES ({0}, {1}, {2}, {2}, {3}, '1', 7, 'Fornecedor', {4}, {5}, {6}, 2, {7})",
-                    idNota, empresa.Id, entrada, idNota, idItem, idItemDeEstoque, quantidade, quantidade * 2m);
-                item(900001, 1, new DateTime(2024, 1, 10), 555, 10m);
-                item(900002, 2, new DateTime(2024, 3, 10), 555, 30m);
-                item(900003, 3, new DateTime(2024, 2, 10), 666, 99m);
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "Fornecedor", IsFornecedor = true, Ativo = true }).Id;
+                void item(int numero, DateTime entrada, int idItemDeEstoque, decimal quantidade) => w.Seed(new ItemDeNotaFiscalDeFornecedorEntity
+                    { IdNota = Compras.Nota(w, fornecedor, numero, entrada, empresa.Id).Id, IdItem = idItemDeEstoque, Quantidade = quantidade, ValorUnitario = 2m, ValorLiquido = quantidade * 2m });
+                item(1, new DateTime(2024, 1, 10), 555, 10m);
+                item(2, new DateTime(2024, 3, 10), 555, 30m);
+                item(3, new DateTime(2024, 2, 10), 666, 99m);
 
                 // the allowed companies come from the cache: read it without one loaded before the company was seeded
                 var itens = AtivosELavourasTests.SemCaches(w, () => new HistoricoDeComprasReader().MontaHistorico(new FiltroDoHistoricoDeComprasDTO { IdItemDeEstoque = 555 }).Itens);

@@ -66,22 +66,24 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                void item(int nota, int id, int dia) => w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaDataDeEntrada, NotaDataDeEmissao, NotaNumeroNotaFiscal, NotaIdFornecedor, ItemId, ItemQuantidade, ItemValorLiquido) VALUES ({0}, {1}, {1}, 10, 1, {2}, 1, 50)", nota, new DateTime(2024, 6, dia), id);
-                item(987521, 2, 5);
-                item(987521, 1, 5);
-                item(987522, 3, 3);
-                item(987523, 4, 28);
-                var lancamento = w.Seed(new LancamentoContabilEntity { Origem = "NotaFiscalDeFornecedor", IdOrigem = 987521, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "DN Fornecedor", IsFornecedor = true, Ativo = true }).Id;
+                var nota = Compras.Nota(w, fornecedor, 10, new DateTime(2024, 6, 5)).Id;
+                var primeiro = Compras.ItemDeNota(w, nota, 50m);
+                var segundo = Compras.ItemDeNota(w, nota, 50m);
+                var anterior = Compras.ItemDeNota(w, Compras.Nota(w, fornecedor, 11, new DateTime(2024, 6, 3)).Id, 50m);
+                Compras.ItemDeNota(w, Compras.Nota(w, fornecedor, 12, new DateTime(2024, 6, 28)).Id, 50m);
+                var lancamento = w.Seed(new LancamentoContabilEntity { Origem = "NotaFiscalDeFornecedor", IdOrigem = nota, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 72 });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = 2, IdCentroDeCusto = 5 });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = 1 });
-                w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (Id, IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor) VALUES (1, 987521, 'Pagamento', '2024-06-20', 3, 30), (2, 987521, 'Adiantamento', '2024-06-02', 4, 20)");
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = segundo, IdCentroDeCusto = 5 });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = primeiro });
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "Pagamento", Data = new DateTime(2024, 6, 20), IdObjeto = 3, Valor = 30 });
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "Adiantamento", Data = new DateTime(2024, 6, 2), IdObjeto = 4, Valor = 20 });
 
                 var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));
-                Assert.Equal(new[] { 3, 1, 2 }, itens.Select(i => i.IdItem));
+                Assert.Equal(new[] { anterior, primeiro, segundo }, itens.Select(i => i.IdItem));
                 Assert.Equal(new int?[] { null, 72, 71 }, itens.Select(i => i.IdContaDebito));
                 Assert.Equal(5, itens[2].IdCentroDeCusto);
-                Assert.Equal(new[] { "Adiantamento", "Pagamento" }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(987521).Select(i => i.TipoDeIntegracao));
+                Assert.Equal(new[] { "Adiantamento", "Pagamento" }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(nota).Select(i => i.TipoDeIntegracao));
             }
         }
 
@@ -113,10 +115,11 @@ namespace Tests.ReadersDN
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Reembolsos" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "DN Cliente" });
-                void despesa(int id, int dia, decimal debito, decimal credito) => w.Db.ExecuteCommand("INSERT INTO view_despesaAReembolsar (Id, DataDoDocumento, IdCliente, IdEmpresa, ValorDebito, ValorCredito) VALUES ({0}, {1}, {2}, {3}, {4}, {5})", id, new DateTime(2024, 4, dia), cliente.Id, empresa.Id, debito, credito);
-                despesa(1, 20, 0m, 70m);
-                despesa(2, 3, 100m, 0m);
-                despesa(3, 9, 50m, 0m);
+                var nota = w.Seed(new NotaDeDebitoEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2024, 4, 10) });
+                w.Seed(new ItemDeNotaDeDebitoEntity { IdNota = nota.Id, DataDoDocumento = new DateTime(2024, 4, 9), Descricao = "DN frete", Valor = 50m });
+                w.Seed(new ItemDeNotaDeDebitoEntity { IdNota = nota.Id, DataDoDocumento = new DateTime(2024, 4, 3), Descricao = "DN pecas", Valor = 100m });
+                var fatura = w.Seed(new FaturaEntity { IdEmpresa = empresa.Id, IdCliente = cliente.Id, DataDeEmissao = new DateTime(2024, 4, 20) });
+                w.Seed(new ItemDeFaturaEntity { IdFatura = fatura.Id, TipoDeOrigem = "NOTA DE DÉBITO", IdOrigem = nota.Id, ValorLiquido = 70m });
 
                 var despesas = new DespesasAReembolsarReader().ListaDespesas(empresa.Id, cliente.Id);
                 Assert.Equal(new[] { 100m, 150m, 80m }, despesas.Itens.Select(i => i.Saldo));

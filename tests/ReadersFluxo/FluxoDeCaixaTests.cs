@@ -151,7 +151,7 @@ namespace Tests.ReadersFluxo
                 var ordem = w.Seed(new OrdemDeCompraEntity { IdEmpresa = empresa.Id, IdMoeda = 1, IdFornecedor = fornecedor.Id, DataDeElaboracao = hoje.AddDays(-40) });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 1, DataVencimento = mes1, Valor = 500m });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 2, DataVencimento = mes2, Valor = 500m });
-                w.Db.ExecuteCommand("INSERT INTO view_valorDeOrdemDeCompra (IdOrdem, ValorTotal, ValorAReceber) VALUES ({0}, 1000, 600)", ordem.Id);
+                Compras.ItemDeOrdem(w, ordem.Id, 1, 10m, 100m, 4m);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 FluxoDeCaixaDTO fluxo;
                 try
@@ -196,7 +196,7 @@ namespace Tests.ReadersFluxo
                 var ordem = w.Seed(new OrdemDeCompraEntity { IdEmpresa = empresa.Id, IdMoeda = 1, IdFornecedor = fornecedor.Id, DataDeElaboracao = hoje.AddDays(-40) });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 1, DataVencimento = mes1, Valor = 500m });
                 w.Seed(new ParcelaDeOrdemDeCompraEntity { IdOrdemDeCompra = ordem.Id, NumeroParcela = 2, DataVencimento = mes2, Valor = 500m });
-                w.Db.ExecuteCommand("INSERT INTO view_valorDeOrdemDeCompra (IdOrdem, ValorTotal, ValorAReceber) VALUES ({0}, 1000, 600)", ordem.Id);
+                Compras.ItemDeOrdem(w, ordem.Id, 1, 10m, 100m, 4m);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 FluxoDeCaixaLayout2DTO fluxo;
                 try

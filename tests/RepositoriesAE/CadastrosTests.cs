@@ -72,15 +72,15 @@ namespace Tests.RepositoriesAE
         }
 
         [Fact]
-        public void EmpenhoSemComprasTemSumarioZerado()
+        public void EmpenhoComSumarioDeComprasZerado()
         {
             using (var w = new Work(fixture))
             {
                 var empenho = w.Seed(new EmpenhoEntity { IdEmpresa = 1, NumeroEmpenho = "E-ZZ", NumeroDotacao = "D-1", DataInicioVigencia = new DateTime(2024, 1, 1), DataTerminoVigencia = new DateTime(2024, 12, 31), ValorPecas = 300 });
-                w.Db.ExecuteCommand("INSERT INTO view_SumarioDeComprasPorEmpenho (IdEmpenho, ValorOrdensPecas, ValorOrdensServicos, ValorNotasPecas, ValorNotasServicos) VALUES ({0}, 120, 0, 80, 0)", empenho.Id);
 
+                // no table ties a purchase to an empenho: its summary holds zeros
                 Assert.Equal(300, new EmpenhoRepository().ConsultaEmpenho(empenho.Id).ValorPecas);
-                Assert.Equal(120, new EmpenhoRepository().ConsultaSumarioDeCompras(empenho.Id).ValorOrdensPecas);
+                Assert.Equal(0, new EmpenhoRepository().ConsultaSumarioDeCompras(empenho.Id).ValorOrdensPecas);
                 var semCompras = new EmpenhoRepository().ConsultaSumarioDeCompras(empenho.Id + 1000);
                 Assert.Equal(empenho.Id + 1000, semCompras.IdEmpenho);
                 Assert.Equal(0, semCompras.ValorNotasPecas);

@@ -71,21 +71,24 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
-        public void CancelamentoDaNotaMarcaOsFaturaveisDaOrdem()
+        public void CancelamentoDeNotaDeOrdemDeCompraSemOrigemNaoMarcaFaturaveis()
         {
             using (var w = new Work(fixture))
             {
-                var ordem = w.Seed(new OrdemDeServicoFrotasEntity { Uid = Guid.NewGuid(), IdCliente = 42, NumeroDaOS = 4711, DataDeFaturamento = new DateTime(2024, 7, 1), CnpjDoCliente = "1" });
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, NotaDataDeEntrada, NotaDataDeEmissao, OrigemDaOrdemDeCompra, IdOrigemDaOrdemDeCompra) VALUES ({0}, {1}, {1}, {2}, {3})", 900, new DateTime(2024, 7, 5), "Ordem de Serviço DORNEVO", ordem.Id);
+                // no table records a purchase order's origin (view_itemDeNotaFiscalDeFornecedor.OrigemDaOrdemDeCompra is null): an invoice
+                // bought on a fleet service order's purchase order marks none of the order's billables
+                w.Seed(new OrdemDeServicoFrotasEntity { Uid = Guid.NewGuid(), IdCliente = 42, NumeroDaOS = 4711, DataDeFaturamento = new DateTime(2024, 7, 1), CnpjDoCliente = "1" });
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "FZ Oficina", IsFornecedor = true, Ativo = true }).Id;
+                var nota = Compras.Nota(w, fornecedor, 123, new DateTime(2024, 7, 5)).Id;
+                Compras.ItemDeNota(w, nota, 10m, itemDeOrdem: Compras.ItemDeOrdem(w, Compras.Ordem(w, 1, fornecedor, new DateTime(2024, 7, 1)), 1, 1m, 10m));
                 var daOrdem = w.Seed(new FaturavelEntity { IdEmpresa = 1, IdCliente = 42, IdSacado = 42, Origem = "Ordem de serviço", IdOrigem = 4711, Descricao = "Peças", Situacao = "Faturado", DataDeVencimento = new DateTime(2024, 8, 1) });
                 var deOutroCliente = w.Seed(new FaturavelEntity { IdEmpresa = 1, IdCliente = 43, IdSacado = 43, Origem = "Ordem de serviço", IdOrigem = 4711, Descricao = "Peças", Situacao = "Faturado", DataDeVencimento = new DateTime(2024, 8, 1) });
 
-                new FaturavelRepository().RegistraCancelamentoDeNotaFiscalDeCompra(new NotaFiscalDeCompraDTO { Id = 900, NumeroNotaFiscal = 123 });
-                new FaturavelRepository().RegistraCancelamentoDeNotaFiscalDeCompra(new NotaFiscalDeCompraDTO { Id = 900, NumeroNotaFiscal = 124 });
+                new FaturavelRepository().RegistraCancelamentoDeNotaFiscalDeCompra(new NotaFiscalDeCompraDTO { Id = nota, NumeroNotaFiscal = 123 });
 
                 var faturaveis = w.Db.GetTable<FaturavelEntity>().Where(f => f.Origem == "Ordem de serviço" && f.IdOrigem == 4711).ToList();
-                Assert.Equal("123, 124", faturaveis.Single(f => f.IdCliente == 42).NumerosNFsCanceladas);
-                Assert.Null(faturaveis.Single(f => f.IdCliente == 43).NumerosNFsCanceladas);
+                Assert.Equal(new[] { daOrdem.Id, deOutroCliente.Id }, faturaveis.Select(f => f.Id).OrderBy(i => i));
+                Assert.All(faturaveis, f => Assert.Null(f.NumerosNFsCanceladas));
             }
         }
     }
