@@ -54,20 +54,26 @@ namespace Tests.ReadersFaturamento
             }
         }
 
-        /// <summary>A billable from a service order (view_Faturavel) and the supplier invoice items bought for it: the item's order
-        /// number is the order's, its client the billable's; each invoice with its withholdings, PDF file and justification counts.</summary>
+        /// <summary>A billable from a service order (view_Faturavel).</summary>
         private static void SeedFaturavelComNotas(Work w, int idFaturavel, int idEmpresa, int idCliente, int numeroDaOS, decimal materiais, decimal servicos)
         {
             w.Db.ExecuteCommand("INSERT INTO view_Faturavel (Id, IdEmpresa, IdCliente, Origem, IdOrigem, Descricao, DataDeVencimento, Situacao, NomeDoSacado, ValorMateriais, ValorServicos) VALUES ({0}, {1}, {2}, 'Ordem de serviço', {3}, 'OS', {4}, 'Aguardando encaminhamento', 'FT Sacado', {5}, {6})",
                 idFaturavel, idEmpresa, idCliente, numeroDaOS, new DateTime(2024, 9, idFaturavel % 20 + 1), materiais, servicos);
         }
 
-        private static void SeedItemDeNota(Work w, int idNota, int numero, int idItemDeEstoque, decimal valor, decimal retencoes, string numeroDaOS, int idCliente) =>
-            w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, ItemId, NotaNumeroNotaFiscal, NotaDataDeEntrada, NotaDataDeEmissao, NotaNomeDoFornecedor, NotaCnpjDoFornecedor, ItemIdItem, ItemValorLiquido, NotaValorTotalDasRetencoes, ItemNumeroDoPedido, ItemIdClienteDaOS) VALUES ({0}, {0}, {1}, {2}, {2}, 'FT Fornecedor', '98700000000199', {3}, {4}, {5}, {6}, {7})",
-                idNota, numero, new DateTime(2024, 8, numero % 20 + 1), idItemDeEstoque, valor, retencoes, numeroDaOS, idCliente);
+        /// <summary>A supplier invoice with one item of the stock item given: no table records the order number or the client of the
+        /// purchase order it was bought on (view_itemDeNotaFiscalDeFornecedor.ItemNumeroDoPedido and ItemIdClienteDaOS are null), so
+        /// it is tied to no billable nor to a client's fleet service orders.</summary>
+        private static int SeedNota(Work w, int numero, int idItemDeEstoque, decimal valor, int? idEmpresa = null)
+        {
+            var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "FT Fornecedor", Cnpj = "98700000000199", IsFornecedor = true, Ativo = true }).Id;
+            var nota = Compras.Nota(w, fornecedor, numero, new DateTime(2024, 8, numero % 20 + 1), idEmpresa).Id;
+            Compras.ItemDeNota(w, nota, valor, idItemDeEstoque);
+            return nota;
+        }
 
         [Fact]
-        public void VerificacaoDasNotasDoFornecedorDaOrdemDoFaturavel()
+        public void VerificacaoDoFaturavelSemNotasDeFornecedoresVinculadas()
         {
             using (var w = new Work(fixture))
             {
@@ -76,27 +82,19 @@ namespace Tests.ReadersFaturamento
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente da OS", IsCliente = true, Ativo = true }).Id;
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true });
                 SeedFaturavelComNotas(w, 987901, 1, cliente, 5501, 300m, 0m);
-                SeedItemDeNota(w, 987801, 11, 987771, 300m, 0m, "5501", cliente);
-                SeedItemDeNota(w, 987802, 12, 987772, 50m, 0m, "5501", cliente);
-                SeedItemDeNota(w, 987803, 13, 987771, 70m, 0m, "5502", cliente);
-                SeedItemDeNota(w, 987804, 14, 987771, 80m, 0m, "5501", cliente + 1);
-                w.Db.ExecuteCommand("INSERT INTO view_PDFDeNFDeFornecedor (IdNota, IdArquivo) VALUES (987801, 77)");
-                w.Db.ExecuteCommand("INSERT INTO view_contagemDeJustificativasPorNFDeFornecedor (IdNota, NfXml) VALUES (987801, 2)");
+                SeedNota(w, 11, 987771, 300m);
 
                 var verificacao = SemCaches(w, () => new VerificacaoDeFaturavelReader().VerificaFaturavel(987901));
 
                 Assert.True(verificacao.ExigeNotaFiscalEmPdf);
                 Assert.False(verificacao.ExigeNotaFiscalEmXml);
-                var nota = Assert.Single(verificacao.NotasFiscais);
-                Assert.Equal((987801, 11, 300m, 0m), (nota.IdNota, nota.NumeroDaNota, nota.ValorPecas, nota.ValorServicos));
-                Assert.Equal((77, (int?)null, 2), (nota.IdArquivoPdf.Value, nota.IdArquivoXml, nota.JustificativasXml));
-                Assert.Equal("FT Fornecedor", nota.NomeDoFornecedor);
+                Assert.Empty(verificacao.NotasFiscais);
                 Assert.Throws<Exception>(() => new VerificacaoDeFaturavelReader().VerificaFaturavel(987999));
             }
         }
 
         [Fact]
-        public void FilaDeFaturamentoComNotasDosFornecedoresJustificativasERequisitosDoCliente()
+        public void FilaDeFaturamentoSemNotasDeFornecedoresVinculadas()
         {
             using (var w = new Work(fixture))
             {
@@ -108,21 +106,17 @@ namespace Tests.ReadersFaturamento
                 w.Seed(new RequisitosParaFaturamentoEntity { IdCliente = cliente, NotaFiscalEmPdf = true, NotaFiscalEmXml = true });
                 SeedFaturavelComNotas(w, 987911, empresa.Id, cliente, 5601, 300m, 100m);
                 SeedFaturavelComNotas(w, 987912, empresa.Id, cliente, 5602, 40m, 0m);
-                SeedItemDeNota(w, 987811, 21, 987771, 300m, 5m, "5601", cliente);
-                SeedItemDeNota(w, 987812, 22, 987772, 100m, 7m, "5601", cliente);
-                w.Db.ExecuteCommand("INSERT INTO view_PDFDeNFDeFornecedor (IdNota, IdArquivo) VALUES (987811, 81), (987812, 82)");
-                w.Db.ExecuteCommand("INSERT INTO view_contagemDeJustificativasPorNFDeFornecedor (IdNota, NfXml) VALUES (987811, 1)");
-                w.Seed(new AnotacaoEntity { IdMotivo = MotivoDeAnotacaoVO.JustificativaAusenciaNFXml.Id, IdObjeto = 987811, IdVinculo = 1, IdUsuario = 1, DataDeCriacao = DateTime.Now, Texto = "sem\nxml" });
+                var nota = SeedNota(w, 21, 987771, 300m, empresa.Id);
+                w.Seed(new ArquivoEntity { Nome = "nf21", Extensao = "pdf", IdUsuario = 1, ArquivadoEm = DateTime.Now, Origem = "Nota Fiscal de Fornecedor", IdOrigem = nota });
+                w.Seed(new AnotacaoEntity { IdMotivo = MotivoDeAnotacaoVO.JustificativaAusenciaNFXml.Id, IdObjeto = nota, IdVinculo = 1, IdUsuario = 1, DataDeCriacao = DateTime.Now, Texto = "sem\nxml" });
 
                 var filtro = new FiltroDeFaturaveisDTO { IdsEmpresas = { empresa.Id }, ConsiderarQualquerSituacao = true };
                 var fila = SemCaches(w, () => new FilaDeFaturamentoReader().Lista(filtro));
 
                 Assert.Equal(new[] { 987911, 987912 }, fila.Itens.Select(i => i.Id));
-                var comNotas = fila.Itens[0];
-                Assert.Equal((300m, 100m, 12m), (comNotas.ValorNFPecas, comNotas.ValorNFServicos, comNotas.ValorRetencoes));
-                Assert.Equal(("21", "22"), (comNotas.NumeroNFPecas, comNotas.NumeroNFServicos));
-                Assert.True(comNotas.PossuiNFPdf && comNotas.PossuiNFXml && comNotas.PossuiRSE && comNotas.PossuiObservacoes);
-                Assert.Equal("Xml da NF 21 ausente: sem xml ", comNotas.Observacoes);
+                var semNotas = fila.Itens[0];
+                Assert.Equal((0m, 0m, 0m, (string)null), (semNotas.ValorNFPecas, semNotas.ValorNFServicos, semNotas.ValorRetencoes, semNotas.NumeroNFPecas));
+                Assert.False(semNotas.PossuiNFPdf || semNotas.PossuiNFXml || semNotas.PossuiObservacoes);
                 Assert.False(fila.Itens[1].PossuiNFPdf);
                 Assert.True(fila.Itens[1].PossuiAutorizacao);
             }
@@ -136,34 +130,36 @@ namespace Tests.ReadersFaturamento
                 var empresa = w.Seed(new EmpresaEntity { Nome = "FT Entradas" });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "FT Fornecedor A", NomeFantasia = "FTA", Cnpj = "98700000000272", IsFornecedor = true, Ativo = true });
                 var outro = w.Seed(new ClienteFornecedorEntity { Nome = "FT Fornecedor B", NomeFantasia = "FTB", IsFornecedor = true, Ativo = true });
-                void item(int idNota, int idItem, int idFornecedor, int numero, DateTime entrada, string pedido) =>
-                    w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, ItemId, NotaIdEmpresa, NotaIdFornecedor, NotaNumeroNotaFiscal, NotaDataDeEntrada, NotaDataDeEmissao, NotaValorLiquido, NotaValorIntegrado, ItemNumeroDoPedido) VALUES ({0}, {1}, {2}, {3}, {4}, {5}, {5}, 100, 40, NULLIF({6}, ''))",
-                        idNota, idItem, empresa.Id, idFornecedor, numero, entrada, pedido ?? "");
-                item(987821, 1, fornecedor.Id, 31, new DateTime(2024, 10, 5), "7001");
-                item(987821, 2, fornecedor.Id, 31, new DateTime(2024, 10, 5), "7002");
-                item(987822, 3, fornecedor.Id, 32, new DateTime(2024, 10, 2), null);
-                item(987823, 4, outro.Id, 33, new DateTime(2024, 10, 3), "7001");
-                item(987824, 5, fornecedor.Id, 34, new DateTime(2024, 11, 1), null);
-                w.Seed(new ConhecimentoDeTransporteEntity { IdEmpresa = empresa.Id, DataDeEmissao = new DateTime(2024, 10, 5), DataDeEntrada = new DateTime(2024, 10, 5), Origem = "Nota Fiscal de Fornecedor", IdOrigem = 987821, ValorTotalLiquido = 55m });
+                int seed(int idFornecedor, int numero, DateTime entrada, int itens = 1)
+                {
+                    var id = Compras.Nota(w, idFornecedor, numero, entrada, empresa.Id, 100m).Id;
+                    for (var i = 0; i < itens; i++) Compras.ItemDeNota(w, id, 50m);
+                    return id;
+                }
+                var comFrete = seed(fornecedor.Id, 31, new DateTime(2024, 10, 5), 2);
+                seed(fornecedor.Id, 32, new DateTime(2024, 10, 2));
+                seed(outro.Id, 33, new DateTime(2024, 10, 3));
+                seed(fornecedor.Id, 34, new DateTime(2024, 11, 1));
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = comFrete, TipoDeIntegracao = "CONTA A PAGAR", IdObjeto = 1, Valor = 40m, Data = new DateTime(2024, 10, 6) });
+                w.Seed(new ConhecimentoDeTransporteEntity { IdEmpresa = empresa.Id, DataDeEmissao = new DateTime(2024, 10, 5), DataDeEntrada = new DateTime(2024, 10, 5), Origem = "Nota Fiscal de Fornecedor", IdOrigem = comFrete, ValorTotalLiquido = 55m });
 
                 var filtro = new FiltroDeNotasFiscaisDeEntradaDTO { Periodo = new PeriodoDTO(new DateTime(2024, 10, 1), new DateTime(2024, 10, 31)), IdsFornecedores = { fornecedor.Id } };
                 var notas = SemCaches(w, () => new NotasFiscaisDeEntradaReader().ListaNotas(filtro)).Notas;
 
                 Assert.Equal(new[] { 32, 31 }, notas.Select(n => n.NumeroNotaFiscal));
                 var nota = notas[1];
-                Assert.Equal(new[] { "7001", "7002" }, nota.NumerosDosPedidos);
+                Assert.Empty(nota.NumerosDosPedidos);
                 Assert.Equal((100m, 40m, 55m), (nota.ValorLiquido, nota.ValorContasAPagar, nota.ValorTotalLiquidoFrete.Value));
                 Assert.Equal(("FT Fornecedor A", "98700000000272", "FT Entradas"), (nota.Fornecedor.Nome, nota.Fornecedor.Cnpj, nota.Empresa.Nome));
                 Assert.Null(notas[0].IdConhecimentoDeTransporte);
 
-                var busca = new ArgumentosParaBuscaDTO { Campo = Constants.Constants.CamposDeBuscaDeNotasFiscaisDeFornecedores.NumeroDaOS, Conteudo = "7001" };
-                var daOS = SemCaches(w, () => new NotasFiscaisDeEntradaReader().ListaNotas(busca)).Notas.Where(n => n.IdEmpresa == empresa.Id);
-                Assert.Equal(new[] { 33, 31 }, daOS.Select(n => n.NumeroNotaFiscal));
+                var busca = new ArgumentosParaBuscaDTO { Campo = Constants.Constants.CamposDeBuscaDeNotasFiscaisDeFornecedores.NumeroDaOS, Conteudo = comFrete.ToString() };
+                Assert.Empty(SemCaches(w, () => new NotasFiscaisDeEntradaReader().ListaNotas(busca)).Notas.Where(n => n.IdEmpresa == empresa.Id));
             }
         }
 
         [Fact]
-        public void NotasDeEntradaDoClienteParaOSistemaDeFrotasComRetencoesEPagamentos()
+        public void NotasDeEntradaDoClienteParaOSistemaDeFrotasSemClienteDaOrdem()
         {
             using (var w = new Work(fixture))
             {
@@ -172,24 +168,18 @@ namespace Tests.ReadersFaturamento
                 var municipio = w.Seed(new MunicipioEntity { Nome = "FT Município", CodigoIBGE = "9870001" });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FT Cliente de frotas", Cnpj = "98700000000360", IsCliente = true, Ativo = true });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "FT Oficina", Cnpj = "98700000000441", InscricaoMunicipal = "IM-1", IdMunicipio = municipio.Id, IsFornecedor = true, Ativo = true });
-                w.Db.ExecuteCommand("INSERT INTO view_itemDeNotaFiscalDeFornecedor (NotaId, ItemId, NotaIdFornecedor, NotaNumeroNotaFiscal, NotaDataDeEntrada, NotaDataDeEmissao, ItemIdItem, ItemValorLiquido, ItemNumeroDoPedido, ItemIdClienteDaOS) VALUES " +
-                    "(987831, 1, {0}, 41, '2024-12-03', '2024-12-01', 987771, 300, '8001', {1}), (987831, 2, {0}, 41, '2024-12-03', '2024-12-01', 987772, 120, '8001', {1}), " +
-                    "(987832, 3, {0}, 42, '2025-01-03', '2025-01-01', 987771, 10, '8002', {1}), (987833, 4, {0}, 43, '2024-12-04', '2024-12-04', 987771, 10, '8003', {2})", fornecedor.Id, cliente.Id, fornecedor.Id);
-                w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = 987831, NomeDoImposto = "ISS", Valor = 6m });
-                w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = 987831, NomeDoImposto = "IRPJ", Valor = 1.8m });
-                w.Db.ExecuteCommand("INSERT INTO view_integracaoDeNotaFiscalDeFornecedor (IdNotaFiscal, TipoDeIntegracao, Data, IdObjeto, Valor, DataVencimento, ValorPago) VALUES (987831, 'CONTA A PAGAR', '2024-12-03', 987851, 412.2, '2025-01-10', 412.2)");
+                var nota = Compras.Nota(w, fornecedor.Id, 41, new DateTime(2024, 12, 3)).Id;
+                Compras.ItemDeNota(w, nota, 300m, 987771);
+                Compras.ItemDeNota(w, nota, 120m, 987772);
+                w.Seed(new RetencaoEmNotaFiscalDeFornecedorEntity { IdNota = nota, NomeDoImposto = "ISS", Valor = 6m });
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "CONTA A PAGAR", Data = new DateTime(2024, 12, 3), IdObjeto = 987851, Valor = 412.2m, DataVencimento = new DateTime(2025, 1, 10) });
                 w.Db.ExecuteCommand("INSERT INTO view_pagamentoDeTitulo (IdContaAPagar, DataDoUltimoPagamento, ValorPrincipal, ValorPago) VALUES (987851, '2025-01-09', 412.2, 412.2)");
 
                 var relatorio = SemCaches(w, () => new DataAccess.IntegracaoFrotasReader.NotasFiscaisDeEntradaReader().ListaNotas("98700000000360", new PeriodoDTO(new DateTime(2024, 12, 1), new DateTime(2024, 12, 31))));
 
-                var nf = Assert.Single(relatorio.Itens);
+                // no table records the client of the service order a purchase was for (view_itemDeNotaFiscalDeFornecedor.ItemIdClienteDaOS)
+                Assert.Empty(relatorio.Itens);
                 Assert.Equal("Sucesso", relatorio.Mensagem);
-                Assert.Equal((41, 300m, 120m, 420m), (nf.NF.Numero, nf.NF.ValorPecas, nf.NF.ValorServicos, nf.NF.ValorTotal));
-                Assert.Equal(new[] { "8001" }, nf.NF.NumerosDasOS);
-                Assert.Equal(("FT Oficina", "IM-1", "FT Município"), (nf.Fornecedor.Nome, nf.Fornecedor.InscricaoMunicipal, nf.Fornecedor.Municipio));
-                Assert.Equal((6m, 1.8m, 0m), (nf.Retencoes.Iss, nf.Retencoes.Irrf, nf.Retencoes.Inss));
-                var pagamento = Assert.Single(nf.Pagamentos);
-                Assert.Equal((987851, 412.2m, new DateTime(2025, 1, 9)), (pagamento.IdContaAPagar, pagamento.ValorPago, pagamento.DataDoPagamento.Value));
                 var invalido = Assert.Throws<Exception>(() => new DataAccess.IntegracaoFrotasReader.NotasFiscaisDeEntradaReader().ListaNotas("98700000000361", new PeriodoDTO()));
                 Assert.Equal("O cnpj informado é inválido.", invalido.Message);
             }
