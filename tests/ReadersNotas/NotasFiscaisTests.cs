@@ -65,9 +65,11 @@ namespace Tests.ReadersNotas
                 w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, Quantidade = 1, ValorLiquido = 100, ValorIcmsSt = 7, GeraCreditoIcmsSt = true, Destino = "Consumo" });
                 w.Seed(new NotaReferenciadaPorNotaDeFornecedorEntity { IdNota = nota.Id, IdNotaDeSaidaReferenciada = 77 });
                 w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota.Id, IdObjeto = 5, TipoDeIntegracao = "CONTA A PAGAR", Valor = 40, Data = new DateTime(2024, 6, 3), UidFatura = Guid.NewGuid() });
+                var xml = w.Seed(new ArquivoEntity { Nome = "nf4411", Extensao = "xml", IdUsuario = 1, ArquivadoEm = DateTime.Now, Origem = "Nota Fiscal de Fornecedor", IdOrigem = nota.Id });
 
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
                 var lida = new NotaFiscalDeCompraReader().ListaNotas(new[] { nota.Id }).Single();
+                var consultada = new NotaFiscalDeCompraReader().ConsultaNota(nota.Id);
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
 
                 Assert.Equal("ZZ Fornecedor", lida.NomeDoFornecedor);
@@ -80,6 +82,8 @@ namespace Tests.ReadersNotas
                 Assert.Equal(40, lida.ValorIntegrado);
                 Assert.Equal(5, lida.Integracoes.Single().IdObjeto);
                 Assert.Equal(77, lida.NotasReferenciadas.Single().IdNotaDeSaidaReferenciada);
+                Assert.Equal((4411, 2, 19m), (consultada.NumeroNotaFiscal, consultada.Itens.Count, consultada.ValorImpostosARecuperar));
+                Assert.Equal((xml.Id, (int?)null), (consultada.IdArquivoXml, consultada.IdArquivoPdf));
                 // without an accounting entry each item gets a classification of its own net value
                 Assert.Equal(new[] { 200m, 100m }, lida.Itens.OrderByDescending(i => i.ValorLiquido).Select(i => i.ClassificacaoContabil.Itens.Single().Valor));
             }

@@ -93,6 +93,9 @@ namespace Tests.ReadersOZ
                 Assert.Equal(aberta.Id, requisicoes.Single().Id);
                 Assert.Equal(("OZ Requisitante Ltda", "admin"), (requisicoes[0].NomeDaEmpresa, requisicoes[0].NomeDoUsuario));
                 Assert.Equal(new[] { ("OZ Correia", 2m) }, requisicoes[0].Itens.Select(i => (i.NomeDoItem, i.QuantidadePedida)));
+                var consultada = SemCaches(w, () => new RequisicaoDeCompraReader().ConsultaRequisicao(aberta.Id));
+                Assert.Equal((2, 1, 1), (consultada.NumeroDeItens, consultada.NumeroDeItensTotalmentePedidos, consultada.NumeroDeItensParcialmentePedidos));
+                Assert.Equal(new[] { 10m, 2m }, consultada.Itens.Select(i => i.QuantidadeAprovada));
             }
         }
 
