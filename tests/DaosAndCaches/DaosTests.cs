@@ -24,7 +24,7 @@ namespace Tests.DaosAndCaches
         {
             using (var w = new Work(fixture))
             {
-                var conta = w.Seed(new ContaAPagar { IdFornecedor = 1, IdEmpresa = 1, IdMoeda = 1, Origem = "Manual", IdOrigem = 7, NumeroDocumento = "NF-1", ValorPrincipal = 300m, DataEmissao = new DateTime(2024, 1, 2), DataVencimento = new DateTime(2024, 2, 2), DataFluxoDeCaixa = new DateTime(2024, 2, 2) });
+                var conta = w.Seed(new ContaAPagar { IdFornecedor = 1, IdEmpresa = 1, IdMoeda = 1, Origem = "Manual", IdOrigem = 7, NumeroDocumento = "NF-1", Valor = 300m, ValorPrincipal = 300m, DataEmissao = new DateTime(2024, 1, 2), DataVencimento = new DateTime(2024, 2, 2), DataFluxoDeCaixa = new DateTime(2024, 2, 2) });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 100m, ValorPago = 100m, DataPagamento = new DateTime(2024, 2, 1), FormaPagamento = "Dinheiro" });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta.Id, IdMovimentacaoFinanceira = 2, ValorPrincipal = 50m, ValorPago = 50m, DataPagamento = new DateTime(2024, 2, 10), FormaPagamento = "Dinheiro" });
 
@@ -34,6 +34,9 @@ namespace Tests.DaosAndCaches
                 Assert.Equal(new DateTime(2024, 2, 10), consultada.DataDoUltimoPagamento);
                 Assert.Single(new ContaAPagarDAO().Lista("Manual", 7));
                 Assert.True(new ContaAPagarDAO().IsPagamentoConsolidado(1) == false);
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = 1, IdObjeto = conta.Id, TipoDeIntegracao = "CONTA A PAGAR", Valor = 100m, Data = new DateTime(2024, 1, 3) });
+                var aIntegrar = new ContaAPagarDAO().ListaContasAIntegrar(w.Db, 1).Single(c => c.Id == conta.Id);
+                Assert.Equal((100m, 200m), (aIntegrar.ValorIntegrado, aIntegrar.SaldoAIntegrar));
             }
         }
 

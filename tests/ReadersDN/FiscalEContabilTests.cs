@@ -76,14 +76,15 @@ namespace Tests.ReadersDN
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 72 });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = segundo, IdCentroDeCusto = 5 });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = primeiro });
-                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "Pagamento", Data = new DateTime(2024, 6, 20), IdObjeto = 3, Valor = 30 });
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "CONTA A PAGAR", Data = new DateTime(2024, 6, 20), IdObjeto = 987531, Valor = 30 });
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = 987531, DataPagamento = new DateTime(2024, 6, 25), FormaPagamento = "Outra", ValorPago = 30 });
                 w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "Adiantamento", Data = new DateTime(2024, 6, 2), IdObjeto = 4, Valor = 20 });
 
                 var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));
                 Assert.Equal(new[] { anterior, primeiro, segundo }, itens.Select(i => i.IdItem));
                 Assert.Equal(new int?[] { null, 72, 71 }, itens.Select(i => i.IdContaDebito));
                 Assert.Equal(5, itens[2].IdCentroDeCusto);
-                Assert.Equal(new[] { "Adiantamento", "Pagamento" }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(nota).Select(i => i.TipoDeIntegracao));
+                Assert.Equal(new[] { ("Adiantamento", 0m), ("CONTA A PAGAR", 30m) }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(nota).Select(i => (i.TipoDeIntegracao, i.ValorPago)));
             }
         }
 
