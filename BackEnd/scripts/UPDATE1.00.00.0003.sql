@@ -18,13 +18,13 @@ GO
 CREATE VIEW [view_PDFDeNFDeFornecedor] AS
 SELECT a.IdOrigem AS [IdNota], a.Id AS [IdArquivo]
 FROM Arquivo a
-WHERE a.Origem = 'Nota Fiscal de Fornecedor' AND a.IdOrigem IS NOT NULL AND REPLACE(a.Extensao, '.', '') = 'pdf'
+WHERE a.Origem = 'Nota Fiscal de Fornecedor' AND a.IdOrigem IS NOT NULL AND LOWER(REPLACE(a.Extensao, '.', '')) = 'pdf'
     AND NOT EXISTS (SELECT 1 FROM view_RSEDeNFDeFornecedor r WHERE r.IdArquivo = a.Id)
 GO
 CREATE VIEW [view_XMLDeNFDeFornecedor] AS
 SELECT a.IdOrigem AS [IdNota], a.Id AS [IdArquivo]
 FROM Arquivo a
-WHERE a.Origem = 'Nota Fiscal de Fornecedor' AND a.IdOrigem IS NOT NULL AND REPLACE(a.Extensao, '.', '') = 'xml'
+WHERE a.Origem = 'Nota Fiscal de Fornecedor' AND a.IdOrigem IS NOT NULL AND LOWER(REPLACE(a.Extensao, '.', '')) = 'xml'
 GO
 CREATE VIEW [view_contagemDeJustificativasPorNFDeFornecedor] AS
 SELECT IdObjeto AS [IdNota],
