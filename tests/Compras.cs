@@ -26,8 +26,11 @@ namespace Tests
             w.Seed(new NotaFiscalDeFornecedorEntity { IdFornecedor = fornecedor, NumeroNotaFiscal = numero, SerieNotaFiscal = "1", DataDeEntrada = entrada, DataDeEmissao = entrada,
                 IdEmpresa = empresa, ValorLiquido = valorLiquido });
 
-        public static int ItemDeNota(Work w, int nota, decimal valorLiquido, int? itemDeEstoque = null, int? itemDeOrdem = null) =>
-            w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota, IdItem = itemDeEstoque, IdItemDeOrdemDeCompra = itemDeOrdem, Quantidade = 1, QuantidadeLiquida = 1,
+        public static int ItemDeNota(Work w, int nota, decimal valorLiquido, int? itemDeEstoque = null, int? itemDeOrdem = null)
+        {
+            if (itemDeEstoque != null) w.Pais("ItemDeEstoque", itemDeEstoque.Value);
+            return w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota, IdItem = itemDeEstoque, IdItemDeOrdemDeCompra = itemDeOrdem, Quantidade = 1, QuantidadeLiquida = 1,
                 Valor = valorLiquido, ValorUnitario = valorLiquido, ValorLiquido = valorLiquido, ValorFinalLiquido = valorLiquido }).Id;
+        }
     }
 }

@@ -133,6 +133,7 @@ namespace Tests.ReadersDN
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Compras", RazaoSocial = "DN Compras" });
                 var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "Fornecedor", IsFornecedor = true, Ativo = true }).Id;
+                w.Pais("ItemDeEstoque", 555, 666);
                 void item(int numero, DateTime entrada, int idItemDeEstoque, decimal quantidade) => w.Seed(new ItemDeNotaFiscalDeFornecedorEntity
                     { IdNota = Compras.Nota(w, fornecedor, numero, entrada, empresa.Id).Id, IdItem = idItemDeEstoque, Quantidade = quantidade, ValorUnitario = 2m, ValorLiquido = quantidade * 2m });
                 item(1, new DateTime(2024, 1, 10), 555, 10m);

@@ -75,8 +75,10 @@ namespace Tests.ReadersDN
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 72 });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = segundo, IdCentroDeCusto = 5 });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = primeiro });
-                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "CONTA A PAGAR", Data = new DateTime(2024, 6, 20), IdObjeto = 987531, Valor = 30 });
-                w.Seed(new PagamentoDeTitulo { IdContaAPagar = 987531, DataPagamento = new DateTime(2024, 6, 25), FormaPagamento = "Outra", ValorPago = 30 });
+                w.Pais("AnoAgricola", 0, "Empresa", 1);
+                var conta = w.Seed(new ContaAPagar { IdFornecedor = fornecedor, IdEmpresa = 1, IdMoeda = 1, Origem = "Nota Fiscal de Fornecedor", IdOrigem = nota, ValorPrincipal = 30m, DataEmissao = new DateTime(2024, 6, 5), DataVencimento = new DateTime(2024, 6, 20), DataFluxoDeCaixa = new DateTime(2024, 6, 20) }).Id;
+                w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "CONTA A PAGAR", Data = new DateTime(2024, 6, 20), IdObjeto = conta, Valor = 30 });
+                w.Seed(new PagamentoDeTitulo { IdContaAPagar = conta, DataPagamento = new DateTime(2024, 6, 25), FormaPagamento = "Outra", ValorPago = 30 });
                 w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota, TipoDeIntegracao = "Adiantamento", Data = new DateTime(2024, 6, 2), IdObjeto = 4, Valor = 20 });
 
                 var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));
