@@ -249,9 +249,10 @@ namespace Tests.ReadersAC
                     var bia = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Bia", Cpf = "111", IsFuncionario = true, Ativo = true });
                     var caio = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Caio", Cpf = "222", IsFuncionario = true, Ativo = true });
                     var quite = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Quite", Cpf = "333", IsFuncionario = true, Ativo = true });
+                    var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 900001, DataReferencia = new DateTime(2024, 1, 3), DataEHoraAtualizacao = new DateTime(2024, 1, 3) });
                     Action<ClienteFornecedorEntity, string, decimal, DateTime> partida = (f, natureza, valor, data) => w.Seed(new Domain.entity.PartidaContabil
                     {
-                        IdContaContabil = conta.Id, IdEmpresa = 900001, IdClienteFornecedor = f.Id, IdLancamento = 1, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza
+                        IdContaContabil = conta.Id, IdEmpresa = 900001, IdClienteFornecedor = f.Id, IdLancamento = lancamento.Id, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza
                     });
                     partida(bia, "DEBITO", 500, new DateTime(2024, 1, 10)); partida(bia, "CREDITO", 200, new DateTime(2024, 1, 31)); partida(bia, "CREDITO", 100, new DateTime(2024, 2, 15));
                     partida(caio, "DEBITO", 80, new DateTime(2024, 2, 3)); partida(caio, "DEBITO", 20, new DateTime(2024, 2, 29)); partida(caio, "DEBITO", 999, new DateTime(2024, 3, 1));

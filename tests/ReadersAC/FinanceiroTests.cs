@@ -311,9 +311,10 @@ namespace Tests.ReadersAC
                     var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 99001, Classificacao = "ZZ.2", SequenciaClassificacao = "ZZ.2", Nome = "Adiantamentos de clientes", Grau = 1, Natureza = "C", Ativa = true });
                     w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES", "99001");
                     DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 900001, DataReferencia = new DateTime(2024, 1, 5), DataEHoraAtualizacao = new DateTime(2024, 1, 5) });
                     Action<string, decimal, DateTime> partida = (natureza, valor, data) => w.Seed(new Domain.entity.PartidaContabil
                     {
-                        IdContaContabil = conta.Id, IdEmpresa = 900001, IdClienteFornecedor = 900002, IdLancamento = 1, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza
+                        IdContaContabil = conta.Id, IdEmpresa = 900001, IdClienteFornecedor = 900002, IdLancamento = lancamento.Id, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza
                     });
                     partida("CREDITO", 1000, new DateTime(2024, 1, 5)); partida("DEBITO", 300, new DateTime(2024, 2, 5)); partida("CREDITO", 50, new DateTime(2024, 2, 20));
                     var filtro = new DataTransfer.DTO.FiltroDeAdiantamentosDeClienteDTO { IdEmpresa = 900001, IdCliente = 900002, IsFiltrarPeriodo = true, Periodo = new DataTransfer.DTO.PeriodoDTO(new DateTime(2024, 2, 1), new DateTime(2024, 2, 28)) };

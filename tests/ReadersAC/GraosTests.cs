@@ -89,8 +89,9 @@ namespace Tests.ReadersAC
             using (var w = new Work(fixture))
             {
                 var cultura = w.Seed(new CulturaEntity { Nome = "ZZ Milho", Ativo = true });
-                var variavel = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = 1, Sequencia = 1, Nome = "Umidade" });
-                Func<string, DateTime, ClassificacaoDeProdutoEntity> classificacao = (tipo, data) => w.Seed(new ClassificacaoDeProdutoEntity { IdCultura = cultura.Id, IdTabela = 1, DataEHora = data, Tipo = tipo, QuantidadeBase = 10000 });
+                var tabela = w.Seed(new TabelaDeClassificacaoDeGraosEntity { IdCultura = cultura.Id, Nome = "ZZ Tabela", Ativa = true });
+                var variavel = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = tabela.Id, Sequencia = 1, Nome = "Umidade" });
+                Func<string, DateTime, ClassificacaoDeProdutoEntity> classificacao = (tipo, data) => w.Seed(new ClassificacaoDeProdutoEntity { IdCultura = cultura.Id, IdTabela = tabela.Id, DataEHora = data, Tipo = tipo, QuantidadeBase = 10000 });
                 var a = classificacao("ENTRADA", new DateTime(2024, 3, 1)); var b = classificacao("ENTRADA", new DateTime(2024, 3, 2)); var c = classificacao("SAIDA", new DateTime(2024, 3, 3));
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = variavel.Id, QuantidadeBase = 10000, QuantidadeDesconto = 300 });
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = variavel.Id, QuantidadeBase = 10000, QuantidadeDesconto = 200 });
@@ -117,9 +118,10 @@ namespace Tests.ReadersAC
                     var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "ZZ Graos", IdEmpresa = empresa.Id, Ativa = 1 }).Id;
                     var soja = w.Seed(new CulturaEntity { Nome = "Soja", Ativo = true }).Id;
                     var milho = w.Seed(new CulturaEntity { Nome = "Milho", Ativo = true }).Id;
+                    var centro = w.Seed(new Domain.entity.CentroDeCusto { Nome = "ZZ Graos", Ativo = true }).Id;
                     // area x expected yield of the part not harvested yet
                     Action<string, int, decimal, decimal> lavoura = (safra, cultura, area, colhida) => w.Seed(new Domain.entity.Lavoura
-                        { IdAnoAgricola = 900001, Safra = safra, IdCultura = cultura, IdFazenda = fazenda, Area = area, Produtividade = 50, PercentagemColhida = colhida });
+                        { IdAnoAgricola = 900001, Safra = safra, IdCultura = cultura, IdFazenda = fazenda, IdCentroDeCusto = centro, Area = area, Produtividade = 50, PercentagemColhida = colhida });
                     lavoura("VERÃO", soja, 60, 0); lavoura("VERÃO", milho, 200, 50); lavoura("VERÃO", milho, 40, 100); lavoura("SAFRINHA", milho, 40, 0);
                     var lista = new ColheitaProjetadaReader().Lista(900001, "VERÃO");
                     Assert.Equal(new[] { "Milho", "Soja" }, lista.Select(c => c.NomeDaCultura));

@@ -77,9 +77,10 @@ namespace Tests.ReadersAC
                 Conta(w, com.Id, 70, "Previsao");
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = titulo.Id, DataPagamento = new DateTime(2024, 2, 1), ValorPrincipal = 200, ValorPago = 200 });
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = titulo.Id, DataPagamento = new DateTime(2024, 5, 1), ValorPrincipal = 300, ValorPago = 300 });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 1, 10), DataEHoraAtualizacao = new DateTime(2024, 1, 10) });
                 Action<string, decimal, DateTime> partida = (natureza, valor, data) => w.Seed(new PartidaContabil
                 {
-                    IdClienteFornecedor = com.Id, IdContaContabil = 900001, IdEmpresa = 1, IdLancamento = 1, Natureza = natureza, Valor = valor, DataReferencia = data
+                    IdClienteFornecedor = com.Id, IdContaContabil = 900001, IdEmpresa = 1, IdLancamento = lancamento.Id, Natureza = natureza, Valor = valor, DataReferencia = data
                 });
                 partida("CREDITO", 500, new DateTime(2024, 1, 10)); partida("DEBITO", 200, new DateTime(2024, 2, 1)); partida("DEBITO", 300, new DateTime(2024, 5, 1));
 

@@ -22,10 +22,13 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = 1, HorimetroInicial = 100, HorimetroFinal = 104, HorasTrabalhadas = 4 });
-                var b = w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = 2, HorimetroInicial = 200, HorimetroFinal = 207.5m, HorasTrabalhadas = 7.5m, AreaRealizada = 30, Observacoes = "ok" });
+                var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "ZZ Fazenda", Ativa = 1 });
+                Func<int> ordem = () => w.Seed(new OrdemDeServicoEntity { IdFazenda = fazenda.Id, DataDeEmissao = DateTime.Today, DataExecucaoInicial = DateTime.Today, DataExecucaoFinal = DateTime.Today }).Id;
+                var primeira = ordem(); var segunda = ordem();
+                w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = primeira, HorimetroInicial = 100, HorimetroFinal = 104, HorasTrabalhadas = 4 });
+                var b = w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = segunda, HorimetroInicial = 200, HorimetroFinal = 207.5m, HorasTrabalhadas = 7.5m, AreaRealizada = 30, Observacoes = "ok" });
                 var dto = new ApontamentoDeOrdemDeServicoReader().Consulta(b.Id);
-                Assert.Equal(2, dto.IdOrdemDeServico);
+                Assert.Equal(segunda, dto.IdOrdemDeServico);
                 Assert.Equal(7.5m, dto.HorasTrabalhadas);
                 Assert.Equal(30, dto.AreaRealizada);
                 Assert.Null(new ApontamentoDeOrdemDeServicoReader().Consulta(-1));
@@ -79,9 +82,10 @@ namespace Tests.ReadersAC
         {
             using (var w = new Work(fixture))
             {
-                var umidade = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = 1, Sequencia = 1, Nome = "Umidade", Tolerancia = 14 });
-                var impureza = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = 1, Sequencia = 2, Nome = "Impureza", Tolerancia = 1 });
-                Func<string, ClassificacaoDeProdutoEntity> classificacao = placa => w.Seed(new ClassificacaoDeProdutoEntity { IdCultura = 1, IdTabela = 1, DataEHora = new DateTime(2024, 3, 1), PlacaDoVeiculo = placa, Tipo = "Entrada", QuantidadeBase = 30000 });
+                var tabela = w.Seed(new TabelaDeClassificacaoDeGraosEntity { IdCultura = 1, Nome = "ZZ Tabela", Ativa = true });
+                var umidade = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = tabela.Id, Sequencia = 1, Nome = "Umidade", Tolerancia = 14 });
+                var impureza = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = tabela.Id, Sequencia = 2, Nome = "Impureza", Tolerancia = 1 });
+                Func<string, ClassificacaoDeProdutoEntity> classificacao = placa => w.Seed(new ClassificacaoDeProdutoEntity { IdCultura = 1, IdTabela = tabela.Id, DataEHora = new DateTime(2024, 3, 1), PlacaDoVeiculo = placa, Tipo = "Entrada", QuantidadeBase = 30000 });
                 var a = classificacao("AAA1111"); var b = classificacao("BBB2222");
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = umidade.Id, QuantidadeBase = 30000, Leitura = 16, PercentagemDesconto = 2.3m, QuantidadeDesconto = 690 });
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = a.Id, IdVariavel = impureza.Id, QuantidadeBase = 30000, Leitura = 2, PercentagemDesconto = 1, QuantidadeDesconto = 300 });
@@ -129,7 +133,8 @@ namespace Tests.ReadersAC
                 var mes = new ArvoreDeExportacoesDeDadosReader().ListaExportacoes().Tipos.Single(t => t.Tipo == "ZZ Contabil").Anos.Single().Meses.Single();
                 Assert.Equal(new[] { "Filial", "Sede" }, mes.Unidades.Select(u => u.Nome).OrderBy(n => n));
 
-                Action<DateTime, string> folha = (data, categoria) => w.Seed(new FolhaDePagamentoEntity { IdEmpresa = 1, IdCentroDeCusto = 1, IdAnoAgricola = 1, DataDeReferencia = data, DataDeLancamento = data, Categoria = categoria, ValorTotalLiquido = 1 });
+                var centro = w.Seed(new Domain.entity.CentroDeCusto { Nome = "ZZ Centro", Ativo = true });
+                Action<DateTime, string> folha = (data, categoria) => w.Seed(new FolhaDePagamentoEntity { IdEmpresa = 1, IdCentroDeCusto = centro.Id, IdAnoAgricola = 1, DataDeReferencia = data, DataDeLancamento = data, Categoria = categoria, ValorTotalLiquido = 1 });
                 folha(new DateTime(1990, 1, 31), "Mensal"); folha(new DateTime(1990, 1, 31), "Adiantamento"); folha(new DateTime(1990, 2, 28), "Mensal");
                 var ano = new ArvoreDeFolhasDePagamentoReader().ConsultaArvore().Anos.Single(a => a.Ano == 1990);
                 Assert.Equal(new[] { "Adiantamento", "Mensal" }, ano.Meses[0].Categorias);
@@ -145,7 +150,8 @@ namespace Tests.ReadersAC
                 w.Pais("Fazenda", 900002);
                 Func<string, Domain.entity.Talhao> talhao = nome => w.Seed(new Domain.entity.Talhao { IdAnoAgricola = 900001, IdFazenda = 900002, Nome = nome, Codigo = nome, AreaUtil = 100 });
                 var t2 = talhao("T2"); var t1 = talhao("T1");
-                Action<int, string, decimal> lavoura = (idTalhao, safra, area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 900001, IdFazenda = 900002, IdTalhao = idTalhao, Safra = safra, Area = area, IdCultura = 1, IdCentroDeCusto = 1, IdUnidadeDeNegocio = 1 });
+                var centro = w.Seed(new Domain.entity.CentroDeCusto { Nome = "ZZ Centro", Ativo = true });
+                Action<int, string, decimal> lavoura = (idTalhao, safra, area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 900001, IdFazenda = 900002, IdTalhao = idTalhao, Safra = safra, Area = area, IdCultura = 1, IdCentroDeCusto = centro.Id, IdUnidadeDeNegocio = 1 });
                 lavoura(t1.Id, "VERÃO", 60); lavoura(t1.Id, "VERÃO", 40); lavoura(t1.Id, "SAFRINHA", 80); lavoura(t2.Id, "INVERNO", 30);
                 var talhoes = new AreaDePlantioPorTalhaoReader().ConsultaAreaDePlantioPorTalhao(900001, 900002).Talhoes;
                 Assert.Equal(new[] { "T1", "T2" }, talhoes.Select(t => t.Nome));

@@ -81,8 +81,9 @@ namespace Tests.ReadersAC
                     var insumos = conta("INSUMOS", grau + 1, null, null); var estrutura = conta("ESTRUTURA", grau + 1, null, null);
                     var sementes = conta("SEMENTES", grau + 2, insumos.Id, "CUSTOS VARIAVEIS"); var adubos = conta("FERTILIZANTES", grau + 2, insumos.Id, "CUSTOS VARIAVEIS");
                     conta("DEFENSIVOS", grau + 2, insumos.Id, "CUSTOS VARIAVEIS"); var depreciacao = conta("DEPRECIACAO", grau + 2, estrutura.Id, "CUSTOS FIXOS");
+                    var lancamento = w.Seed(new LancamentoContabilEntity { DataReferencia = new DateTime(2024, 1, 10), DataEHoraAtualizacao = new DateTime(2024, 1, 10) });
                     Action<ContaContabilEntity, CentroDeCusto, string, decimal, bool> partida = (c, cc, natureza, valor, previsao) => w.Seed(new PartidaContabil
-                        { IdContaContabil = c.Id, IdCentroDeCusto = cc.Id, Natureza = natureza, Valor = valor, IsPrevisao = previsao, DataReferencia = new DateTime(2024, 1, 10) });
+                        { IdLancamento = lancamento.Id, IdContaContabil = c.Id, IdCentroDeCusto = cc.Id, Natureza = natureza, Valor = valor, IsPrevisao = previsao, DataReferencia = new DateTime(2024, 1, 10) });
                     partida(sementes, c1, "DEBITO", 1000, false); partida(sementes, c1, "CREDITO", 100, false); partida(adubos, c2, "DEBITO", 500, false);
                     partida(depreciacao, c1, "DEBITO", 300, false); partida(sementes, c3, "DEBITO", 7777, false); partida(adubos, c1, "DEBITO", 9999, true);
                     CacheProvider.RemoveCache(WorkingUnit.DatabaseName);

@@ -29,7 +29,8 @@ namespace Tests.ReadersAgricola
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2040, AnoFinal = 2041, AnoFormatado = "H8 40/41", Ativo = true, DataInicial = new DateTime(2040, 7, 1), DataFinal = new DateTime(2041, 6, 30) });
                 var fazenda = w.Seed(new Fazenda { Nome = "H8 Fazenda MDTO", Ativa = 1, IdEmpresa = empresa });
                 var talhao = w.Seed(new Talhao { Codigo = "H8M", Nome = "H8 Talhão", IdFazenda = fazenda.Id });
-                Lavoura lavoura(bool aberta) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdCultura = 1, Safra = "VERAO", Area = 10, Situacao = aberta });
+                var centro = w.Seed(new CentroDeCusto { Nome = "H8 Talhão", Ativo = true });
+                Lavoura lavoura(bool aberta) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdCultura = 1, IdCentroDeCusto = centro.Id, Safra = "VERAO", Area = 10, Situacao = aberta });
                 var aberta = lavoura(true); var fechada = lavoura(false);
                 ItemDeEstoqueEntity item(string nome, int tipo) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = tipo });
                 var herbicida = item("H8 Herbicida MDTO", 1); var graos = item("H8 Grãos MDTO", 2);

@@ -31,7 +31,7 @@ namespace Tests.ReadersAgricola
                 var fazenda = w.Seed(new Fazenda { Nome = "H8 Fazenda", Ativa = 1, IdEmpresa = Empresa(w) });
                 var cultura = w.Seed(new CulturaEntity { Nome = "H8 Soja", Ativo = true });
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2024, AnoFinal = 2025, AnoFormatado = "H8 24/25", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30), Ativo = true });
-                var lavoura = w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCultura = cultura.Id, Safra = "VERAO", Area = 10, Produtividade = 55, IdTalhao = w.Seed(new Talhao { Codigo = "H8", Nome = "T1", IdFazenda = fazenda.Id }).Id });
+                var lavoura = w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCultura = cultura.Id, IdCentroDeCusto = w.Seed(new CentroDeCusto { Nome = "H8 T1", Ativo = true }).Id, Safra = "VERAO", Area = 10, Produtividade = 55, IdTalhao = w.Seed(new Talhao { Codigo = "H8", Nome = "T1", IdFazenda = fazenda.Id }).Id });
                 w.Seed(new Romaneio { IdLavoura = lavoura.Id, IdAnoAgricola = ano.Id, DataDaEntrada = new DateTime(2025, 2, 1), PesoLiquidoFinalDestino = 600 });
                 ItemDeEstoqueEntity item(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 1 });
                 var herbicida = item("H8 Herbicida");
@@ -85,7 +85,8 @@ namespace Tests.ReadersAgricola
                     var insumos = conta("H8 INSUMOS", grau + 1, null, null); var estrutura = conta("H8 ESTRUTURA", grau + 1, null, null);
                     var sementes = conta("H8 SEMENTES", grau + 2, insumos.Id, "CUSTOS VARIAVEIS"); conta("H8 DEFENSIVOS", grau + 2, insumos.Id, "CUSTOS VARIAVEIS");
                     var depreciacao = conta("H8 DEPRECIACAO", grau + 2, estrutura.Id, "CUSTOS FIXOS");
-                    void partida(ContaContabilEntity c, CentroDeCusto cc, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdContaContabil = c.Id, IdCentroDeCusto = cc.Id, Natureza = natureza, Valor = valor, IsPrevisao = previsao, DataReferencia = new DateTime(2024, 1, 10) });
+                    var lancamento = w.Seed(new LancamentoContabilEntity { DataReferencia = new DateTime(2024, 1, 10), DataEHoraAtualizacao = new DateTime(2024, 1, 10) });
+                    void partida(ContaContabilEntity c, CentroDeCusto cc, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdContaContabil = c.Id, IdCentroDeCusto = cc.Id, Natureza = natureza, Valor = valor, IsPrevisao = previsao, DataReferencia = new DateTime(2024, 1, 10) });
                     partida(sementes, c1, "DEBITO", 1000); partida(sementes, c1, "CREDITO", 100); partida(sementes, c2, "DEBITO", 400);
                     partida(depreciacao, c2, "DEBITO", 200); partida(depreciacao, c2, "DEBITO", 999, true); partida(sementes, c3, "DEBITO", 777);
                     CacheProvider.RemoveCache(WorkingUnit.DatabaseName);

@@ -34,7 +34,8 @@ namespace Tests.ReadersAgricola
                 var salarios = conta("H8 Salarios", "DESPESAS", 1); var insumos = conta("H8 Insumos", "CUSTOS", 2); conta("H8 Energia", "DESPESAS", 3);
                 w.Seed(new VerbaDeOrcamentoEntity { IdOrcamento = orcamento.Id, IdConta = salarios.Id, Valor01 = 100, Valor02 = 100 });
                 w.Seed(new VerbaDeOrcamentoEntity { IdOrcamento = orcamento.Id, IdConta = insumos.Id, Valor02 = 500 });
-                void partida(ContaContabilEntity c, CentroDeCusto centroDeCusto, DateTime data, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdEmpresa = empresa.Id, IdContaContabil = c.Id, IdCentroDeCusto = centroDeCusto.Id, DataReferencia = data, Natureza = natureza, Valor = valor, IsPrevisao = previsao });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = empresa.Id, DataReferencia = new DateTime(2024, 11, 10), DataEHoraAtualizacao = new DateTime(2024, 11, 10) });
+                void partida(ContaContabilEntity c, CentroDeCusto centroDeCusto, DateTime data, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = empresa.Id, IdContaContabil = c.Id, IdCentroDeCusto = centroDeCusto.Id, DataReferencia = data, Natureza = natureza, Valor = valor, IsPrevisao = previsao });
                 partida(salarios, cc, new DateTime(2024, 11, 10), "DEBITO", 120); partida(salarios, cc, new DateTime(2024, 12, 5), "DEBITO", 90); partida(salarios, cc, new DateTime(2024, 12, 6), "CREDITO", 10);
                 partida(insumos, cc, new DateTime(2025, 1, 15), "DEBITO", 300); partida(insumos, cc, new DateTime(2024, 11, 15), "DEBITO", 999, true); partida(insumos, outro, new DateTime(2024, 11, 15), "DEBITO", 777);
                 CacheProvider.RemoveCache(w.Db.Connection.Database);

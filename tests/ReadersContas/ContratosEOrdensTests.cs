@@ -119,12 +119,14 @@ namespace Tests.ReadersContas
                     var item = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = idNota });
                     w.Seed(new FaturavelEntity { IdEmpresa = empresa, IdCliente = prefeitura.Id, IdSacado = sacado.Id, Origem = "Ordem de serviço", NomeDoDepartamento = departamento, ValorTotal = valor, DataDeVencimento = DateTime.Today, IdItemDeNotaFiscal = item.Id });
                 }
-                titulo(100m, -10, nota: 94501);
-                faturavel(94501, "Saúde", 100m);
+                int notaDeSaida(string numero) => w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = empresa, IdCliente = prefeitura.Id, NumeroNotaFiscal = numero, DataDeEmissao = DateTime.Today, DataDeSaida = DateTime.Today }).Id;
+                var nota1 = notaDeSaida("H4-D1"); var nota2 = notaDeSaida("H4-D2");
+                titulo(100m, -10, nota: nota1);
+                faturavel(nota1, "Saúde", 100m);
                 titulo(300m, 10, fatura: 94601);
-                w.Seed(new ItemDeFaturaEntity { IdFatura = 94601, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = 94502 });
-                faturavel(94502, "Saúde", 50m);
-                faturavel(94502, "Educação", 200m);
+                w.Seed(new ItemDeFaturaEntity { IdFatura = 94601, TipoDeOrigem = "NF DE SAÍDA", IdOrigem = nota2 });
+                faturavel(nota2, "Saúde", 50m);
+                faturavel(nota2, "Educação", 200m);
                 var recebido = titulo(80m, -5);
                 w.Seed(new RecebimentoDeTitulo { IdContaAReceber = recebido.Id, IdMovimentacaoFinanceira = 1, ValorPrincipal = 80m, ValorRecebido = 80m, DataRecebimento = DateTime.Today.AddDays(-1) });
                 titulo(70m, -1);
@@ -183,14 +185,15 @@ namespace Tests.ReadersContas
             using (var w = new Work(fixture))
             {
                 var nota = w.Seed(new NotaFiscalDeSaidaEntity { IdEmpresa = 1, IdCliente = 1, IdPesagem = 94900, NumeroNotaFiscal = "H4-9", SerieNotaFiscal = "1", DataDeEmissao = new DateTime(2031, 4, 1), DataDeSaida = new DateTime(2031, 4, 1) });
-                var umidade = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = 7, Nome = "H4 Umidade", Sequencia = 1 });
-                var classificacao = w.Seed(new ClassificacaoDeProdutoEntity { IdPesagem = 94900, IdTabela = 7, IdCultura = 1, QuantidadeBase = 30000, DataEHora = new DateTime(2031, 4, 1), Tipo = "Saída" });
+                var tabela = w.Seed(new TabelaDeClassificacaoDeGraosEntity { IdCultura = 1, Nome = "H4 Tabela", Ativa = true }).Id;
+                var umidade = w.Seed(new VariavelDeClassificacaoDeGraosEntity { IdTabela = tabela, Nome = "H4 Umidade", Sequencia = 1 });
+                var classificacao = w.Seed(new ClassificacaoDeProdutoEntity { IdPesagem = 94900, IdTabela = tabela, IdCultura = 1, QuantidadeBase = 30000, DataEHora = new DateTime(2031, 4, 1), Tipo = "Saída" });
                 w.Seed(new ItemDeClassificacaoDeProdutoEntity { IdClassificacao = classificacao.Id, IdVariavel = umidade.Id, Leitura = 13.5m, QuantidadeBase = 30000 });
                 var itemDeNota = w.Seed(new ItemDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, Quantidade = 30000m });
                 var volume = w.Seed(new VolumeDeNotaFiscalDeSaidaEntity { IdNota = nota.Id, Especie = "Granel", Quantidade = 1 });
                 var semConfirmacao = new ConfirmacaoDeEntregaReader().ConsultaConfirmacaoDaNota(nota.Id);
                 var confirmacao = w.Seed(new ConfirmacaoDeEntregaEntity { IdNota = nota.Id, DataDaEntrega = new DateTime(2031, 4, 3), NumeroNFEntrada = "E1" });
-                var item = w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = itemDeNota.Id, Quantidade = 29700m, PesoLiquido = 29700m, IdTabelaDeClassificacao = 7, QuantidadeBaseClassificacao = 29700 });
+                var item = w.Seed(new ItemDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdItemDeNota = itemDeNota.Id, Quantidade = 29700m, PesoLiquido = 29700m, IdTabelaDeClassificacao = tabela, QuantidadeBaseClassificacao = 29700 });
                 w.Seed(new ItemDeClassificacaoNoDestinoEntity { IdItemDeConfirmacaoDeEntrega = item.Id, IdVariavel = umidade.Id, Leitura = 14.2m, QuantidadeBase = 29700, QuantidadeDesconto = 120 });
                 w.Seed(new VolumeDeConfirmacaoDeEntregaEntity { IdConfirmacao = confirmacao.Id, IdVolumeDeNota = volume.Id, Quantidade = 1, PesoLiquido = 29700m });
                 w.Seed(new ApropriacaoDeEntregaAContratoDeVendaEntity { IdItemDeConfirmacaoDeEntrega = item.Id, IdContrato = 5, Quantidade = 29700m, Percentagem = 100m });
@@ -378,7 +381,7 @@ namespace Tests.ReadersContas
                 conta(matriz, "H4-P1", 10, 400m);
                 var paga = conta(matriz, "H4-P0", 5, 100m);
                 w.Seed(new PagamentoDeTitulo { IdContaAPagar = paga.Id, DataPagamento = new DateTime(2031, 7, 5), ValorPrincipal = 100m, ValorPago = 100m });
-                var sheet = w.Seed(new FolhaDePagamentoEntity { IdEmpresa = empresa, IdCentroDeCusto = 1, IdAnoAgricola = 1, DataDeReferencia = new DateTime(2031, 6, 30), DataDeLancamento = new DateTime(2031, 7, 1), Categoria = "H4", ValorTotalLiquido = 900m });
+                var sheet = w.Seed(new FolhaDePagamentoEntity { IdEmpresa = empresa, IdCentroDeCusto = w.Seed(new CentroDeCusto { Nome = "H4 Folha", Ativo = true }).Id, IdAnoAgricola = 1, DataDeReferencia = new DateTime(2031, 6, 30), DataDeLancamento = new DateTime(2031, 7, 1), Categoria = "H4", ValorTotalLiquido = 900m });
                 w.Seed(new CompromissoDeFolhaDePagamentoEntity { IdFolha = sheet.Id, IdContaAPagar = folha.Id });
                 var contaDeAdiantamento = w.Seed(new ContaDeAdiantamentoEntity { IdEmpresa = empresa, IdTitular = matriz.Id, IdContaContabil = 1, Nome = "H4 Adto Matriz", Ativa = true });
                 foreach (var (natureza, valor) in new[] { ("CREDITO", 300m), ("DEBITO", 50m) })
@@ -443,7 +446,8 @@ namespace Tests.ReadersContas
                 var autorizacao = w.Seed(new AutorizacaoDePagamentoDeServicosEntity { IdEmpresa = empresa.Id, IdFornecedor = transportadora.Id, Data = new DateTime(2095, 3, 1), ValorAutorizado = 900m, TipoDeServico = "Frete" });
                 var intacta = w.Seed(new VariedadeEntity { Nome = "H4 Intacta", IdCultura = 1, Ativo = true });
                 w.Pais("Fazenda", 0);
-                Lavoura lavoura(string safra, int? variedade) => w.Seed(new Lavoura { IdAnoAgricola = 94, IdCultura = 1, Safra = safra, IdVariedade = variedade });
+                var centro = w.Seed(new CentroDeCusto { Nome = "H4 Lavoura", Ativo = true });
+                Lavoura lavoura(string safra, int? variedade) => w.Seed(new Lavoura { IdAnoAgricola = 94, IdCultura = 1, IdCentroDeCusto = centro.Id, Safra = safra, IdVariedade = variedade });
                 Romaneio romaneio(int dia, Lavoura l, int autorizada)
                 {
                     var r = w.Seed(new Romaneio { IdAnoAgricola = 94, IdLavoura = l.Id, IdItemDeEstoque = soja.Id, IdAutorizacaoDePagamentoDoFrete = autorizada, PesoLiquidoFinalDestino = 30000, TipoDeOrigem = "LAVOURA", DataDaEntrada = new DateTime(2095, 2, dia) });
@@ -456,7 +460,6 @@ namespace Tests.ReadersContas
                 var primeiro = romaneio(10, lavoura("VERAO", null), autorizacao.Id);
                 var semAutorizacao = romaneio(5, verao, 0);
                 var inverno = romaneio(5, lavoura("INVERNO", intacta.Id), autorizacao.Id);
-                var centro = w.Seed(new CentroDeCusto { Nome = "H4 Lavoura", Ativo = true });
                 var frete = Lancamentos.Debito(conta.Id, 450m);
                 frete.IdCentroDeCustos = centro.Id;
                 w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = empresa.Id, IdAnoAgricola = 94, DataReferencia = new DateTime(2095, 2, 20), Origem = "FreteDeGraos", IdOrigem = segundo.Id },

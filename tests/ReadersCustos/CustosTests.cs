@@ -48,8 +48,9 @@ namespace Tests.ReadersCustos
                 saida(w, "ConsumoDeRacao", umido.Id, galpao.Id, 700m, 350m, data);
                 saida(w, "ConsumoDeRacao", seco.Id, galpao.Id, 400m, 400m, data);
                 saida(w, "OrdemDeCarregamentoDeRacao", racao.Id, 1, 1000m, 0m, data); // the factory's whole output
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, DataReferencia = data, DataEHoraAtualizacao = data });
                 void partida(ContaContabilEntity conta, string natureza, decimal valor, bool previsao = false) =>
-                    w.Seed(new PartidaContabil { IdEmpresa = 1, IdContaContabil = conta.Id, IdUnidadeDeNegocio = 7801, DataReferencia = data, Natureza = natureza, Valor = valor, IsPrevisao = previsao });
+                    w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = 1, IdContaContabil = conta.Id, IdUnidadeDeNegocio = 7801, DataReferencia = data, Natureza = natureza, Valor = valor, IsPrevisao = previsao });
                 partida(energia, "DEBITO", 600m);
                 partida(energia, "CREDITO", 100m);
                 partida(energia, "DEBITO", 70m, previsao: true);
@@ -83,7 +84,8 @@ namespace Tests.ReadersCustos
                 var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 9001, Safra = "CU 24" });
                 var soja = w.Seed(new CulturaEntity { Nome = "Soja", Ativo = true }).Id;
                 w.Pais("Fazenda", 1);
-                int lavoura(string talhao, decimal area, string safra) => w.Seed(new Lavoura { IdAnoAgricola = 9001, Safra = safra, IdCultura = soja, IdFazenda = 1, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = 1 }).Id }).Id;
+                var centro = w.Seed(new CentroDeCusto { Nome = "CU Talhoes", Ativo = true });
+                int lavoura(string talhao, decimal area, string safra) => w.Seed(new Lavoura { IdAnoAgricola = 9001, Safra = safra, IdCultura = soja, IdFazenda = 1, IdCentroDeCusto = centro.Id, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = 1 }).Id }).Id;
                 int t2 = lavoura("T2", 100m, "CU 24"), t1 = lavoura("T1", 50m, "CU 24");
                 lavoura("T0", 10m, "CU 23");
                 void custo(int idLavoura, int idItem, decimal coeficiente) => w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao.Id, IdLavoura = idLavoura, IdContaContabil = fertilizantes.Id, IdItemDeEstoque = idItem, CoeficienteDeUso = coeficiente });

@@ -131,7 +131,8 @@ namespace Tests.ReadersCustos
                 movimento(w, vendido.Id, local.Id, 2, new DateTime(2023, 5, 1), 280m, 900m);
                 movimento(w, vendido.Id, local.Id, 5, new DateTime(2023, 12, 1), 400m, 1500m);
                 var fixos = w.Seed(new ContaContabilEntity { Nome = "CU Fixos", Grau = 1, GrupoDeOrcamentoAgricola = "CUSTOS FIXOS", Natureza = "DEVEDORA", Ativa = true, Classificacao = "CU", SequenciaClassificacao = "CU" });
-                w.Seed(new PartidaContabil { IdEmpresa = 1, IdContaContabil = fixos.Id, IdCentroDeCusto = idCentro, DataReferencia = new DateTime(2024, 5, 1), Natureza = "DEBITO", Valor = 714m });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, DataReferencia = new DateTime(2024, 5, 1), DataEHoraAtualizacao = new DateTime(2024, 5, 1) });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = 1, IdContaContabil = fixos.Id, IdCentroDeCusto = idCentro, DataReferencia = new DateTime(2024, 5, 1), Natureza = "DEBITO", Valor = 714m });
 
                 var dto = new CustosDeAnimalReader().Consulta(animal.Id);
 
@@ -156,7 +157,8 @@ namespace Tests.ReadersCustos
                 racao(w, local.Id, new DateTime(2024, 7, 1)); // after the sale: not the animal's
                 movimento(w, animal.Id, local.Id, 5, new DateTime(2024, 6, 30), 450m, 3000m, carcaca: 240m);
                 var fixos = w.Seed(new ContaContabilEntity { Nome = "CU Fixos", Grau = 1, GrupoDeOrcamentoAgricola = "CUSTOS FIXOS", Natureza = "DEVEDORA", Ativa = true, Classificacao = "CU", SequenciaClassificacao = "CU" });
-                w.Seed(new PartidaContabil { IdEmpresa = 1, IdContaContabil = fixos.Id, IdCentroDeCusto = idCentro, DataReferencia = new DateTime(2024, 4, 15), Natureza = "DEBITO", Valor = 100m });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, DataReferencia = new DateTime(2024, 4, 15), DataEHoraAtualizacao = new DateTime(2024, 4, 15) });
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = 1, IdContaContabil = fixos.Id, IdCentroDeCusto = idCentro, DataReferencia = new DateTime(2024, 4, 15), Natureza = "DEBITO", Valor = 100m });
 
                 var item = Assert.Single(new DesempenhoPorAnimalReader().ListaDesempenhoPorAnimal(new BasicPeriodoDTO { DataInicial = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31) }).Itens);
 

@@ -29,10 +29,11 @@ namespace Tests.ReadersDN
                 var atual = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987401 });
                 int fazenda(string nome) => w.Seed(new Fazenda { Nome = nome, IdEmpresa = empresa.Id, Ativa = 1 }).Id;
                 int f1 = fazenda("DN Demanda 1"), f2 = fazenda("DN Demanda 2");
+                var centro = w.Seed(new CentroDeCusto { Nome = "DN Demanda", Ativo = true });
                 // the budget's costs of input 500 per crop field: quantity = use coefficient x the field's area
                 int demanda(int versao, int fazenda, int cultura, decimal area, decimal coeficiente, decimal custo, int lavoura = 0)
                 {
-                    lavoura = lavoura > 0 ? lavoura : w.Seed(new Lavoura { IdAnoAgricola = 987401, Safra = "VERAO", IdFazenda = fazenda, IdCultura = cultura, Area = area }).Id;
+                    lavoura = lavoura > 0 ? lavoura : w.Seed(new Lavoura { IdAnoAgricola = 987401, Safra = "VERAO", IdFazenda = fazenda, IdCultura = cultura, IdCentroDeCusto = centro.Id, Area = area }).Id;
                     w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao, IdLavoura = lavoura, IdContaContabil = 1, IdItemDeEstoque = 500, CoeficienteDeUso = coeficiente, CustoVariavelTotal = custo });
                     return lavoura;
                 }
@@ -58,7 +59,8 @@ namespace Tests.ReadersDN
             {
                 var norte = w.Seed(new Fazenda { Nome = "DN Norte", Ativa = 1 });
                 var sul = w.Seed(new Fazenda { Nome = "DN Sul", Ativa = 0 });
-                void lavoura(int fazenda, int ano, int cultura) => w.Seed(new Lavoura { IdFazenda = fazenda, IdAnoAgricola = ano, IdCultura = cultura, Safra = "VERAO" });
+                var centro = w.Seed(new CentroDeCusto { Nome = "DN Fazendas", Ativo = true });
+                void lavoura(int fazenda, int ano, int cultura) => w.Seed(new Lavoura { IdFazenda = fazenda, IdAnoAgricola = ano, IdCultura = cultura, IdCentroDeCusto = centro.Id, Safra = "VERAO" });
                 lavoura(norte.Id, 987411, 1);
                 lavoura(norte.Id, 987411, 1);
                 lavoura(sul.Id, 987411, 2);

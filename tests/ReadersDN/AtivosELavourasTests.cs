@@ -93,7 +93,8 @@ namespace Tests.ReadersDN
                 var fazenda = w.Seed(new Fazenda { Nome = "DN Fazenda", Ativa = 1, IdEmpresa = Empresa(w) });
                 var soja = w.Seed(new CulturaEntity { Nome = "DN Soja", Ativo = true });
                 var milho = w.Seed(new CulturaEntity { Nome = "DN Milho", Ativo = true });
-                Lavoura lavoura(CulturaEntity c, string talhao, string safra, decimal area, decimal producao) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCultura = c.Id, Safra = safra, Area = area, Producao = producao, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id });
+                var centro = w.Seed(new CentroDeCusto { Nome = "DN Talhões", Ativo = true });
+                Lavoura lavoura(CulturaEntity c, string talhao, string safra, decimal area, decimal producao) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCultura = c.Id, IdCentroDeCusto = centro.Id, Safra = safra, Area = area, Producao = producao, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id });
                 var t2 = lavoura(soja, "T2", "VERAO", 30m, 100m);
                 var t1 = lavoura(milho, "T1", "VERAO", 40m, 0m);
                 lavoura(soja, "T3", "INVERNO", 3m, 9m);

@@ -102,13 +102,16 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
-                w.Seed(new DestinoDeBateladaEntity { IdBatelada = 81, IdItemDePedido = 501, Quantidade = 1000m });
-                w.Seed(new DestinoDeBateladaEntity { IdBatelada = 82, IdItemDePedido = 501, Quantidade = 500m });
-                w.Seed(new DestinoDeBateladaEntity { IdBatelada = 83, IdItemDePedido = 502, Quantidade = 700m });
-                w.Seed(new ItemDeOrdemDeCarregamentoDeRacaoEntity { IdOrdem = 1, IdItemDePedido = 501, Quantidade = 500m, IdBatelada = 82, NumeroDoLacre = "" });
+                int batelada(int numero) => w.Seed(new BateladaDeRacaoEntity { DataDeProducao = new DateTime(2024, 5, 1), NumeroDaBatelada = numero, IdItemDeEstoque = 1, QuantidadeProduzida = 1000m }).Id;
+                int b81 = batelada(81), b82 = batelada(82), b83 = batelada(83);
+                w.Seed(new DestinoDeBateladaEntity { IdBatelada = b81, IdItemDePedido = 501, Quantidade = 1000m });
+                w.Seed(new DestinoDeBateladaEntity { IdBatelada = b82, IdItemDePedido = 501, Quantidade = 500m });
+                w.Seed(new DestinoDeBateladaEntity { IdBatelada = b83, IdItemDePedido = 502, Quantidade = 700m });
+                var ordem = w.Seed(new OrdemDeCarregamentoDeRacaoEntity { IdGranja = 1, DataDeEmissao = new DateTime(2024, 5, 2) });
+                w.Seed(new ItemDeOrdemDeCarregamentoDeRacaoEntity { IdOrdem = ordem.Id, IdItemDePedido = 501, Quantidade = 500m, IdBatelada = b82, NumeroDoLacre = "" });
 
                 var destinos = new DestinoDeBateladaDeRacaoReader().ListaBateladasDestinadas(new[] { 501, 502 });
-                Assert.Equal(new[] { 81, 83 }, destinos.Select(d => d.IdBatelada).OrderBy(i => i));
+                Assert.Equal(new[] { b81, b83 }, destinos.Select(d => d.IdBatelada).OrderBy(i => i));
                 Assert.Equal(1700m, destinos.Sum(d => d.Quantidade));
             }
         }

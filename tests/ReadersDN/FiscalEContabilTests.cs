@@ -73,7 +73,8 @@ namespace Tests.ReadersDN
                 Compras.ItemDeNota(w, Compras.Nota(w, fornecedor, 12, new DateTime(2024, 6, 28)).Id, 50m);
                 var lancamento = w.Seed(new LancamentoContabilEntity { Origem = "NotaFiscalDeFornecedor", IdOrigem = nota, DataReferencia = DateTime.Today, DataEHoraAtualizacao = DateTime.Now });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 72 });
-                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = segundo, IdCentroDeCusto = 5 });
+                var centro = w.Seed(new CentroDeCusto { Nome = "DN Centro", Ativo = true }).Id;
+                w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "DEBITO", IdContaContabil = 71, IdVinculo = segundo, IdCentroDeCusto = centro });
                 w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, DataReferencia = lancamento.DataReferencia, Natureza = "CREDITO", IdContaContabil = 99, IdVinculo = primeiro });
                 w.Pais("AnoAgricola", 0, "Empresa", 1);
                 var conta = w.Seed(new ContaAPagar { IdFornecedor = fornecedor, IdEmpresa = 1, IdMoeda = 1, Origem = "Nota Fiscal de Fornecedor", IdOrigem = nota, ValorPrincipal = 30m, DataEmissao = new DateTime(2024, 6, 5), DataVencimento = new DateTime(2024, 6, 20), DataFluxoDeCaixa = new DateTime(2024, 6, 20) }).Id;
@@ -84,7 +85,7 @@ namespace Tests.ReadersDN
                 var itens = new ItensDeNotasFiscaisDeFornecedoresReader().ListaItens(new DateTime(2024, 6, 1), new DateTime(2024, 6, 10));
                 Assert.Equal(new[] { anterior, primeiro, segundo }, itens.Select(i => i.IdItem));
                 Assert.Equal(new int?[] { null, 72, 71 }, itens.Select(i => i.IdContaDebito));
-                Assert.Equal(5, itens[2].IdCentroDeCusto);
+                Assert.Equal(centro, itens[2].IdCentroDeCusto);
                 Assert.Equal(new[] { ("Adiantamento", 0m), ("CONTA A PAGAR", 30m) }, new IntegracaoDeNotaFiscalDeFornecedorReader().ListaIntegracoesDaNota(nota).Select(i => (i.TipoDeIntegracao, i.ValorPago)));
             }
         }
@@ -138,14 +139,16 @@ namespace Tests.ReadersDN
             {
                 var mae = w.Seed(new ContaContabilEntity { Nome = "Despesas", Classificacao = "4.1", CodigoReduzido = 41 });
                 var energia = w.Seed(new ContaContabilEntity { Nome = "Energia", Classificacao = "4.1.1", CodigoReduzido = 411, IdContaMae = mae.Id });
-                void partida(int ano, int mes, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdContaContabil = energia.Id, IdCentroDeCusto = 987531, DataReferencia = new DateTime(ano, mes, 15), Natureza = natureza, Valor = valor, IsPrevisao = previsao });
+                var centro = w.Seed(new CentroDeCusto { Nome = "DN Centro", Ativo = true }).Id;
+                var lancamento = w.Seed(new LancamentoContabilEntity { DataReferencia = new DateTime(2024, 6, 15), DataEHoraAtualizacao = new DateTime(2024, 6, 15) });
+                void partida(int ano, int mes, string natureza, decimal valor, bool previsao = false) => w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdContaContabil = energia.Id, IdCentroDeCusto = centro, DataReferencia = new DateTime(ano, mes, 15), Natureza = natureza, Valor = valor, IsPrevisao = previsao });
                 partida(2024, 6, "DEBITO", 100m);
                 partida(2024, 6, "CREDITO", 30m);
                 partida(2024, 1, "DEBITO", 40m);
                 partida(2024, 6, "DEBITO", 500m, previsao: true);
                 partida(2023, 6, "DEBITO", 900m);
 
-                var relatorio = new DespesasPorCentroDeCustosReader().Consulta(new FiltroDeDespesasPorCentroDeCustosDTO { IdCentroDeCusto = 987531, DataFinal = new DateTime(2024, 6, 30) });
+                var relatorio = new DespesasPorCentroDeCustosReader().Consulta(new FiltroDeDespesasPorCentroDeCustosDTO { IdCentroDeCusto = centro, DataFinal = new DateTime(2024, 6, 30) });
                 var grupo = Assert.Single(relatorio.Grupos);
                 Assert.Equal("Despesas", grupo.Nome);
                 var valores = Assert.Single(grupo.Itens).Valores;

@@ -25,7 +25,8 @@ namespace Tests.ReadersDN
                 var salarios = conta("Salarios", 98751); var ferias = conta("Ferias", 98752); var inss = conta("INSS", 98753);
                 var evento = w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "DN1", Nome = "Salario", IsAtivo = true, IdContaDebitoSalarioMensal = salarios.Id, IdContaDebitoFerias = ferias.Id });
                 var desconto = w.Seed(new EventoDeFolhaDePagamentoEntity { Codigo = "DN2", Nome = "INSS", IsAtivo = true, IdContaCreditoFerias = inss.Id });
-                var bo = new FolhaDePagamentoBO { IdEmpresa = 1, IdAnoAgricola = 1, IdCentroDeCusto = 1, Categoria = "Ferias", DataDeReferencia = new DateTime(2031, 1, 1), DataDeLancamento = new DateTime(2031, 1, 31), Historico = "jan", ContemProventos = true, ValorTotalLiquido = 2300 };
+                var centro = w.Seed(new Domain.entity.CentroDeCusto { Nome = "DN Folha", Ativo = true });
+                var bo = new FolhaDePagamentoBO { IdEmpresa = 1, IdAnoAgricola = 1, IdCentroDeCusto = centro.Id, Categoria = "Ferias", DataDeReferencia = new DateTime(2031, 1, 1), DataDeLancamento = new DateTime(2031, 1, 31), Historico = "jan", ContemProventos = true, ValorTotalLiquido = 2300 };
                 bo.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = evento.Id, Valor = 2000m });
                 bo.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = evento.Id, Valor = 500m });
                 bo.Descontos.Add(new FolhaDePagamentoBO.Desconto { IdEvento = desconto.Id, Valor = 200m });

@@ -243,7 +243,8 @@ namespace Tests.ReadersFluxo
         }
 
         private static void Partida(Work w, int idConta, int idEmpresa, int idCliente, string natureza, decimal valor, DateTime data) =>
-            w.Seed(new PartidaContabil { IdContaContabil = idConta, IdEmpresa = idEmpresa, IdClienteFornecedor = idCliente, IdLancamento = 1, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza });
+            w.Seed(new PartidaContabil { IdContaContabil = idConta, IdEmpresa = idEmpresa, IdClienteFornecedor = idCliente,
+                IdLancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = idEmpresa, DataReferencia = data, DataEHoraAtualizacao = data }).Id, Natureza = natureza, Valor = valor, DataReferencia = data, Historico = natureza });
 
         [Fact]
         public void AdiantamentosDeClientesSomaCreditosMenosDebitosDasDuasContasAteADataPorEmpresaECliente()

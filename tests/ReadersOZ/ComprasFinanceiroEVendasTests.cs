@@ -25,8 +25,9 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 ItemDeImobilizadoEntity bem(string frota) => w.Seed(new ItemDeImobilizadoEntity { Codigo = frota, CodigoDeFrota = frota, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                var requisicao = w.Seed(new RequisicaoDeCompraEntity { Data = new DateTime(2024, 10, 1), Titulo = "OZ" }).Id;
                 void item(int ordem, decimal valor, ItemDeImobilizadoEntity destino) => Compras.ItemDeOrdem(w, ordem, 1, 1m, valor, itemDeRequisicao: destino == null ? (int?)null
-                    : w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = 555, Quantidade = 1m, IdItemDeImobilizado = destino.Id }).Id);
+                    : w.Seed(new ItemDeRequisicaoDeCompraEntity { IdRequisicaoDeCompra = requisicao, Quantidade = 1m, IdItemDeImobilizado = destino.Id }).Id);
                 var primeira = Compras.Ordem(w, 1, 1, new DateTime(2024, 10, 2));
                 var segunda = Compras.Ordem(w, 1, 1, new DateTime(2024, 10, 4));
                 var t1 = bem("T1");
@@ -40,7 +41,7 @@ namespace Tests.ReadersOZ
                 Assert.Equal(new[] { primeira, segunda }, ordens.Select(o => o.Id));
                 Assert.Equal(175m, ordens[1].ValorLiquido);
                 Assert.Equal("T1, C2", ordens[1].Destinacao);
-                Assert.Equal("555", ordens[1].NumerosDasRequisicoesVinculadas);
+                Assert.Equal(requisicao.ToString(), ordens[1].NumerosDasRequisicoesVinculadas);
                 Assert.Equal("", ordens[0].Destinacao);
             }
         }
@@ -51,6 +52,8 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 w.Pais("Usuario", 0, "ItemDeEstoque", 0, "LocalDeArmazenagem", 0);
+                var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda", Ativa = 1 });
+                var ordem = w.Seed(new OrdemDeServicoEntity { IdFazenda = fazenda.Id, DataDeEmissao = new DateTime(2024, 11, 7), DataExecucaoInicial = new DateTime(2024, 11, 7), DataExecucaoFinal = new DateTime(2024, 11, 7) });
                 ItemDeImobilizadoEntity bem(string codigo, bool consome) => w.Seed(new ItemDeImobilizadoEntity { Codigo = codigo, Descricao = codigo, ConsomeCombustivel = consome, DataDeAquisicao = new DateTime(2020, 1, 1) });
                 var trator = bem("OZ1", true);
                 var colheitadeira = bem("OZ2", true);
@@ -65,7 +68,7 @@ namespace Tests.ReadersOZ
                 var posto = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Posto", IsFornecedor = true, Ativo = true });
                 var nota = Compras.Nota(w, posto.Id, 1, new DateTime(2024, 11, 6));
                 w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdItemDeImobilizado = trator.Id, Destino = "Bem", LeituraHorimetro = 990, QuantidadeLiquida = 30, ValorLiquido = 180 });
-                var apontamento = w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdMaquina = colheitadeira.Id, DataEHoraTermino = new DateTime(2024, 11, 7, 18, 0, 0), QuantidadeDeCombustivel = 40m, HorimetroFinal = 500m });
+                var apontamento = w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = ordem.Id, IdMaquina = colheitadeira.Id, DataEHoraTermino = new DateTime(2024, 11, 7, 18, 0, 0), QuantidadeDeCombustivel = 40m, HorimetroFinal = 500m });
                 w.Seed(new MovimentoDeEstoque { Origem = "Apontamento de OS", IdOrigem = apontamento.Id, Valor = 200m, DataEHora = DateTime.Now });
 
                 var relatorio = new RelatorioDeConsumoDeCombustivelReader().ConsultaRelatorio(new DateTime(2024, 11, 1), new DateTime(2024, 11, 30)).Where(c => c.Codigo.StartsWith("OZ")).ToList();
@@ -92,7 +95,13 @@ namespace Tests.ReadersOZ
                 mov(DateTime.Today.AddDays(5), "ENTRADA", 70m, "N");
                 mov(DateTime.Today.AddDays(90), "SAIDA", 999m, "N");
                 var autorizacao = w.Seed(new AutorizacaoDePagamentoEntity { IdContaCorrente = conta, DataDeReferencia = DateTime.Today.AddDays(10) });
-                w.Seed(new ItemDeAutorizacaoDePagamentoEntity { IdAutorizacao = autorizacao.Id, ValorAutorizado = 25m });
+                var titulo = w.Seed(new ContaAPagar
+                {
+                    IdEmpresa = w.Seed(new EmpresaEntity { Nome = "OZ Conciliada", Ativa = true }).Id, IdFornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "OZ Fornecedor", IsFornecedor = true, Ativo = true }).Id,
+                    IdAnoAgricola = w.Seed(new AnoAgricolaEntity { AnoInicial = 2099, AnoFinal = 2100, AnoFormatado = "OZ 99/00", DataInicial = new DateTime(2099, 7, 1), DataFinal = new DateTime(2100, 6, 30), Ativo = true }).Id,
+                    IdMoeda = 1, Origem = "Manual", Tipo = "Titulo", Valor = 25m, ValorPrincipal = 25m, DataVencimento = DateTime.Today.AddDays(10), DataFluxoDeCaixa = DateTime.Today.AddDays(10)
+                });
+                w.Seed(new ItemDeAutorizacaoDePagamentoEntity { IdAutorizacao = autorizacao.Id, IdContaAPagar = titulo.Id, ValorAutorizado = 25m });
 
                 var resumo = new ResumoParaConciliacaoDeSaldosReader().ConsultaResumo(conta);
                 Assert.Equal(1200m, resumo.SaldoInicial);

@@ -67,8 +67,9 @@ namespace Tests.ReadersOZ
             using (var w = new Work(fixture))
             {
                 w.Pais("Fazenda", 1);
+                var centro = w.Seed(new CentroDeCusto { Nome = "ZZ Talhões", Ativo = true }).Id;
                 void Lavoura(decimal area, decimal colhida, decimal producao, decimal produtividade, int dia) => w.Seed(new Lavoura
-                    { IdAnoAgricola = 987654, Safra = "ZZ", IdCultura = 1, IdUnidadeDeNegocio = 1, IdFazenda = 1, IdCentroDeCusto = 1, Area = area, PercentagemColhida = colhida,
+                    { IdAnoAgricola = 987654, Safra = "ZZ", IdCultura = 1, IdUnidadeDeNegocio = 1, IdFazenda = 1, IdCentroDeCusto = centro, Area = area, PercentagemColhida = colhida,
                       Producao = producao, Produtividade = produtividade, DataMedia = new DateTime(2031, 3, dia), Situacao = true });
                 Lavoura(100, 50, 3000, 60, 1);
                 Lavoura(50, 100, 3000, 50, 11);

@@ -27,7 +27,8 @@ namespace Tests.ReadersOZ
             {
                 var ano = w.Seed(new AnoAgricolaEntity { AnoFormatado = "2024/2025", DataInicial = new DateTime(2024, 7, 1), DataFinal = new DateTime(2025, 6, 30) });
                 var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda", Ativa = 1 });
-                Lavoura lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, Safra = "VERAO", IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id });
+                var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhões", Ativo = true });
+                Lavoura lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = ano.Id, IdFazenda = fazenda.Id, IdCentroDeCusto = centro.Id, Safra = "VERAO", IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id });
                 var t1 = lavoura("T1");
                 var t2 = lavoura("T2");
                 var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ a soja", IdCultura = 987801 });
@@ -58,10 +59,11 @@ namespace Tests.ReadersOZ
                 var item = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Adubo", Ativo = true }).Id;
                 var versao = w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987811, Safra = "VERAO" }).Id;
                 var ficha = w.Seed(new FichaDeAplicacaoDeInsumosEntity { IdAnoAgricola = 987811, IdFazenda = fazenda.Id, IdLocalDeArmazenagem = local, DataDaAplicacao = new DateTime(2024, 11, 1) }).Id;
+                var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhões", Ativo = true }).Id;
                 // planned: the budget's use coefficient x area; used: the application sheet's lines valued by their stock movements
                 void insumo(string talhao, decimal area, decimal qtd, decimal valor)
                 {
-                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 987811, Safra = "VERAO", IdFazenda = fazenda.Id, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id }).Id;
+                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 987811, Safra = "VERAO", IdFazenda = fazenda.Id, IdCentroDeCusto = centro, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda.Id }).Id }).Id;
                     w.Seed(new CustoVariavelDeLavouraEntity { IdVersao = versao, IdLavoura = lavoura, IdContaContabil = 1, IdItemDeEstoque = item, CoeficienteDeUso = 2 * qtd / area, CustoVariavelTotal = valor });
                     if (qtd == 0) return;
                     var aplicacao = w.Seed(new AplicacaoDeInsumoEntity { Uid = Guid.NewGuid(), IdFicha = ficha, IdItemDeEstoque = item, IdLavoura = lavoura, Area = area, Dose = qtd / area, QuantidadeTotal = qtd });

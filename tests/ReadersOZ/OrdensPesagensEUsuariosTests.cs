@@ -33,10 +33,11 @@ namespace Tests.ReadersOZ
                 var segunda = ordem("OS-2", 9, "VERAO");
                 var primeira = ordem("OS-1", 2, "VERAO");
                 ordem("OS-3", 5, "INVERNO");
+                var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhões", Ativo = true });
                 foreach (var codigo in new[] { "T2", "T1", "T2" })
                 {
                     var talhao = w.Seed(new Talhao { Codigo = codigo, IdFazenda = fazenda.Id });
-                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 987881, IdFazenda = fazenda.Id, IdCultura = soja.Id, Safra = "VERAO", IdTalhao = talhao.Id, Area = 5 });
+                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 987881, IdFazenda = fazenda.Id, IdCultura = soja.Id, IdCentroDeCusto = centro.Id, Safra = "VERAO", IdTalhao = talhao.Id, Area = 5 });
                     w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = segunda.Id, IdLavoura = lavoura.Id, Area = 5 });
                 }
 
@@ -58,7 +59,8 @@ namespace Tests.ReadersOZ
                 OrdemDeServicoEntity ordem(string numero, string safra = "OZ") => w.Seed(new OrdemDeServicoEntity { Numero = numero, DataDeEmissao = new DateTime(2024, 10, 1), DataExecucaoInicial = new DateTime(2024, 10, 1), DataExecucaoFinal = new DateTime(2024, 10, 1), IdAnoAgricola = 987931, Safra = safra, IdFazenda = fazenda, Situacao = "ABERTA" });
                 var plantio = ordem("OS-P");
                 var colheita = ordem("OS-C");
-                int lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = 987931, Safra = "OZ", IdFazenda = fazenda, Area = 50, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda }).Id }).Id;
+                var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhões", Ativo = true }).Id;
+                int lavoura(string talhao) => w.Seed(new Lavoura { IdAnoAgricola = 987931, Safra = "OZ", IdFazenda = fazenda, IdCentroDeCusto = centro, Area = 50, IdTalhao = w.Seed(new Talhao { Codigo = talhao, IdFazenda = fazenda }).Id }).Id;
                 var l1 = lavoura("T21"); var l2 = lavoura("T22");
                 void operacao(OrdemDeServicoEntity o, int dia, decimal area, int? idLavoura = null) => w.Seed(new ApontamentoDeOrdemDeServicoEntity { IdOrdemDeServico = o.Id, DataEHoraTermino = new DateTime(2024, 10, dia), AreaRealizada = area, HorasTrabalhadas = 2, IdLavoura = idLavoura });
                 operacao(plantio, 5, 50m, l1);

@@ -29,9 +29,10 @@ namespace Tests.ReadersOZ
                 var alheia = w.Seed(new Fazenda { Nome = "OZ Alheia", Ativa = 1, IdEmpresa = empresa + 1000 });
                 var soja = w.Seed(new CulturaEntity { Nome = "OZ Soja", Ativo = true }).Id;
                 var milho = w.Seed(new CulturaEntity { Nome = "OZ Milho", Ativo = true }).Id;
+                var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhão", Ativo = true }).Id;
                 int carga(Fazenda f, int cultura, int dia)
                 {
-                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 7, IdCultura = cultura, IdFazenda = f.Id, Safra = "VERAO" });
+                    var lavoura = w.Seed(new Lavoura { IdAnoAgricola = 7, IdCultura = cultura, IdFazenda = f.Id, IdCentroDeCusto = centro, Safra = "VERAO" });
                     var romaneio = w.Seed(new Romaneio { IdAnoAgricola = 7, IdLavoura = lavoura.Id, IdFazenda = f.Id, PesoLiquidoFinalDestino = 980, TipoDeOrigem = "LAVOURA", DataDaEntrada = new DateTime(2031, 3, dia) });
                     foreach (var (tipo, peso) in new[] { ("DESTINO", 15m), ("DESTINO", 5m), ("ORIGEM", 7m) })
                         w.Seed(new DescontoEmRomaneio { IdRomaneio = romaneio.Id, Tipo = tipo, PesoDesconto = peso });

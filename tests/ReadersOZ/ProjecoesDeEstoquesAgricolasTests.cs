@@ -29,7 +29,8 @@ namespace Tests.ReadersOZ
                 var milho = Grao(w, "OZ Milho");
                 var trigo = Grao(w, "OZ Trigo");
                 var fazenda = w.Seed(new Domain.entity.Fazenda { Nome = "OZ Proj", IdEmpresa = e, Ativa = 1 }).Id;
-                void lavoura(ItemDeEstoqueEntity grao, string safra, decimal area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 98700, Safra = safra, IdCultura = grao.IdCultura.Value, IdFazenda = fazenda, IdUnidadeDeNegocio = sede, Area = area, Produtividade = 10 });
+                var centro = w.Seed(new Domain.entity.CentroDeCusto { Nome = "OZ Proj", Ativo = true }).Id;
+                void lavoura(ItemDeEstoqueEntity grao, string safra, decimal area) => w.Seed(new Domain.entity.Lavoura { IdAnoAgricola = 98700, Safra = safra, IdCultura = grao.IdCultura.Value, IdFazenda = fazenda, IdCentroDeCusto = centro, IdUnidadeDeNegocio = sede, Area = area, Produtividade = 10 });
                 lavoura(soja, "Verao", 50); lavoura(soja, "Inverno", 999); lavoura(milho, "Verao", 30);
                 Estoques.Movimento(w, "Romaneio", 1, Estoques.Local(w, e, sede), soja.Id, "ENTRADA", 1000, 0);
                 Contrato(w, e, sede, soja, 800, entregue: 100, emTransito: 50);

@@ -262,7 +262,7 @@ namespace Tests.ReadersOZ
             {
                 var fazenda = w.Seed(new Fazenda { Nome = "ZZ Fazenda OS", IdEmpresa = 1, Ativa = 1 });
                 var talhao = w.Seed(new Talhao { Nome = "T9", Codigo = "09", IdFazenda = fazenda.Id, IdAnoAgricola = 1, AreaUtil = 40m });
-                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdAnoAgricola = 1, Safra = "Verão", Situacao = true });
+                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdCentroDeCusto = w.Seed(new CentroDeCusto { Nome = "ZZ T9", Ativo = true }).Id, IdAnoAgricola = 1, Safra = "Verão", Situacao = true });
                 var cultura = w.Seed(new CulturaEntity { Nome = "ZZ Soja OS", Ativo = true, PesoEspecifico = 750 });
                 var operacao = w.Seed(new OperacaoAgricolaEntity { Nome = "ZZ Pulverização", Ativa = true });
                 var ordem = w.Seed(new OrdemDeServicoEntity

@@ -30,7 +30,7 @@ namespace Tests.ReadersOZ
                 var fazenda = w.Seed(new Fazenda { Nome = "OZ Fazenda Painel", Ativa = 1, IdEmpresa = empresa.Id, InscricaoEstadual = "IE-OZ" });
                 var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Soja Painel", Ativo = true });
                 var silo = w.Seed(new LocalDeArmazenagemEntity { Nome = "OZ Silo Painel", IdEmpresa = empresa.Id });
-                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, Safra = "OZ", Area = 1, IdTalhao = w.Seed(new Talhao { Codigo = "OZT1", IdFazenda = fazenda.Id }).Id });
+                var lavoura = w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdCentroDeCusto = w.Seed(new CentroDeCusto { Nome = "OZT1", Ativo = true }).Id, Safra = "OZ", Area = 1, IdTalhao = w.Seed(new Talhao { Codigo = "OZT1", IdFazenda = fazenda.Id }).Id });
                 void romaneio(int dia, int hora, int peso, string placa, string finalidade = "ARMAZENAGEM") => w.Seed(new Romaneio { IdAnoAgricola = 1, IdItemDeEstoque = soja.Id, IdProdutor = empresa.Id, IdFazenda = fazenda.Id, IdLavoura = lavoura.Id, IdLocalDestino = silo.Id, Finalidade = finalidade, TipoDeOrigem = "LAVOURA", PlacaDoVeiculo1 = placa, NomeDoMotorista = "Zé", PesoLiquidoFinalDestino = peso, DataDaEntrada = new DateTime(2024, 3, dia, hora, 0, 0) });
                 romaneio(4, 8, 30000, "AAA1");
                 romaneio(4, 9, 20000, "BBB2");

@@ -40,9 +40,10 @@ namespace Tests.ReadersOZ
                 Ordem(4, "Cancelada", 40);
                 var t1 = w.Seed(new Talhao { Codigo = "T1", Nome = "Talhão 1" });
                 var t2 = w.Seed(new Talhao { Codigo = "T2", Nome = "Talhão 2" });
+                var centro = w.Seed(new CentroDeCusto { Nome = "ZZ Talhões", Ativo = true });
                 foreach (var (talhao, seq) in new[] { (t1, 1), (t2, 2), (t1, 3) })
                 {
-                    var lavoura = w.Seed(new Lavoura { IdTalhao = talhao.Id, Safra = "ZZ", Area = 5 });
+                    var lavoura = w.Seed(new Lavoura { IdTalhao = talhao.Id, IdCentroDeCusto = centro.Id, Safra = "ZZ", Area = 5 });
                     w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = realizada, IdLavoura = lavoura.Id, Sequencia = seq, Area = 5 });
                 }
 

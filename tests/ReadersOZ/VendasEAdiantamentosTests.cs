@@ -97,7 +97,8 @@ namespace Tests.ReadersOZ
             {
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 987821, Classificacao = "OZ.ADT", SequenciaClassificacao = "OZ.ADT", Nome = "OZ Adiantamentos", Grau = 1, Natureza = "C", Ativa = true });
                 w.Parametro("CONTA_CONTABIL_ADIANTAMENTOS_DE_CLIENTES_PGTO_DESPESAS", "987821");
-                void partida(int idConta, int dia, string natureza, decimal valor) => w.Seed(new PartidaContabil { IdEmpresa = 1, IdClienteFornecedor = 987822, IdContaContabil = idConta, DataReferencia = new DateTime(2024, 6, dia), Natureza = natureza, Valor = valor });
+                var lancamento = w.Seed(new LancamentoContabilEntity { IdEmpresa = 1, DataReferencia = new DateTime(2024, 6, 1), DataEHoraAtualizacao = new DateTime(2024, 6, 1) });
+                void partida(int idConta, int dia, string natureza, decimal valor) => w.Seed(new PartidaContabil { IdLancamento = lancamento.Id, IdEmpresa = 1, IdClienteFornecedor = 987822, IdContaContabil = idConta, DataReferencia = new DateTime(2024, 6, dia), Natureza = natureza, Valor = valor });
                 partida(conta.Id, 1, "CREDITO", 100m);
                 partida(conta.Id, 5, "DEBITO", 30m);
                 partida(conta.Id, 25, "CREDITO", 1000m);
