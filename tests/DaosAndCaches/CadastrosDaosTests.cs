@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.DAO;
 using DataAccess.Entity;
+using Domain.ContabilidadeGerencial;
 using Domain.entity;
 using Infra.Type;
 using Xunit;
@@ -163,6 +164,11 @@ namespace Tests.DaosAndCaches
                 new CentroDeCustoDAO().Exclui(centro.Id);
                 Assert.Null(new CentroDeCustoDAO().Consulta(centro.Id));
                 Assert.Equal("Centro de custos não encontrado!", Assert.Throws<Exception>(() => new CentroDeCustoDAO().Exclui(centro.Id)).Message);
+
+                var usado = new CentroDeCustoDAO().Salva(new CentroDeCusto { Nome = "Recria", IdUnidade = unidade.Id, Ativo = true });
+                var despesa = new LancamentoContabilBO.Partida { IdContaContabil = 1, ValorDebito = 10, IdCentroDeCustos = usado.Id };
+                w.Lanca(new LancamentoContabilBO { IdEmpresa = 1, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 6, 1), Origem = "Teste", IdOrigem = 84, Historico = "Teste" }, despesa, Lancamentos.Credito(2, 10));
+                Assert.Equal("Há lançamentos contábeis vinculados ao centro de custos!", Assert.Throws<Exception>(() => new CentroDeCustoDAO().Exclui(usado.Id)).Message);
             }
         }
 
@@ -190,15 +196,18 @@ namespace Tests.DaosAndCaches
             using (var w = new Work(fixture))
             {
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "Cliente Obrigado", IsCliente = true, Ativo = true });
+                var obrigacao = new ObrigacaoDAO().Salva(new Obrigacao { Nome = "DCTF ZZ", Tipo = "Federal" });
                 new ClienteObrigacaoDAO().Salva(new List<ClienteObrigacao>
                 {
                     new ClienteObrigacao { IdCliente = cliente.Id, Dia = 15, MesInicial = 1, AnoInicial = 2024, State = State.Added },
                     new ClienteObrigacao { IdCliente = cliente.Id, Dia = 20, State = State.Deleted }
-                }, 77);
+                }, obrigacao.Id);
 
-                var salvo = new ClienteObrigacaoDAO().Lista(77).Single();
+                var salvo = new ClienteObrigacaoDAO().Lista(obrigacao.Id).Single();
                 Assert.Equal("Cliente Obrigado", salvo.NomeDoCliente);
                 Assert.Equal(15, salvo.Dia);
+                ObrigacaoDAO.Delete(obrigacao);
+                Assert.Empty(new ClienteObrigacaoDAO().Lista(obrigacao.Id));
             }
         }
 

@@ -97,6 +97,8 @@ namespace Tests.DaosAndCaches
                 w.Seed(new DescontoEmFaturaPadrao { IdFaturaPadrao = fatura.Id, IdContaContabil = 1, Percentagem = 2m });
 
                 Assert.Single(new FaturaPadraoDAO().Consulta(fatura.Id).Descontos);
+                FaturaPadraoDAO.Delete(fatura);
+                Assert.False(w.Db.GetTable<DescontoEmFaturaPadrao>().Any(d => d.IdFaturaPadrao == fatura.Id));
             }
         }
 

@@ -87,6 +87,8 @@ namespace Tests.DaosAndCaches
                 Assert.Equal("Tomador", consultada.Itens.Single().NomeDoCliente);
                 Assert.Single(new FolhaDeServicosDAO().Lista(empresa.Id, 2024, 5));
                 Assert.Contains(new FolhaDeServicosDAO().ListaResumo(), r => r.IdEmpresa == empresa.Id && r.Mes == 5 && r.NomeDaEmpresa == "Prestadora");
+                FolhaDeServicosDAO.Delete(folha);
+                Assert.False(w.Db.GetTable<ItemDeFolhaDeServicos>().Any(i => i.IdFolhaDeServicos == folha.Id));
             }
         }
 

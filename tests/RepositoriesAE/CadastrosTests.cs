@@ -93,10 +93,16 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                var endereco = w.Seed(new EnderecoDeEmpresaEntity { IdEmpresa = 1, Logradouro = "Rua ZZ", Numero = "10", IsSede = true, IdMunicipio = 4 });
-                var lido = new EnderecoDeEmpresaRepository().ConsultaEndereco(endereco.Id);
+                var empresa = new EmpresaBO { Nome = "ZZ Sede", RazaoSocial = "ZZ Sede Ltda", Ativa = true, Enderecos = { new EmpresaBO.Endereco { Logradouro = "Rua ZZ", Numero = "10", IsSede = true, IdMunicipio = 4 } } };
+                new EmpresaRepository().SalvaEmpresa(empresa);
+                w.Db.SubmitChanges();
+                var idEndereco = w.Db.GetTable<EnderecoDeEmpresaEntity>().Single(e => e.IdEmpresa == empresa.Id).Id;
+                var lido = new EnderecoDeEmpresaRepository().ConsultaEndereco(idEndereco);
                 Assert.Equal("Rua ZZ", lido.Logradouro);
                 Assert.True(lido.IsSede);
+                new EmpresaRepository().ExcluiEmpresa(empresa.Id);
+                w.Db.SubmitChanges();
+                Assert.Null(new EnderecoDeEmpresaRepository().ConsultaEndereco(idEndereco));
             }
         }
 
@@ -234,7 +240,12 @@ namespace Tests.RepositoriesAE
             using (var w = new Work(fixture))
             {
                 // saved as a new client is sent: without Pix data
-                new ClienteFornecedorRepository().Salva(new ClienteFornecedorBO { Nome = "ZZ Cooperativa", IsCliente = true, Juridica = true, Cnpj = "99888777000166", Ativo = true });
+                var categoria = new CategoriaDeClienteFornecedorDTO { Nome = "ZZ Cooperativas", Ativa = true };
+                new CategoriaDeClienteFornecedorRepository().SalvaCategoria(categoria);
+                var cooperativa = new ClienteFornecedorBO { Nome = "ZZ Cooperativa", IsCliente = true, Juridica = true, Cnpj = "99888777000166", Ativo = true };
+                cooperativa.Categorias.Add(new ClienteFornecedorBO.Categoria { IdCategoria = categoria.Id });
+                cooperativa.ContasCorrentes.Add(new ClienteFornecedorBO.ContaCorrente { IdBanco = 1, CodigoAgencia = "0001", Numero = "1234-5" });
+                new ClienteFornecedorRepository().Salva(cooperativa);
                 w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Sem Cnpj", IsCliente = true, Juridica = true, Cnpj = "00000000000000", Ativo = true });
                 w.Db.SubmitChanges();
                 CacheProvider.RemoveCache(w.Db.Connection.Database);
@@ -244,6 +255,10 @@ namespace Tests.RepositoriesAE
                     var cliente = new ClienteFornecedorRepository().ConsultaPeloCnpj("99888777000166");
                     Assert.Equal("ZZ Cooperativa", new ClienteFornecedorRepository().Consulta(cliente.Id).Nome);
                     Assert.Throws<Exception>(() => new ClienteFornecedorRepository().ExcluiClienteFornecedor(-1));
+                    new ClienteFornecedorRepository().ExcluiClienteFornecedor(cliente.Id);
+                    w.Db.SubmitChanges();
+                    Assert.False(w.Db.GetTable<ClienteFornecedorCategoriaEntity>().Any(c => c.IdClienteFornecedor == cliente.Id) || w.Db.GetTable<ContaCorrenteDeClienteFornecedorEntity>().Any(c => c.IdClienteFornecedor == cliente.Id));
+                    new CategoriaDeClienteFornecedorRepository().ExcluiCategoria(categoria.Id);
                 }
                 finally
                 {

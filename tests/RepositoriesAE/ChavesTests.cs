@@ -106,6 +106,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("CentroDeCusto", 2);
                 var pesagem = new PesagemVacinacaoBO { DataRealizacao = new DateTime(2024, 4, 2), IdLocalDePecuaria = 5 };
                 new PesagemVacinacaoRepository().Salva(pesagem);
                 w.Db.SubmitChanges();

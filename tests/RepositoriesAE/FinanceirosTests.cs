@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
+using DataAccess.Reader;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain;
@@ -327,6 +328,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Empresa", 0, "ClienteFornecedor", 0, "AnoAgricola", 0, "ContaAPagar", 77, 78);
                 var autorizacao = new AutorizacaoDePagamentoBO { IdContaCorrente = 901, DataDeReferencia = new DateTime(2024, 6, 10), PagamentoAutorizado = true };
                 autorizacao.Itens.Add(new AutorizacaoDePagamentoBO.Item { IdContaAPagar = 77, ValorAutorizado = 300 });
                 autorizacao.Itens.Add(new AutorizacaoDePagamentoBO.Item { IdContaAPagar = 78, ValorAutorizado = 200 });
@@ -338,6 +340,11 @@ namespace Tests.RepositoriesAE
                 Assert.Equal(autorizacao.Id, new AutorizacaoDePagamentoRepository().ConsultaAutorizacaoQueContemContaAPagar(78).Id);
                 Assert.Null(new AutorizacaoDePagamentoRepository().ConsultaAutorizacaoQueContemContaAPagar(79));
                 Assert.Throws<Exception>(() => new AutorizacaoDePagamentoRepository().Exclui(new[] { -1 }));
+                Assert.Equal(-500, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(new DateTime(2024, 6, 10), 901).ValorDaMovimentacaoFutura);
+                new AutorizacaoDePagamentoRepository().Exclui(new[] { autorizacao.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeAutorizacaoDePagamentoEntity>().Any(i => i.IdAutorizacao == autorizacao.Id));
+                Assert.Equal(0, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(new DateTime(2024, 6, 10), 901).ValorDaMovimentacaoFutura);
             }
         }
 
@@ -396,6 +403,9 @@ namespace Tests.RepositoriesAE
                     var proxy = new ContratoDeFinanciamentoRepository().ListaContratosDaEmpresaEFornecedor(matriz.Id, fornecedor.Id).Single();
                     Assert.Equal("Banco ZZ", proxy.NomeDoFornecedor);
                     Assert.Throws<Exception>(() => new ContratoDeFinanciamentoRepository().ExcluiContrato(-1));
+                    new ContratoDeFinanciamentoRepository().ExcluiContrato(contrato.Id);
+                    w.Db.SubmitChanges();
+                    Assert.False(w.Db.GetTable<ParcelaDeFinanciamentoEntity>().Any(p => p.IdContrato == contrato.Id));
                 }
                 finally
                 {
@@ -420,6 +430,9 @@ namespace Tests.RepositoriesAE
                     Assert.Equal("1234-5", lida.Numero);
                     Assert.Contains(lida.Id, new ContaCorrenteRepository().ListaIdsDasContasCorrentesPermitidas());
                     Assert.Throws<Exception>(() => new ContaCorrenteRepository().Exclui(-1));
+                    new ContaCorrenteRepository().Exclui(lida.Id);
+                    w.Db.SubmitChanges();
+                    Assert.False(w.Db.GetTable<PermissaoDeContaCorrenteEntity>().Any(p => p.IdContaCorrente == lida.Id));
                 }
                 finally
                 {

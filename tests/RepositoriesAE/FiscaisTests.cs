@@ -64,13 +64,15 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                var dctf = w.Seed(new Obrigacao { Nome = "DCTF ZZ" }).Id;
+                var dirf = w.Seed(new Obrigacao { Nome = "DIRF ZZ" }).Id;
                 AtribuicaoDeObrigacaoBO atribuicao(int idObrigacao, int idCliente) => new AtribuicaoDeObrigacaoBO { IdObrigacao = idObrigacao, IdCliente = idCliente, Dia = 20, MesInicial = 1, AnoInicial = 2024 };
-                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(901, 1));
-                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(901, 2));
-                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(902, 1));
+                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(dctf, 1));
+                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(dctf, 2));
+                new AtribuicaoDeObrigacaoRepository().Salva(atribuicao(dirf, 1));
                 w.Db.SubmitChanges();
 
-                var lida = new AtribuicaoDeObrigacaoRepository().Lista(new[] { 901 }, new[] { 1, 3 }).Single();
+                var lida = new AtribuicaoDeObrigacaoRepository().Lista(new[] { dctf }, new[] { 1, 3 }).Single();
                 Assert.Equal(1, lida.IdCliente);
                 Assert.Equal(20, new AtribuicaoDeObrigacaoRepository().Lista(new[] { lida.Id }).Single().Dia);
                 Assert.Throws<Exception>(() => new AtribuicaoDeObrigacaoRepository().Salva(new AtribuicaoDeObrigacaoBO { Id = 999999 }));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Entity;
 using DataAccess.Repository;
+using Domain;
 using Domain.entity;
 using Domain.IRPF;
 using Domain.Vendas;
@@ -68,6 +69,25 @@ namespace Tests.RepositoriesAE
                 var dia = new DateTime(2024, 7, 1);
                 new ContaAPagarRepository().SalvaNovaContaAPagar(new ContaAPagar { Origem = "Teste", IdOrigem = 81, IdEmpresa = 1, IdFornecedor = 1, Valor = 320, DataEmissao = dia, DataFluxoDeCaixa = dia, DataVencimento = dia.AddDays(30) }, true);
                 Assert.Equal(320, new ContaAPagarRepository().Consulta("Teste", 81).Valor);
+            }
+        }
+
+        [Fact]
+        public void ContaAPagarComPagamentoAutorizadoNaoSeExclui()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("AnoAgricola", 0, "ClienteFornecedor", 1, "Empresa", 1);
+                var dia = new DateTime(2024, 7, 1);
+                var conta = new ContaAPagar { Origem = "Teste", IdOrigem = 82, IdEmpresa = 1, IdFornecedor = 1, Valor = 300, DataEmissao = dia, DataFluxoDeCaixa = dia, DataVencimento = dia.AddDays(30) };
+                new ContaAPagarRepository().SalvaNovaContaAPagar(conta, true);
+                var autorizacao = new AutorizacaoDePagamentoBO { IdContaCorrente = 901, DataDeReferencia = dia.AddDays(30), PagamentoAutorizado = true };
+                autorizacao.Itens.Add(new AutorizacaoDePagamentoBO.Item { IdContaAPagar = conta.Id, ValorAutorizado = 300 });
+                new AutorizacaoDePagamentoRepository().Salva(autorizacao);
+                w.Db.SubmitChanges();
+
+                var erro = Assert.Throws<Exception>(() => new ContaAPagarRepository().ExcluiContasAPagar(new[] { conta }));
+                Assert.Equal("Há título(s) com pagamento autorizado!", erro.Message);
             }
         }
 

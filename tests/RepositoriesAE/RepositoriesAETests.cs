@@ -72,6 +72,9 @@ namespace Tests.RepositoriesAE
                 var verbas = w.Db.GetTable<VerbaDeBudgetEntity>().Where(v => v.IdBudget == budget.Id).ToList();
                 Assert.Equal(new[] { 10 }, verbas.Select(v => v.IdConta));
                 Assert.Equal(new[] { 5 }, w.Db.GetTable<RelacaoBudgetEmpresaEntity>().Where(r => r.IdBudget == budget.Id).Select(r => r.IdEmpresa));
+                new BudgetRepository().ExcluiBudget(budget.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<VerbaDeBudgetEntity>().Any(v => v.IdBudget == budget.Id) || w.Db.GetTable<RelacaoBudgetEmpresaEntity>().Any(r => r.IdBudget == budget.Id));
             }
         }
 
@@ -152,6 +155,22 @@ namespace Tests.RepositoriesAE
                 Assert.Equal((100m, "77"), (lido.Itens.Single().Parcelas.Single().Valor, lido.Itens.Single().Parcelas.Single().NumeroDaNotaFiscal));
                 var faturamento = new ContratoDeServicosRepository().ListaFaturamentoPorContrato(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29)).Single(f => f.IdContrato == contrato.Id);
                 Assert.Equal(100m, faturamento.ValorFaturado);
+            }
+        }
+
+        [Fact]
+        public void ContratoDeServicosExcluidoLevaOsItens()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Empresa", 1, "ClienteFornecedor", 1, "Servico", 1);
+                var contrato = new ContratoDeServicosDTO { NumeroContrato = "CS-ZX", IdCliente = 1, IdEmpresa = 1, IdUnidadeDeNegocio = 1, Ativo = true, DataContratacao = new DateTime(2023, 12, 15), DataInicio = new DateTime(2024, 1, 1), DataTermino = new DateTime(2024, 12, 31) };
+                contrato.Itens.Add(new ContratoDeServicosDTO.Item { DescricaoParaNF = "Assessoria", IdServico = 1, IdSacado = 1, IdContaDeReceita = 1, DiaDeVencimento = 10, ValorTotal = 1200 });
+                new ContratoDeServicosRepository().Salva(contrato);
+                w.Db.SubmitChanges();
+
+                new ContratoDeServicosRepository().Exclui(contrato);
+                Assert.False(w.Db.GetTable<ItemDeContratoDeServicosEntity>().Any(i => i.IdContrato == contrato.Id));
             }
         }
 

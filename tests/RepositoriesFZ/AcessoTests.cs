@@ -138,6 +138,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("ContaCorrente", 1, 2);
                 var repositorio = new PermissaoDeAcessoAContaCorrenteRepository();
                 repositorio.SalvaPermissoesDoUsuario(901, new[] { 1, 2 }.Select(c => new PermissaoDeAcessoAContaCorrenteBO { IdUsuario = 901, IdContaCorrente = c }));
                 w.Db.SubmitChanges();

@@ -255,6 +255,9 @@ namespace Tests.RepositoriesFZ
                 var recorrente = new ObrigacaoRepository().ListaObrigacoesRecorrentesAtivas().Single(o => o.Nome.EndsWith(" ZZ"));
                 Assert.Equal(7, recorrente.ClientesVinculados.Single().IdCliente);
                 Assert.Throws<Exception>(() => new ObrigacaoRepository().Exclui(-1));
+                new ObrigacaoRepository().Exclui(recorrente.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ClienteObrigacao>().Any(c => c.IdObrigacao == recorrente.Id));
             }
         }
 

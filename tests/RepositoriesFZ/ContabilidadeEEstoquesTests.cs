@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
+using DataAccess.Reader;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain;
@@ -70,6 +72,33 @@ namespace Tests.RepositoriesFZ
                 {
                     CacheProvider.RemoveCache(w.Db.Connection.Database);
                 }
+            }
+        }
+
+        [Fact]
+        public void LancamentosExcluidosLevamAsPartidasESaemDoBalancete()
+        {
+            using (var w = new Work(fixture))
+            {
+                var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Contábil" }).Id;
+                int conta(int codigo, string nome) => w.Seed(new ContaContabilEntity { CodigoReduzido = codigo, Classificacao = "ZZ." + codigo, Nome = nome, Grau = 1, Natureza = "DEVEDORA", GrupoDoDRE = "NÃO SE APLICA", Ativa = true }).Id;
+                var salarios = conta(98101, "ZZ Salários"); var fornecedores = conta(98102, "ZZ Fornecedores");
+                var lancamentos = Enumerable.Range(1, 6).Select(i => w.Lanca(new LancamentoContabilBO { IdEmpresa = empresa, IdAnoAgricola = 1, DataReferencia = new DateTime(2024, 6, i), Origem = "Teste", IdOrigem = 80 + i, Historico = "Teste" },
+                    Lancamentos.Debito(salarios, 100 * i), Lancamentos.Credito(fornecedores, 100 * i))).ToList();
+
+                var repositorio = new LancamentoContabilRepository();
+                repositorio.Exclui("Teste", 82);
+                repositorio.Exclui("Teste", new[] { 83 });
+                repositorio.Exclui(new[] { lancamentos[3] });
+                repositorio.Exclui(new[] { lancamentos[4].Id });
+                repositorio.Exclui(lancamentos[5].Id);
+                w.Db.SubmitChanges();
+
+                var ids = lancamentos.Select(l => l.Id).ToList();
+                Assert.Equal(new[] { ids[0] }, w.Db.GetTable<PartidaContabil>().Where(p => ids.Contains(p.IdLancamento)).Select(p => p.IdLancamento).Distinct());
+                var grau = w.Seed(new GrauDeContaContabil { Grau = 1, Digitos = 1 });
+                var balancete = new BalanceteReader().ConsultaBalancete(new FiltroDoBalanceteDTO { IdsEmpresas = new List<int> { empresa }, DataInicial = new DateTime(2024, 6, 1), DataFinal = new DateTime(2024, 6, 30), IdGrau = grau.Id });
+                Assert.Equal(new[] { (100m, 0m), (0m, 100m) }, balancete.Detalhes.Where(d => d.NomeConta.StartsWith("ZZ")).Select(d => (d.Debitos, d.Creditos)));
             }
         }
 

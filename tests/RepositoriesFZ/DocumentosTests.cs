@@ -45,9 +45,11 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                w.Pais("ClienteFornecedor", 2, "Empresa", 1);
-                var fatura = new FaturaBO { IdEmpresa = 1, IdCliente = 2, DataDeEmissao = new DateTime(2024, 5, 3), TipoDeFatura = "Serviços", ValorTotalLiquido = 1500 };
+                w.Pais("ClienteFornecedor", 2, "Empresa", 1, "AnoAgricola", 1);
+                var fatura = new FaturaBO { IdEmpresa = 1, IdCliente = 2, IdAnoAgricola = 1, DataDeEmissao = new DateTime(2024, 5, 3), TipoDeFatura = "Serviços", ValorTotalLiquido = 1500 };
                 fatura.Itens.Add(new FaturaBO.Item { TipoDeOrigem = "NOTA FISCAL DE SERVIÇOS", IdOrigem = 901, Quantidade = 1, ValorBruto = 1500, ValorLiquido = 1500 });
+                fatura.Descontos.Add(new FaturaBO.Desconto { IdContaContabil = 1, NomeDoDesconto = "ISS", Valor = 75 });
+                fatura.Duplicatas.Add(new FaturaBO.Duplicata { DataVencimento = new DateTime(2024, 6, 3), NumeroParcela = "1", ValorPrincipal = 1425 });
                 new FaturaRepository().SalvaFatura(fatura);
                 w.Db.SubmitChanges();
 
@@ -55,6 +57,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(fatura.Id, lida.Id);
                 Assert.Equal(1500, lida.Itens.Single().ValorLiquido);
                 Assert.Null(new FaturaRepository().ConsultaFaturaDeNotaFiscalDeServicos(902));
+                new FaturaRepository().ExcluiFatura(fatura.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<DescontoEmFaturaEntity>().Any(d => d.IdFatura == fatura.Id) || w.Db.GetTable<Domain.entity.ContaAReceber>().Any(c => c.IdFatura == fatura.Id));
             }
         }
 
@@ -63,6 +68,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("CentroDeCusto", 2);
                 var folha = new FolhaDePagamentoBO { IdEmpresa = 901, IdAnoAgricola = 1, IdCentroDeCusto = 2, DataDeReferencia = new DateTime(2024, 4, 30), DataDeLancamento = new DateTime(2024, 5, 5), Historico = "Folha de abril", Categoria = "Mensal" };
                 folha.Proventos.Add(new FolhaDePagamentoBO.Provento { IdEvento = 1, Valor = 3200 });
                 new FolhaDePagamentoRepository().SalvaFolha(folha);
@@ -71,6 +77,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(3200, new FolhaDePagamentoRepository().ConsultaFolha(folha.Id).Proventos.Single().Valor);
                 Assert.Equal(new[] { folha.Id }, new FolhaDePagamentoRepository().ListaFolhas(901, 2024, 4).Select(f => f.Id));
                 Assert.Empty(new FolhaDePagamentoRepository().ListaFolhas(901, 2024, 5));
+                new FolhaDePagamentoRepository().ExcluiFolhas(new[] { folha.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ProventoEmFolhaDePagamentoEntity>().Any(p => p.IdFolha == folha.Id));
             }
         }
 

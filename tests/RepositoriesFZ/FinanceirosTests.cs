@@ -256,6 +256,7 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(new[] { 5 }, w.Db.GetTable<RelacaoOrcamentoEmpresaEntity>().Where(r => r.IdOrcamento == orcamento.Id).Select(r => r.IdEmpresa));
                 new OrcamentoRepository().ExcluiOrcamento(orcamento.Id);
                 w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<VerbaDeOrcamentoEntity>().Any(v => v.IdOrcamento == orcamento.Id) || w.Db.GetTable<RelacaoOrcamentoEmpresaEntity>().Any(r => r.IdOrcamento == orcamento.Id));
                 Assert.Throws<Exception>(() => new OrcamentoRepository().ExcluiOrcamento(orcamento.Id));
             }
         }
@@ -276,6 +277,10 @@ namespace Tests.RepositoriesFZ
                 var lido = new TributoSobreFolhaRepository().ListaTributos(901, 2024, 5).Single();
                 Assert.Equal(new[] { 400m, 600m }, lido.Itens.Single().Rateios.Select(r => r.Valor).OrderBy(v => v));
                 Assert.Empty(new TributoSobreFolhaRepository().ListaTributos(901, 2024, 6));
+                var idItem = lido.Itens.Single().Id;
+                new TributoSobreFolhaRepository().ExcluiTributos(new[] { lido.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeTributoSobreFolhaEntity>().Any(i => i.Id == idItem) || w.Db.GetTable<RateioDeItemDeTributoSobreFolhaEntity>().Any(r => r.IdItemDeTributoSobreFolha == idItem));
             }
         }
 
@@ -291,9 +296,13 @@ namespace Tests.RepositoriesFZ
                 var doPeriodo = new LancamentoIRPFRepository().Lista(901, new DateTime(2024, 2, 1), new DateTime(2024, 2, 10)).Single();
                 Assert.Equal("Dia 5", doPeriodo.Historico);
                 Assert.Equal(2, doPeriodo.Partidas.Count);
+                var ids = w.Db.GetTable<LancamentoIRPFEntity>().Where(l => l.IdEmpresa == 901).Select(l => l.Id).ToList();
                 new LancamentoIRPFRepository().ExcluiLancamentosAPartirDe(new DateTime(2024, 2, 20));
                 w.Db.SubmitChanges();
                 Assert.Empty(new LancamentoIRPFRepository().Lista(901, new DateTime(2024, 2, 20), new DateTime(2024, 2, 28)));
+                new LancamentoIRPFRepository().Exclui(doPeriodo.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<PartidaIRPFEntity>().Any(p => ids.Contains(p.IdLancamento)));
             }
         }
     }

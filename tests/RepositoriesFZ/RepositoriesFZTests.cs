@@ -99,6 +99,9 @@ namespace Tests.RepositoriesFZ
                 var item = new ReciboDeServicosRepository().ConsultaRecibo(recibo.Id).Itens.Single();
                 Assert.Equal(recibo.Id, item.IdRecibo);
                 Assert.Equal(300, item.Valor);
+                new ReciboDeServicosRepository().ExcluiRecibo(recibo.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeReciboDeServicosEntity>().Any(i => i.IdRecibo == recibo.Id));
             }
         }
 
@@ -193,6 +196,9 @@ namespace Tests.RepositoriesFZ
                 var item = new NotaDeDebitoRepository().ConsultaNota(nota.Id).Itens.Single();
                 Assert.Equal(nota.Id, item.IdNota);
                 Assert.Equal(250, item.Valor);
+                new NotaDeDebitoRepository().ExcluiNota(nota.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeNotaDeDebitoEntity>().Any(i => i.IdNota == nota.Id));
             }
         }
 
