@@ -138,7 +138,8 @@ namespace Tests.DaosAndCaches
             {
                 var fazenda = w.Seed(new Fazenda { Nome = "Fazenda Boa Vista", IdEmpresa = 1, Ativa = 1 });
                 var talhao = w.Seed(new Talhao { Nome = "T1", Codigo = "01", IdFazenda = fazenda.Id, IdAnoAgricola = 1, AreaUtil = 10m });
-                w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdAnoAgricola = 77, Safra = "Verão", Situacao = true });
+                w.Pais("CentroDeCusto", 901);
+                w.Seed(new Lavoura { IdFazenda = fazenda.Id, IdTalhao = talhao.Id, IdAnoAgricola = 77, Safra = "Verão", Situacao = true, IdCentroDeCusto = 901 });
 
                 var lavoura = new LavouraDAO().Lista(77, "Verão").Single();
 

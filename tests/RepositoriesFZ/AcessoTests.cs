@@ -62,6 +62,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("LocalDeArmazenagem", 1, 2, 3);
                 var repositorio = new PermissaoDeAcessoALocalDeArmazenagemRepository();
                 repositorio.SalvaPermissoesDoUsuario(901, new[] { 1, 2 }.Select(l => new PermissaoDeAcessoALocalDeArmazenagemBO { IdUsuario = 901, IdLocalDeArmazenagem = l }));
                 w.Db.SubmitChanges();

@@ -210,7 +210,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                w.Pais("Fazenda", 3);
+                w.Pais("Fazenda", 3, "CentroDeCusto", 901, 902);
                 new LavouraRepository().Salva(new[] { 901, 902 }.Select(c => new LavouraBO { IdCentroDeCusto = c, IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdEmpresa = 4, TipoDeCultura = "Anual", Area = c - 800, Safra = "Verão", Situacao = true }));
                 w.Db.SubmitChanges();
 
