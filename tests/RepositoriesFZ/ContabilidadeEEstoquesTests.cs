@@ -100,7 +100,7 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                w.Pais("Usuario", 0, "LocalDeArmazenagem", 1);
+                w.Pais("Usuario", 0, "LocalDeArmazenagem", 1, "CentroDeCusto", 33);
                 var fazenda = w.Seed(new Fazenda { Nome = "Teste", IdEmpresa = 3 });
                 var grupo = w.Seed(new GrupoDeEstoqueEntity { Nome = "Defensivos", IdContaContabil = 501, IdCustoDespesa = 601, Ativo = true });
                 var item = w.Seed(new ItemDeEstoqueEntity { Nome = "Herbicida", IdGrupo = grupo.Id, IdTipo = 1, Ativo = true });
@@ -149,6 +149,26 @@ namespace Tests.RepositoriesFZ
 
                 Assert.NotEqual(0, pesagem.Id);
                 Assert.Equal(5, w.Db.GetTable<PesagemVacinacaoEntity>().Where(p => p.Id == pesagem.Id).Select(p => p.IdLocalDePecuaria).Single());
+
+                // with vaccines, animals and doses; a vaccine dropped, then the weighing deleted with its lines
+                pesagem.Insumos.AddRange(new[] { 901, 902 }.Select(i => new PesagemVacinacaoBO.Insumo { IdItemDeEstoque = i }));
+                pesagem.Itens.AddRange(new[] { 301m, 302m }.Select(p => new PesagemVacinacaoBO.Item { IdAnimal = 1, Peso = p, SubItens = { new PesagemVacinacaoBO.SubItem { Quantidade = 2 }, new PesagemVacinacaoBO.SubItem { Quantidade = 5 } } }));
+                new PesagemVacinacaoRepository().Salva(pesagem);
+                w.Db.SubmitChanges();
+                decimal[] doses() => new PesagemVacinacaoRepository().QuerySubItens.Where(s => s.IdPesagemVacinacao == pesagem.Id).OrderBy(s => s.Id).Select(s => s.Quantidade).ToArray();
+                Assert.Equal(new[] { 2m, 5m, 2m, 5m }, doses());
+
+                pesagem.Insumos.RemoveAt(0);
+                pesagem.Itens.ForEach(i => i.SubItens.RemoveAt(0));
+                new PesagemVacinacaoRepository().Salva(pesagem);
+                w.Db.SubmitChanges();
+                Assert.Equal(new[] { 5m, 5m }, doses());
+
+                new PesagemVacinacaoRepository().Exclui(pesagem.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<InsumoDePesagemVacinacaoEntity>().Any(i => i.IdPesagemVacinacao == pesagem.Id));
+                Assert.False(w.Db.GetTable<ItemDePesagemVacinacaoEntity>().Any(i => i.IdPesagemVacinacao == pesagem.Id));
+                Assert.Empty(doses());
             }
         }
     }
