@@ -48,6 +48,7 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("VersaoDeOrcamentoAgricola", 901);
                 CustoVariavelDeLavouraBO custo(int idLavoura, decimal total) => new CustoVariavelDeLavouraBO { IdVersao = 901, IdLavoura = idLavoura, IdContaContabil = 3, CustoVariavelTotal = total };
                 new CustoVariavelDeLavouraRepository().SalvaCustos(901, new[] { custo(1, 100), custo(2, 200) });
                 w.Db.SubmitChanges();
@@ -127,7 +128,8 @@ namespace Tests.RepositoriesAE
                 w.Db.SubmitChanges();
                 var movimentado = new AnimalRepository().Consulta("ZZ-1");
                 var parado = new AnimalRepository().Consulta("ZZ-2");
-                w.Seed(new MovimentoDeAnimalEntity { IdAnimal = movimentado.Id, IdMovimento = 1, Peso = 200 });
+                var movimento = w.Seed(new MovimentoDeRebanhoEntity { Data = new DateTime(2024, 1, 1), IdTipoDeMovimento = 1 });
+                w.Seed(new MovimentoDeAnimalEntity { IdAnimal = movimentado.Id, IdMovimento = movimento.Id, Peso = 200 });
 
                 new AnimalRepository().ExcluiAnimaisSemMovimentacao();
                 Assert.Equal(new[] { movimentado.Id }, new AnimalRepository().ListaAnimais(new[] { movimentado.Id, parado.Id }).Select(a => a.Id));

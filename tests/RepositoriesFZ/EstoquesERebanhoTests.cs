@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
+using DataAccess.Reader;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain;
@@ -327,17 +328,34 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                var movimento = new MovimentoDeRebanhoBO { Data = new DateTime(2024, 3, 3), IdLocal = 901, IdTipoDeMovimento = 1, NumeroDocumento = "GTA-ZZ", IdPesagemVacinacao = 902 };
-                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 1, Peso = 310, Valor = 2500 });
-                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 2, Peso = 290, Valor = 2300 });
-                new MovimentoDeRebanhoRepository().Salva(movimento);
+                new AnimalRepository().SalvaAnimais(new[] { "ZZ-1", "ZZ-2" }.Select(c => new AnimalBO { Codigo = c, IdRaca = 1, Categoria = "Bezerro" }));
                 w.Db.SubmitChanges();
+                var animais = new[] { "ZZ-1", "ZZ-2" }.Select(c => new AnimalRepository().Consulta(c).Id).ToList();
+                MovimentoDeRebanhoBO movimento(string documento, int? idPesagem)
+                {
+                    var bo = new MovimentoDeRebanhoBO { Data = new DateTime(2024, 3, 3), IdLocal = 901, IdTipoDeMovimento = 1, NumeroDocumento = documento, IdPesagemVacinacao = idPesagem };
+                    bo.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = animais[0], Peso = 310, Valor = 2500 });
+                    bo.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = animais[1], Peso = 290, Valor = 2300 });
+                    return bo;
+                }
+                var daPesagem = movimento("GTA-ZZ", 902);
+                var compra = movimento("GTA-ZY", null);
+                new MovimentoDeRebanhoRepository().Salva(new[] { daPesagem, compra });
+                w.Db.SubmitChanges();
+                int[] contagem() => new MovimentoDeRebanhoReader().ListaContagemDeMovimentosPorAnimal(animais).OrderBy(c => c.Key).Select(c => c.Value).ToArray();
 
-                var lido = new MovimentoDeRebanhoRepository().Consulta(movimento.Id);
-                Assert.Equal(600, lido.Itens.Sum(i => i.Peso));
+                Assert.Equal(600, new MovimentoDeRebanhoRepository().Consulta(daPesagem.Id).Itens.Sum(i => i.Peso));
+                Assert.Equal(new[] { 2, 2 }, contagem());
                 new MovimentoDeRebanhoRepository().ExcluiMovimentosRelacionadosAPesagemVacinacao(902);
                 w.Db.SubmitChanges();
-                Assert.Null(new MovimentoDeRebanhoRepository().Consulta(movimento.Id));
+                Assert.Null(new MovimentoDeRebanhoRepository().Consulta(daPesagem.Id));
+                Assert.Equal(new[] { 1, 1 }, contagem());
+
+                new MovimentoDeRebanhoRepository().ExcluiMovimentos(new[] { compra.Id });
+                w.Db.SubmitChanges();
+                Assert.Empty(contagem());
+                new AnimalRepository().ExcluiAnimaisSemMovimentacao();
+                Assert.Empty(new AnimalRepository().ListaAnimais(animais));
             }
         }
 
