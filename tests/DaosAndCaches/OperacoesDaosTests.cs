@@ -167,6 +167,11 @@ namespace Tests.DaosAndCaches
                 Assert.Equal(1200m, new AutorizacaoDePagamentoDeServicosDAO().Consulta(autorizacao.Id).ValorAutorizado);
                 Assert.Equal(17, new BateladaDeRacaoDAO().Consulta(batelada.Id).NumeroDaBatelada);
                 Assert.Null(new BateladaDeRacaoDAO().Consulta(-1));
+                w.Seed(new IngredienteDeBateladaEntity { IdBatelada = batelada.Id, IdProduto = racao.Id, Quantidade = 300m });
+                w.Seed(new DestinoDeBateladaEntity { IdBatelada = batelada.Id, Quantidade = 500m });
+                BateladaDeRacaoDAO.Delete(batelada);
+                Assert.False(w.Db.GetTable<IngredienteDeBateladaEntity>().Any(i => i.IdBatelada == batelada.Id));
+                Assert.False(w.Db.GetTable<DestinoDeBateladaEntity>().Any(d => d.IdBatelada == batelada.Id));
             }
         }
     }

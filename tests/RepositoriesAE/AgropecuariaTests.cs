@@ -166,6 +166,9 @@ namespace Tests.RepositoriesAE
                 var lido = new ApontamentoDeMaoDeObraRepository().ConsultaApontamento(apontamento.Id);
                 Assert.Equal(120, lido.Itens.Single().Producao);
                 Assert.Equal(apontamento.Id, lido.Itens.Single().IdApontamento);
+                new ApontamentoDeMaoDeObraRepository().ExcluiApontamentos(new[] { apontamento.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeApontamentoDeMaoDeObraEntity>().Any(i => i.IdApontamento == apontamento.Id));
             }
         }
 

@@ -96,6 +96,7 @@ namespace Tests.RepositoriesAE
                 Assert.Equal(new[] { 902, 903 }, lido.Produtos.Select(p => p.IdItemDeEstoque).OrderBy(i => i));
                 new BeneficiamentoRepository().ExcluiBeneficiamento(beneficiamento.Id);
                 w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ProdutoDeBeneficiamentoEntity>().Any(p => p.IdBeneficiamento == beneficiamento.Id));
                 Assert.Throws<Exception>(() => new BeneficiamentoRepository().ExcluiBeneficiamento(beneficiamento.Id));
             }
         }

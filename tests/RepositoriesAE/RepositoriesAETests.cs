@@ -37,6 +37,10 @@ namespace Tests.RepositoriesAE
                 var lida = new BateladaDeRacaoRepository().ConsultaBatelada(batelada.Id);
                 Assert.Equal(60, lida.Ingredientes.Single().Quantidade);
                 Assert.Equal(batelada.Id, lida.Destinos.Single().IdBatelada);
+                new BateladaDeRacaoRepository().ExcluiBateladas(new[] { batelada.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<IngredienteDeBateladaEntity>().Any(i => i.IdBatelada == batelada.Id));
+                Assert.False(w.Db.GetTable<DestinoDeBateladaEntity>().Any(d => d.IdBatelada == batelada.Id));
             }
         }
 

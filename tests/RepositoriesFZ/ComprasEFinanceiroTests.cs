@@ -34,6 +34,9 @@ namespace Tests.RepositoriesFZ
                 var item = new RequisicaoDeCompraRepository().ConsultaRequisicao(requisicao.Id).Itens.Single();
                 Assert.Equal(requisicao.Id, item.IdRequisicaoDeCompra);
                 Assert.Equal(4, item.Quantidade);
+                new RequisicaoDeCompraRepository().ExcluiRequisicao(requisicao.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeRequisicaoDeCompraEntity>().Any(i => i.IdRequisicaoDeCompra == requisicao.Id));
             }
         }
 

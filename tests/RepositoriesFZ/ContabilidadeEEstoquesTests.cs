@@ -123,6 +123,24 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void FichaDeAplicacaoExcluidaComAsAplicacoes()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Fazenda", 3);
+                var ficha = new FichaDeAplicacaoDeInsumosBO { DataDaAplicacao = new DateTime(2024, 2, 10), IdAnoAgricola = 1, IdFazenda = 3, IdLocalDeArmazenagem = 1, NomeDoAutor = "Teste" };
+                ficha.AdicionaAplicacoes(new[] { 7, 8 }.Select(l => new FichaDeAplicacaoDeInsumosBO.Aplicacao { IdItemDeEstoque = 9, IdLavoura = l, Area = 10, Dose = 2, QuantidadeTotal = 20, Uid = Guid.NewGuid() }));
+                new FichaDeAplicacaoDeInsumosRepository().SalvaFicha(ficha);
+                w.Db.SubmitChanges();
+                Assert.Equal(2, w.Db.GetTable<AplicacaoDeInsumoEntity>().Count(a => a.IdFicha == ficha.Id));
+
+                new FichaDeAplicacaoDeInsumosRepository().Exclui(new[] { new FichaDeAplicacaoDeInsumosDTO { Id = ficha.Id } }.ToList());
+                Assert.Null(new FichaDeAplicacaoDeInsumosRepository().ConsultaFicha(ficha.Id));
+                Assert.False(w.Db.GetTable<AplicacaoDeInsumoEntity>().Any(a => a.IdFicha == ficha.Id));
+            }
+        }
+
+        [Fact]
         public void PermissaoDaUltimaVersaoDoPerfil()
         {
             using (var w = new Work(fixture))

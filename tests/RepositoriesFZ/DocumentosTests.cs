@@ -92,12 +92,14 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                w.Pais("Fazenda", 3);
+                w.Pais("Fazenda", 3, "ItemDeImobilizado", 901);
                 var dia = new DateTime(2024, 10, 10);
                 var ordem = new OrdemDeServicoBO { Numero = "OS-ZZ", IdAnoAgricola = 1, IdCultura = 2, IdFazenda = 3, IdOperacaoAgricola = 4, IdUsuario = w.Db.IdUsuario, DataDeEmissao = dia, DataExecucaoInicial = dia, DataExecucaoFinal = dia.AddDays(2), Safra = "Verão", Situacao = "Aberta" };
                 ordem.Lavouras.Add(new OrdemDeServicoBO.LavouraAlvo { IdLavoura = 7, Area = 20, Sequencia = 2 });
                 ordem.Lavouras.Add(new OrdemDeServicoBO.LavouraAlvo { IdLavoura = 8, Area = 15, Sequencia = 1 });
                 ordem.Insumos.Add(new OrdemDeServicoBO.Insumo { IdItemDeEstoque = 9, Dose = 2, QuantidadeTotal = 70 });
+                ordem.Maquinas.Add(new OrdemDeServicoBO.Maquina { IdItemDeImobilizado = 901 });
+                ordem.Operadores.Add(new OrdemDeServicoBO.Operador { IdOperador = 902 });
                 new OrdemDeServicoRepository().SalvaOrdem(ordem);
                 w.Db.SubmitChanges();
                 var apontamento = new OrdemDeServicoBO.Apontamento { IdOrdemDeServico = ordem.Id, AreaRealizada = 35, HorasTrabalhadas = 6 };
@@ -110,6 +112,16 @@ namespace Tests.RepositoriesFZ
                 Assert.Null(Assert.Single(salva.Insumos).QuantidadeRetirada);
                 Assert.Equal(35, new OrdemDeServicoRepository().ConsultaApontamento(apontamento.Id).AreaRealizada);
                 Assert.Equal(new[] { apontamento.Id }, new OrdemDeServicoRepository().ListaApontamentos(new[] { apontamento.Id }).Select(a => a.Id));
+                Assert.Equal((1, 1), (salva.Maquinas.Count, salva.Operadores.Count));
+
+                new OrdemDeServicoRepository().ExcluiOrdens(new[] { ordem.Id });
+                w.Db.SubmitChanges();
+                Assert.Null(new OrdemDeServicoRepository().ConsultaOrdem(ordem.Id));
+                Assert.False(w.Db.GetTable<LavouraDeOrdemDeServicoEntity>().Any(l => l.IdOrdemDeServico == ordem.Id));
+                Assert.False(w.Db.GetTable<InsumoDeOrdemDeServicoEntity>().Any(i => i.IdOrdemDeServico == ordem.Id));
+                Assert.False(w.Db.GetTable<MaquinaDeOrdemDeServicoEntity>().Any(m => m.IdOrdemDeServico == ordem.Id));
+                Assert.False(w.Db.GetTable<OperadorDeOrdemDeServicoEntity>().Any(o => o.IdOrdemDeServico == ordem.Id));
+                Assert.Empty(new OrdemDeServicoRepository().ListaApontamentos(new[] { apontamento.Id }));
             }
         }
     }

@@ -183,6 +183,7 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(1000, lida.MateriasPrimas.Sum(m => m.Quantidade));
                 new FabricacaoRepository().ExcluiFabricacao(fabricacao.Id);
                 w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<MateriaPrimaDeFabricacaoEntity>().Any(m => m.IdFabricacao == fabricacao.Id));
                 Assert.Throws<Exception>(() => new FabricacaoRepository().ExcluiFabricacao(fabricacao.Id));
             }
         }
@@ -224,6 +225,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(40, lido.NumeroDeVacas);
                 Assert.Equal(380, lido.Itens.Single().Valor);
                 Assert.Equal(2.5m, lido.Itens.Single().ConsumoPorVaca);
+                new ConsumoDeRacoesDaPecuariaRepository().ExcluiConsumos(new[] { consumo.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ConsumoDeRacaoDaPecuariaEntity>().Any(i => i.IdConsumoDeRacoes == consumo.Id));
             }
         }
 
@@ -243,6 +247,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(14000, lida.Itens.Sum(i => i.Quantidade));
                 Assert.All(lida.Itens, i => Assert.Equal(5, i.IdItemDeEstoque));
                 Assert.Throws<Exception>(() => new OrdemDeCarregamentoDeRacaoRepository().ExcluiOrdem(-1));
+                new OrdemDeCarregamentoDeRacaoRepository().ExcluiOrdem(ordem.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeOrdemDeCarregamentoDeRacaoEntity>().Any(i => i.IdOrdem == ordem.Id));
             }
         }
 
@@ -262,6 +269,10 @@ namespace Tests.RepositoriesFZ
                 var completo = new ImovelRuralRepository().ConsultaImovel(imovel.Id);
                 Assert.Equal(30, completo.Contrapartes.Single().PercentagemDeParticipacao);
                 Assert.Equal(70, completo.Exploracoes.Single().PercentagemDeParticipacao);
+                new ImovelRuralRepository().ExcluiImoveis(new[] { imovel.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ContraparteDeImovelRuralEntity>().Any(c => c.IdImovel == imovel.Id));
+                Assert.False(w.Db.GetTable<ExploracaoDeImovelRuralEntity>().Any(e => e.IdImovel == imovel.Id));
             }
         }
 
@@ -301,6 +312,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Contains(local.Id, new LocalDeArmazenagemRepository().ListaIdsDosLocaisPermitidos());
                 Assert.Equal(new[] { 901, w.Db.IdUsuario }.OrderBy(i => i), new LocalDeArmazenagemRepository().ConsultaLocalSemUsarCache(local.Id).IdsUsuariosAutorizados.OrderBy(i => i));
                 Assert.Throws<Exception>(() => new LocalDeArmazenagemRepository().ExcluiLocal(-1));
+                new LocalDeArmazenagemRepository().ExcluiLocal(local.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<PermissaoDeLocalDeArmazenagemEntity>().Any(p => p.IdLocalDeArmazenagem == local.Id));
             }
         }
 
