@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Entity;
+using DataAccess.Reader;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain;
@@ -182,6 +183,7 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(1000, lida.MateriasPrimas.Sum(m => m.Quantidade));
                 new FabricacaoRepository().ExcluiFabricacao(fabricacao.Id);
                 w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<MateriaPrimaDeFabricacaoEntity>().Any(m => m.IdFabricacao == fabricacao.Id));
                 Assert.Throws<Exception>(() => new FabricacaoRepository().ExcluiFabricacao(fabricacao.Id));
             }
         }
@@ -223,6 +225,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(40, lido.NumeroDeVacas);
                 Assert.Equal(380, lido.Itens.Single().Valor);
                 Assert.Equal(2.5m, lido.Itens.Single().ConsumoPorVaca);
+                new ConsumoDeRacoesDaPecuariaRepository().ExcluiConsumos(new[] { consumo.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ConsumoDeRacaoDaPecuariaEntity>().Any(i => i.IdConsumoDeRacoes == consumo.Id));
             }
         }
 
@@ -242,6 +247,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(14000, lida.Itens.Sum(i => i.Quantidade));
                 Assert.All(lida.Itens, i => Assert.Equal(5, i.IdItemDeEstoque));
                 Assert.Throws<Exception>(() => new OrdemDeCarregamentoDeRacaoRepository().ExcluiOrdem(-1));
+                new OrdemDeCarregamentoDeRacaoRepository().ExcluiOrdem(ordem.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeOrdemDeCarregamentoDeRacaoEntity>().Any(i => i.IdOrdem == ordem.Id));
             }
         }
 
@@ -261,6 +269,10 @@ namespace Tests.RepositoriesFZ
                 var completo = new ImovelRuralRepository().ConsultaImovel(imovel.Id);
                 Assert.Equal(30, completo.Contrapartes.Single().PercentagemDeParticipacao);
                 Assert.Equal(70, completo.Exploracoes.Single().PercentagemDeParticipacao);
+                new ImovelRuralRepository().ExcluiImoveis(new[] { imovel.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ContraparteDeImovelRuralEntity>().Any(c => c.IdImovel == imovel.Id));
+                Assert.False(w.Db.GetTable<ExploracaoDeImovelRuralEntity>().Any(e => e.IdImovel == imovel.Id));
             }
         }
 
@@ -300,6 +312,9 @@ namespace Tests.RepositoriesFZ
                 Assert.Contains(local.Id, new LocalDeArmazenagemRepository().ListaIdsDosLocaisPermitidos());
                 Assert.Equal(new[] { 901, w.Db.IdUsuario }.OrderBy(i => i), new LocalDeArmazenagemRepository().ConsultaLocalSemUsarCache(local.Id).IdsUsuariosAutorizados.OrderBy(i => i));
                 Assert.Throws<Exception>(() => new LocalDeArmazenagemRepository().ExcluiLocal(-1));
+                new LocalDeArmazenagemRepository().ExcluiLocal(local.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<PermissaoDeLocalDeArmazenagemEntity>().Any(p => p.IdLocalDeArmazenagem == local.Id));
             }
         }
 
@@ -327,17 +342,34 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                var movimento = new MovimentoDeRebanhoBO { Data = new DateTime(2024, 3, 3), IdLocal = 901, IdTipoDeMovimento = 1, NumeroDocumento = "GTA-ZZ", IdPesagemVacinacao = 902 };
-                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 1, Peso = 310, Valor = 2500 });
-                movimento.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = 2, Peso = 290, Valor = 2300 });
-                new MovimentoDeRebanhoRepository().Salva(movimento);
+                new AnimalRepository().SalvaAnimais(new[] { "ZZ-1", "ZZ-2" }.Select(c => new AnimalBO { Codigo = c, IdRaca = 1, Categoria = "Bezerro" }));
                 w.Db.SubmitChanges();
+                var animais = new[] { "ZZ-1", "ZZ-2" }.Select(c => new AnimalRepository().Consulta(c).Id).ToList();
+                MovimentoDeRebanhoBO movimento(string documento, int? idPesagem)
+                {
+                    var bo = new MovimentoDeRebanhoBO { Data = new DateTime(2024, 3, 3), IdLocal = 901, IdTipoDeMovimento = 1, NumeroDocumento = documento, IdPesagemVacinacao = idPesagem };
+                    bo.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = animais[0], Peso = 310, Valor = 2500 });
+                    bo.Itens.Add(new MovimentoDeRebanhoBO.Item { IdAnimal = animais[1], Peso = 290, Valor = 2300 });
+                    return bo;
+                }
+                var daPesagem = movimento("GTA-ZZ", 902);
+                var compra = movimento("GTA-ZY", null);
+                new MovimentoDeRebanhoRepository().Salva(new[] { daPesagem, compra });
+                w.Db.SubmitChanges();
+                int[] contagem() => new MovimentoDeRebanhoReader().ListaContagemDeMovimentosPorAnimal(animais).OrderBy(c => c.Key).Select(c => c.Value).ToArray();
 
-                var lido = new MovimentoDeRebanhoRepository().Consulta(movimento.Id);
-                Assert.Equal(600, lido.Itens.Sum(i => i.Peso));
+                Assert.Equal(600, new MovimentoDeRebanhoRepository().Consulta(daPesagem.Id).Itens.Sum(i => i.Peso));
+                Assert.Equal(new[] { 2, 2 }, contagem());
                 new MovimentoDeRebanhoRepository().ExcluiMovimentosRelacionadosAPesagemVacinacao(902);
                 w.Db.SubmitChanges();
-                Assert.Null(new MovimentoDeRebanhoRepository().Consulta(movimento.Id));
+                Assert.Null(new MovimentoDeRebanhoRepository().Consulta(daPesagem.Id));
+                Assert.Equal(new[] { 1, 1 }, contagem());
+
+                new MovimentoDeRebanhoRepository().ExcluiMovimentos(new[] { compra.Id });
+                w.Db.SubmitChanges();
+                Assert.Empty(contagem());
+                new AnimalRepository().ExcluiAnimaisSemMovimentacao();
+                Assert.Empty(new AnimalRepository().ListaAnimais(animais));
             }
         }
 
