@@ -55,7 +55,7 @@ namespace Tests.ReadersOZ
                 custo(versao.Id, sementes, 100m);
                 custo(versao.Id, sementes, 50m);
                 custo(versao.Id, adubos, 30m);
-                custo(versao.Id + 1, adubos, 999m);
+                custo(w.Seed(new VersaoDeOrcamentoAgricolaEntity { IdAnoAgricola = 987902, Safra = "OZ" }).Id, adubos, 999m);
                 var centro = w.Seed(new CentroDeCusto { Nome = "OZ Talhões", Ativo = true }).Id;
                 foreach (var area in new[] { 10m, 20m })
                     w.Seed(new Lavoura { IdAnoAgricola = 987901, Safra = "OZ", IdCentroDeCusto = centro, Area = area, IdTalhao = w.Seed(new Talhao { Codigo = "OZ" + area }).Id });

@@ -75,8 +75,13 @@ namespace Tests.RepositoriesFZ
                 var versao = new VersaoDeOrcamentoAgricolaRepository().ConsultaVersao(901, "Inverno");
                 Assert.Equal("Inverno", new VersaoDeOrcamentoAgricolaRepository().ConsultaVersao(versao.Id).Safra);
 
+                new CustoVariavelDeLavouraRepository().SalvaCustos(versao.Id, new[] { new CustoVariavelDeLavouraBO { IdVersao = versao.Id, IdLavoura = 1, IdContaContabil = 3, CustoVariavelTotal = 100 } });
+                w.Db.SubmitChanges();
+                Assert.Single(new CustoVariavelDeLavouraRepository().ListaCustos(versao.Id));
+
                 new VersaoDeOrcamentoAgricolaRepository().ExcluiVersao(versao.Id);
                 w.Db.SubmitChanges();
+                Assert.Empty(new CustoVariavelDeLavouraRepository().ListaCustos(versao.Id));
                 Assert.Throws<Exception>(() => new VersaoDeOrcamentoAgricolaRepository().ExcluiVersao(versao.Id));
             }
         }
