@@ -25,6 +25,11 @@ namespace Domain.Vendas
         public string InfoAdicionaisFisco { get; set; }
         public string InfoComplementaresContribuinte { get; set; }
         public Domain.Vendas.MDFeBO.ProdutoPredominante InfoProdutoPredominante { get; set; }
+        public MDFeBO()
+        {
+            // the key given on insert goes to the single predominant product too (PropagaChave reaches only the lists' items)
+            PropertyChanged += (s, e) => { if (e.PropertyName == "Id" && InfoProdutoPredominante != null) InfoProdutoPredominante.IdMDFe = Id; };
+        }
 
         /// <summary>O MDF-e tem um só produto predominante.</summary>
         public void AdicionaProdutoPredominante(ProdutoPredominante produto)
@@ -104,7 +109,8 @@ namespace Domain.Vendas
             public string CepDescarregamento { get; set; }
             public string Descricao { get; set; }
             public string Gtin { get; set; }
-            public int IdMDFe { get; set; }
+            private int idMDFe;
+            public int IdMDFe { get => idMDFe; set { idMDFe = value; Notifica("IdMDFe"); } }
             public string Ncm { get; set; }
             public int TipoDeCarga { get; set; }
         }

@@ -50,7 +50,8 @@ namespace Domain.entity
         [Column] public decimal ValorPrincipal { get; set; }
 
         public string NumeroDoContrato { get; set; }
-        public void BOChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) => PropertyCopier.Copia(sender, e, this);
+        /// <summary>A CT-e's duplicata (CTeBO.DuplicataBO) names its CT-e's key IdCTe: the receivable's IdOrigem.</summary>
+        public void BOChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) => PropertyCopier.Copia(sender, e, this, e.PropertyName == "IdCTe" ? "IdOrigem" : null);
         public void OrigemChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) { if (e.PropertyName == "Id") PropertyCopier.Copia(sender, e, this, "IdOrigem"); }
     }
 }

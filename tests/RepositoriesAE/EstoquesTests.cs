@@ -129,6 +129,11 @@ namespace Tests.RepositoriesAE
                 var lida = new ClassificacaoDeProdutoRepository().ListaClassificacoesDaPesagem(901).Single();
                 Assert.Equal(720, lida.Itens.Single().QuantidadeDesconto);
                 Assert.Empty(new ClassificacaoDeProdutoRepository().ListaClassificacoesDaPesagem(902));
+
+                // deleted: its items go
+                new ClassificacaoDeProdutoRepository().Exclui(new[] { classificacao.Id });
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeClassificacaoDeProdutoEntity>().Any(i => i.IdClassificacao == classificacao.Id));
             }
         }
     }

@@ -158,13 +158,30 @@ namespace Tests.RepositoriesAE
                 var confirmacao = new ConfirmacaoDeEntregaBO { IdNota = 901, DataDaEntrega = new DateTime(2024, 4, 20), NumeroTicketEntrada = "T-1" };
                 confirmacao.Itens.Add(new ConfirmacaoDeEntregaBO.Item { IdNota = 901, IdItemDeNota = 1, PesoBruto = 45000, Tara = 15000, PesoLiquido = 30000 });
                 confirmacao.Volumes.Add(new ConfirmacaoDeEntregaBO.Volume { IdNota = 901, IdVolumeDeNota = 1, Quantidade = 500 });
+                var classificado = new ConfirmacaoDeEntregaBO.Item { IdNota = 901, IdItemDeNota = 2, PesoLiquido = 100 };
+                classificado.ItensDeClassificacao.Add(new ConfirmacaoDeEntregaBO.ItemDeClassificacao { IdVariavel = 1, Leitura = 14 });
+                classificado.ApropriacoesAContratos.Add(new ConfirmacaoDeEntregaBO.ApropriacaoPorContrato { IdContrato = 3, Quantidade = 100 });
+                confirmacao.Itens.Add(classificado);
                 new ConfirmacaoDeEntregaRepository().SalvaConfirmacao(confirmacao);
                 w.Db.SubmitChanges();
 
                 var lida = new ConfirmacaoDeEntregaRepository().ConsultaConfirmacaoDaNota(901);
                 Assert.Equal("T-1", lida.NumeroTicketEntrada);
-                Assert.Equal(30000, lida.Itens.Single().PesoLiquido);
+                Assert.Equal(30000, lida.Itens.Single(i => i.IdItemDeNota == 1).PesoLiquido);
                 Assert.Equal(500, lida.Volumes.Single().Quantidade);
+
+                // re-saved without the classified item: its classifications and appropriations go
+                confirmacao.Itens.Remove(classificado);
+                new ConfirmacaoDeEntregaRepository().SalvaConfirmacao(confirmacao);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeClassificacaoNoDestinoEntity>().Any(i => i.IdItemDeConfirmacaoDeEntrega == classificado.Id));
+                Assert.False(w.Db.GetTable<ApropriacaoDeEntregaAContratoDeVendaEntity>().Any(a => a.IdItemDeConfirmacaoDeEntrega == classificado.Id));
+
+                // deleted: its items and volumes go
+                new ConfirmacaoDeEntregaRepository().ExcluiConfirmacao(confirmacao.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<ItemDeConfirmacaoDeEntregaEntity>().Any(i => i.IdConfirmacao == confirmacao.Id));
+                Assert.False(w.Db.GetTable<VolumeDeConfirmacaoDeEntregaEntity>().Any(v => v.IdConfirmacao == confirmacao.Id));
             }
         }
     }

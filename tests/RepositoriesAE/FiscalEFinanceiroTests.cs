@@ -39,23 +39,43 @@ namespace Tests.RepositoriesAE
         {
             using (var w = new Work(fixture))
             {
-                var cte = new CTeBO
+                var ctes = new[] { "41", "42" }.Select(numero =>
                 {
-                    IdInscricaoEstadual = 87,
-                    Identificacao = new CTeBO.IdentificacaoBO { NumeroDoCTe = "41", DataDeEmissao = new DateTime(2024, 3, 5) },
-                    Carga = new CTeBO.CargaBO(),
-                    Cobranca = new CTeBO.CobrancaBO { Duplicatas = new List<CTeBO.DuplicataBO>() },
-                    Documentos = new CTeBO.DocumentosBO()
-                };
-                cte.ComponentesDoValor.Add(new CTeBO.ComponenteDeValorBO { Nome = "Frete peso", Valor = 850 });
-                cte.Documentos.NFes.Add(new CTeBO.NFeBO { ChaveDeAcesso = "41240311222333000181550010000001231000001234" });
-                cte.Documentos.NFes[0].UnidadesDeTransporte.Add(new CTeBO.UnidadeDeTransporteDeNFeBO { Identificacao = "ABC1D23", Tipo = 1 });
-                new CTeRepository().SalvaCTe(cte);
-                w.Db.SubmitChanges();
+                    var novo = new CTeBO
+                    {
+                        IdInscricaoEstadual = 87,
+                        Identificacao = new CTeBO.IdentificacaoBO { NumeroDoCTe = numero, DataDeEmissao = new DateTime(2024, 3, 5), AnoAgricola = new Domain.ContabilidadeGerencial.AnoAgricolaBO { Id = 1 } },
+                        Carga = new CTeBO.CargaBO(),
+                        Cobranca = new CTeBO.CobrancaBO { Duplicatas = new List<CTeBO.DuplicataBO> { new CTeBO.DuplicataBO { NumeroDaParcela = "1", Valor = 3145, DataDeVencimento = new DateTime(2024, 4, 5) } }, Fatura = new CTeBO.FaturaBO { ValorOriginal = 3145, ValorLiquido = 3145 } },
+                        Documentos = new CTeBO.DocumentosBO()
+                    };
+                    novo.ComponentesDoValor.Add(new CTeBO.ComponenteDeValorBO { Nome = "Frete peso", Valor = 850 });
+                    novo.Carga.Quantidades.Add(new CTeBO.QuantidadeDeCargaBO { TipoDaMedida = "PESO BRUTO", Quantidade = 30000 });
+                    novo.Documentos.NFes.Add(new CTeBO.NFeBO { ChaveDeAcesso = "41240311222333000181550010000001231000001234" });
+                    novo.Documentos.NFes[0].UnidadesDeTransporte.Add(new CTeBO.UnidadeDeTransporteDeNFeBO { Identificacao = "ABC1D23", Tipo = 1 });
+                    novo.Documentos.NFs.Add(new CTeBO.NFBO { Numero = "77", DataDeEmissao = new DateTime(2024, 3, 4) });
+                    novo.Documentos.NFs[0].UnidadesDeTransporte.Add(new CTeBO.UnidadeDeTransporteDeNFBO { Identificacao = "XYZ9A87", Tipo = 1 });
+                    new CTeRepository().SalvaCTe(novo);
+                    w.Db.SubmitChanges();
+                    return novo;
+                }).ToList();
 
-                var salvo = new CTeRepository().ConsultaCTe(w.Db.GetTable<CTeEntity>().Single(c => c.IdInscricaoEstadual == 87).Id);
+                var cte = ctes[0];
+                var salvo = new CTeRepository().ConsultaCTe(w.Db.GetTable<CTeEntity>().Single(c => c.IdInscricaoEstadual == 87 && c.NumeroDoCTe == "41").Id);
                 Assert.Equal(850, Assert.Single(salvo.ComponentesDoValor).Valor);
                 Assert.Equal("ABC1D23", Assert.Single(Assert.Single(salvo.Documentos.NFes).UnidadesDeTransporte).Identificacao);
+                Assert.Equal(new[] { 3145m, 0m, 3145m }, new[] { salvo.Cobranca.Fatura.ValorOriginal, salvo.Cobranca.Fatura.ValorDoDesconto, salvo.Cobranca.Fatura.ValorLiquido });
+                // the first CT-e's duplicata has its CT-e's key, and the second's save kept it
+                Assert.Equal(3145, Assert.Single(salvo.Cobranca.Duplicatas).Valor);
+
+                // deleted: its value components, quantities, NF-e/NF and their units go
+                new CTeRepository().ExcluiCTe(cte.Id);
+                w.Db.SubmitChanges();
+                Assert.Null(new CTeRepository().ConsultaCTe(cte.Id));
+                Assert.False(w.Db.GetTable<ComponenteDeValorDeCTeEntity>().Any(c => c.IdCTe == cte.Id) || w.Db.GetTable<QuantidadeDeCargaDeCTeEntity>().Any(q => q.IdCTe == cte.Id));
+                Assert.False(w.Db.GetTable<NFeDeCTeEntity>().Any(n => n.IdCTe == cte.Id) || w.Db.GetTable<NFDeCTeEntity>().Any(n => n.IdCTe == cte.Id));
+                Assert.False(w.Db.GetTable<UnidadeDeTransporteDeNFeDeCTeEntity>().Any(u => u.IdNFeDeCTe == cte.Documentos.NFes[0].Id) || w.Db.GetTable<UnidadeDeTransporteDeNFDeCTeEntity>().Any(u => u.IdNFDeCTe == cte.Documentos.NFs[0].Id));
+                Assert.Equal("XYZ9A87", Assert.Single(Assert.Single(new CTeRepository().ConsultaCTe(ctes[1].Id).Documentos.NFs).UnidadesDeTransporte).Identificacao);
             }
         }
 

@@ -47,12 +47,23 @@ namespace Tests.RepositoriesAE
             {
                 var contrato = new ContratoDeVendaDeGraosBO { Numero = "CV-1", DataDoContrato = new DateTime(2024, 2, 1), IdCliente = 1, IdEmpresa = 1, IdItemDeEstoque = 1, IdAnoAgricola = 1, IdUnidadeDeNegocio = 1 };
                 contrato.Entregas.Add(new ContratoDeVendaDeGraosBO.Entrega { DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), Quantidade = 500 });
+                contrato.Parcelas.Add(new ContratoDeVendaDeGraosBO.Parcela { Data = new DateTime(2024, 4, 10), Quantidade = 500, ValorEstimado = 60000 });
+                contrato.ComprasVinculadas.Add(new ContratoDeVendaDeGraosBO.CompraVinculada { IdItemDeOrdem = 1, Quantidade = 100 });
                 new ContratoDeVendaDeGraosRepository().Salva(contrato);
                 w.Db.SubmitChanges();
 
-                var entrega = new ContratoDeVendaDeGraosRepository().Consulta(contrato.Id).Entregas.Single();
+                var lido = new ContratoDeVendaDeGraosRepository().Consulta(contrato.Id);
+                Assert.Equal((60000m, 100m), (lido.Parcelas.Single().ValorEstimado, lido.ComprasVinculadas.Single().Quantidade));
+                var entrega = lido.Entregas.Single();
                 Assert.Equal(500, entrega.Quantidade);
                 Assert.Equal(contrato.Id, entrega.IdContratoDeVenda);
+
+                // deleted: its deliveries, instalments and linked purchases go
+                new ContratoDeVendaDeGraosRepository().Exclui(contrato.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<EntregaDeContratoDeVendaDeGraosEntity>().Any(e => e.IdContratoDeVenda == contrato.Id));
+                Assert.False(w.Db.GetTable<VencimentoDeContratoDeVendaDeGraosEntity>().Any(v => v.IdContratoDeVenda == contrato.Id));
+                Assert.False(w.Db.GetTable<CompraVinculadaAContratoDeVendaEntity>().Any(c => c.IdContrato == contrato.Id));
             }
         }
 

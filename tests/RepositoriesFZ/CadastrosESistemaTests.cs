@@ -76,12 +76,25 @@ namespace Tests.RepositoriesFZ
                 umidade.Parametros.Add(new TabelaDeClassificacaoDeGraosBO.Parametro { Tolerancia = 15, Desconto = 1.5m });
                 umidade.Parametros.Add(new TabelaDeClassificacaoDeGraosBO.Parametro { Tolerancia = 14.5m, Desconto = 0.8m });
                 tabela.Variaveis.Add(umidade);
+                var impureza = new TabelaDeClassificacaoDeGraosBO.Variavel { Nome = "Impureza", Sequencia = 2, Tolerancia = 1, MetodoDeArredondamento = "NENHUM" };
+                impureza.Parametros.Add(new TabelaDeClassificacaoDeGraosBO.Parametro { Tolerancia = 2, Desconto = 1 });
+                tabela.Variaveis.Add(impureza);
                 var repositorio = new TabelaDeClassificacaoDeGraosRepository();
                 repositorio.SalvaTabela(tabela);
                 w.Db.SubmitChanges();
 
-                var lida = repositorio.ConsultaTabela(tabela.Id).Variaveis.Single();
+                var lida = repositorio.ConsultaTabela(tabela.Id).Variaveis.First();
                 Assert.Equal(new[] { 0.8m, 1.5m }, lida.Parametros.Select(p => p.Desconto));
+
+                // re-saved without a variable: its parameters go; deleted: its variables and their parameters go
+                tabela.Variaveis.Remove(impureza);
+                repositorio.SalvaTabela(tabela);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<Domain.entity.ParametroDeClassificacaoDeGraos>().Any(p => p.IdVariavel == impureza.Id));
+                repositorio.ExcluiTabela(tabela.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<VariavelDeClassificacaoDeGraosEntity>().Any(v => v.IdTabela == tabela.Id));
+                Assert.False(w.Db.GetTable<Domain.entity.ParametroDeClassificacaoDeGraos>().Any(p => p.IdVariavel == umidade.Id));
             }
         }
 

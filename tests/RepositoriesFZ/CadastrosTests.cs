@@ -238,6 +238,7 @@ namespace Tests.RepositoriesFZ
                 new PedidoDeVendaRepository().ExcluiPedidos(new[] { pedido.Id });
                 w.Db.SubmitChanges();
                 Assert.Null(new PedidoDeVendaRepository().ConsultaPedido(pedido.Id));
+                Assert.False(w.Db.GetTable<ItemDePedidoDeVendaEntity>().Any(i => i.IdPedido == pedido.Id));
             }
         }
 

@@ -88,6 +88,41 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void MDFesNovosComNotasEProdutoEOExcluidoSemSuasLinhas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cte = w.Seed(new CTeEntity { IdInscricaoEstadual = 903, NumeroDoCTe = "5", DataDeEmissao = new DateTime(2024, 6, 1) });
+                var mdfes = new[] { "Soja", "Milho" }.Select(produto =>
+                {
+                    var mdfe = new MDFeBO { IdEmpresa = 1, IdInscricaoEstadual = 903, NumeroDoManifesto = "1", DataDeEmissao = new DateTime(2024, 6, 2), InfoProdutoPredominante = new MDFeBO.ProdutoPredominante { Descricao = produto } };
+                    mdfe.NotasFiscais.Add(new MDFeBO.NotaFiscal { NumeroNotaFiscal = produto, DataDeEmissao = new DateTime(2024, 6, 2) });
+                    mdfe.NotasFiscais[0].UnidadesDeTransporte.Add(new MDFeBO.UnidadeDeTransporte { IdentificacaoDaUnidade = "U-" + produto, TipoDeUnidade = 1 });
+                    mdfe.Condutores.Add(new MDFeBO.Condutor { IdCondutor = 4 });
+                    mdfe.Veiculos.Add(new MDFeBO.Veiculo { IdVeiculo = 5, IdProprietario = 6 });
+                    if (produto == "Soja") mdfe.CTes.Add(new MDFeBO.CTe { IdCTe = cte.Id });
+                    new MDFeRepository().SalvaMDFe(mdfe);
+                    w.Db.SubmitChanges();
+                    return mdfe;
+                }).ToList();
+
+                foreach (var lido in mdfes.Select(m => new MDFeRepository().ConsultaMDFe(m.Id)))
+                    Assert.Equal("U-" + lido.InfoProdutoPredominante.Descricao, Assert.Single(Assert.Single(lido.NotasFiscais).UnidadesDeTransporte).IdentificacaoDaUnidade);
+
+                // deleted: its notes and their units, drivers, vehicles and product go; its CT-e stays, without it
+                new MDFeRepository().ExcluiMDFe(mdfes[0].Id);
+                w.Db.SubmitChanges();
+                var idNota = mdfes[0].NotasFiscais[0].Id;
+                Assert.False(w.Db.GetTable<NotaFiscalDeMDFeEntity>().Any(n => n.IdMDFe == mdfes[0].Id));
+                Assert.False(w.Db.GetTable<UnidadeDeTransporteDeNotaFiscalDeMDFeEntity>().Any(u => u.IdNotaFiscal == idNota));
+                Assert.False(w.Db.GetTable<CondutorDeMDFeEntity>().Any(c => c.IdMDFe == mdfes[0].Id) || w.Db.GetTable<VeiculoDeMDFeEntity>().Any(v => v.IdMDFe == mdfes[0].Id));
+                Assert.False(w.Db.GetTable<ProdutoPredominanteDeMDFeEntity>().Any(p => p.IdMDFe == mdfes[0].Id));
+                Assert.Null(w.Db.ExecuteQuery<int?>("SELECT [IdMDFe] FROM [CTe] WHERE [Id] = {0}", cte.Id).Single());
+                Assert.Equal("Milho", new MDFeRepository().ConsultaMDFe(mdfes[1].Id).InfoProdutoPredominante.Descricao);
+            }
+        }
+
+        [Fact]
         public void OrdemDeServicoComApontamento()
         {
             using (var w = new Work(fixture))

@@ -35,7 +35,8 @@ namespace Tests.RepositoriesFZ
                 {
                     Tipo = TipoDeNotaFiscalDeSaidaVO.NotaFiscalFatura, NumeroNotaFiscal = "123", SerieNotaFiscal = "1 ", DataDeEmissao = new DateTime(2024, 3, 10, 14, 30, 0), DataDeSaida = new DateTime(2024, 3, 10),
                     IdCliente = 7, IdEmpresa = 3, IdAnoAgricola = 5, IdInscricaoEstadual = 9031, IdNaturezaDeOperacao = 1, SituacaoNFe = "Autorizada", Observacoes = "Venda de soja", ValorTotalDosProdutos = 150, ValorLiquido = 150,
-                    Itens = { item, semConta }, Duplicatas = { duplicata }, Volumes = { new NotaFiscalDeSaidaBO.Volume { Especie = "Granel", PesoLiquido = 600 } }
+                    Itens = { item, semConta }, Duplicatas = { duplicata }, Volumes = { new NotaFiscalDeSaidaBO.Volume { Especie = "Granel", PesoLiquido = 600 } },
+                    Eventos = { new NotaFiscalDeSaidaBO.Evento { NomeEvento = "Autorização", DataEHora = new DateTime(2024, 3, 10) } }, NotasReferenciadas = { new NotaFiscalDeSaidaBO.NotaReferenciada { ChaveDeAcesso = "41240311222333000181550010000001231000001234" } }
                 };
                 var repositorio = new NotaFiscalDeSaidaRepository();
                 repositorio.Salva(nota);
@@ -67,6 +68,14 @@ namespace Tests.RepositoriesFZ
                 w.Db.SubmitChanges();
                 Assert.Equal(new[] { item.Id }, w.Db.GetTable<ItemDeNotaFiscalDeSaidaEntity>().Where(i => i.IdNota == nota.Id).Select(i => i.Id));
                 Assert.False(w.Db.GetTable<ContaAReceber>().Any(c => c.Origem == "NF Saída" && c.IdOrigem == nota.Id));
+
+                // deleted: its items, their origin crops, its volumes, events and referenced notes go
+                Assert.Equal((1, 1), (lida.Eventos.Count, lida.NotasReferenciadas.Count));
+                repositorio.Exclui(nota.Id);
+                w.Db.SubmitChanges();
+                Assert.False(w.Db.GetTable<EventoNotaFiscalDeSaidaEntity>().Any(e => e.IdNota == nota.Id) || w.Db.GetTable<NotaFiscalDeSaidaReferenciadaEntity>().Any(n => n.IdNota == nota.Id));
+                Assert.False(w.Db.GetTable<ItemDeNotaFiscalDeSaidaEntity>().Any(i => i.IdNota == nota.Id) || w.Db.GetTable<VolumeDeNotaFiscalDeSaidaEntity>().Any(v => v.IdNota == nota.Id));
+                Assert.False(w.Db.GetTable<LavouraDeOrigemDeNotaFiscalDeSaidaEntity>().Any(l => l.IdItemDeNota == item.Id));
             }
         }
 
@@ -82,6 +91,23 @@ namespace Tests.RepositoriesFZ
                 var integracao = w.Db.GetTable<IntegracaoDeNotaFiscalDeFornecedor>().Where(i => i.IdNotaFiscal == 61).ToList().Single();
                 Assert.Equal(new[] { 700m, 900m, 62m }, new[] { integracao.Valor, integracao.ValorDoObjeto, integracao.IdObjeto });
                 Assert.Equal(new[] { 900m, 100m, 0m }, new[] { nota.ValorIntegrado, conta.SaldoAIntegrar, nota.SaldoAIntegrarComFinanceiro });
+            }
+        }
+
+        [Fact]
+        public void NotaDeFornecedorExcluidaSemAsNotasQueReferencia()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Empresa", 1, "ClienteFornecedor", 1);
+                var nota = new Domain.Compras.NotaFiscalDeCompraBO { NumeroNotaFiscal = 4456, SerieNotaFiscal = "1", IdFornecedor = 1, IdEmpresa = 1, DataDeEmissao = new DateTime(2024, 2, 1), DataDeEntrada = new DateTime(2024, 2, 2) };
+                nota.NotasReferenciadas.Add(new Domain.Compras.NotaFiscalDeCompraBO.NotaReferenciada { IdNotaDeSaidaReferenciada = 7 });
+                new NotaFiscalDeCompraRepository().Salva(nota);
+                w.Db.SubmitChanges();
+                Assert.True(w.Db.GetTable<NotaReferenciadaPorNotaDeFornecedorEntity>().Any(n => n.IdNota == nota.Id));
+
+                new NotaFiscalDeFornecedorRepository().ExcluiNota(nota.Id);
+                Assert.False(w.Db.GetTable<NotaReferenciadaPorNotaDeFornecedorEntity>().Any(n => n.IdNota == nota.Id));
             }
         }
 

@@ -397,6 +397,9 @@ namespace DataAccess.Repository
                 entity.ValorTotalDaCargaAverbacao = bo.Carga.ValorTotalAverbacao;
                 entity.ValorTotalPrestacaoServico = bo.ValorTotalPrestacaoServico;
                 entity.ValorTotalTributos = bo.ValorTotalTributos;
+                entity.ValorOriginalDaFatura = bo.Cobranca.Fatura?.ValorOriginal ?? 0;
+                entity.ValorDoDescontoDaFatura = bo.Cobranca.Fatura?.ValorDoDesconto ?? 0;
+                entity.ValorLiquidoDaFatura = bo.Cobranca.Fatura?.ValorLiquido ?? 0;
                 Copia(bo.TimeStamp, entity.TimeStamp);
             }
         }

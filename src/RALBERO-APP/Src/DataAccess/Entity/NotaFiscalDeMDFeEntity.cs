@@ -12,7 +12,7 @@ namespace DataAccess.Entity
         #region Propriedades
 
         [Column(IsPrimaryKey = true, IsDbGenerated = true)]
-        public override int Id { get; set; }
+        public override int Id { get => base.Id; set => base.Id = value; }
 
         [Column(IsVersion = true)]
         public override byte[] TimeStamp { get; set; }
