@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -140,12 +141,15 @@ namespace BackEnd
         }
 
         /// <summary>Calls the overload with as many parameters as there are arguments: first one whose parameter types match the
-        /// JSON tokens, then one whose types the arguments convert to.</summary>
+        /// JSON tokens (among those, the one whose types hold the names the JSON objects give, then the one whose types hold the
+        /// fewest names beyond them), then one whose types the arguments convert to.</summary>
         private static object chama(object objeto, Type tipo, string nomeDoMetodo, JArray argumentos)
         {
             foreach (var metodo in tipo.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                          .Where(m => m.Name == nomeDoMetodo && m.GetParameters().Length == argumentos.Count && !m.ContainsGenericParameters)
-                         .OrderByDescending(m => m.GetParameters().Select((p, i) => combina(argumentos[i], p.ParameterType)).All(c => c)))
+                         .OrderByDescending(m => m.GetParameters().Select((p, i) => combina(argumentos[i], p.ParameterType)).All(c => c))
+                         .ThenBy(m => m.GetParameters().Sum(p => nomes(argumentos[p.Position], p.ParameterType).Ausentes))
+                         .ThenBy(m => m.GetParameters().Sum(p => nomes(argumentos[p.Position], p.ParameterType).AMais)))
             {
                 object[] valores;
                 try
@@ -175,6 +179,20 @@ namespace BackEnd
                 case JTokenType.Null: return !tipo.IsValueType || proprio != tipo;
                 default: return !proprio.IsPrimitive && proprio != typeof(string);
             }
+        }
+
+        /// <summary>How many of the names that a JSON object gives (an array: its objects) the parameter's type (an array's or a list's:
+        /// its elements') does not hold, and how many names it holds beyond them.</summary>
+        private static (int Ausentes, int AMais) nomes(JToken argumento, Type tipo)
+        {
+            var objetos = (argumento is JArray lista ? lista.ToList() : new List<JToken> { argumento }).OfType<JObject>().ToList();
+            var elemento = !(argumento is JArray) ? tipo : tipo.IsArray ? tipo.GetElementType()
+                : new[] { tipo }.Concat(tipo.GetInterfaces()).FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))?.GetGenericArguments()[0];
+            if (!objetos.Any())
+                return (0, 0);
+            var membros = elemento?.GetProperties().Select(p => p.Name).ToList() ?? new List<string>();
+            var dados = objetos.SelectMany(o => o.Properties().Select(p => p.Name)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            return (dados.Count(n => !membros.Contains(n, StringComparer.OrdinalIgnoreCase)), membros.Count(n => !dados.Contains(n, StringComparer.OrdinalIgnoreCase)));
         }
     }
 }

@@ -6486,7 +6486,7 @@ LEFT JOIN Variedade va ON va.Id = l.IdVariedade
 LEFT JOIN Talhao t ON t.Id = l.IdTalhao
 LEFT JOIN Fazenda fz ON fz.Id = r.IdFazenda
 LEFT JOIN LocalDeArmazenagem ld ON ld.Id = r.IdLocalDestino
-LEFT JOIN ClienteFornecedor p ON p.Id = r.IdProdutor
+LEFT JOIN Empresa p ON p.Id = r.IdProdutor
 OUTER APPLY (SELECT TOP 1 i.IdContratoDeVendaDeGraos AS IdContrato, n.IdCliente, n.DataDeSaida, n.NumeroNotaFiscal,
                  (SELECT MIN(fi.IdFatura) FROM ItemDeFatura fi WHERE fi.TipoDeOrigem = N'NF DE SAÍDA' AND fi.IdOrigem = n.Id) AS IdFatura
              FROM ItemDeNotaFiscalDeSaida i JOIN NotaFiscalDeSaida n ON n.Id = i.IdNota WHERE i.IdRomaneio = r.Id ORDER BY n.Id) AS [v]

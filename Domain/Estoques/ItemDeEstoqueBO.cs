@@ -34,9 +34,9 @@ namespace Domain.Estoques
         public decimal PrecoReferenciaDescontoFrete { get; set; }
         public string ReferenciaAlternativa { get; set; }
         public byte[] TimeStamp { get; set; }
-        /// <summary>The item's group and unit, read through the repositories the item was associated with.</summary>
-        public Domain.Estoques.GrupoDeEstoqueBO GrupoDeEstoque => Repositorio?.GruposDeEstoque.ConsultaGrupo(IdGrupo);
-        public Domain.Estoques.UnidadeDeMedidaBO Unidade => Repositorio?.UnidadesDeMedida.ConsultaUnidade(IdUnidade);
+        /// <summary>The item's group and unit, read through the repositories the item was associated with (or new ones).</summary>
+        [Newtonsoft.Json.JsonIgnore] public Domain.Estoques.GrupoDeEstoqueBO GrupoDeEstoque => (Repositorio?.GruposDeEstoque ?? new global::DataAccess.Repository.GrupoDeEstoqueRepository()).ConsultaGrupo(IdGrupo);
+        [Newtonsoft.Json.JsonIgnore] public Domain.Estoques.UnidadeDeMedidaBO Unidade => (Repositorio?.UnidadesDeMedida ?? new global::DataAccess.Repository.UnidadeDeMedidaRepository()).ConsultaUnidade(IdUnidade);
 
         public class InfoCombustivelBO
         {

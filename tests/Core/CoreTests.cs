@@ -5,6 +5,7 @@ using System.Linq;
 using DataAccess.Cache;
 using DataAccess.Context;
 using DataAccess.Entity;
+using DataAccess.Reader;
 using DataAccess.Repository;
 using Domain.Administracao;
 using Xunit;
@@ -84,6 +85,37 @@ namespace Tests.Core
                 Assert.Equal(0, repositorio.ValorDeParametroAsInt("NAO_EXISTE"));
                 Assert.Null(repositorio.ValorDeParametroAsIntList("NAO_EXISTE"));
                 CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
+            }
+        }
+
+        [Fact]
+        public void ParametroDeSistemaRepositoryAtualizaOParametroEmTodasAsConsultas()
+        {
+            using (var w = new Work(fixture))
+            {
+                var fornecedor = w.Seed(new ClienteFornecedorEntity { Nome = "ZZ Fornecedor", IsFornecedor = true, Ativo = true });
+                w.Seed(new ContaContabilEntity { CodigoReduzido = 2101, Classificacao = "H8.2101", SequenciaClassificacao = "H8.2101", Nome = "IR retido", Grau = 99, Natureza = "CREDORA", Ativa = true });
+                CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
+                try
+                {
+                    var repositorio = new ParametroDeSistemaRepository();
+                    repositorio.AtualizaParametro("DIA_VENCIMENTO_IR_RETIDO", "25");
+                    w.Db.SubmitChanges();
+                    Assert.Equal("25", repositorio.ListaParametros().Single(p => p.Nome == "DIA_VENCIMENTO_IR_RETIDO").Valor);
+                    Assert.Equal("25", new ParametroDeSistemaReader().ListaParametros().Single(p => p.Nome == "DIA_VENCIMENTO_IR_RETIDO").Valor);
+
+                    var parametros = repositorio.ConsultaParametrosDasRetencoesDeImpostos();
+                    parametros.ParametroIR.CodigoReduzidoDaConta = 2101;
+                    parametros.ParametroIR.DiaDeVencimento = 20;
+                    parametros.ParametroIR.IdFornecedor = fornecedor.Id;
+                    repositorio.SalvaParametrosDasRetencoesDeImpostos(parametros);
+                    var ir = repositorio.ConsultaParametrosDasRetencoesDeImpostos().ParametroIR;
+                    Assert.Equal((2101, 20, fornecedor.Id, "ZZ Fornecedor"), (ir.CodigoReduzidoDaConta, ir.DiaDeVencimento, ir.IdFornecedor, ir.NomeDoFornecedor));
+                }
+                finally
+                {
+                    CacheProvider.RemoveCache(WorkingUnit.DatabaseName);
+                }
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -85,6 +86,14 @@ namespace Tests.Core
                     var (s10, romaneios) = post("RomaneioDAO/GetAll", "[]", (string)sessao);
                     Assert.Equal(HttpStatusCode.OK, s10);
                     Assert.Equal(JTokenType.Array, romaneios.Type);
+                    // of the overloads that all match, the one whose type holds the names the object gives, and the fewest beyond them
+                    comita("INSERT INTO Arquivo (Nome, IdUsuario, ArquivadoEm) VALUES ('Servidor', 1, '2026-02-11')");
+                    var idArquivo = consulta("SELECT MAX(Id) FROM Arquivo WHERE Nome = 'Servidor'");
+                    var (s11, _) = post("ArquivoRepository/Salva", $"[{{\"Id\":{idArquivo},\"Nome\":\"Servidor\",\"Comentarios\":\"Propriedades\"}}]", (string)sessao);
+                    Assert.Equal(HttpStatusCode.OK, s11);
+                    Assert.Equal(1, consulta($"SELECT COUNT(*) FROM Arquivo WHERE Id = {idArquivo} AND Comentarios = 'Propriedades' AND ArquivadoEm = '2026-02-11'"));
+                    var (s12, pasta) = post("ArquivoRepository/Salva", "[{\"Nome\":\"Servidor\",\"NomeUsuario\":\"admin\",\"IdPasta\":999999,\"ArquivadoEm\":\"2026-02-11T00:00:00\"}]", (string)sessao);
+                    Assert.Equal((HttpStatusCode.InternalServerError, "Pasta não encontrada!"), (s12, (string)pasta));
 
                     var (s4, falha) = post("UsuarioRepository/ExcluiUsuario", "[999999]", (string)sessao);
                     Assert.Equal(HttpStatusCode.InternalServerError, s4);
@@ -98,8 +107,23 @@ namespace Tests.Core
             finally
             {
                 servidor.Para();
-                comita("DELETE FROM InscricaoEstadual WHERE Nome = 'Servidor'", "DELETE FROM Empresa WHERE Nome = 'Servidor'", "DELETE FROM PARAMETRODESISTEMA WHERE NOME = 'DATA_TESTE_SERVIDOR'");
+                comita("DELETE FROM InscricaoEstadual WHERE Nome = 'Servidor'", "DELETE FROM Empresa WHERE Nome = 'Servidor'", "DELETE FROM PARAMETRODESISTEMA WHERE NOME = 'DATA_TESTE_SERVIDOR'",
+                    "DELETE FROM Arquivo WHERE Nome = 'Servidor'");
                 CacheProvider.RemoveCache(DatabaseFixture.Banco);
+            }
+        }
+
+        /// <summary>The number the query answers, from what is committed.</summary>
+        private int consulta(string sql)
+        {
+            WorkingUnit.Init(fixture.SessionId);
+            try
+            {
+                return WorkingUnit.GetDb().ExecuteQuery<int>(sql).Single();
+            }
+            finally
+            {
+                WorkingUnit.FinalizeWork();
             }
         }
 

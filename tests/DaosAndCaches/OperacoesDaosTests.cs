@@ -26,7 +26,7 @@ namespace Tests.DaosAndCaches
             using (var w = new Work(fixture))
             {
                 var item = w.Seed(new ItemDeEstoqueEntity { Nome = "Soja em grão" });
-                var produtor = w.Seed(new ClienteFornecedorEntity { Nome = "Produtor Rural", IsFornecedor = true });
+                var produtor = w.Seed(new EmpresaEntity { Nome = "Produtor Rural" });
                 var romaneio = w.Seed(new Romaneio { IdItemDeEstoque = item.Id, IdProdutor = produtor.Id, IdAutorizacaoDePagamentoDoFrete = 61, NomeDoLocalDeDestino = "Porto Romaneio", DataDaEntrada = DateTime.Today });
 
                 var consultado = new RomaneioDAO().Consulta(romaneio.Id);

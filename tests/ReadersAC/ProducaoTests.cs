@@ -223,6 +223,7 @@ namespace Tests.ReadersAC
                     var dto = new BateladaDeRacaoReader().Consulta(b.Id);
                     Assert.Equal(new[] { 3800m, 0m }, dto.Ingredientes.OrderBy(i => i.NomeDoProduto == "Milho" ? 0 : 1).Select(i => i.EstoqueAtual));
                     Assert.Equal(1000, dto.Destinos.Single().Quantidade);
+                    Assert.Equal(new DateTime(2024, 5, 1), dto.Destinos.Single().DataDeProducao);
                     Assert.Null(dto.Destinos.Single().IdItemOrdemDeCarregamento);
                 }
                 finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }

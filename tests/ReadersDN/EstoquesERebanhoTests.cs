@@ -102,6 +102,7 @@ namespace Tests.ReadersDN
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("BateladaDeRacao", 81, 82, 83, "OrdemDeCarregamentoDeRacao", 1);
                 w.Seed(new DestinoDeBateladaEntity { IdBatelada = 81, IdItemDePedido = 501, Quantidade = 1000m });
                 w.Seed(new DestinoDeBateladaEntity { IdBatelada = 82, IdItemDePedido = 501, Quantidade = 500m });
                 w.Seed(new DestinoDeBateladaEntity { IdBatelada = 83, IdItemDePedido = 502, Quantidade = 700m });
@@ -110,6 +111,7 @@ namespace Tests.ReadersDN
                 var destinos = new DestinoDeBateladaDeRacaoReader().ListaBateladasDestinadas(new[] { 501, 502 });
                 Assert.Equal(new[] { 81, 83 }, destinos.Select(d => d.IdBatelada).OrderBy(i => i));
                 Assert.Equal(1700m, destinos.Sum(d => d.Quantidade));
+                Assert.All(destinos, d => Assert.Equal(new DateTime(2000, 1, 1), d.DataDeProducao));
             }
         }
 

@@ -61,7 +61,10 @@ namespace Tests.ReadersNotas
                 var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Compradora", Ativa = true });
                 var nota = w.Seed(new NotaFiscalDeFornecedorEntity { IdEmpresa = empresa.Id, IdFornecedor = fornecedor.Id, NumeroNotaFiscal = 4411, SerieNotaFiscal = "1", IdTipoDeEntrada = 1,
                     DataDeEmissao = new DateTime(2024, 6, 1), DataDeEntrada = new DateTime(2024, 6, 2), ValorLiquido = 300, ValorTotalDosProdutos = 300 });
-                w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, Quantidade = 10, ValorLiquido = 200, ValorIcms = 12, GeraCreditoIcms = true, ValorIpi = 5, Destino = "Consumo" });
+                var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 1401, Classificacao = "H8.1401", SequenciaClassificacao = "H8.1401", Nome = "Estoque ZZ", Grau = 99, Natureza = "DEVEDORA", Ativa = true });
+                var grupo = w.Seed(new GrupoDeEstoqueEntity { Nome = "Grupo ZZ", IdContaContabil = conta.Id });
+                var estoque = w.Seed(new ItemDeEstoqueEntity { Nome = "Adubo ZZ", IdGrupo = grupo.Id });
+                w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdItem = estoque.Id, Quantidade = 10, ValorLiquido = 200, ValorIcms = 12, GeraCreditoIcms = true, ValorIpi = 5, Destino = "Consumo" });
                 w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, Quantidade = 1, ValorLiquido = 100, ValorIcmsSt = 7, GeraCreditoIcmsSt = true, Destino = "Consumo" });
                 w.Seed(new NotaReferenciadaPorNotaDeFornecedorEntity { IdNota = nota.Id, IdNotaDeSaidaReferenciada = 77 });
                 w.Seed(new IntegracaoDeNotaFiscalDeFornecedor { IdNotaFiscal = nota.Id, IdObjeto = 5, TipoDeIntegracao = "CONTA A PAGAR", Valor = 40, Data = new DateTime(2024, 6, 3), UidFatura = Guid.NewGuid() });
@@ -83,6 +86,7 @@ namespace Tests.ReadersNotas
                 Assert.Equal(5, lida.Integracoes.Single().IdObjeto);
                 Assert.Equal(77, lida.NotasReferenciadas.Single().IdNotaDeSaidaReferenciada);
                 Assert.Equal((4411, 2, 19m), (consultada.NumeroNotaFiscal, consultada.Itens.Count, consultada.ValorImpostosARecuperar));
+                Assert.Equal(conta.Id, lida.Itens.Single(i => i.IdItem == estoque.Id).IdContaEstoque);
                 Assert.Equal((xml.Id, (int?)null), (consultada.IdArquivoXml, consultada.IdArquivoPdf));
                 // without an accounting entry each item gets a classification of its own net value
                 Assert.Equal(new[] { 200m, 100m }, lida.Itens.OrderByDescending(i => i.ValorLiquido).Select(i => i.ClassificacaoContabil.Itens.Single().Valor));

@@ -76,5 +76,19 @@ namespace Tests.ReadersOZ
                 Assert.Equal(new[] { 0, vendido, 0 }, importados.Select(r => r.Id));
             }
         }
+
+        [Fact]
+        public void RomaneioDeEntradaNomeiaOProdutorPelaEmpresa()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("AnoAgricola", 1);
+                var empresa = w.Seed(new EmpresaEntity { Nome = "OZ Agro Sul", RazaoSocial = "OZ Agro Sul SA" });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Soja", Ativo = true });
+                var r = w.Seed(new Romaneio { IdAnoAgricola = 1, IdItemDeEstoque = soja.Id, IdProdutor = empresa.Id, PesoLiquidoFinalDestino = 30000, DataDaEntrada = new DateTime(2024, 3, 1) });
+
+                Assert.Equal("OZ Agro Sul", new RomaneioDeEntradaReader().ConsultaRomaneio(r.Id).NomeDoProdutor);
+            }
+        }
     }
 }

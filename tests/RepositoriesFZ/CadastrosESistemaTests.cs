@@ -25,12 +25,14 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
-                var local = new Domain.Pecuaria.LocalDePecuariaBO { Nome = "Piquete ZZ", Ativo = true, Capacidade = 40, IdEmpresa = 1 };
+                w.Pais("Empresa", 1, "UnidadeDeNegocio", 3);
+                var local = new Domain.Pecuaria.LocalDePecuariaBO { Nome = "Piquete ZZ", Ativo = true, Capacidade = 40, IdEmpresa = 1, IdUnidadeDeNegocio = 3 };
                 new LocalDePecuariaRepository().Salva(local);
                 w.Db.SubmitChanges();
 
                 Assert.Equal(40, new LocalDePecuariaRepository().ListaLocais().Single(l => l.Nome == "Piquete ZZ").Capacidade);
                 Assert.Equal(1, new LocalDePecuariaRepository().Consulta(local.Id).IdEmpresa);
+                Assert.Equal(3, new LocalDePecuariaRepository().Consulta(local.Id).IdUnidadeDeNegocio);
             }
         }
 

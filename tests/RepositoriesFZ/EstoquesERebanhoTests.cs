@@ -31,9 +31,11 @@ namespace Tests.RepositoriesFZ
         {
             using (var w = new Work(fixture))
             {
+                w.Pais("Pesagem", 901);
                 new JustificativaDeDiferencaDePesagemRepository().SalvaJustificativa(new JustificativaDeDiferencaDePesagemBO { IdPesagem = 901, IdUsuario = w.Db.IdUsuario, Data = new DateTime(2024, 3, 1), PesoJustificadoEntrada = 35, Texto = "Umidade" });
                 w.Db.SubmitChanges();
                 Assert.Equal(35, new JustificativaDeDiferencaDePesagemRepository().ConsultaJustificativaDaPesagem(901).PesoJustificadoEntrada);
+                Assert.Equal(new DateTime(2024, 3, 1), new JustificativaDeDiferencaDePesagemRepository().ConsultaJustificativaDaPesagem(901).Data);
 
                 new JustificativaDeDiferencaDePesagemRepository().ExcluiJustificativa(901);
                 w.Db.SubmitChanges();

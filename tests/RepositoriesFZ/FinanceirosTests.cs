@@ -216,6 +216,12 @@ namespace Tests.RepositoriesFZ
                     Assert.Equal(faixa.Id, lida.Id);
                     Assert.Equal(new[] { 30, 60 }, lida.Prazos.Select(p => p.DiasDePrazo));
                     Assert.Throws<Exception>(() => new FaixaDePrazoDePagamentoRepository().ExcluiFaixa(-1));
+
+                    new FaixaDePrazoDePagamentoRepository().ExcluiFaixa(faixa.Id);
+                    w.Db.SubmitChanges();
+                    CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    Assert.DoesNotContain(new FaixaDePrazoDePagamentoRepository().Lista(), f => f.Id == faixa.Id);
+                    Assert.False(w.Db.GetTable<PrazoDePagamentoEntity>().Any(p => p.IdFaixa == faixa.Id));
                 }
                 finally
                 {

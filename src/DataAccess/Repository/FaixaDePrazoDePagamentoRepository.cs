@@ -66,6 +66,7 @@ namespace DataAccess.Repository {
 			if (faixa == null)
 				throw new Exception("Faixa de prazo não encontrada!");
 
+			Db.GetTable<FaixaDePrazoDePagamentoEntity>().DeleteOnSubmit(faixa);
 			Cache.Exclui(idFaixa);
 		}
 

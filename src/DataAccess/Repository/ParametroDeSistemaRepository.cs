@@ -38,7 +38,7 @@ namespace DataAccess.Repository
             get
             {
                 CacheContext cacheContext = CacheProvider.RecuperaCache(Db.Connection.Database);
-                return cacheContext.ParametrosDeSistema ?? (cacheContext.ParametrosDeSistema = new ParametroDeSistemaCache(QueryParametros));
+                return cacheContext.ParametrosDeSistema ?? (cacheContext.ParametrosDeSistema = new ParametroDeSistemaCache(QueryParametros.ToList()));
             }
         }
 

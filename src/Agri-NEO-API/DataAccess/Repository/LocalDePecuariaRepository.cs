@@ -33,6 +33,7 @@ namespace DataAccess.Repository
                            IdEmpresa = local.IdEmpresa,
                            IdItemDeEstoque = local.IdItemDeEstoque,
                            IdUnidadeDeMedidaDaCapacidade = local.IdUnidadeDeMedidaDaCapacidade,
+                           IdUnidadeDeNegocio = local.IdUnidadeDeNegocio,
                            Nome = local.Nome,
                            TimeStamp = local.TimeStamp,
                        };
