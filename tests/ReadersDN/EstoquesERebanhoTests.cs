@@ -113,6 +113,7 @@ namespace Tests.ReadersDN
                 var destinos = new DestinoDeBateladaDeRacaoReader().ListaBateladasDestinadas(new[] { 501, 502 });
                 Assert.Equal(new[] { b81, b83 }, destinos.Select(d => d.IdBatelada).OrderBy(i => i));
                 Assert.Equal(1700m, destinos.Sum(d => d.Quantidade));
+                Assert.All(destinos, d => Assert.Equal(new DateTime(2024, 5, 1), d.DataDeProducao));
             }
         }
 
