@@ -19,7 +19,7 @@ namespace DataAccess.Repository
 				var query = from justificativa in table
 							select new Domain.Estoques.JustificativaDeDiferencaDePesagemBO { 
 								Id = justificativa.Id,
-							Data = justificativa.Data,
+								Data = justificativa.Data,
 								IdPesagem = justificativa.IdPesagem,
 								IdUsuario = justificativa.IdUsuario,
 								PesoJustificadoEntrada = justificativa.PesoJustificadoEntrada,
