@@ -142,7 +142,7 @@ static class PgTypes
                 break;
             case "date": p.NpgsqlDbType = NpgsqlDbType.Date; break;
             case "time": p.NpgsqlDbType = NpgsqlDbType.Time; break;
-            case "nvarchar": p.DataTypeName = "citext"; break;
+            case "nvarchar": if (v.Value != null) p.DataTypeName = "citext"; break;
             case "varbinary": p.NpgsqlDbType = NpgsqlDbType.Bytea; break;
             case "uniqueidentifier": p.NpgsqlDbType = NpgsqlDbType.Uuid; break;
         }

@@ -126,7 +126,7 @@ namespace Tests.RepositoriesFZ
             using (var w = new Work(fixture))
             {
                 var repositorio = new TransacaoRealizadaRepository();
-                repositorio.Salva(new TransacaoRealizadaDTO { DataEHora = new DateTime(2024, 3, 1, 10, 0, 0), Tela = "NOTAS ZZ", Transacao = "INCLUSÃO", IdOrigem = 7, NomeDoUsuario = "ana", Duracao = 3 });
+                repositorio.Salva(new TransacaoRealizadaDTO { DataEHora = new DateTime(2024, 3, 1, 10, 0, 0), Tela = "NOTAS ZZ", Transacao = "INCLUSÃO", NomeDoUsuario = "ana", Duracao = 3 });
                 repositorio.Salva(new TransacaoRealizadaDTO { DataEHora = new DateTime(2024, 3, 2, 10, 0, 0), Tela = "NOTAS ZZ", Transacao = "ALTERAÇÃO", IdOrigem = 7, NomeDoUsuario = "rui", Duracao = 1 });
                 repositorio.Salva(new TransacaoRealizadaDTO { DataEHora = new DateTime(2024, 4, 1, 10, 0, 0), Tela = "NOTAS ZZ", Transacao = "ALTERAÇÃO", IdOrigem = 7, NomeDoUsuario = "ana", Duracao = 2 });
 
