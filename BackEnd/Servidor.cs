@@ -78,11 +78,27 @@ namespace BackEnd
             {
                 (status, resposta) = (400, e.GetBaseException().Message);
             }
-            var bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(resposta, json));
-            contexto.Response.StatusCode = status;
-            contexto.Response.ContentType = "application/json; charset=utf-8";
-            contexto.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            contexto.Response.Close();
+            byte[] bytes;
+            try
+            {
+                bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(resposta, json));
+            }
+            catch (Exception e)
+            {
+                status = 500;
+                bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(e.GetBaseException().Message, json));
+            }
+            try
+            {
+                contexto.Response.StatusCode = status;
+                contexto.Response.ContentType = "application/json; charset=utf-8";
+                contexto.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                contexto.Response.Close();
+            }
+            catch (Exception)
+            {
+                contexto.Response.Abort();
+            }
         }
 
         private (int, object) login(CredenciaisDeUsuario credenciais)
