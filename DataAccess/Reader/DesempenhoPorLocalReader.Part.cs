@@ -15,13 +15,13 @@ namespace DataAccess.Reader
             var movimentos = from movimentoDeAnimal in db.GetTable<MovimentoDeAnimalEntity>()
                              join movimento in db.GetTable<MovimentoDeRebanhoEntity>() on movimentoDeAnimal.IdMovimento equals movimento.Id
                              select new { movimentoDeAnimal, movimento };
-            if (idsLocais.Any()) movimentos = movimentos.Where(m => idsLocais.Contains(m.movimento.IdLocal));
             if (filtro.DataFinal != null)
             {
                 var dataFinal = filtro.DataFinal.Value;
                 movimentos = movimentos.Where(m => m.movimento.Data <= dataFinal);
             }
             var noPeriodo = movimentos;
+            if (idsLocais.Any()) noPeriodo = noPeriodo.Where(m => idsLocais.Contains(m.movimento.IdLocal));
             if (filtro.DataInicial != null)
             {
                 var dataInicial = filtro.DataInicial.Value;
