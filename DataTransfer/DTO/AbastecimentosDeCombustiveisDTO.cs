@@ -13,7 +13,7 @@ namespace DataTransfer.DTO
         public void Normaliza()
         {
             Abastecimentos = Abastecimentos ?? new List<Abastecimento>();
-            foreach (var a in Abastecimentos) { a.NomeDoCombustivel = a.NomeDoCombustivel?.Trim(); a.DescricaoDoEquipamento = a.DescricaoDoEquipamento?.Trim() ?? ""; }
+            foreach (var a in Abastecimentos) { a.NomeDoCombustivel = a.NomeDoCombustivel?.Trim() ?? ""; a.DescricaoDoEquipamento = a.DescricaoDoEquipamento?.Trim() ?? ""; }
             QuantidadesPorCombustivel = Abastecimentos.GroupBy(a => a.NomeDoCombustivel).OrderBy(g => g.Key).ToDictionary(g => g.Key, g => g.Sum(a => a.Quantidade));
         }
 
