@@ -30,7 +30,8 @@ namespace Domain
             if (origem == null) return;
             var valor = origem.GetValue(sender);
             // a BO that declares its own Id or TimeStamp hides the base's: both take the value
-            foreach (var destino in GetType().GetProperties().Where(p => p.Name == e.PropertyName && p.CanWrite && p.PropertyType == origem.PropertyType))
+            for (var tipo = GetType(); tipo != null; tipo = tipo.BaseType)
+            foreach (var destino in tipo.GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly).Where(p => p.Name == e.PropertyName && p.CanWrite && p.PropertyType == origem.PropertyType))
                 destino.SetValue(this, valor);
             Notifica(e.PropertyName);
             if (e.PropertyName == "Id" && valor is int id) PropagaChave(id);
