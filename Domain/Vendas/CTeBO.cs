@@ -70,7 +70,7 @@ namespace Domain.Vendas
 
         public class CobrancaBO
         {
-            public System.Collections.Generic.List<Domain.Vendas.CTeBO.DuplicataBO> Duplicatas { get; set; }
+            public System.Collections.Generic.List<Domain.Vendas.CTeBO.DuplicataBO> Duplicatas { get; set; } = new System.Collections.Generic.List<Domain.Vendas.CTeBO.DuplicataBO>();
             public Domain.Vendas.CTeBO.FaturaBO Fatura { get; set; }
         }
 
