@@ -188,7 +188,8 @@ namespace Tests.RepositoriesAE
                     Assert.Equal("2090/2091", new AnoAgricolaRepository().ConsultaAno(new DateTime(2091, 1, 15)).AnoFormatado);
                     var novo = new AnoAgricolaRepository().ConsultaOuCriaAno(new DateTime(2095, 3, 1));
                     Assert.Equal(0, novo.Id);
-                    Assert.Equal(new DateTime(2096, 6, 30), novo.DataFinal);
+                    Assert.Equal(new DateTime(2095, 6, 30), novo.DataFinal);
+                    Assert.Equal((2094, 2095), (novo.AnoInicial, novo.AnoFinal));
                 }
                 finally
                 {

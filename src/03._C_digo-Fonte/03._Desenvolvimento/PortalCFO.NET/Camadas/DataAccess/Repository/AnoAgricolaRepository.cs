@@ -130,11 +130,15 @@ namespace DataAccess.Repository
             if (ano == null) //Se o ano não foi encontrado, ele é criado corretamente
             {
                 ano = new AnoAgricolaBO();
-                ano.AnoInicial = data.Year;
+                int mesInicial = this.MesInicialDosAnosAgricolas;
+                int anoInicial = data.Month < mesInicial ? data.Year - 1 : data.Year;
+                DateTime dataFinal = new DateTime( anoInicial, mesInicial, 1 ).AddYears( 1 ).AddDays( -1 );
+                ano.AnoInicial = anoInicial;
+                ano.AnoFinal = dataFinal.Year;
                 ano.Ativo = true;
-                ano.AnoFormatado = data.Year.ToString("0000");
-                ano.DataInicial = new DateTime( data.Year, this.MesInicialDosAnosAgricolas, 1 );
-                ano.DataFinal = new DateTime( data.Year, this.MesInicialDosAnosAgricolas, 1 ).AddYears( 1 ).AddDays( -1 );
+                ano.AnoFormatado = anoInicial.ToString("0000");
+                ano.DataInicial = new DateTime( anoInicial, mesInicial, 1 );
+                ano.DataFinal = dataFinal;
             }
             return ano;
         }
