@@ -358,6 +358,7 @@ namespace DataAccess.Repository
                 }
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -414,6 +415,7 @@ namespace DataAccess.Repository
                 }
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -476,8 +478,8 @@ namespace DataAccess.Repository
             {
                 try
                 {
-                    myTransaction.Rollback();
                     myConnection.Close();
+                    myTransaction.Rollback();
                 }
                 catch { }
             }
@@ -565,6 +567,7 @@ namespace DataAccess.Repository
                 myCommand.ExecuteNonQuery();
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -631,6 +634,7 @@ namespace DataAccess.Repository
                 Debug.WriteLine(res);
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -667,6 +671,7 @@ namespace DataAccess.Repository
                 Debug.WriteLine(res);
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -703,6 +708,7 @@ namespace DataAccess.Repository
                 Debug.WriteLine(res);
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -745,6 +751,7 @@ namespace DataAccess.Repository
                 Debug.WriteLine(res);
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -787,6 +794,7 @@ namespace DataAccess.Repository
                 Debug.WriteLine(res);
                 myTransaction.Commit();
                 myCommand.Dispose();
+                myConnection.Close();
             }
             catch (Exception e)
             {
@@ -824,8 +832,8 @@ namespace DataAccess.Repository
             {
                 try
                 {
-                    myTransaction.Rollback();
                     myConnection.Close();
+                    myTransaction.Rollback();
                 }
                 catch { }
             }
