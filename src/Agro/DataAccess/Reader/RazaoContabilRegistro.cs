@@ -153,7 +153,7 @@ namespace DataAccess.Reader
             if (filtro.IsCalcularSaldoInicialDoAnoAgricola && filtro.IsContemAnos)
                 menorAnoAgricola = repositorio.AnosAgricolas.ListaAnos()
                     .Where(a => filtro.IdsAnosAgricolas.Contains(a.Id))
-                    .OrderByDescending(a => a.AnoFormatado)
+                    .OrderBy(a => a.AnoFormatado)
                     .FirstOrDefault();
 
             var qMovimento = QueryMovimento;
