@@ -52,7 +52,7 @@ namespace DataAccess.Reader
                 {
                     item.Consumo += externos.Consumo;
                     item.ValorTotalConsumo += externos.ValorTotalConsumo;
-                    if (externos.HorimetroOdometroInicial > 0 && externos.HorimetroOdometroInicial < item.HorimetroOdometroInicial)
+                    if (externos.HorimetroOdometroInicial > 0 && (!(item.HorimetroOdometroInicial > 0) || externos.HorimetroOdometroInicial < item.HorimetroOdometroInicial))
                         item.HorimetroOdometroInicial = externos.HorimetroOdometroInicial ?? 0;
                     if (externos.HorimetroOdometroFinal > item.HorimetroOdometroFinal)
                         item.HorimetroOdometroFinal = externos.HorimetroOdometroFinal ?? 0;
@@ -62,7 +62,7 @@ namespace DataAccess.Reader
                 {
                     item.Consumo += os.Consumo;
                     item.ValorTotalConsumo += os.ValorTotalConsumo;
-                    if (os.HorimetroOdometroInicial > 0 && os.HorimetroOdometroInicial < item.HorimetroOdometroInicial)
+                    if (os.HorimetroOdometroInicial > 0 && (!(item.HorimetroOdometroInicial > 0) || os.HorimetroOdometroInicial < item.HorimetroOdometroInicial))
                         item.HorimetroOdometroInicial = os.HorimetroOdometroInicial ?? 0;
                     if (os.HorimetroOdometroFinal > item.HorimetroOdometroFinal)
                         item.HorimetroOdometroFinal = os.HorimetroOdometroFinal ?? 0;
