@@ -219,7 +219,7 @@ namespace DataAccess.Reader
         {
             var queryAnimais = QueryAnimais.Where(animal => animal.IdLocal == idLocal
                                                             && animal.DataDaEntrada <= data
-                                                            && animal.DataDaSaida == null);
+                                                            && (animal.DataDaSaida == null || animal.DataDaSaida > data));
 
             var animaisDTO = new AnimaisDTO { Animais = queryAnimais.ToList() };
 
