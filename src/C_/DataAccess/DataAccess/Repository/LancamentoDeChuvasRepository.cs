@@ -34,7 +34,7 @@ namespace DataAccess.Repository
                 var chuvasJaLancadas = recuperaEntities( lancamento.IdFazenda, lancamento.Data ).ToDictionary( c => c.Id );
                 foreach( var item in lancamento.Itens )
                 {
-                    if( item.Id > 0 || chuvasJaLancadas.ContainsKey( item.Id ) )
+                    if( item.Id > 0 && chuvasJaLancadas.ContainsKey( item.Id ) )
                     {
                         var entity = chuvasJaLancadas[ item.Id ];
                         adapta( item, entity, lancamento.Data );
