@@ -31,6 +31,8 @@ namespace DataAccess.Reader
         {
             result.NumeroDeLancamentos = 0;
             result.ValorTotal = 0;
+            result.LancamentosPartidasDobradas = new List<string>();
+            result.LancamentosPartidasSimples = new List<string>();
 
             //recupera lançamentos contábeis do período
             var lancamentos = command.Layout == "03" ?
