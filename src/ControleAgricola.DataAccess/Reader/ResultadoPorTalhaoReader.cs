@@ -464,10 +464,15 @@ namespace DataAccess.Reader
 
             foreach (var talhao in relatorio.Talhoes)
             {
+                var producaoDoTalhao = preferencias.IsProducaoEstimada ? talhao.ProducaoEstimada : talhao.ProducaoEfetiva;
+                var fatorDaMetrica = preferencias.Metrica == "Valor por unidade de área"
+                    ? talhao.Area
+                    : preferencias.Metrica == "Valor por unidade produzida" ? producaoDoTalhao : 1;
+
                 var receita = new ReceitaDeLavoura
                 {
                     IdLavoura = talhao.IdLavoura,
-                    Valor = itensDasReceitas.Sum(i => i.Valores[talhao.Sequencia])
+                    Valor = itensDasReceitas.Sum(i => i.Valores[talhao.Sequencia]) * fatorDaMetrica
                 };
 
                 alocacoesDeReceitas.Add(receita);
