@@ -12,14 +12,18 @@ namespace DataAccess.Repository
         {
             DataSet dsTeste = new DataSet();
 
-            MySqlConnection connection = new MySqlConnection("server=localhost;database=Teste;uid=root;pwd=YOUR_PASSWORD");
-            connection.Open();
+            using (MySqlConnection connection = new MySqlConnection("server=localhost;database=Teste;uid=root;pwd=YOUR_PASSWORD"))
+            {
+                connection.Open();
 
-            if (connection.State != ConnectionState.Open)
-                throw new Exception("Erro ao abrir conexão!");
+                if (connection.State != ConnectionState.Open)
+                    throw new Exception("Erro ao abrir conexão!");
 
-            MySqlDataAdapter adapter = new MySqlDataAdapter("SELECT * FROM Empresa", connection);
-            adapter.Fill(dsTeste, "Empresa");
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter("SELECT * FROM Empresa", connection))
+                {
+                    adapter.Fill(dsTeste, "Empresa");
+                }
+            }
 
             foreach(DataRow dr in dsTeste.Tables["Empresa"].Rows)
             {
