@@ -85,14 +85,14 @@ namespace DataAccess.Context
         {
             XmlDocument doc = loadDocument();
             XmlNode nodeDbNames = doc.GetElementsByTagName("DB_Names").Item(0);
-            XmlElement node = nodeDbNames.Cast<XmlElement>().Where(element => element.Attributes[0].Value == databaseName).FirstOrDefault();
+            XmlElement node = nodeDbNames.Cast<XmlElement>().Where(element => element.Attributes[0].Value.Trim().ToUpper() == databaseName.Trim().ToUpper()).FirstOrDefault();
             if (node == null)
             {
                 throw new Exception($"Banco de dados {databaseName} não existe.");
             }
             nodeDbNames.RemoveChild(node);
 
-            string name = AppDataContext.Parameters.DatabaseNames.Where(d => d == databaseName).FirstOrDefault();
+            string name = AppDataContext.Parameters.DatabaseNames.Where(d => d == databaseName.Trim().ToUpper()).FirstOrDefault();
             if (name != null)
                 AppDataContext.Parameters.DatabaseNames.Remove(name);
 
