@@ -13,14 +13,16 @@ namespace DataAccess.Context
 
         public bool BloqueiaFichas(int idLocalDeArmazenagem, IEnumerable<int> idsItensDeEstoque)
         {
+            var bloqueadas = new List<int>();
             foreach (int idItemDeEstoque in idsItensDeEstoque)
             {
                 bool sucesso = BloqueiaFicha(idLocalDeArmazenagem, idItemDeEstoque, null);
                 if (!sucesso)
                 {
-                    DesbloqueiaFichas(idLocalDeArmazenagem, idsItensDeEstoque);
+                    DesbloqueiaFichas(idLocalDeArmazenagem, bloqueadas);
                     return false;
                 }
+                bloqueadas.Add(idItemDeEstoque);
             }
             return true;
         }
