@@ -40,7 +40,8 @@ namespace DataAccess.Context
         {
             try
             {
-                db.GetTable<T>().Attach(entity,true);
+                if (db.GetTable<T>().GetOriginalEntityState(entity) == null)
+                    db.GetTable<T>().Attach(entity,true);
                 db.SubmitChanges();
                 entity.State = State.NONE;
                 entity.HasErrors = false;
@@ -57,7 +58,8 @@ namespace DataAccess.Context
         {
             try
             {
-                db.GetTable<T>().Attach(entity);
+                if (db.GetTable<T>().GetOriginalEntityState(entity) == null)
+                    db.GetTable<T>().Attach(entity);
                 db.GetTable<T>().DeleteOnSubmit(entity);
                 db.SubmitChanges();
                 entity.State = State.NONE;
