@@ -34,13 +34,11 @@ namespace DataAccess.Context
                     LoggerWriter.Write("Falha no retorno frotas - " +(e.InnerException == null ? e.Message : e.InnerException.Message));
                     transaction.Rollback();
                     cnn.Close();
-                    return 0;
                 }
                 catch
                 {
-                    return 0;
                 }
-
+                throw;
             }
         }
     }
