@@ -125,6 +125,7 @@ namespace DataAccess.Reader
             if (fatura == null)
                 return null;
 
+            itens = QueryItens.Where(i => i.IdFatura == idFatura).ToList();
             var descontos = QueryDescontos.Where(d => d.IdFatura == fatura.Id).ToList();
             var duplicatas = QueryDuplicatas.Where(d => d.IdFatura == idFatura).ToList();
 
