@@ -207,7 +207,7 @@ namespace DataAccess.Entity
         return;
       try
       {
-        this.IdItemPrincipal = (int)sender.GetType().GetProperty(e.PropertyName).GetValue(sender, null);
+        this.IdItemPrincipal = (Nullable<int>)sender.GetType().GetProperty(e.PropertyName).GetValue(sender, null);
       }
       catch
       {
