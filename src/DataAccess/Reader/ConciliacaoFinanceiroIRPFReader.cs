@@ -72,7 +72,7 @@ namespace DataAccess.Reader
             if (saldos.Any() && saldos.Select(s => s.DataDeReferencia).Distinct().Count() > 1)
                 throw new Exception("Empresas com saldos iniciais em datas diferentes!");
 
-            DateTime dataDoSaldoInicial = saldos.Any() ? saldos.First().DataDeReferencia : (listaSaldos == null ? DateTime.MinValue : listaSaldos.Min(s => s.DataDeReferencia));
+            DateTime dataDoSaldoInicial = saldos.Any() ? saldos.First().DataDeReferencia : (listaSaldos == null || !listaSaldos.Any() ? DateTime.MinValue : listaSaldos.Min(s => s.DataDeReferencia));
 
             if (dataInicial < dataDoSaldoInicial) throw new Exception($"Data inicial inferior à data de implantação dos saldos ({dataDoSaldoInicial:dd/MM/yyyy})");
 
