@@ -150,7 +150,7 @@ namespace DataAccess.Reader
         List<ConhecimentoDeTransporteBO> conhecimentos = repositorio.ConhecimentosDeTransporte.ListaConhecimentos("Nota Fiscal de Saída", idsDasNotas);
         contrato.ValorTotalFretesDeVendas = conhecimentos.Sum(c => c.ValorTotalLiquido);
       }
-      TransacaoRealizadaDTO ultimaTransacao = new TransacaoRealizadaReader().Lista("CONTRATOSS DE VENDA DE GRÃOS", contrato.Id)
+      TransacaoRealizadaDTO ultimaTransacao = new TransacaoRealizadaReader().Lista("CONTRATOS DE VENDA DE GRÃOS", contrato.Id)
                                                                             .OrderByDescending(t => t.Id)
                                                                             .FirstOrDefault();
       contrato.LogUltimaAtualizacao = new ContratoDeVendaDeGraosDTO.Log
