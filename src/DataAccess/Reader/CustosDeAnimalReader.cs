@@ -58,7 +58,7 @@ namespace DataAccess.Reader
 
             for (; data <= dataFinal; data = data.AddDays(1))
             {
-                if (data.Month == 1 && data.Day == 1)
+                if (data.Month == 1 && data.Day == 1 && data != dataInicial)
                 {
                     anoDeCompetencia = new AnoDeCompetencia { Ano = data.Year };
                     anosDeCompetencia.Add(anoDeCompetencia);
@@ -245,6 +245,7 @@ namespace DataAccess.Reader
         {
             var anosPorAno = anos.ToDictionary(a => a.Ano);
             var custosPorCentroDeCusto = custos.ToLookup(c => c.IdCentroDeCusto);
+            var itensJaLancados = relatorio.Itens.ToList();
 
             foreach (var estadia in estadias)
             {
@@ -282,7 +283,7 @@ namespace DataAccess.Reader
                     custoFixo += custoFixoCalculado;
                 }
 
-                custoVariavel -= relatorio.Itens.Sum(i => i.Valor);
+                custoVariavel -= itensJaLancados.Where(i => i.NomeDoLocal == estadia.NomeDoLocal && i.Data >= dataInicial && i.Data <= dataFinal).Sum(i => i.Valor);
 
                 if (custoVariavel > 0)
                 {
