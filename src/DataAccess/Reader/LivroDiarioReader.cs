@@ -55,7 +55,7 @@ namespace DataAccess.Reader
                 this.Livro.TermoDeAbertura = modelo.Texto;
                 this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[CPF do Contribuinte]", empresa.CnpjCpf);
                 this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[Data de Emissão Por Extenso]", System.DateTime.Today.ToStringWithMonthName());
-                this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[Endereço do Contribuinte]", empresa.EnderecoDaSede.EnderecoComMunicipioEEstado);
+                this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[Endereço do Contribuinte]", empresa.EnderecoDaSede?.EnderecoComMunicipioEEstado);
                 this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[Nome do Contribuinte]", empresa.RazaoSocial);
                 this.Livro.TermoDeAbertura = this.Livro.TermoDeAbertura.Replace("[Periodo]", new PeriodoDTO(dataInicial, dataFinal).Descricao);
             }
@@ -72,7 +72,7 @@ namespace DataAccess.Reader
                 this.Livro.TermoDeEncerramento = modelo.Texto;
                 this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[CPF do Contribuinte]", empresa.CnpjCpf);
                 this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[Data de Emissão Por Extenso]", System.DateTime.Today.ToStringWithMonthName());
-                this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[Endereço do Contribuinte]", empresa.EnderecoDaSede.EnderecoComMunicipioEEstado);
+                this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[Endereço do Contribuinte]", empresa.EnderecoDaSede?.EnderecoComMunicipioEEstado);
                 this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[Nome do Contribuinte]", empresa.RazaoSocial);
                 this.Livro.TermoDeEncerramento = this.Livro.TermoDeEncerramento.Replace("[Periodo]", new PeriodoDTO(dataInicial, dataFinal).Descricao);
             }
