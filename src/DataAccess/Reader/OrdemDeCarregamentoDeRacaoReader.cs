@@ -38,6 +38,7 @@ namespace DataAccess.Reader
 		public DTO.OrdemDeCarregamentoDeRacaoDTO ConsultaOrdem(int idOrdem)
 		{
 			var ordem        = QueryOrdens.FirstOrDefault(o => o.Id == idOrdem);
+			if (ordem == null) return null;
 			ordem.Itens      = QueryItensDeOrdens.Where(i => i.IdOrdem == idOrdem).OrderBy(i => i.Id).ToList();
 			ordem.QuantidadePedida = QueryItensDePedidos.Where(i => i.IdOrdem == idOrdem).Sum(i => i.QuantidadePedida);
 			return ordem;
