@@ -101,7 +101,7 @@ namespace DataAccess.Reader
             int totalDias = 0;
             for (int i = 0; i < datas.Count - 1; i++)
             {
-                DateTime? data1 = datas[i];
+                DateTime? data1 = datas.Min(data => data.Value);
                 DateTime? data2 = datas[i+1];
                 totalDias += data2.Value.Subtract(data1.Value).Days;
             }
