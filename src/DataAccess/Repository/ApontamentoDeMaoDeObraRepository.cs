@@ -10,8 +10,9 @@ namespace DataAccess.Repository
 {
     public class ApontamentoDeMaoDeObraRepository : RepositoryBase, IApontamentoDeMaoDeObraRepository
     {
-        internal static void CopyToEntity(ApontamentoDeMaoDeObraBO.Item bo, ItemDeApontamentoDeMaoDeObraEntity entity)
+        internal void CopyToEntity(ApontamentoDeMaoDeObraBO.Item bo, ItemDeApontamentoDeMaoDeObraEntity entity)
         {
+            Copia(bo.TimeStamp, entity.TimeStamp);
             entity.HorasTrabalhadas = bo.HorasTrabalhadas;
             entity.IdApontamento = bo.IdApontamento;
             entity.IdFuncionario = bo.IdFuncionario;
