@@ -266,6 +266,7 @@ namespace DataAccess.Repository
             cache.Contas.Clear();
             cache.ContasPorCodigo.Clear();
             cache.ContasPorId.Clear();
+            CacheProvider.RecuperaCache(Db.Connection.Database).ContasIRPF = null;
         }
 
         #endregion
