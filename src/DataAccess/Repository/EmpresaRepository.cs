@@ -104,6 +104,8 @@ namespace DataAccess.Repository
 		public EmpresaBO ConsultaEmpresaSemUsarCache(int id)
 		{
 			var empresa = QueryEmpresas.FirstOrDefault(e => e.Id == id);
+			if (empresa == null)
+				return null;
 			empresa.AdicionaEnderecos(QueryEnderecos.Where(e => e.IdEmpresa == id));
 			if (!isControlarAcessoPorEmpresa)
 				return empresa;
