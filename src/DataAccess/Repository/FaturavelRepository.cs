@@ -293,7 +293,7 @@ namespace DataAccess.Repository
                         && idsItensDeFolha.Contains(f.IdOrigem)
                         select f;
             var entities = query.ToDictionary(f => f.IdOrigem);
-            foreach (ItemDeFolhaDeServicos item in folha.Itens)
+            foreach (ItemDeFolhaDeServicos item in folha.Itens.Where(i => i.IsTotal == false))
             {
                 FaturavelEntity faturavel;
                 if (entities.ContainsKey(item.Id))
@@ -347,7 +347,7 @@ namespace DataAccess.Repository
                         && idsItensDeFolha.Contains(f.IdOrigem)
                         select f;
             var entities = query.ToDictionary(f => f.IdOrigem);
-            foreach (ItemDeFolhaDeServicos item in folha.Itens)
+            foreach (ItemDeFolhaDeServicos item in folha.Itens.Where(i => i.IsTotal == false))
             {
                 if (!entities.ContainsKey(item.Id)) throw new Exception("Faturável não encontrado!");
                 FaturavelEntity faturavel = entities[item.Id];
@@ -367,7 +367,7 @@ namespace DataAccess.Repository
                         && idsItensDeFolha.Contains(f.IdOrigem)
                         select f;
             var entities = query.ToDictionary(f => f.IdOrigem);
-            foreach (ItemDeFolhaDeServicos item in folha.Itens)
+            foreach (ItemDeFolhaDeServicos item in folha.Itens.Where(i => i.IsTotal == false))
             {
                 if (!entities.ContainsKey(item.Id)) throw new Exception("Faturável não encontrado!");
                 FaturavelEntity faturavel = entities[item.Id];
