@@ -19,7 +19,7 @@ namespace DataAccess.Repository
 
 
             var saldoGroupedByLoteQuery = movimentos.GroupBy(
-                    m => new { m.IdLocal, m.IdItem, m.NumeroDoLote }
+                    m => new { m.IdLocal, m.IdItem, NumeroDoLote = (numeroDoLote == null || numeroDoLote.Length == 0) ? numeroDoLote : m.NumeroDoLote }
                 ).Select(g => new SaldoDeEstoqueDTO
                 {
                     IdLocal = g.Key.IdLocal,
