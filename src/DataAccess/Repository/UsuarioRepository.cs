@@ -22,6 +22,7 @@ namespace DataAccess.Repository
                            Email = usuario.Email,
                            Id = usuario.Id,
                            IdPerfil = usuario.IdPerfil,
+                           IdUsuarioGestor = usuario.IdUsuarioGestor,
                            Nome = usuario.Nome,
                            Senha = usuario.Senha,
                            TimeStamp = usuario.TimeStamp,
