@@ -15,6 +15,7 @@ namespace DataAccess.Context
     {
         private static readonly TimeSpan timeout = new TimeSpan(12, 0, 0);
         private static Dictionary<string, Session> sessions = new Dictionary<string, Session>();
+        private static readonly object sessionsLock = new object();
 
         public static Session CreateSession(string nomeDoBancoDeDados, UsuarioBO usuario, CredenciaisDeUsuario credenciais)
         {
@@ -40,70 +41,89 @@ namespace DataAccess.Context
                     }
             };
 
-            sessions.Add(session.SessionId, session);
+            lock (sessionsLock)
+                sessions.Add(session.SessionId, session);
             return session;
         }
 
         public static void RemoveSession(Session session)
         {
-            sessions.Remove(session.SessionId);
+            lock (sessionsLock)
+                sessions.Remove(session.SessionId);
         }
 
         public static void ValidateSession(string sessionId)
         {
             if (sessionId == null)
                 throw new Exception("Acesso negado. Token inválido!");
-            if (!sessions.ContainsKey(sessionId))
-                throw new Exception("Acesso negado. Usuário não autenticado!");
-            var session = sessions[sessionId];
-            var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
-            if (duracao > timeout)
+            lock (sessionsLock)
             {
-                sessions.Remove(sessionId);
-                throw new Exception("Acesso negado. A sessão expirou!");
+                if (!sessions.ContainsKey(sessionId))
+                    throw new Exception("Acesso negado. Usuário não autenticado!");
+                var session = sessions[sessionId];
+                var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+                if (duracao > timeout)
+                {
+                    sessions.Remove(sessionId);
+                    throw new Exception("Acesso negado. A sessão expirou!");
+                }
+                session.DataEHoraDoUltimoAcesso = DateTime.Now;
             }
-            session.DataEHoraDoUltimoAcesso = DateTime.Now;
         }
 
         public static Session GetSession(string sessionId)
         {
-            return sessions.ContainsKey(sessionId) ? sessions[sessionId] : null;
+            lock (sessionsLock)
+                return sessions.ContainsKey(sessionId) ? sessions[sessionId] : null;
         }
 
         public static Session GetSession(string nomeDoBancoDeDados, int idUsuario)
         {
-            removeExpiredSessions();
-            var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && !string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
-            return p.FirstOrDefault();
+            lock (sessionsLock)
+            {
+                removeExpiredSessions();
+                var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && !string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
+                return p.FirstOrDefault();
+            }
         }
 
         public static List<Session> GetMobileSessions(string nomeDoBancoDeDados, int idUsuario)
         {
-            removeExpiredSessions();
-            var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
-            return p.ToList();
+            lock (sessionsLock)
+            {
+                removeExpiredSessions();
+                var p = sessions.Values.Where(s => s.NomeDoBancoDeDados == nomeDoBancoDeDados.Trim().ToUpper() && s.Usuario.Id == idUsuario && string.IsNullOrWhiteSpace(s.NomeDoUsuarioNoWindows));
+                return p.ToList();
+            }
         }
 
         public static int SessionsCount()
         {
-            removeExpiredSessions();
-            return sessions.Count;
+            lock (sessionsLock)
+            {
+                removeExpiredSessions();
+                return sessions.Count;
+            }
         }
 
         public static int ActiveSessionsCount(TimeSpan timeout)
         {
             var count = 0;
-            foreach (var session in sessions.Values)
+            lock (sessionsLock)
             {
-                var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
-                if (duracao < timeout) count++;
+                foreach (var session in sessions.Values)
+                {
+                    var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+                    if (duracao < timeout) count++;
+                }
             }
             return count;
         }
 
         public static void RemoveAllSessions()
         {
-            sessions.Clear();
+            lock (sessionsLock)
+                sessions.Clear();
         }
 
         public static void SaveSessions()
@@ -112,8 +132,11 @@ namespace DataAccess.Context
             {
                 var path = AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar + "sessions.xml";
                 var writer = new StreamWriter(path);
-                var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
-                serializer.Serialize(writer, sessions.Values.ToArray());
+                Session[] snapshot;
+                lock (sessionsLock)
+                    snapshot = sessions.Values.ToArray();
+                var serializer = new XmlSerializer(snapshot.GetType());
+                serializer.Serialize(writer, snapshot);
                 writer.Flush();
                 writer.Close();
             }
@@ -129,12 +152,14 @@ namespace DataAccess.Context
             {
                 var path = AppDomain.CurrentDomain.BaseDirectory + Path.DirectorySeparatorChar + "sessions.xml";
                 var reader = new StreamReader(path);
-                var serializer = new XmlSerializer(sessions.Values.ToArray().GetType());
+                var serializer = new XmlSerializer(typeof(Session[]));
                 var collection = (Session[])serializer.Deserialize(reader);
                 reader.Close();
                 var limite = DateTime.Now.AddHours(-1);
                 var lista = collection.Where(s => s.DataEHoraDoUltimoAcesso >= limite);
-                sessions = lista.ToDictionary(s => s.SessionId);
+                var lidas = lista.ToDictionary(s => s.SessionId);
+                lock (sessionsLock)
+                    sessions = lidas;
             }
             catch (Exception ex)
             {
@@ -145,12 +170,15 @@ namespace DataAccess.Context
         private static void removeExpiredSessions()
         {
             var expired = new List<Session>();
-            foreach (var session in sessions.Values)
+            lock (sessionsLock)
             {
-                var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
-                if (duracao > timeout) expired.Add(session);
+                foreach (var session in sessions.Values)
+                {
+                    var duracao = DateTime.Now.Subtract(session.DataEHoraDoUltimoAcesso);
+                    if (duracao > timeout) expired.Add(session);
+                }
+                foreach (var exp in expired) sessions.Remove(exp.SessionId);
             }
-            foreach (var exp in expired) sessions.Remove(exp.SessionId);
         }
 
     }
