@@ -273,7 +273,7 @@ namespace DataAccess.Reader
 
         private List<AnoDeCompetencia> carregaAnosDeCompetencia(IEnumerable<Movimento> movimentos)
         {
-            var menorData = movimentos.Min(e => e.Data.Value);
+            var menorData = movimentos.Select(e => e.Data.Value).DefaultIfEmpty(DateTime.Today).Min();
             var dataFim = DateTime.Today;
 
             var dataInicio = menorData;
