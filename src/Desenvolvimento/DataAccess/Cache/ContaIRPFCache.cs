@@ -16,7 +16,7 @@ namespace DataAccess.Cache
             Contas = contas.ToList();
             ContasPorId = contas.ToDictionary(c => c.Id, c => c);
 
-            var maiorGrau = contas.Select(c => c.Grau).Max();
+            var maiorGrau = contas.Select(c => c.Grau).DefaultIfEmpty().Max();
             ContasPorCodigo = contas.Where(c => c.Grau == maiorGrau && c.CodigoReduzido > 0).ToDictionary(c => c.CodigoReduzido);
             calculaVersao();
         }
