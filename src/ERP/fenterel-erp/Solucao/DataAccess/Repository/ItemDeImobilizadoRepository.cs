@@ -150,6 +150,7 @@ namespace DataAccess.Repository
         public void Salva(ItemDeImobilizadoBO item)
 		{
 			salvaItem(item);
+            if (item.Id == 0 && item.Componentes != null) Db.SubmitChanges();
             if (item.Componentes != null) salvaComponentes(item);
 		}
 
@@ -280,7 +281,7 @@ namespace DataAccess.Repository
                     var entity = new ItemDeImobilizadoEntity();
                     componente.IdItemPrincipal = item.Id;
                     adapta(componente, entity);
-                    entity.PropertyChanged += item.EntityChanged;
+                    entity.PropertyChanged += componente.EntityChanged;
                     componente.PropertyChanged += entity.BOChanged;
 					Db.GetTable<ItemDeImobilizadoEntity>().InsertOnSubmit(entity);
                 }
@@ -289,7 +290,7 @@ namespace DataAccess.Repository
                 {
                     var entity = componentes[componente.Id];
                     adapta(componente, entity);
-                    entity.PropertyChanged += item.EntityChanged;
+                    entity.PropertyChanged += componente.EntityChanged;
                     componente.PropertyChanged += entity.BOChanged;
                     componentes.Remove(componente.Id);
                 }
@@ -301,7 +302,7 @@ namespace DataAccess.Repository
                     if (entity == null) continue;
                     componente.IdItemPrincipal = item.Id;
                     adapta(componente, entity);
-                    entity.PropertyChanged += item.EntityChanged;
+                    entity.PropertyChanged += componente.EntityChanged;
                     componente.PropertyChanged += entity.BOChanged;
                 }
                 else if (componente.Id > 0 && componente.IdItemPrincipal == null &&
@@ -309,7 +310,7 @@ namespace DataAccess.Repository
                 {
                     var entity = componentes[componente.Id];
 					adapta(componente, entity);
-					entity.PropertyChanged += item.EntityChanged;
+					entity.PropertyChanged += componente.EntityChanged;
                     componente.PropertyChanged += entity.BOChanged;
                     componentes.Remove(componente.Id);
                 }
