@@ -85,7 +85,7 @@ namespace DataAccess.Repository
                     NumeroDoLote = numeroDoLote,
                     QuantidadeInicial = saldosIniciais == null ? 0 : saldosIniciais.Quantidade,
                     ValorInicial = saldosIniciais == null ? 0 : saldosIniciais.Valor,
-                    Itens = movimentos.ToList()
+                    Itens = movimentos.ToList().OrderBy(m => m.DataReferencia).ThenBy(m => m.Natureza).ThenBy(m => m.Id).ToList()
                 };
 
             ficha.CalculaSaldos();
