@@ -53,6 +53,7 @@ namespace DataAccess.Repository
                 return from item in Db.GetTable<ItemDePesagemVacinacaoEntity>()
                        select new PesagemVacinacaoBO.Item
                        {
+                           CodigoAnimal = item.CodigoAnimal,
                            CodigoAntigo = item.CodigoAntigo,
                            Id = item.Id,
                            IdAnimal = item.IdAnimal,
