@@ -98,6 +98,7 @@ namespace DataAccess.Repository
             entity.IdContaDebitoValorNaoReembolsavel = bo.IdContaDebitoValorNaoReembolsavel;
             entity.IdTipoDeEntrada = bo.IdTipoDeEntrada;
             entity.IdUnidadeDeNegocio = bo.IdUnidadeDeNegocio;            
+            entity.IsNomearXmlComChaveDeAcesso = bo.IsNomearXmlComChaveDeAcesso;
             entity.IsNotificarFornecedores = bo.IsNotificarFornecedores;
             entity.MetodoDeCalculoVencimentoFaturas = bo.MetodoDeCalculoVencimentoFaturas;
             entity.NomeDoBancoDeDados = bo.NomeDoBancoDeDados;
