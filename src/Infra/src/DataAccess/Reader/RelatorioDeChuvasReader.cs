@@ -36,7 +36,7 @@ namespace DataAccess.Reader
         public RelatorioDeChuvasDTO MontaRelatorio(DateTime dataFinal, string frequencia)
         {
             var numeroDeColunas = frequencia == "Diária" ? 31 : 12;
-            var dataInicial = frequencia == "Diária" ? dataFinal.AddDays(-29) : dataFinal.AddMonths(-11);
+            var dataInicial = frequencia == "Diária" ? dataFinal.AddDays(-29) : new DateTime(dataFinal.AddMonths(-11).Year, dataFinal.AddMonths(-11).Month, 1);
             dataFinal = frequencia == "Diária" ? dataFinal : MyDate.UltimoDiaDoMes(dataFinal.Month, dataFinal.Year);
 
             var relatorio = new RelatorioDeChuvasDTO();
