@@ -149,6 +149,7 @@ namespace DataAccess.Repository
 
         private void adapta(ManutencaoDeAtivoFixoBO.Item bo, ItemDeManutencaoDeAtivoFixoEntity entity)
         {
+            Copia(bo.TimeStamp, entity.TimeStamp);
             entity.IdManutencao = bo.IdManutencao;
             entity.Descricao = bo.Descricao;
             entity.Quantidade = bo.Quantidade;
