@@ -40,7 +40,7 @@ namespace Tests.ReadersOZ
                 romaneio(9, 12, 99999, "AAA1");
 
                 var painel = SemCaches(w, () => new PainelDaRecepcaoDeGraosReader().ConsultaPainel(new DateTime(2024, 3, 1), new DateTime(2024, 3, 5), new List<int> { soja.Id }, new List<int> { silo.Id }));
-                Assert.Equal(new[] { (3, 60, 75000, 75m), (1, 0, 25000, 25m) }, painel.QuadroPorData.Itens.Select(i => (i.NumeroDeCargas, i.IntervaloEntreCargas, i.Peso, i.Percentual)));
+                Assert.Equal(new[] { (3, 90, 75000, 75m), (1, 0, 25000, 25m) }, painel.QuadroPorData.Itens.Select(i => (i.NumeroDeCargas, i.IntervaloEntreCargas, i.Peso, i.Percentual)));
                 Assert.Equal((4, 100000), (painel.QuadroPorData.NumeroDeCargas, painel.QuadroPorData.Peso));
                 Assert.Equal(new[] { "OZ Produtora SA" }, painel.QuadroPorProdutor.Itens.Select(i => i.Descricao));
                 Assert.Equal(new[] { ("OZ Fazenda Painel", 4) }, painel.QuadroPorFazenda.Itens.Select(i => (i.Descricao, i.NumeroDeCargas)));

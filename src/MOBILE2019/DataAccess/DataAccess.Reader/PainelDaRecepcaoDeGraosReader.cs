@@ -57,7 +57,7 @@ namespace DataAccess.Reader
                             {
                                 Descricao = grupo.Key.ToShortDateString(),
                                 NumeroDeCargas = grupo.Count(),
-                                IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                                IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                                 Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                             };
 
@@ -79,7 +79,7 @@ namespace DataAccess.Reader
                             {
                                 Descricao = grupo.Key,
                                 NumeroDeCargas = grupo.Count(),
-                                IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                                IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                                 Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                             };
 
@@ -101,7 +101,7 @@ namespace DataAccess.Reader
                             {
                                 Descricao = grupo.Key,
                                 NumeroDeCargas = grupo.Count(),
-                                IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                                IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                                 Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                             };
 
@@ -126,7 +126,7 @@ namespace DataAccess.Reader
                             {
                                 Descricao = grupo.Key.PlacaDoVeiculo1 + " - " + grupo.Key.NomeDoMotorista,
                                 NumeroDeCargas = grupo.Count(),
-                                IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                                IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                                 Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                             };
 
@@ -148,7 +148,7 @@ namespace DataAccess.Reader
                             {
                                 Descricao = grupo.Key,
                                 NumeroDeCargas = grupo.Count(),
-                                IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                                IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                                 Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                             };
 
