@@ -39,6 +39,8 @@ namespace DataAccess.Repository
                            Id = item.Id,
                            IdConfirmacao = item.IdConfirmacao,
                            IdItemDeNota = item.IdItemDeNota,
+                           IdTabelaDeClassificacao = item.IdTabelaDeClassificacao,
+                           QuantidadeBaseClassificacao = item.QuantidadeBaseClassificacao,
                            IdNota = confirmacao.IdNota,
                            PesoBruto = item.PesoBruto,
                            PesoLiquido = item.PesoLiquido,
