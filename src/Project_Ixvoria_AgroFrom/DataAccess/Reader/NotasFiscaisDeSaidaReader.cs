@@ -159,7 +159,7 @@ namespace DataAccess.Reader
             var listaItens = itens.ToList();
             var itensPorNota = listaItens.ToLookup(i => i.IdNota);
 
-            var faturas = QueryFaturas.Where(fatura => fatura.IdInscricaoEstadual == idInscricaoEstadual && fatura.IdCliente == idCliente && (!periodo.ConsiderarDataInicial || (fatura.DataDeSaida >= periodo.DataInicial)) && (!periodo.ConsiderarDataFinal || (fatura.DataDeSaida <= periodo.DataFinal)));
+            var faturas = QueryFaturas.Where(fatura => fatura.IdInscricaoEstadual == idInscricaoEstadual && fatura.IdCliente == idCliente && (!periodo.ConsiderarDataInicial || (fatura.DataDeSaida >= periodo.DataInicial)) && (!periodo.ConsiderarDataFinal || (fatura.DataDeSaida.Date <= periodo.DataFinal.Date)));
             var faturasPorNota = faturas.ToLookup(f => f.IdNota);
 
             var contasAReceber = QueryContasAReceber.Where(contaAReceber => contaAReceber.IdCliente == idCliente && contaAReceber.IdInscricaoEstadual == idInscricaoEstadual && contaAReceber.DataDeSaida.Date >= periodo.DataInicial && contaAReceber.DataDeSaida.Date <= periodo.DataFinal);
@@ -228,7 +228,7 @@ namespace DataAccess.Reader
             var listaItens = itens.ToList();
             var itensPorNota = listaItens.ToLookup(i => i.IdNota);
 
-            var faturas = QueryFaturas.Where(fatura => fatura.IdInscricaoEstadual == idInscricaoEstadual && (!periodo.ConsiderarDataInicial || (fatura.DataDeSaida >= periodo.DataInicial)) && (!periodo.ConsiderarDataFinal || (fatura.DataDeSaida <= periodo.DataFinal)));
+            var faturas = QueryFaturas.Where(fatura => fatura.IdInscricaoEstadual == idInscricaoEstadual && (!periodo.ConsiderarDataInicial || (fatura.DataDeSaida >= periodo.DataInicial)) && (!periodo.ConsiderarDataFinal || (fatura.DataDeSaida.Date <= periodo.DataFinal.Date)));
             var faturasPorNota = faturas.ToLookup(f => f.IdNota);
 
             var contasAReceber = QueryContasAReceber.Where(contaAReceber => contaAReceber.IdInscricaoEstadual == idInscricaoEstadual && contaAReceber.DataDeSaida.Date >= periodo.DataInicial && contaAReceber.DataDeSaida.Date <= periodo.DataFinal);
