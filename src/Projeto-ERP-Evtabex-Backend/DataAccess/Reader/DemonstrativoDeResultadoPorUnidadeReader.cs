@@ -240,6 +240,7 @@ namespace DataAccess.Reader
 
       var receitas = carregaEstoqueDasReceitas();
       var unidadesDic = indexaUnidades();
+      receitas.RemoveAll(r => !r.IdUnidadeDeNegocio.HasValue || !unidadesDic.ContainsKey(r.IdUnidadeDeNegocio.Value));
       if (filtro.IdMoeda != 1)
       {
         var valorDaMoeda = repositorio.ValoresDeMoedas.ConsultaValorMaisRecenteUsandoPool();
