@@ -215,6 +215,7 @@ namespace DataAccess.Repository
             entity.IdConsumoDeRacoes = bo.IdConsumoDeRacoes;
             entity.IdItemDeEstoque = bo.IdItemDeEstoque;
             entity.IdLocalDeArmazenagem = bo.IdLocalDeArmazenagem;
+            Copia(bo.TimeStamp, entity.TimeStamp); // timestamp
         }
 
         #endregion
