@@ -25,6 +25,7 @@ namespace DataAccess.Repository
                            IdNotaFiscal = integracao.IdNotaFiscal,
                            IdObjeto = integracao.IdObjeto,
                            TipoDeIntegracao = integracao.TipoDeIntegracao,
+                           UidFatura = integracao.UidFatura,
                            Valor = integracao.Valor
                        };
             }
