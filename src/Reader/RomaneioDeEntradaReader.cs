@@ -85,7 +85,7 @@ namespace DataAccess.Reader
                     continue;
                 if (linhasPorRomaneio[romaneio.NumeroDoRomaneio].All(r => r.PesoLiquido != romaneio.PesoBruto))
                     continue;
-                romaneio.Id = linhasPorRomaneio[romaneio.NumeroDoRomaneio].First().Id;
+                romaneio.Id = linhasPorRomaneio[romaneio.NumeroDoRomaneio].First(r => r.PesoLiquido == romaneio.PesoBruto).Id;
             }
 
             var linhasPorNota = resultados.ToLookup(r => r.NumeroNotaFiscalOrigem);
@@ -98,7 +98,7 @@ namespace DataAccess.Reader
                     continue;
                 if (linhasPorNota[chave].All(r => r.PesoLiquido != romaneio.PesoBruto))
                     continue;
-                romaneio.Id = linhasPorNota[chave].First().Id;
+                romaneio.Id = linhasPorNota[chave].First(r => r.PesoLiquido == romaneio.PesoBruto).Id;
             }
         }
     }
