@@ -124,6 +124,7 @@ namespace DataAccess.Repository
                 vinculo.IdNota      = idNota;
                 
                 Db.GetTable<MovimentoDeRebanhoNotaFiscalDeFornecedorEntity>().InsertOnSubmit(vinculo);
+                Db.SubmitChanges();
             }
             catch (Exception ex)
             { 
