@@ -32,6 +32,7 @@ namespace DataAccess.Repository
                IdBanco = c.IdBanco,
                IdBeneficiarioFinal = c.IdBeneficiarioFinal,
                IdContaContabil = c.IdContaContabil,
+               IdContaCorrenteVinculada = c.IdContaCorrenteVinculada,
                IdEmpresa = c.IdEmpresa,
                IdUnidadeDeNegocio = c.IdUnidadeDeNegocio,
                InstrucoesCaixa = c.InstrucoesCaixa,
