@@ -79,7 +79,7 @@ namespace DataAccess.Repository
             var queryRetorno = from centroDeCustoEmGranja in this.Db.GetTable<CentroDeCustoEmGranja>()
                                join centroDeCusto in this.Db.GetTable<CentroDeCusto>()
                                on centroDeCustoEmGranja.IdCentroDeCusto equals centroDeCusto.Id
-                               where (idsDasGranjasPermitidas.Contains(centroDeCustoEmGranja.IdGranja))
+                               where (idsDasGranjasPermitidas.Count == 0 || idsDasGranjasPermitidas.Contains(centroDeCustoEmGranja.IdGranja))
                                select new CentroDeCustoDTO
                                {
                                    Id           = centroDeCusto.Id,
