@@ -45,6 +45,7 @@ namespace DataAccess.Reader
                         tributo.MesDeCompetencia
                     }
                     into grupo
+                    orderby grupo.Key.Nome, grupo.Key.IdEmpresa, grupo.Key.AnoDeCompetencia, grupo.Key.MesDeCompetencia
                     select new
                     {
                         grupo.Key.Nome,
