@@ -117,7 +117,7 @@ namespace DataAccess.Repository
             if (pool == null)
                 throw new Exception("Pool de cotações não inicializado!");
 
-            for (int i = 0; i < 30; i++)
+            for (int i = 0; i < diasDeTolerancia; i++)
             {
                 DateTime data2 = data.AddDays(-i);
                 if (pool.ContainsKey(data2))
