@@ -13,7 +13,7 @@ namespace DataAccess.Repository
         {
             var lancamentos = Db.GetTable<MovimentoDeEstoque>().Where(m => m.IdLocal == idLocal && m.IdItem == idItem && (numeroDoLote == null || numeroDoLote.Length == 0 || string.Equals(m.NumeroDoLote, numeroDoLote)) && m.DataReferencia <= dataReferencia);
 
-            var result = lancamentos.GroupBy(m => new { m.IdLocal,m.IdItem,m.NumeroDoLote}).Select(g => new SaldoDeEstoqueBO() {
+            var result = lancamentos.GroupBy(m => new { m.IdLocal,m.IdItem,NumeroDoLote = (numeroDoLote == null || numeroDoLote.Length == 0) ? numeroDoLote : m.NumeroDoLote}).Select(g => new SaldoDeEstoqueBO() {
                 IdLocal = g.Key.IdLocal,
                 IdItem = g.Key.IdItem,
                 NumeroDoLote = g.Key.NumeroDoLote,
