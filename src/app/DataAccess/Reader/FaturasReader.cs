@@ -103,7 +103,7 @@ namespace DataAccess.Reader
 				{
 					NomeDoProduto = grupo.Key.Discriminacao,
 					AbreviaturaDaUnidadeDeMedida = grupo.Key.AbreviaturaDaUnidadeDeMedida,
-					Quantidade = grupo.Sum(v => v.QuantidadeSaida ?? 0)
+					Quantidade = grupo.Sum(v => v.QuantidadeConfirmada ?? 0)
 				});
 
 			return queryProdutos;
