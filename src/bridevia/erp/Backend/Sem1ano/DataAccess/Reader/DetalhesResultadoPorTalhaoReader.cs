@@ -180,9 +180,6 @@ namespace DataAccess.Reader
             };
 
             saldoFinal.ValorSaldo = saldoFinal.ValorCredito - saldoFinal.ValorDebito;
-            saldoFinal.ValorSaldo = contaContabil.Natureza == "DEVEDORA"
-                ? saldoFinal.ValorSaldo
-                : -saldoFinal.ValorSaldo;
 
             detalhes.Detalhes.Add(saldoFinal);
         }
