@@ -22,6 +22,9 @@ namespace DataAccess.Repository
                     Grau = conta.Grau,
                     Id = conta.Id,
                     Nome = conta.Nome,
+                    IdContaMae = conta.IdContaMae,
+                    Ordem = conta.Ordem,
+                    Natureza = conta.Natureza,
                     TimeStamp = conta.TimeStamp
                 });
             }
