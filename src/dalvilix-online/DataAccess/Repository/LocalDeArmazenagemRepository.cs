@@ -134,6 +134,8 @@ namespace DataAccess.Repository
                 adapta(local, entity);
                 entity.PropertyChanged += local.EntityChanged;
             }
+
+            CacheProvider.RecuperaCache(Db.Connection.Database).LocaisDeArmazenagem = null;
         }
 
         public void SalvaPermissoes(LocalDeArmazenagemBO local)
@@ -159,6 +161,8 @@ namespace DataAccess.Repository
 
             if (permissoesExistentes.Count > 0)
                 Db.GetTable<PermissaoDeLocalDeArmazenagemEntity>().DeleteAllOnSubmit(permissoesExistentes.Values);
+
+            CacheProvider.RecuperaCache(Db.Connection.Database).LocaisDeArmazenagem = null;
         }
 
         public void ExcluiLocal(int idLocal)
