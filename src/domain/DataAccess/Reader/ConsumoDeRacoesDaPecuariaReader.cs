@@ -54,7 +54,7 @@ namespace DataAccess.Reader {
     }
 
     private DataTransfer.DTO.RelatorioDeEstoquePorItemELocalDTO ConsultaRelatorioDeEstoque(ConsumoDeRacoesDaPecuariaDTO consumo) {
-      var locaisDePecuaria = Db.GetTable<LocalDePecuariaEntity>();
+      var locaisDePecuaria = Db.GetTable<LocalDePecuariaEntity>().Where(l => l.Id == consumo.IdLocalDePecuaria);
       var locaisDeArmazenagem = Db.GetTable<LocalDeArmazenagemEntity>();
       
       var resultado =
