@@ -95,7 +95,7 @@ namespace DataAccess.DAO
                 else
                 {
                     if (!this.isAttached(db, entity))
-                        db.GetTable<T>().Attach(entity);
+                        db.GetTable<T>().Attach(entity, true);
                 }
 
             }
