@@ -20,7 +20,7 @@ namespace DataAccess.Repository
                             m.DataReferencia < dataReferencia
                         )
                     )
-                    group m by new { m.IdLocal, m.IdItem, m.NumeroDoLote } into g
+                    group m by new { m.IdLocal, m.IdItem, NumeroDoLote = (numeroDoLote == null || numeroDoLote.Length == 0) ? null : m.NumeroDoLote } into g
                     select new SaldoDeEstoqueDTO
                     {
                         IdLocal = g.Key.IdLocal,
