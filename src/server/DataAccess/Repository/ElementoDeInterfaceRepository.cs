@@ -37,7 +37,6 @@ namespace DataAccess.Repository
         private List<ElementoDeInterfaceDTO> lista()
         {
             IQueryable<ElementoDeInterfaceEntity> consulta = from elemento in Db.GetTable<ElementoDeInterfaceEntity>()
-                                                    where elemento.Disponivel
                                                     select elemento;
 
             return montaElementos(consulta);
