@@ -120,7 +120,7 @@ namespace DataAccess.Repository
                     }
                     exceções.Remove(item.Id);
                     Copia(entity);
-                    entity.PropertyChanged += new PropertyChangedEventHandler(nota.EntityChanged);
+                    entity.PropertyChanged += new PropertyChangedEventHandler(item.EntityChanged);
                     nota.PropertyChanged += new PropertyChangedEventHandler(entity.NotaChanged);
                 }
                 void Copia(ItemDeNotaFiscalDeServicosEntity entity)
@@ -165,7 +165,7 @@ namespace DataAccess.Repository
                     }
                     exceções.Remove(reembolso.Id);
                     Copia(entity);
-                    entity.PropertyChanged += new PropertyChangedEventHandler(nota.EntityChanged);
+                    entity.PropertyChanged += new PropertyChangedEventHandler(reembolso.EntityChanged);
                     nota.PropertyChanged += new PropertyChangedEventHandler(entity.NotaChanged);
                 }
                 void Copia(ReembolsoDeNotaFiscalDeServicosEntity entity)
@@ -187,7 +187,7 @@ namespace DataAccess.Repository
         private void salvaImpostos(NotaFiscalDeServicosBO nota)
         {
             Table<ImpostoSobreNotaFiscalEntity> impostosDb = this.Db.GetTable<ImpostoSobreNotaFiscalEntity>();
-            Dictionary<int, ImpostoSobreNotaFiscalEntity> exceções = impostosDb.Where(i => i.IdNota == nota.Id).ToDictionary(i => i.Id);
+            Dictionary<int, ImpostoSobreNotaFiscalEntity> exceções = impostosDb.Where(i => i.IdNota == nota.Id && i.TipoDeNota == "Serviços").ToDictionary(i => i.Id);
             foreach (NotaFiscalDeServicosBO.Imposto imposto in nota.Impostos)
             {
                 if (imposto.Id == 0)
@@ -207,7 +207,7 @@ namespace DataAccess.Repository
                     }
                     exceções.Remove(imposto.Id);
                     Copia(entity);
-                    entity.PropertyChanged += new PropertyChangedEventHandler(nota.EntityChanged);
+                    entity.PropertyChanged += new PropertyChangedEventHandler(imposto.EntityChanged);
                     nota.PropertyChanged += new PropertyChangedEventHandler(entity.NotaFiscalDeServicosChanged);
                 }
                 void Copia(ImpostoSobreNotaFiscalEntity entity)
