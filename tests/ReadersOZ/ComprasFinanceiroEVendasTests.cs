@@ -109,7 +109,7 @@ namespace Tests.ReadersOZ
                 Assert.Equal(200m, resumo.ValorDasEntradas - resumo.ValorDasSaidas);
                 var projecao = new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(DateTime.Today.AddDays(10), conta);
                 Assert.Equal(160m, projecao.ValorDoSaldoAtual);
-                Assert.Equal(-95m, projecao.ValorDaMovimentacaoFutura);
+                Assert.Equal(45m, projecao.ValorDaMovimentacaoFutura);
                 var vazia = new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(DateTime.Today, -1);
                 Assert.Equal((0m, 0m), (vazia.ValorDoSaldoAtual, vazia.ValorDaMovimentacaoFutura));
             }

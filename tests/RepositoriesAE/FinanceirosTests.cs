@@ -329,22 +329,22 @@ namespace Tests.RepositoriesAE
             using (var w = new Work(fixture))
             {
                 w.Pais("Empresa", 0, "ClienteFornecedor", 0, "AnoAgricola", 0, "ContaAPagar", 77, 78);
-                var autorizacao = new AutorizacaoDePagamentoBO { IdContaCorrente = 901, DataDeReferencia = new DateTime(2024, 6, 10), PagamentoAutorizado = true };
+                var autorizacao = new AutorizacaoDePagamentoBO { IdContaCorrente = 901, DataDeReferencia = DateTime.Today.AddDays(10), PagamentoAutorizado = true };
                 autorizacao.Itens.Add(new AutorizacaoDePagamentoBO.Item { IdContaAPagar = 77, ValorAutorizado = 300 });
                 autorizacao.Itens.Add(new AutorizacaoDePagamentoBO.Item { IdContaAPagar = 78, ValorAutorizado = 200 });
                 new AutorizacaoDePagamentoRepository().Salva(autorizacao);
                 w.Db.SubmitChanges();
 
-                var doDia = new AutorizacaoDePagamentoRepository().Lista(901, new DateTime(2024, 6, 10)).Single();
+                var doDia = new AutorizacaoDePagamentoRepository().Lista(901, DateTime.Today.AddDays(10)).Single();
                 Assert.Equal(500, doDia.Itens.Sum(i => i.ValorAutorizado));
                 Assert.Equal(autorizacao.Id, new AutorizacaoDePagamentoRepository().ConsultaAutorizacaoQueContemContaAPagar(78).Id);
                 Assert.Null(new AutorizacaoDePagamentoRepository().ConsultaAutorizacaoQueContemContaAPagar(79));
                 Assert.Throws<Exception>(() => new AutorizacaoDePagamentoRepository().Exclui(new[] { -1 }));
-                Assert.Equal(-500, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(new DateTime(2024, 6, 10), 901).ValorDaMovimentacaoFutura);
+                Assert.Equal(-500, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(DateTime.Today.AddDays(10), 901).ValorDaMovimentacaoFutura);
                 new AutorizacaoDePagamentoRepository().Exclui(new[] { autorizacao.Id });
                 w.Db.SubmitChanges();
                 Assert.False(w.Db.GetTable<ItemDeAutorizacaoDePagamentoEntity>().Any(i => i.IdAutorizacao == autorizacao.Id));
-                Assert.Equal(0, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(new DateTime(2024, 6, 10), 901).ValorDaMovimentacaoFutura);
+                Assert.Equal(0, new ProjecaoDeSaldoEmContaCorrenteReader().ConsultaProjecao(DateTime.Today.AddDays(10), 901).ValorDaMovimentacaoFutura);
             }
         }
 

@@ -17,7 +17,7 @@ namespace DataAccess.Reader
                                    DataDeReferencia = dataDeReferencia,
                                    IdContaCorrente = idContaCorrente,
                                    ValorDoSaldoAtual= recuperaSaldoAtual(),
-                                   ValorDaMovimentacaoFutura=-(recuperaMovimentacaoFutura() + recuperaValoresAutorizados())
+                                   ValorDaMovimentacaoFutura=recuperaMovimentacaoFutura() - recuperaValoresAutorizados()
                            };
             return projecao;
         }
@@ -59,7 +59,8 @@ namespace DataAccess.Reader
             var autorizacoes = from autorizacao in Db.GetTable<AutorizacaoDePagamentoEntity>()
                                join item in Db.GetTable<ItemDeAutorizacaoDePagamentoEntity>()
                                on autorizacao.Id equals item.IdAutorizacao
-                               where autorizacao.DataDeReferencia >= dataDeReferencia
+                               where autorizacao.DataDeReferencia > DateTime.Today
+                                     && autorizacao.DataDeReferencia <= dataDeReferencia
                                      && autorizacao.IdContaCorrente == idContaCorrente
                                select item.ValorAutorizado;
 
