@@ -23,7 +23,7 @@ namespace DataAccess.Reader
                    {
                        Descricao = grupo.Key,
                        NumeroDeCargas = grupo.Count(),
-                       IntervaloEntreCargas = (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / grupo.Count(),
+                       IntervaloEntreCargas = grupo.Count() > 1 ? (int)(grupo.Max(r => r.DataDaEntrada) - grupo.Min(r => r.DataDaEntrada)).TotalMinutes / (grupo.Count() - 1) : 0,
                        Peso = grupo.Sum(r => r.PesoLiquidoFinalDestino)
                    };
         }

@@ -44,7 +44,7 @@ namespace Tests.ReadersOZ
                 Assert.Equal((4, 100000), (painel.QuadroPorData.NumeroDeCargas, painel.QuadroPorData.Peso));
                 Assert.Equal(new[] { "OZ Produtora SA" }, painel.QuadroPorProdutor.Itens.Select(i => i.Descricao));
                 Assert.Equal(new[] { ("OZ Fazenda Painel", 4) }, painel.QuadroPorFazenda.Itens.Select(i => (i.Descricao, i.NumeroDeCargas)));
-                Assert.Equal(new[] { ("OZT1", 100000) }, painel.QuadroPorTalhao.Itens.Select(i => (i.Descricao, i.Peso)));
+                Assert.Equal(new[] { ("OZT1", 520, 100000) }, painel.QuadroPorTalhao.Itens.Select(i => (i.Descricao, i.IntervaloEntreCargas, i.Peso)));
                 Assert.Equal(new[] { ("IE-OZ", 100000) }, painel.QuadroPorCadpro.Itens.Select(i => (i.Descricao, i.Peso)));
                 Assert.Equal(new[] { ("AAA1 - Zé", 3, 80000), ("BBB2 - Zé", 1, 20000) }, painel.QuadroPorVeiculo.Itens.Select(i => (i.Descricao, i.NumeroDeCargas, i.Peso)));
             }
