@@ -218,5 +218,21 @@ namespace Tests.RepositoriesFZ
                 Assert.Equal(10, new ItemDeImobilizadoRepository().Consulta(id).VidaUtil);
             }
         }
+
+        [Fact]
+        public void ItemDeImobilizadoNovoComComponenteFicaComSuaChaveEOComponente()
+        {
+            using (var w = new Work(fixture))
+            {
+                var colheitadeira = new ItemDeImobilizadoBO { Descricao = "Colheitadeira ZZ", IdEmpresa = 1, IdCategoria = 1, DataDeAquisicao = new DateTime(2021, 1, 1), Ativo = true };
+                colheitadeira.Componentes.Add(new ItemDeImobilizadoBO { Descricao = "Plataforma ZZ", IdEmpresa = 1, IdCategoria = 1, DataDeAquisicao = new DateTime(2021, 1, 1), Ativo = true });
+                new ItemDeImobilizadoRepository().Salva(colheitadeira);
+                w.Db.SubmitChanges();
+
+                var lida = new ItemDeImobilizadoRepository().Consulta(colheitadeira.Id);
+                Assert.Equal("Colheitadeira ZZ", lida.Descricao);
+                Assert.Equal("Plataforma ZZ", Assert.Single(lida.Componentes).Descricao);
+            }
+        }
     }
 }
