@@ -256,7 +256,7 @@ namespace DataAccess.Repository
                     exceções.Remove(receita.Id);
                     Copia(entity);
                     nota.PropertyChanged += new PropertyChangedEventHandler(entity.NotaChanged);
-                    entity.PropertyChanged += new PropertyChangedEventHandler(nota.EntityChanged);
+                    entity.PropertyChanged += new PropertyChangedEventHandler(receita.EntityChanged);
                 }
                 void Copia(ReceitaDeNotaFiscalDeServicosEntity entity)
                 {
