@@ -41,6 +41,23 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void NotaFiscalDeServicosSalvaNaoApagaImpostoDeOutroTipoDeNota()
+        {
+            using (var w = new Work(fixture))
+            {
+                var nota = new NotaFiscalDeServicosBO { IdEmpresa = 901, IdCliente = 2, Serie = "ZZ", NumeroDaNota = 42, DataDeEmissao = new DateTime(2024, 5, 3) };
+                nota.Impostos.Add(new NotaFiscalDeServicosBO.Imposto { IdImposto = 1, BaseDeCalculoDoImposto = 1500, Aliquota = 5, ValorDevido = 75 });
+                new NotaFiscalDeServicosRepository().Salva(nota);
+                w.Db.SubmitChanges();
+                var outro = w.Seed(new ImpostoSobreNotaFiscalEntity { IdNota = nota.Id, TipoDeNota = "Produtos", IdImposto = 1, ValorDevido = 30 });
+
+                new NotaFiscalDeServicosRepository().Salva(new NotaFiscalDeServicosRepository().ConsultaNota(nota.Id));
+                w.Db.SubmitChanges();
+                Assert.True(w.Db.GetTable<ImpostoSobreNotaFiscalEntity>().Any(i => i.Id == outro.Id));
+            }
+        }
+
+        [Fact]
         public void FaturaDaNotaFiscalDeServicos()
         {
             using (var w = new Work(fixture))
