@@ -57,6 +57,24 @@ namespace Tests.Core
         }
 
         [Fact]
+        public void UsuarioAlteradoMantemSeuGestor()
+        {
+            using (var w = new Work(fixture))
+            {
+                var repositorio = new UsuarioRepository();
+                var idGestor = repositorio.Consulta("admin").Id;
+                repositorio.SalvaUsuario(new UsuarioBO { Nome = "Joana", Ativo = true, IdPerfil = 1, IdUsuarioGestor = idGestor });
+                w.Db.SubmitChanges();
+
+                var usuario = repositorio.Consulta("Joana");
+                usuario.Email = "joana@sede";
+                repositorio.SalvaUsuario(usuario);
+                w.Db.SubmitChanges();
+                Assert.Equal(idGestor, w.Db.GetTable<UsuarioEntity>().Where(u => u.Nome == "Joana").Select(u => u.IdUsuarioGestor).Single());
+            }
+        }
+
+        [Fact]
         public void AtualizacaoComVersaoObsoletaEhRecusada()
         {
             using (var w = new Work(fixture))
