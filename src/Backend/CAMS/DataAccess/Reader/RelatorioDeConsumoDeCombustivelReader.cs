@@ -54,7 +54,7 @@ namespace DataAccess.Reader
                     item.ValorTotalConsumo += externos.ValorTotalConsumo;
                     if (externos.HorimetroOdometroInicial > 0 && (!(item.HorimetroOdometroInicial > 0) || externos.HorimetroOdometroInicial < item.HorimetroOdometroInicial))
                         item.HorimetroOdometroInicial = externos.HorimetroOdometroInicial ?? 0;
-                    if (externos.HorimetroOdometroFinal > item.HorimetroOdometroFinal)
+                    if (externos.HorimetroOdometroFinal > (item.HorimetroOdometroFinal ?? 0))
                         item.HorimetroOdometroFinal = externos.HorimetroOdometroFinal ?? 0;
                 }
 
@@ -64,7 +64,7 @@ namespace DataAccess.Reader
                     item.ValorTotalConsumo += os.ValorTotalConsumo;
                     if (os.HorimetroOdometroInicial > 0 && (!(item.HorimetroOdometroInicial > 0) || os.HorimetroOdometroInicial < item.HorimetroOdometroInicial))
                         item.HorimetroOdometroInicial = os.HorimetroOdometroInicial ?? 0;
-                    if (os.HorimetroOdometroFinal > item.HorimetroOdometroFinal)
+                    if (os.HorimetroOdometroFinal > (item.HorimetroOdometroFinal ?? 0))
                         item.HorimetroOdometroFinal = os.HorimetroOdometroFinal ?? 0;
                 }
             }
