@@ -146,6 +146,20 @@ namespace Tests.ReadersCustos
         }
 
         [Fact]
+        public void CustosDoAnimalCompradoNoPrimeiroDiaDoAno()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Usuario", 0);
+                var (_, _, animal) = rebanho(w, "CU-3", new DateTime(2024, 1, 1));
+
+                var dto = new CustosDeAnimalReader().Consulta(animal.Id);
+
+                Assert.Equal(new[] { "COMPRA", "FRETE COMPRA" }, dto.Itens.Select(i => i.Historico));
+            }
+        }
+
+        [Fact]
         public void DesempenhoDoAnimalVendidoNoPeriodoComRacaoVacinasECustoFixoDoPasto()
         {
             using (var w = new Work(fixture))
