@@ -160,6 +160,18 @@ namespace Tests.ReadersCustos
         }
 
         [Fact]
+        public void DesempenhoDeUmPeriodoSemMovimentosVemVazio()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Usuario", 0);
+                var periodo = new BasicPeriodoDTO { DataInicial = new DateTime(1901, 1, 1), DataFinal = new DateTime(1901, 12, 31) };
+
+                Assert.Empty(new DesempenhoPorAnimalReader().ListaDesempenhoPorAnimal(periodo).Itens);
+            }
+        }
+
+        [Fact]
         public void DesempenhoDoAnimalVendidoNoPeriodoComRacaoVacinasECustoFixoDoPasto()
         {
             using (var w = new Work(fixture))
