@@ -81,6 +81,21 @@ namespace Tests.ReadersOZ
         }
 
         [Fact]
+        public void ConsumoDeCombustivelSoDePostoTrazAsLeiturasDoHorimetro()
+        {
+            using (var w = new Work(fixture))
+            {
+                var caminhao = w.Seed(new ItemDeImobilizadoEntity { Codigo = "OZ4", Descricao = "OZ4", ConsomeCombustivel = true, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                var nota = Compras.Nota(w, w.Seed(new ClienteFornecedorEntity { Nome = "OZ Posto", IsFornecedor = true, Ativo = true }).Id, 2, new DateTime(2024, 11, 6));
+                foreach (var leitura in new[] { 700, 750 })
+                    w.Seed(new ItemDeNotaFiscalDeFornecedorEntity { IdNota = nota.Id, IdItemDeImobilizado = caminhao.Id, Destino = "Bem", LeituraHorimetro = leitura, QuantidadeLiquida = 30, ValorLiquido = 180 });
+
+                var consumo = Assert.Single(new RelatorioDeConsumoDeCombustivelReader().ConsultaRelatorio(new DateTime(2024, 11, 1), new DateTime(2024, 11, 30)).Where(c => c.Codigo == "OZ4"));
+                Assert.Equal((700, 750), (consumo.HorimetroOdometroInicial, consumo.HorimetroOdometroFinal));
+            }
+        }
+
+        [Fact]
         public void ResumoParaConciliacaoEProjecaoDeSaldo()
         {
             using (var w = new Work(fixture))
