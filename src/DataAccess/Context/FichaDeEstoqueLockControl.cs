@@ -28,14 +28,16 @@ namespace DataAccess.Context
         }
         public bool BloqueiaFichas(IEnumerable<int> idsLocaisDeArmazenagem, int idItemDeEstoque)
         {
+            var bloqueadas = new List<int>();
             foreach (var idLocalDeArmazenagem in idsLocaisDeArmazenagem)
             {
                 bool sucesso = BloqueiaFicha(idLocalDeArmazenagem, idItemDeEstoque, null);
                 if (!sucesso)
                 {
-                    DesbloqueiaFichas(idsLocaisDeArmazenagem, idItemDeEstoque);
+                    DesbloqueiaFichas(bloqueadas, idItemDeEstoque);
                     return false;
                 }
+                bloqueadas.Add(idLocalDeArmazenagem);
             }
             return true;
         }
@@ -44,27 +46,31 @@ namespace DataAccess.Context
             if (numeroDoLote == null)
                 return BloqueiaFichas(idsLocaisDeArmazenagem, idItemDeEstoque);
 
+            var bloqueadas = new List<int>();
             foreach (var idLocalDeArmazenagem in idsLocaisDeArmazenagem)
             {
                 bool sucesso = BloqueiaFicha(idLocalDeArmazenagem, idItemDeEstoque, numeroDoLote);
                 if (!sucesso)
                 {
-                    DesbloqueiaFichas(idsLocaisDeArmazenagem, idItemDeEstoque, numeroDoLote);
+                    DesbloqueiaFichas(bloqueadas, idItemDeEstoque, numeroDoLote);
                     return false;
                 }
+                bloqueadas.Add(idLocalDeArmazenagem);
             }
             return true;
         }
         public bool BloqueiaFichas(IEnumerable<FichaDeEstoqueBO.Chave> chaves)
         {
+            var bloqueadas = new List<FichaDeEstoqueBO.Chave>();
             foreach (FichaDeEstoqueBO.Chave key in chaves)
             {
                 bool sucesso = BloqueiaFicha(key.IdLocalDeArmazenagem, key.IdItemDeEstoque, key.NumeroDoLote);
                 if (!sucesso)
                 {
-                    DesbloqueiaFichas(chaves);
+                    DesbloqueiaFichas(bloqueadas);
                     return false;
                 }
+                bloqueadas.Add(key);
             }
             return true;
         }
