@@ -177,6 +177,8 @@ namespace DataAccess.DAO
             catch (Exception e)
             {
                 System.Console.WriteLine(e.StackTrace);
+                if (db.GetChangeSet().Inserts.Contains(entity))
+                    db.GetTable<T>().DeleteOnSubmit(entity);
                 entity.HasErrors = true;
             }
             return entity;
