@@ -31,6 +31,8 @@ namespace DataAccess.Context
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
+                if (db.GetChangeSet().Inserts.Contains(entity))
+                    db.GetTable<T>().DeleteOnSubmit(entity);
                 entity.HasErrors = true;
             }
             return entity;
