@@ -152,6 +152,21 @@ namespace Tests.DaosAndCaches
         }
 
         [Fact]
+        public void BasicDAO_SalvaListaComAAlteracaoDeUmGrauLidoEmOutroContexto()
+        {
+            using (var w = new Work(fixture))
+            {
+                System.Data.Linq.DataContext contexto() => new System.Data.Linq.DataContext(w.Db.Connection) { Transaction = w.Db.Transaction };
+                var grau = GrauDeContaContabilDAO.Save(contexto(), new GrauDeContaContabil { Grau = 7, Digitos = 2 });
+                grau.Digitos = 3;
+
+                GrauDeContaContabilDAO.Save(w.Db, new List<GrauDeContaContabil> { grau });
+
+                Assert.Equal(3, GrauDeContaContabilDAO.GetAll(contexto()).Single(g => g.Id == grau.Id).Digitos);
+            }
+        }
+
+        [Fact]
         public void CentroDeCustoDAO_ConsultaEExclui()
         {
             using (var w = new Work(fixture))
