@@ -167,6 +167,22 @@ namespace Tests.DaosAndCaches
         }
 
         [Fact]
+        public void GenericDAO_FazendaRecusadaNaoImpedeAsSeguintes()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new Fazenda { Nome = "Fazenda Repetida", Ativa = 1, IdEmpresa = 1 });
+
+                var repetida = GenericDAO<Fazenda>.Save(new Fazenda { Nome = "Fazenda Repetida", Ativa = 1, IdEmpresa = 1 });
+                var nova = GenericDAO<Fazenda>.Save(new Fazenda { Nome = "Fazenda Nova", Ativa = 1, IdEmpresa = 1 });
+
+                Assert.True(repetida.HasErrors);
+                Assert.False(nova.HasErrors);
+                Assert.Contains(GenericDAO<Fazenda>.GetAll(), f => f.Nome == "Fazenda Nova");
+            }
+        }
+
+        [Fact]
         public void CentroDeCustoDAO_ConsultaEExclui()
         {
             using (var w = new Work(fixture))
