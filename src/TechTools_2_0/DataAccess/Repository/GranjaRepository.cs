@@ -100,7 +100,7 @@ namespace DataAccess.Repository
             var queryRetorno = from centroDeCustoEmGranja in this.Db.GetTable<CentroDeCustoEmGranja>()
                                join centroDeCusto in this.Db.GetTable<CentroDeCusto>()
                                           on new { IdCentroDeCusto = centroDeCustoEmGranja.IdCentroDeCusto, Ativo = true } equals new { IdCentroDeCusto = centroDeCusto.Id, Ativo = centroDeCusto.Ativo }
-                               where (idsDasGranjasPermitidas.Contains(centroDeCustoEmGranja.IdGranja))
+                               where (idsDasGranjasPermitidas.Count == 0 || idsDasGranjasPermitidas.Contains(centroDeCustoEmGranja.IdGranja))
                                select new CentroDeCustoDTO
                                {
                                    Id = centroDeCusto.Id,
