@@ -211,6 +211,21 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void CentrosDeCustosDasGranjasParaUsuarioSemRestricao()
+        {
+            using (var w = new Work(fixture))
+            {
+                var granja = w.Seed(new Granja { Nome = "Granja ZZ", IdUnidadeDeNegocio = 1, IdLocalDeArmazenagem = 2, Situacao = true });
+                var centro = w.Seed(new CentroDeCusto { Nome = "Aviário ZZ", Ativo = true });
+                w.Seed(new CentroDeCustoEmGranja { IdGranja = granja.Id, IdCentroDeCusto = centro.Id });
+
+                Assert.Empty(new GranjaRepository().ListaIdsDasGranjasPermitidas());
+                Assert.Contains(new GranjaRepository().ListaCentrosDeCustosRelacionandosAGranjas(), c => c.Id == centro.Id);
+                Assert.Contains(new GranjaRepository().ListaCentrosDeCustosAtivosRelacionandosAGranjas(), c => c.Id == centro.Id);
+            }
+        }
+
+        [Fact]
         public void LavourasDosCentrosDeCustos()
         {
             using (var w = new Work(fixture))
