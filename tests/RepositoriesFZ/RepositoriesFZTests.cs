@@ -252,6 +252,27 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void SaldoSemLoteSomaTodosOsLotes()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("ItemDeEstoque", 902, "LocalDeArmazenagem", 901);
+                w.Seed(Movimento("ENTRADA", 1, 100, 1000));
+                var outroLote = Movimento("ENTRADA", 1, 40, 400);
+                outroLote.NumeroDoLote = "L2";
+                w.Seed(outroLote);
+                w.Seed(Movimento("SAIDA", 2, 30, 300));
+
+                var repositorio = new SaldoDeEstoqueRepository();
+                var saldo = repositorio.ConsultaSaldoDTO(901, 902, null, new DateTime(2024, 9, 3));
+                Assert.Equal(110, saldo.Quantidade);
+                Assert.Equal(1100, saldo.Valor);
+                Assert.Equal(110, repositorio.ConsultaSaldoAnteriorDTO(901, 902, null, new DateTime(2024, 9, 3)).Quantidade);
+                Assert.Equal(110, repositorio.ConsultaSaldo(901, 902, "", new DateTime(2024, 9, 3)).Quantidade);
+            }
+        }
+
+        [Fact]
         public void SaldosAtuaisSaoPorLocalItemELote()
         {
             using (var w = new Work(fixture))
