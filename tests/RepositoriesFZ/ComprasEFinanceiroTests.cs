@@ -75,6 +75,32 @@ namespace Tests.RepositoriesFZ
         }
 
         [Fact]
+        public void FaturaveisDaFolhaDeServicosSaoUmPorItemSemALinhaDeTotal()
+        {
+            using (var w = new Work(fixture))
+            {
+                var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "FZ Tomador", IsCliente = true, Ativo = true }).Id;
+                var empresa = w.Seed(new EmpresaEntity { Nome = "FZ Prestadora" }).Id;
+                var folha = new DataAccess.DAO.FolhaDeServicosDAO().Salva(new FolhaDeServicos { IdEmpresa = empresa, DataDeAbertura = new DateTime(2024, 5, 3) });
+                new DataAccess.DAO.ItemDeFolhaDeServicosDAO().Salva(new[]
+                {
+                    new ItemDeFolhaDeServicos { IdCliente = cliente, IdSacado = cliente, Quantidade = 2m, Valor = 80m },
+                    new ItemDeFolhaDeServicos { IdCliente = cliente, IdSacado = cliente, Quantidade = 2m, Valor = 80m, IsTotal = true }
+                }, folha.Id);
+                folha = new DataAccess.DAO.FolhaDeServicosDAO().Consulta(folha.Id);
+
+                new FaturavelRepository().GeraFaturaveis(folha);
+                new FaturavelRepository().GeraFaturaveis(folha);
+                new FaturavelRepository().AtualizaSituacaoDeFaturaveis(folha, "Faturamento autorizado");
+
+                var idsItens = folha.Itens.Select(i => i.Id).ToList();
+                var faturavel = w.Db.GetTable<FaturavelEntity>().Where(f => f.Origem == "Item de folha de serviços" && idsItens.Contains(f.IdOrigem)).Single();
+                Assert.Equal(folha.Itens.Single(i => !i.IsTotal).Id, faturavel.IdOrigem);
+                Assert.Equal("Faturamento autorizado", faturavel.Situacao);
+            }
+        }
+
+        [Fact]
         public void CancelamentoDeNotaDeOrdemDeCompraSemOrigemNaoMarcaFaturaveis()
         {
             using (var w = new Work(fixture))
