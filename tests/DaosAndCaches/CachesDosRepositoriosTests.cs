@@ -238,5 +238,12 @@ namespace Tests.DaosAndCaches
             analitica.TimeStamp = new byte[] { 0, 0, 0, 0, 0, 0, 0, 9 };
             Assert.Equal(9, new ContaIRPFCache(new[] { sintetica, analitica }).CacheInfo.Versao);
         }
+
+        [Fact]
+        public void CachesDePlanoDeContasVazioSaoMontados()
+        {
+            Assert.Empty(new ContaIRPFCache(new ContaIRPFBO[0]).Contas);
+            Assert.Equal(0, new ContaContabilCache(new Domain.ContabilidadeGerencial.ContaContabilBO[0]).CacheInfo.Versao);
+        }
     }
 }
