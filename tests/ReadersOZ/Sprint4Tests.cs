@@ -53,5 +53,37 @@ namespace Tests.ReadersOZ
                 Assert.Equal("Não", razao.IncluirPrevisoes);
             }
         }
+
+        [Fact]
+        public void RazaoContabilComSaldoInicialDoMenorAnoAgricolaDoFiltro()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    var empresa = w.Seed(new EmpresaEntity { Nome = "S4 Razao anos", Ativa = true });
+                    var caixa = w.Seed(new ContaContabilEntity { CodigoReduzido = 98742, Nome = "S4 Caixa anos", Classificacao = "9.98742", Grau = 2, Natureza = "DEVEDORA", Ativa = true });
+                    int partida(int anoInicial, decimal valor)
+                    {
+                        var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = anoInicial, AnoFinal = anoInicial + 1, AnoFormatado = $"S4 {anoInicial % 100}/{(anoInicial + 1) % 100}", DataInicial = new DateTime(anoInicial, 7, 1), DataFinal = new DateTime(anoInicial + 1, 6, 30), Ativo = true });
+                        var data = new DateTime(anoInicial, 8, 1);
+                        var l = w.Seed(new LancamentoContabilEntity { IdEmpresa = empresa.Id, IdAnoAgricola = ano.Id, DataReferencia = data, Historico = "H" + valor, DataEHoraAtualizacao = data, Valor = valor });
+                        w.Seed(new PartidaContabil { IdLancamento = l.Id, IdEmpresa = empresa.Id, IdContaContabil = caixa.Id, DataReferencia = data, Natureza = "DEBITO", Valor = valor });
+                        return ano.Id;
+                    }
+                    partida(2021, 5m);
+                    var anos = new List<int> { partida(2022, 100m), partida(2023, 50m) };
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+
+                    var razao = new RazaoContabilReader().Lista(new FiltroDoRazaoContabilDTO
+                    {
+                        IdContaContabil = caixa.Id, IdsEmpresas = new List<int> { empresa.Id }, ConsiderarSaldoInicial = true, IsCalcularSaldoInicialDoAnoAgricola = true, IdsAnosAgricolas = anos
+                    });
+
+                    Assert.Equal(new decimal?[] { 5m, 105m, 155m, 155m }, razao.Detalhes.Select(d => d.ValorSaldo));
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
     }
 }
