@@ -101,6 +101,32 @@ namespace Tests.ReadersAC
         }
 
         [Fact]
+        public void ConciliacaoFinanceiroIRPFSemSaldosIniciaisImplantados()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var empresa = w.Seed(new EmpresaEntity { Nome = "ZZ Conciliacao sem saldos", Ativa = true });
+                    var irpf = w.Seed(new ContaIRPFEntity { CodigoReduzido = 0, Classificacao = "ZZ.2", SequenciaClassificacao = "ZZ.2", Nome = "Banco IRPF", Grau = 1, Natureza = "D", Ativa = true });
+                    var contabil = w.Seed(new ContaContabilEntity { CodigoReduzido = 0, Classificacao = "ZZ.9", SequenciaClassificacao = "ZZ.9", Nome = "Banco", Grau = 1, Natureza = "D", Ativa = true, IdContaIRPF = irpf.Id });
+                    var conta = w.Seed(new ContaCorrenteEntity { IdEmpresa = empresa.Id, Nome = "ZZ Banco", TipoDeConta = "CORRENTE", Situacao = "Ativa", IdContaContabil = contabil.Id, Numero = "1", CodigoAgencia = "1" });
+                    w.Seed(new MovimentacaoFinanceiraEntity
+                    {
+                        IdContaCorrente = conta.Id, Data = new DateTime(2024, 2, 10), DataVencimento = new DateTime(2024, 2, 10),
+                        Natureza = "ENTRADA", Valor = 200, Descricao = "ENTRADA", Situacao = "Realizada", Origem = "Manual"
+                    });
+
+                    var linhas = new ConciliacaoFinanceiroIRPFReader().ConsultaConciliacao(new[] { conta.Id }, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31)).Lancamentos;
+
+                    Assert.Equal(200, Assert.Single(linhas).ValorSaldoFinanceiro);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
+
+        [Fact]
         public void CustosDeManutencaoAnaliticoFiltraPeriodoECategoriaEOrdenaPorData()
         {
             using (var w = new Work(fixture))
