@@ -112,5 +112,32 @@ namespace Tests.ReadersDN
                 Assert.Equal(new decimal?[] { 120, 30 }, new[] { r.Detalhes.Last().ValorDebito, r.Detalhes.Last().ValorCredito });
             }
         }
+
+        [Fact]
+        public void DetalhesDoResultadoPorTalhaoDeContaCredoraComSaldoFinalDoMesmoSinal()
+        {
+            using (var w = new Work(fixture))
+            {
+                var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2096, AnoFinal = 2097, AnoFormatado = "S3 96/97 C", DataInicial = new DateTime(2096, 7, 1), DataFinal = new DateTime(2097, 6, 30), Ativo = true });
+                var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 987402, Classificacao = "S3.2", SequenciaClassificacao = "S3.2", Nome = "S3 Receita", Grau = 1, Natureza = "CREDORA", Ativa = true });
+                var talhao = w.Seed(new CentroDeCusto { Nome = "S3 Talhão 3", Ativo = true, Origem = "LAVOURA" });
+                void razao(int dia, string natureza, decimal valor)
+                {
+                    var p = Lancamentos.Partida(conta.Id, natureza, valor);
+                    p.IdCentroDeCustos = talhao.Id;
+                    w.Lanca(new Domain.ContabilidadeGerencial.LancamentoContabilBO { IdEmpresa = 1, IdAnoAgricola = ano.Id, DataReferencia = new DateTime(2096, 10, dia), Origem = "S3", Historico = "S3" }, p);
+                }
+                razao(1, "CREDITO", 100);
+                razao(2, "DEBITO", 30);
+
+                try
+                {
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+                    var r = new DetalhesResultadoPorTalhaoReader().Consulta(new PreferenciasDeResultadoPorTalhaoDTO { Metrica = "Valor total" }, new FiltroDetalhesResultadoPorTalhaoDTO { IdContaContabil = conta.Id, IdCentroDeCustos = talhao.Id });
+                    Assert.Equal(new decimal?[] { 0, 100, 70, 70 }, r.Detalhes.Select(d => d.ValorSaldo));
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
     }
 }
