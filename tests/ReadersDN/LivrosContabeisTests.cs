@@ -71,6 +71,27 @@ namespace Tests.ReadersDN
         }
 
         [Fact]
+        public void LivroDiarioDeEmpresaSemSedeComTermosQueNaoPedemEndereco()
+        {
+            using (var w = new Work(fixture))
+            {
+                try
+                {
+                    var empresa = w.Seed(new EmpresaEntity { Nome = "QX Sem sede", RazaoSocial = "QX Sem Sede Ltda", CnpjCpf = "11.222.333/0001-55", Ativa = true });
+                    foreach (var tipo in new[] { "TERMO DE ABERTURA DIÁRIO", "TERMO DE ENCERRAMENTO DIÁRIO" })
+                        w.Seed(new ModeloDeDocumentoEntity { TipoDeDocumento = tipo, Nome = tipo, Texto = "[Nome do Contribuinte]" });
+                    DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
+
+                    var livro = new LivroDiarioReader().ConsultaLivroDiario(new FiltroDoLivroDiarioDTO { IdsEmpresas = new List<int> { empresa.Id }, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31) });
+
+                    Assert.Equal("QX Sem Sede Ltda", livro.TermoDeAbertura);
+                    Assert.Equal("QX Sem Sede Ltda", livro.TermoDeEncerramento);
+                }
+                finally { DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database); }
+            }
+        }
+
+        [Fact]
         public void LivroDiarioIRPFSomaOsLancamentosDoPeriodo()
         {
             using (var w = new Work(fixture))
