@@ -152,6 +152,37 @@ namespace Tests.DaosAndCaches
         }
 
         [Fact]
+        public void BasicDAO_SalvaListaComAAlteracaoDeUmGrauLidoEmOutroContexto()
+        {
+            using (var w = new Work(fixture))
+            {
+                System.Data.Linq.DataContext contexto() => new System.Data.Linq.DataContext(w.Db.Connection) { Transaction = w.Db.Transaction };
+                var grau = GrauDeContaContabilDAO.Save(contexto(), new GrauDeContaContabil { Grau = 7, Digitos = 2 });
+                grau.Digitos = 3;
+
+                GrauDeContaContabilDAO.Save(w.Db, new List<GrauDeContaContabil> { grau });
+
+                Assert.Equal(3, GrauDeContaContabilDAO.GetAll(contexto()).Single(g => g.Id == grau.Id).Digitos);
+            }
+        }
+
+        [Fact]
+        public void GenericDAO_FazendaRecusadaNaoImpedeAsSeguintes()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Seed(new Fazenda { Nome = "Fazenda Repetida", Ativa = 1, IdEmpresa = 1 });
+
+                var repetida = GenericDAO<Fazenda>.Save(new Fazenda { Nome = "Fazenda Repetida", Ativa = 1, IdEmpresa = 1 });
+                var nova = GenericDAO<Fazenda>.Save(new Fazenda { Nome = "Fazenda Nova", Ativa = 1, IdEmpresa = 1 });
+
+                Assert.True(repetida.HasErrors);
+                Assert.False(nova.HasErrors);
+                Assert.Contains(GenericDAO<Fazenda>.GetAll(), f => f.Nome == "Fazenda Nova");
+            }
+        }
+
+        [Fact]
         public void CentroDeCustoDAO_ConsultaEExclui()
         {
             using (var w = new Work(fixture))

@@ -146,6 +146,32 @@ namespace Tests.ReadersCustos
         }
 
         [Fact]
+        public void CustosDoAnimalCompradoNoPrimeiroDiaDoAno()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Usuario", 0);
+                var (_, _, animal) = rebanho(w, "CU-3", new DateTime(2024, 1, 1));
+
+                var dto = new CustosDeAnimalReader().Consulta(animal.Id);
+
+                Assert.Equal(new[] { "COMPRA", "FRETE COMPRA" }, dto.Itens.Select(i => i.Historico));
+            }
+        }
+
+        [Fact]
+        public void DesempenhoDeUmPeriodoSemMovimentosVemVazio()
+        {
+            using (var w = new Work(fixture))
+            {
+                w.Pais("Usuario", 0);
+                var periodo = new BasicPeriodoDTO { DataInicial = new DateTime(1901, 1, 1), DataFinal = new DateTime(1901, 12, 31) };
+
+                Assert.Empty(new DesempenhoPorAnimalReader().ListaDesempenhoPorAnimal(periodo).Itens);
+            }
+        }
+
+        [Fact]
         public void DesempenhoDoAnimalVendidoNoPeriodoComRacaoVacinasECustoFixoDoPasto()
         {
             using (var w = new Work(fixture))

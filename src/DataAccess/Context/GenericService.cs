@@ -31,6 +31,8 @@ namespace DataAccess.Context
             catch (Exception e)
             {
                 Console.WriteLine(e.StackTrace);
+                if (db.GetChangeSet().Inserts.Contains(entity))
+                    db.GetTable<T>().DeleteOnSubmit(entity);
                 entity.HasErrors = true;
             }
             return entity;
@@ -40,7 +42,8 @@ namespace DataAccess.Context
         {
             try
             {
-                db.GetTable<T>().Attach(entity,true);
+                if (db.GetTable<T>().GetOriginalEntityState(entity) == null)
+                    db.GetTable<T>().Attach(entity,true);
                 db.SubmitChanges();
                 entity.State = State.NONE;
                 entity.HasErrors = false;
@@ -57,7 +60,8 @@ namespace DataAccess.Context
         {
             try
             {
-                db.GetTable<T>().Attach(entity);
+                if (db.GetTable<T>().GetOriginalEntityState(entity) == null)
+                    db.GetTable<T>().Attach(entity);
                 db.GetTable<T>().DeleteOnSubmit(entity);
                 db.SubmitChanges();
                 entity.State = State.NONE;
