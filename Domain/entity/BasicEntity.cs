@@ -123,10 +123,5 @@ namespace Domain.entity
         {
             OnPropertyChanged(propertyName);
         }
-
-        protected void __n07f2e0d28ba9804aacadc75f(string propertyName)
-        {
-            OnPropertyChanged(propertyName);
-        }
     }
 }

@@ -62,7 +62,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.id != value)) {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    this.OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.timeStamp, value) == false)) {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    this.OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity {
             set {
                 if ((System.DateTime.Equals(this.data, value) == false)) {
                     this.data = System.DateTime.SpecifyKind(value, DateTimeKind.Utc);
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Data);
+                    this.OnPropertyChanged(fnw.Data);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.idEmpresa != value)) {
                     this.idEmpresa = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.IdEmpresa);
+                    this.OnPropertyChanged(fnw.IdEmpresa);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.idFornecedor != value)) {
                     this.idFornecedor = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.IdFornecedor);
+                    this.OnPropertyChanged(fnw.IdFornecedor);
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.tipoDeServico, value, System.StringComparison.Ordinal) == false)) {
                     this.tipoDeServico = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.TipoDeServico);
+                    this.OnPropertyChanged(fnw.TipoDeServico);
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace DataAccess.Entity {
             set {
                 if ((decimal.Equals(this.valorAutorizado, value) == false)) {
                     this.valorAutorizado = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.ValorAutorizado);
+                    this.OnPropertyChanged(fnw.ValorAutorizado);
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace DataAccess.Entity {
             set {
                 if ((System.Nullable.Equals<int>(this.idUnidadeDeNegocio, value) == false)) {
                     this.idUnidadeDeNegocio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.IdUnidadeDeNegocio);
+                    this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDaUnidadeDeNegocio, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDaUnidadeDeNegocio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.NomeDaUnidadeDeNegocio);
+                    this.OnPropertyChanged(fnw.NomeDaUnidadeDeNegocio);
                 }
             }
         }
@@ -176,7 +176,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDaEmpresa, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDaEmpresa = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.NomeDaEmpresa);
+                    this.OnPropertyChanged(fnw.NomeDaEmpresa);
                 }
             }
         }
@@ -188,7 +188,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDoFornecedor, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDoFornecedor = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.NomeDoFornecedor);
+                    this.OnPropertyChanged(fnw.NomeDoFornecedor);
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.numeroDeParcelas != value)) {
                     this.numeroDeParcelas = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.NumeroDeParcelas);
+                    this.OnPropertyChanged(fnw.NumeroDeParcelas);
                 }
             }
         }
@@ -212,7 +212,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.observacoes, value, System.StringComparison.Ordinal) == false)) {
                     this.observacoes = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Observacoes);
+                    this.OnPropertyChanged(fnw.Observacoes);
                 }
             }
         }
@@ -224,7 +224,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.formaDeCobranca, value, System.StringComparison.Ordinal) == false)) {
                     this.formaDeCobranca = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.FormaDeCobranca);
+                    this.OnPropertyChanged(fnw.FormaDeCobranca);
                 }
             }
         }
@@ -236,7 +236,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.idsOrigens, value) == false)) {
                     this.idsOrigens = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.IdsOrigens);
+                    this.OnPropertyChanged(fnw.IdsOrigens);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.parcelas, value) == false)) {
                     this.parcelas = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Parcelas);
+                    this.OnPropertyChanged(fnw.Parcelas);
                 }
             }
         }

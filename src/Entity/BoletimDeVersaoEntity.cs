@@ -27,7 +27,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.id != value)) {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    this.OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -40,7 +40,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.timeStamp, value) == false)) {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    this.OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -53,7 +53,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.versao, value, System.StringComparison.Ordinal) == false)) {
                     this.versao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Versao);
+                    this.OnPropertyChanged(fnw.Versao);
                 }
             }
         }
@@ -66,7 +66,7 @@ namespace DataAccess.Entity {
             set {
                 if ((DateTime.Equals(this.data, value) == false)) {
                     this.data = value;
-                    this.__n07f2e0d28ba9804aacadc75f(fnw.Data);
+                    this.OnPropertyChanged(fnw.Data);
                 }
             }
         }

@@ -48,7 +48,7 @@ namespace DataAccess.Entity
 
                 this.id = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+                this.OnPropertyChanged(fnw.Id);
             }
         }
 
@@ -66,7 +66,7 @@ namespace DataAccess.Entity
 
                 this.timeStamp = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                this.OnPropertyChanged(fnw.TimeStamp);
             }
         }
         [Column]
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
 
                 this.idNota = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.IdNota);
+                this.OnPropertyChanged(fnw.IdNota);
             }
         }
         [Column]
@@ -100,7 +100,7 @@ namespace DataAccess.Entity
 
                 this.codigoSituacao = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.CodigoSituacao);
+                this.OnPropertyChanged(fnw.CodigoSituacao);
             }
         }
         [Column]
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
 
                 this.nomeEvento = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.NomeEvento);
+                this.OnPropertyChanged(fnw.NomeEvento);
             }
         }
         [Column]
@@ -134,7 +134,7 @@ namespace DataAccess.Entity
 
                 this.numeroProtocolo = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.NumeroProtocolo);
+                this.OnPropertyChanged(fnw.NumeroProtocolo);
             }
         }
         [Column]
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
 
                 this.dataEHora = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.DataEHora);
+                this.OnPropertyChanged(fnw.DataEHora);
             }
         }
         [Column]
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
 
                 this.arquivoXml = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.ArquivoXml);
+                this.OnPropertyChanged(fnw.ArquivoXml);
             }
         }
 

@@ -36,7 +36,7 @@ namespace DataAccess.Entity
 				if (this.id != value)
 				{
 					this.id = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+					this.OnPropertyChanged(fnw.Id);
 				}
 			}
 		}
@@ -59,7 +59,7 @@ namespace DataAccess.Entity
 				if (!object.Equals(this.timeStamp, value))
 				{
 					this.timeStamp = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+					this.OnPropertyChanged(fnw.TimeStamp);
 				}
 			}
 		}
@@ -86,7 +86,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.nome, value, StringComparison.Ordinal))
 				{
 					this.nome = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Nome);
+					this.OnPropertyChanged(fnw.Nome);
 				}
 			}
 		}
@@ -99,7 +99,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.nomeFantasia, value, StringComparison.Ordinal))
 				{
 					this.nomeFantasia = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.NomeFantasia);
+					this.OnPropertyChanged(fnw.NomeFantasia);
 				}
 			}
 		}
@@ -112,7 +112,7 @@ namespace DataAccess.Entity
 				if (this.juridica != value)
 				{
 					this.juridica = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Juridica);
+					this.OnPropertyChanged(fnw.Juridica);
 				}
 			}
 		}
@@ -131,7 +131,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cnpj = value.Replace(".", "").Replace("/", "").Replace("-", "");
-						this.__n07f2e0d28ba9804aacadc75f(fnw.Cnpj);
+						this.OnPropertyChanged(fnw.Cnpj);
 					}
 				}
 			}
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cpf = value.Replace(".", "").Replace("-", "");
-						this.__n07f2e0d28ba9804aacadc75f(fnw.Cpf);
+						this.OnPropertyChanged(fnw.Cpf);
 					}
 				}
 			}
@@ -165,7 +165,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.rg, value, StringComparison.Ordinal))
 				{
 					this.rg = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Rg);
+					this.OnPropertyChanged(fnw.Rg);
 				}
 			}
 		}
@@ -178,7 +178,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoEstadual, value, StringComparison.Ordinal))
 				{
 					this.inscricaoEstadual = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.InscricaoEstadual);
+					this.OnPropertyChanged(fnw.InscricaoEstadual);
 				}
 			}
 		}
@@ -191,7 +191,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.logradouro, value, StringComparison.Ordinal))
 				{
 					this.logradouro = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Logradouro);
+					this.OnPropertyChanged(fnw.Logradouro);
 				}
 			}
 		}
@@ -204,7 +204,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.numero, value, StringComparison.Ordinal))
 				{
 					this.numero = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Numero);
+					this.OnPropertyChanged(fnw.Numero);
 				}
 			}
 		}
@@ -217,7 +217,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.complemento, value, StringComparison.Ordinal))
 				{
 					this.complemento = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Complemento);
+					this.OnPropertyChanged(fnw.Complemento);
 				}
 			}
 		}
@@ -230,7 +230,7 @@ namespace DataAccess.Entity
 				if (this.idMunicipio != value)
 				{
 					this.idMunicipio = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdMunicipio);
+					this.OnPropertyChanged(fnw.IdMunicipio);
 				}
 			}
 		}
@@ -249,7 +249,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cep = value.Replace("-", "");
-						this.__n07f2e0d28ba9804aacadc75f(fnw.Cep);
+						this.OnPropertyChanged(fnw.Cep);
 					}
 				}
 			}
@@ -263,7 +263,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.email, value, StringComparison.Ordinal))
 				{
 					this.email = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Email);
+					this.OnPropertyChanged(fnw.Email);
 				}
 			}
 		}
@@ -276,7 +276,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.emailNotificacaoPagamentos, value, StringComparison.Ordinal))
 				{
 					this.emailNotificacaoPagamentos = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.EmailNotificacaoPagamentos);
+					this.OnPropertyChanged(fnw.EmailNotificacaoPagamentos);
 				}
 			}
 		}
@@ -289,7 +289,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone, value, StringComparison.Ordinal))
 				{
 					this.telefone = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Telefone);
+					this.OnPropertyChanged(fnw.Telefone);
 				}
 			}
 		}
@@ -302,7 +302,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.fax, value, StringComparison.Ordinal))
 				{
 					this.fax = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Fax);
+					this.OnPropertyChanged(fnw.Fax);
 				}
 			}
 		}
@@ -315,7 +315,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone1, value, StringComparison.Ordinal))
 				{
 					this.telefone1 = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Telefone1);
+					this.OnPropertyChanged(fnw.Telefone1);
 				}
 			}
 		}
@@ -330,7 +330,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone2, value, StringComparison.Ordinal))
 				{
 					this.telefone2 = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Telefone2);
+					this.OnPropertyChanged(fnw.Telefone2);
 				}
 			}
 		}
@@ -343,7 +343,7 @@ namespace DataAccess.Entity
 				if (this.isCliente != value)
 				{
 					this.isCliente = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IsCliente);
+					this.OnPropertyChanged(fnw.IsCliente);
 				}
 			}
 		}
@@ -356,7 +356,7 @@ namespace DataAccess.Entity
 				if (this.isFornecedor != value)
 				{
 					this.isFornecedor = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IsFornecedor);
+					this.OnPropertyChanged(fnw.IsFornecedor);
 				}
 			}
 		}
@@ -369,7 +369,7 @@ namespace DataAccess.Entity
 				if (this.isFuncionario != value)
 				{
 					this.isFuncionario = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IsFuncionario);
+					this.OnPropertyChanged(fnw.IsFuncionario);
 				}
 			}
 		}
@@ -382,7 +382,7 @@ namespace DataAccess.Entity
 				if (this.ativo != value)
 				{
 					this.ativo = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Ativo);
+					this.OnPropertyChanged(fnw.Ativo);
 				}
 			}
 		}
@@ -395,7 +395,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaCliente, value))
 				{
 					this.idContaCliente = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdContaCliente);
+					this.OnPropertyChanged(fnw.IdContaCliente);
 				}
 			}
 		}
@@ -410,7 +410,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaFornecedor, value))
 				{
 					this.idContaFornecedor = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdContaFornecedor);
+					this.OnPropertyChanged(fnw.IdContaFornecedor);
 				}
 			}
 		}
@@ -425,7 +425,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaFuncionario, value))
 				{
 					this.idContaFuncionario = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdContaFuncionario);
+					this.OnPropertyChanged(fnw.IdContaFuncionario);
 				}
 			}
 		}
@@ -440,7 +440,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.bairro, value, StringComparison.Ordinal))
 				{
 					this.bairro = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Bairro);
+					this.OnPropertyChanged(fnw.Bairro);
 				}
 			}
 		}
@@ -455,7 +455,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoMunicipal, value, StringComparison.Ordinal))
 				{
 					this.inscricaoMunicipal = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.InscricaoMunicipal);
+					this.OnPropertyChanged(fnw.InscricaoMunicipal);
 				}
 			}
 		}
@@ -470,7 +470,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.formaDeLancamentoDosRebates, value, StringComparison.Ordinal))
 				{
 					this.formaDeLancamentoDosRebates = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.FormaDeLancamentoDosRebates);
+					this.OnPropertyChanged(fnw.FormaDeLancamentoDosRebates);
 				}
 			}
 		}
@@ -485,7 +485,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.percentagemDeRebateMateriais, value))
 				{
 					this.percentagemDeRebateMateriais = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.PercentagemDeRebateMateriais);
+					this.OnPropertyChanged(fnw.PercentagemDeRebateMateriais);
 				}
 			}
 		}
@@ -500,7 +500,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.percentagemDeRebateServicos, value))
 				{
 					this.percentagemDeRebateServicos = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.PercentagemDeRebateServicos);
+					this.OnPropertyChanged(fnw.PercentagemDeRebateServicos);
 				}
 			}
 		}
@@ -515,7 +515,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idModeloNFServicos, value))
 				{
 					this.idModeloNFServicos = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdModeloNFServicos);
+					this.OnPropertyChanged(fnw.IdModeloNFServicos);
 				}
 			}
 		}
@@ -530,7 +530,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.taxaDeAdministracao, value))
 				{
 					this.taxaDeAdministracao = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.TaxaDeAdministracao);
+					this.OnPropertyChanged(fnw.TaxaDeAdministracao);
 				}
 			}
 		}
@@ -545,7 +545,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.formaDeCobranca, value, StringComparison.Ordinal))
 				{
 					this.formaDeCobranca = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.FormaDeCobranca);
+					this.OnPropertyChanged(fnw.FormaDeCobranca);
 				}
 			}
 		}
@@ -560,7 +560,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaDeReceita, value))
 				{
 					this.idContaDeReceita = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdContaDeReceita);
+					this.OnPropertyChanged(fnw.IdContaDeReceita);
 				}
 			}
 		}
@@ -575,7 +575,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idUnidadeDeNegocio, value))
 				{
 					this.idUnidadeDeNegocio = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdUnidadeDeNegocio);
+					this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
 				}
 			}
 		}
@@ -590,7 +590,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.emailNFe, value, StringComparison.Ordinal))
 				{
 					this.emailNFe = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.EmailNFe);
+					this.OnPropertyChanged(fnw.EmailNFe);
 				}
 			}
 		}
@@ -605,7 +605,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.pais, value, StringComparison.Ordinal))
 				{
 					this.pais = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Pais);
+					this.OnPropertyChanged(fnw.Pais);
 				}
 			}
 		}
@@ -620,7 +620,7 @@ namespace DataAccess.Entity
 				if (this.isProtestar != value)
 				{
 					this.isProtestar = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IsProtestar);
+					this.OnPropertyChanged(fnw.IsProtestar);
 				}
 			}
 		}
@@ -635,7 +635,7 @@ namespace DataAccess.Entity
 				if (this.diasProtesto != value)
 				{
 					this.diasProtesto = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.DiasProtesto);
+					this.OnPropertyChanged(fnw.DiasProtesto);
 				}
 			}
 		}
@@ -650,7 +650,7 @@ namespace DataAccess.Entity
 				if (this.isEnvioAutomaticoNFSe != value)
 				{
 					this.isEnvioAutomaticoNFSe = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IsEnvioAutomaticoNFSe);
+					this.OnPropertyChanged(fnw.IsEnvioAutomaticoNFSe);
 				}
 			}
 		}
@@ -665,7 +665,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoSuframa, value, StringComparison.Ordinal))
 				{
 					this.inscricaoSuframa = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.InscricaoSuframa);
+					this.OnPropertyChanged(fnw.InscricaoSuframa);
 				}
 			}
 		}
@@ -680,7 +680,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.chavesPix, value, StringComparison.Ordinal))
 				{
 					this.chavesPix = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ChavesPix);
+					this.OnPropertyChanged(fnw.ChavesPix);
 				}
 			}
 		}
@@ -695,7 +695,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idBancoPix, value))
 				{
 					this.idBancoPix = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdBancoPix);
+					this.OnPropertyChanged(fnw.IdBancoPix);
 				}
 			}
 		}
@@ -710,7 +710,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.tipoDeChavePix, value, StringComparison.Ordinal))
 				{
 					this.tipoDeChavePix = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.TipoDeChavePix);
+					this.OnPropertyChanged(fnw.TipoDeChavePix);
 				}
 			}
 		}

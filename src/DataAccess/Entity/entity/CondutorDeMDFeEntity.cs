@@ -40,7 +40,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdMDFe );
+                    OnPropertyChanged( fnw.IdMDFe );
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity
                 if ( idCondutor != value )
                 {
                     idCondutor = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdCondutor );
+                    OnPropertyChanged( fnw.IdCondutor );
                 }
             }
         }

@@ -45,7 +45,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace DataAccess.Entity
                 if ( idFornecedor != value )
                 {
                     idFornecedor = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdFornecedor );
+                    OnPropertyChanged( fnw.IdFornecedor );
                 }
             }
         }
@@ -96,7 +96,7 @@ namespace DataAccess.Entity
                 if ( isAtivo != value )
                 {
                     isAtivo = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IsAtivo );
+                    OnPropertyChanged( fnw.IsAtivo );
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cpf, value, StringComparison.Ordinal ) )
                 {
                     cpf = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Cpf );
+                    OnPropertyChanged( fnw.Cpf );
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Nome );
+                    OnPropertyChanged( fnw.Nome );
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -55,7 +55,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity
                 if ( idEmpresa != value )
                 {
                     idEmpresa = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdEmpresa );
+                    OnPropertyChanged( fnw.IdEmpresa );
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
                 if ( idCliente != value )
                 {
                     idCliente = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdCliente );
+                    OnPropertyChanged( fnw.IdCliente );
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace DataAccess.Entity
                 if ( !DateTime.Equals( dataDeEmissao, value ) )
                 {
                     dataDeEmissao = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.DataDeEmissao );
+                    OnPropertyChanged( fnw.DataDeEmissao );
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( numeroDoPedido, value, StringComparison.Ordinal ) )
                 {
                     numeroDoPedido = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.NumeroDoPedido );
+                    OnPropertyChanged( fnw.NumeroDoPedido );
                 }
             }
         }

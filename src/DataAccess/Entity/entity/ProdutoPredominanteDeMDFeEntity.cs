@@ -52,7 +52,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -66,7 +66,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdMDFe );
+                    OnPropertyChanged( fnw.IdMDFe );
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace DataAccess.Entity
                 if ( tipoDeCarga != value )
                 {
                     tipoDeCarga = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TipoDeCarga );
+                    OnPropertyChanged( fnw.TipoDeCarga );
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( descricao, value, StringComparison.Ordinal ) )
                 {
                     descricao = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Descricao );
+                    OnPropertyChanged( fnw.Descricao );
                 }
             }
         }
@@ -134,7 +134,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( gtin, value, StringComparison.Ordinal ) )
                 {
                     gtin = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Gtin );
+                    OnPropertyChanged( fnw.Gtin );
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( ncm, value, StringComparison.Ordinal ) )
                 {
                     ncm = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Ncm );
+                    OnPropertyChanged( fnw.Ncm );
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cepCarregamento, value, StringComparison.Ordinal ) )
                 {
                     cepCarregamento = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.CepCarregamento );
+                    OnPropertyChanged( fnw.CepCarregamento );
                 }
             }
         }
@@ -185,7 +185,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cepDescarregamento, value, StringComparison.Ordinal ) )
                 {
                     cepDescarregamento = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.CepDescarregamento );
+                    OnPropertyChanged( fnw.CepDescarregamento );
                 }
             }
         }

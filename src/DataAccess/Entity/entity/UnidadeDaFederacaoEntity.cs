@@ -39,7 +39,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -73,7 +73,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( sigla, value, StringComparison.Ordinal ) )
                 {
                     sigla = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Sigla );
+                    OnPropertyChanged( fnw.Sigla );
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Nome );
+                    OnPropertyChanged( fnw.Nome );
                 }
             }
         }

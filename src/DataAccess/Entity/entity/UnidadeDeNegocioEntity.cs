@@ -42,7 +42,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -59,7 +59,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -76,7 +76,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Nome );
+                    OnPropertyChanged( fnw.Nome );
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace DataAccess.Entity
                 if ( idUnidadeMae != value )
                 {
                     idUnidadeMae = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdUnidadeMae );
+                    OnPropertyChanged( fnw.IdUnidadeMae );
                 }
             }
         }
@@ -110,7 +110,7 @@ namespace DataAccess.Entity
                 if ( ativa != value )
                 {
                     ativa = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Ativa );
+                    OnPropertyChanged( fnw.Ativa );
                 }
             }
         }

@@ -43,7 +43,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.Id );
+                    OnPropertyChanged( fnw.Id );
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.TimeStamp );
+                    OnPropertyChanged( fnw.TimeStamp );
                 }
             }
         }
@@ -77,7 +77,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdMDFe );
+                    OnPropertyChanged( fnw.IdMDFe );
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace DataAccess.Entity
                 if ( idVeiculo != value )
                 {
                     idVeiculo = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdVeiculo );
+                    OnPropertyChanged( fnw.IdVeiculo );
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace DataAccess.Entity
                 if ( idProprietario != value )
                 {
                     idProprietario = value;
-                    __n07f2e0d28ba9804aacadc75f( fnw.IdProprietario );
+                    OnPropertyChanged( fnw.IdProprietario );
                 }
             }
         }

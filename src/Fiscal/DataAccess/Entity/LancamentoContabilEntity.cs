@@ -46,7 +46,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if((idEmpresa != value))
                 {
                     idEmpresa = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdEmpresa);
+                    OnPropertyChanged(fnw.IdEmpresa);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity
                 if((idAnoAgricola != value))
                 {
                     idAnoAgricola = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdAnoAgricola);
+                    OnPropertyChanged(fnw.IdAnoAgricola);
                 }
             }
         }
@@ -102,7 +102,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataReferencia, value) != true))
                 {
                     dataReferencia = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.DataReferencia);
+                    OnPropertyChanged(fnw.DataReferencia);
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace DataAccess.Entity
                 if((value != historico))
                 {
                     historico = value.LimitLength(150);
-                    __n07f2e0d28ba9804aacadc75f(fnw.Historico);
+                    OnPropertyChanged(fnw.Historico);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Valor);
+                    OnPropertyChanged(fnw.Valor);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.NumeroDocumento);
+                    OnPropertyChanged(fnw.NumeroDocumento);
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace DataAccess.Entity
                 if((string.Equals(origem, value) != true))
                 {
                     origem = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Origem);
+                    OnPropertyChanged(fnw.Origem);
                 }
             }
         }
@@ -175,7 +175,7 @@ namespace DataAccess.Entity
                 if((idOrigem != value))
                 {
                     idOrigem = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdOrigem);
+                    OnPropertyChanged(fnw.IdOrigem);
                 }
             }
         }
@@ -189,7 +189,7 @@ namespace DataAccess.Entity
                 if((isPrevisao != value))
                 {
                     isPrevisao = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IsPrevisao);
+                    OnPropertyChanged(fnw.IsPrevisao);
                 }
             }
         }
@@ -203,7 +203,7 @@ namespace DataAccess.Entity
                 if((isTransferenciaDeSaldo != value))
                 {
                     isTransferenciaDeSaldo = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IsTransferenciaDeSaldo);
+                    OnPropertyChanged(fnw.IsTransferenciaDeSaldo);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataEHoraAtualizacao, value) != true))
                 {
                     dataEHoraAtualizacao = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.DataEHoraAtualizacao);
+                    OnPropertyChanged(fnw.DataEHoraAtualizacao);
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -53,7 +53,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -67,7 +67,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idOrigem, value) != true))
                 {
                     idOrigem = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdOrigem);
+                    OnPropertyChanged(fnw.IdOrigem);
                 }
             }
         }
@@ -81,7 +81,7 @@ namespace DataAccess.Entity
                 if((idEmpresa != value))
                 {
                     idEmpresa = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdEmpresa);
+                    OnPropertyChanged(fnw.IdEmpresa);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataReferencia, value) != true))
                 {
                     dataReferencia = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.DataReferencia);
+                    OnPropertyChanged(fnw.DataReferencia);
                 }
             }
         }
@@ -109,7 +109,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.NumeroDocumento);
+                    OnPropertyChanged(fnw.NumeroDocumento);
                 }
             }
         }
@@ -123,7 +123,7 @@ namespace DataAccess.Entity
                 if((string.Equals(historico, value) != true))
                 {
                     historico = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Historico);
+                    OnPropertyChanged(fnw.Historico);
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Valor);
+                    OnPropertyChanged(fnw.Valor);
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
                 if((isEncerramentoDeExercicio != value))
                 {
                     isEncerramentoDeExercicio = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IsEncerramentoDeExercicio);
+                    OnPropertyChanged(fnw.IsEncerramentoDeExercicio);
                 }
             }
         }
@@ -165,7 +165,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataEHoraAtualizacao, value) != true))
                 {
                     dataEHoraAtualizacao = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.DataEHoraAtualizacao);
+                    OnPropertyChanged(fnw.DataEHoraAtualizacao);
                 }
             }
         }

@@ -47,7 +47,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -61,7 +61,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity
                 if((idMovimento != value))
                 {
                     idMovimento = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdMovimento);
+                    OnPropertyChanged(fnw.IdMovimento);
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace DataAccess.Entity
                 if((idAnimal != value))
                 {
                     idAnimal = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdAnimal);
+                    OnPropertyChanged(fnw.IdAnimal);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(peso, value) != true))
                 {
                     peso = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Peso);
+                    OnPropertyChanged(fnw.Peso);
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Valor);
+                    OnPropertyChanged(fnw.Valor);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace DataAccess.Entity
                 if((idade != value))
                 {
                     idade = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Idade);
+                    OnPropertyChanged(fnw.Idade);
                 }
             }
         }
@@ -145,7 +145,7 @@ namespace DataAccess.Entity
                 if((string.Equals(faixaEtaria, value) != true))
                 {
                     faixaEtaria = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.FaixaEtaria);
+                    OnPropertyChanged(fnw.FaixaEtaria);
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(pesoCarcaca, value) != true))
                 {
                     pesoCarcaca = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.PesoCarcaca);
+                    OnPropertyChanged(fnw.PesoCarcaca);
                 }
             }
         }
@@ -173,7 +173,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(rendimentoCarcaca, value) != true))
                 {
                     rendimentoCarcaca = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.RendimentoCarcaca);
+                    OnPropertyChanged(fnw.RendimentoCarcaca);
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(valorFrete, value) != true))
                 {
                     valorFrete = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.ValorFrete);
+                    OnPropertyChanged(fnw.ValorFrete);
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(valorComissao, value) != true))
                 {
                     valorComissao = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.ValorComissao);
+                    OnPropertyChanged(fnw.ValorComissao);
                 }
             }
         }
@@ -215,7 +215,7 @@ namespace DataAccess.Entity
                 if((string.Equals(observacoes, value) != true))
                 {
                     observacoes = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Observacoes);
+                    OnPropertyChanged(fnw.Observacoes);
                 }
             }
         }

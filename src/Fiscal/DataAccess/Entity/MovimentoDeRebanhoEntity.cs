@@ -42,7 +42,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Id);
+                    OnPropertyChanged(fnw.Id);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                    OnPropertyChanged(fnw.TimeStamp);
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(data, value) != true))
                 {
                     data = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.Data);
+                    OnPropertyChanged(fnw.Data);
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace DataAccess.Entity
                 if((idLocal != value))
                 {
                     idLocal = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdLocal);
+                    OnPropertyChanged(fnw.IdLocal);
                 }
             }
         }
@@ -98,7 +98,7 @@ namespace DataAccess.Entity
                 if((idTipoDeMovimento != value))
                 {
                     idTipoDeMovimento = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdTipoDeMovimento);
+                    OnPropertyChanged(fnw.IdTipoDeMovimento);
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.NumeroDocumento);
+                    OnPropertyChanged(fnw.NumeroDocumento);
                 }
             }
         }
@@ -126,7 +126,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(precoUnitario, value) != true))
                 {
                     precoUnitario = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.PrecoUnitario);
+                    OnPropertyChanged(fnw.PrecoUnitario);
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace DataAccess.Entity
                 if((string.Equals(unidadeDoPreco, value) != true))
                 {
                     unidadeDoPreco = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.UnidadeDoPreco);
+                    OnPropertyChanged(fnw.UnidadeDoPreco);
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDaGTA, value) != true))
                 {
                     numeroDaGTA = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.NumeroDaGTA);
+                    OnPropertyChanged(fnw.NumeroDaGTA);
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idEmpresaGTA, value) != true))
                 {
                     idEmpresaGTA = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdEmpresaGTA);
+                    OnPropertyChanged(fnw.IdEmpresaGTA);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idPesagemVacinacao, value) != true))
                 {
                     idPesagemVacinacao = value;
-                    __n07f2e0d28ba9804aacadc75f(fnw.IdPesagemVacinacao);
+                    OnPropertyChanged(fnw.IdPesagemVacinacao);
                 }
             }
         }

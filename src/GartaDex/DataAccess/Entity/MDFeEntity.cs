@@ -164,7 +164,7 @@ namespace DataAccess.Entity
                 if ((this.id != value))
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.Id);
+                    this.OnPropertyChanged(this.fnw.Id);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace DataAccess.Entity
                             == false))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.TimeStamp);
+                    this.OnPropertyChanged(this.fnw.TimeStamp);
                 }
             }
         }
@@ -199,7 +199,7 @@ namespace DataAccess.Entity
                 if ((this.idEmpresa != value))
                 {
                     this.idEmpresa = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.IdEmpresa);
+                    this.OnPropertyChanged(this.fnw.IdEmpresa);
                 }
             }
         }
@@ -216,7 +216,7 @@ namespace DataAccess.Entity
                 if ((this.idInscricaoEstadual != value))
                 {
                     this.idInscricaoEstadual = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.IdInscricaoEstadual);
+                    this.OnPropertyChanged(this.fnw.IdInscricaoEstadual);
                 }
             }
         }
@@ -233,7 +233,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.ambiente, value) == false))
                 {
                     this.ambiente = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.Ambiente);
+                    this.OnPropertyChanged(this.fnw.Ambiente);
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.situacaoMDFe, value) == false))
                 {
                     this.situacaoMDFe = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.SituacaoMDFe);
+                    this.OnPropertyChanged(this.fnw.SituacaoMDFe);
                 }
             }
         }
@@ -267,7 +267,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroReciboSefaz, value) == false))
                 {
                     this.numeroReciboSefaz = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NumeroReciboSefaz);
+                    this.OnPropertyChanged(this.fnw.NumeroReciboSefaz);
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.chaveDeAcesso, value) == false))
                 {
                     this.chaveDeAcesso = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.ChaveDeAcesso);
+                    this.OnPropertyChanged(this.fnw.ChaveDeAcesso);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroProtocoloAutorizacao, value) == false))
                 {
                     this.numeroProtocoloAutorizacao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NumeroProtocoloAutorizacao);
+                    this.OnPropertyChanged(this.fnw.NumeroProtocoloAutorizacao);
                 }
             }
         }
@@ -318,7 +318,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDaUFDoEmitente, value) == false))
                 {
                     this.codigoDaUFDoEmitente = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CodigoDaUFDoEmitente);
+                    this.OnPropertyChanged(this.fnw.CodigoDaUFDoEmitente);
                 }
             }
         }
@@ -335,7 +335,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDoEmitente != value))
                 {
                     this.tipoDoEmitente = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.TipoDoEmitente);
+                    this.OnPropertyChanged(this.fnw.TipoDoEmitente);
                 }
             }
         }
@@ -352,7 +352,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDoTransportador != value))
                 {
                     this.tipoDoTransportador = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.TipoDoTransportador);
+                    this.OnPropertyChanged(this.fnw.TipoDoTransportador);
                 }
             }
         }
@@ -369,7 +369,7 @@ namespace DataAccess.Entity
                 if ((this.modeloDoManifesto != value))
                 {
                     this.modeloDoManifesto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.ModeloDoManifesto);
+                    this.OnPropertyChanged(this.fnw.ModeloDoManifesto);
                 }
             }
         }
@@ -386,7 +386,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.serieDoManifesto, value) == false))
                 {
                     this.serieDoManifesto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.SerieDoManifesto);
+                    this.OnPropertyChanged(this.fnw.SerieDoManifesto);
                 }
             }
         }
@@ -403,7 +403,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroDoManifesto, value) == false))
                 {
                     this.numeroDoManifesto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NumeroDoManifesto);
+                    this.OnPropertyChanged(this.fnw.NumeroDoManifesto);
                 }
             }
         }
@@ -420,7 +420,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDoManifesto, value) == false))
                 {
                     this.codigoDoManifesto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CodigoDoManifesto);
+                    this.OnPropertyChanged(this.fnw.CodigoDoManifesto);
                 }
             }
         }
@@ -437,7 +437,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.digitoVerificadorDoManifesto, value) == false))
                 {
                     this.digitoVerificadorDoManifesto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.DigitoVerificadorDoManifesto);
+                    this.OnPropertyChanged(this.fnw.DigitoVerificadorDoManifesto);
                 }
             }
         }
@@ -454,7 +454,7 @@ namespace DataAccess.Entity
                 if ((this.modal != value))
                 {
                     this.modal = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.Modal);
+                    this.OnPropertyChanged(this.fnw.Modal);
                 }
             }
         }
@@ -471,7 +471,7 @@ namespace DataAccess.Entity
                 if ((this.dataDeEmissao != value))
                 {
                     this.dataDeEmissao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.DataDeEmissao);
+                    this.OnPropertyChanged(this.fnw.DataDeEmissao);
                 }
             }
         }
@@ -488,7 +488,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDeEmissao != value))
                 {
                     this.tipoDeEmissao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.TipoDeEmissao);
+                    this.OnPropertyChanged(this.fnw.TipoDeEmissao);
                 }
             }
         }
@@ -505,7 +505,7 @@ namespace DataAccess.Entity
                 if ((this.processoDeEmissao != value))
                 {
                     this.processoDeEmissao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.ProcessoDeEmissao);
+                    this.OnPropertyChanged(this.fnw.ProcessoDeEmissao);
                 }
             }
         }
@@ -522,7 +522,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.versaoDoProcessoDeEmissao, value) == false))
                 {
                     this.versaoDoProcessoDeEmissao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.VersaoDoProcessoDeEmissao);
+                    this.OnPropertyChanged(this.fnw.VersaoDoProcessoDeEmissao);
                 }
             }
         }
@@ -539,7 +539,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglaDaUFInicio, value) == false))
                 {
                     this.siglaDaUFInicio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.SiglaDaUFInicio);
+                    this.OnPropertyChanged(this.fnw.SiglaDaUFInicio);
                 }
             }
         }
@@ -556,7 +556,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglaDaUFFim, value) == false))
                 {
                     this.siglaDaUFFim = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.SiglaDaUFFim);
+                    this.OnPropertyChanged(this.fnw.SiglaDaUFFim);
                 }
             }
         }
@@ -573,7 +573,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDoMunicipioInicio, value) == false))
                 {
                     this.codigoDoMunicipioInicio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CodigoDoMunicipioInicio);
+                    this.OnPropertyChanged(this.fnw.CodigoDoMunicipioInicio);
                 }
             }
         }
@@ -590,7 +590,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.nomeDoMunicipioInicio, value) == false))
                 {
                     this.nomeDoMunicipioInicio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NomeDoMunicipioInicio);
+                    this.OnPropertyChanged(this.fnw.NomeDoMunicipioInicio);
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.versaoModal, value) == false))
                 {
                     this.versaoModal = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.VersaoModal);
+                    this.OnPropertyChanged(this.fnw.VersaoModal);
                 }
             }
         }
@@ -624,7 +624,7 @@ namespace DataAccess.Entity
                 if ((this.isTransportadorTerceirizado != value))
                 {
                     this.isTransportadorTerceirizado = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.IsTransportadorTerceirizado);
+                    this.OnPropertyChanged(this.fnw.IsTransportadorTerceirizado);
                 }
             }
         }
@@ -641,7 +641,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.ciot, value) == false))
                 {
                     this.ciot = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.Ciot);
+                    this.OnPropertyChanged(this.fnw.Ciot);
                 }
             }
         }
@@ -658,7 +658,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfResponsavelCiot, value) == false))
                 {
                     this.cpfResponsavelCiot = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CpfResponsavelCiot);
+                    this.OnPropertyChanged(this.fnw.CpfResponsavelCiot);
                 }
             }
         }
@@ -675,7 +675,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjResponsavelCiot, value) == false))
                 {
                     this.cnpjResponsavelCiot = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CnpjResponsavelCiot);
+                    this.OnPropertyChanged(this.fnw.CnpjResponsavelCiot);
                 }
             }
         }
@@ -692,7 +692,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfContratante, value) == false))
                 {
                     this.cpfContratante = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CpfContratante);
+                    this.OnPropertyChanged(this.fnw.CpfContratante);
                 }
             }
         }
@@ -709,7 +709,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjContratante, value) == false))
                 {
                     this.cnpjContratante = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CnpjContratante);
+                    this.OnPropertyChanged(this.fnw.CnpjContratante);
                 }
             }
         }
@@ -726,7 +726,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglasDasUFsDoPercurso, value) == false))
                 {
                     this.siglasDasUFsDoPercurso = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.SiglasDasUFsDoPercurso);
+                    this.OnPropertyChanged(this.fnw.SiglasDasUFsDoPercurso);
                 }
             }
         }
@@ -743,7 +743,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoAgendamentoPorto, value) == false))
                 {
                     this.codigoAgendamentoPorto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CodigoAgendamentoPorto);
+                    this.OnPropertyChanged(this.fnw.CodigoAgendamentoPorto);
                 }
             }
         }
@@ -760,7 +760,7 @@ namespace DataAccess.Entity
                 if ((this.isPossuiSeguro != value))
                 {
                     this.isPossuiSeguro = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.IsPossuiSeguro);
+                    this.OnPropertyChanged(this.fnw.IsPossuiSeguro);
                 }
             }
         }
@@ -777,7 +777,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDeResponsavelSeguro != value))
                 {
                     this.tipoDeResponsavelSeguro = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.TipoDeResponsavelSeguro);
+                    this.OnPropertyChanged(this.fnw.TipoDeResponsavelSeguro);
                 }
             }
         }
@@ -794,7 +794,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjResponsavelSeguro, value) == false))
                 {
                     this.cnpjResponsavelSeguro = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CnpjResponsavelSeguro);
+                    this.OnPropertyChanged(this.fnw.CnpjResponsavelSeguro);
                 }
             }
         }
@@ -811,7 +811,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfResponsavelSeguro, value) == false))
                 {
                     this.cpfResponsavelSeguro = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CpfResponsavelSeguro);
+                    this.OnPropertyChanged(this.fnw.CpfResponsavelSeguro);
                 }
             }
         }
@@ -828,7 +828,7 @@ namespace DataAccess.Entity
                 if ((this.idSeguradora != value))
                 {
                     this.idSeguradora = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.IdSeguradora);
+                    this.OnPropertyChanged(this.fnw.IdSeguradora);
                 }
             }
         }
@@ -845,7 +845,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjSeguradora, value) == false))
                 {
                     this.cnpjSeguradora = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.CnpjSeguradora);
+                    this.OnPropertyChanged(this.fnw.CnpjSeguradora);
                 }
             }
         }
@@ -862,7 +862,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.nomeSeguradora, value) == false))
                 {
                     this.nomeSeguradora = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NomeSeguradora);
+                    this.OnPropertyChanged(this.fnw.NomeSeguradora);
                 }
             }
         }
@@ -879,7 +879,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroDaApolice, value) == false))
                 {
                     this.numeroDaApolice = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.NumeroDaApolice);
+                    this.OnPropertyChanged(this.fnw.NumeroDaApolice);
                 }
             }
         }
@@ -896,7 +896,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.averbacoesDoSeguro, value) == false))
                 {
                     this.averbacoesDoSeguro = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.AverbacoesDoSeguro);
+                    this.OnPropertyChanged(this.fnw.AverbacoesDoSeguro);
                 }
             }
         }
@@ -913,7 +913,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.infoAdicionaisFisco, value) == false))
                 {
                     this.infoAdicionaisFisco = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.InfoAdicionaisFisco);
+                    this.OnPropertyChanged(this.fnw.InfoAdicionaisFisco);
                 }
             }
         }
@@ -930,7 +930,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.infoComplementaresContribuinte, value) == false))
                 {
                     this.infoComplementaresContribuinte = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.InfoComplementaresContribuinte);
+                    this.OnPropertyChanged(this.fnw.InfoComplementaresContribuinte);
                 }
             }
         }
@@ -947,7 +947,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.arquivoXml, value) == false))
                 {
                     this.arquivoXml = value;
-                    this.__n07f2e0d28ba9804aacadc75f(this.fnw.ArquivoXml);
+                    this.OnPropertyChanged(this.fnw.ArquivoXml);
                 }
             }
         }

@@ -95,7 +95,7 @@ namespace DataAccess.Entity
 
                 this.id = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+                this.OnPropertyChanged(fnw.Id);
             }
         }
 
@@ -113,7 +113,7 @@ namespace DataAccess.Entity
 
                 this.timeStamp = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+                this.OnPropertyChanged(fnw.TimeStamp);
             }
         }
         [Column]
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
 
                 this.idTalhao = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.IdTalhao);
+                this.OnPropertyChanged(fnw.IdTalhao);
             }
         }
         [Column]
@@ -147,7 +147,7 @@ namespace DataAccess.Entity
 
                 this.dataDaAmostragem = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.DataDaAmostragem);
+                this.OnPropertyChanged(fnw.DataDaAmostragem);
             }
         }
         [Column]
@@ -164,7 +164,7 @@ namespace DataAccess.Entity
 
                 this.dataDoLaudo = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.DataDoLaudo);
+                this.OnPropertyChanged(fnw.DataDoLaudo);
             }
         }
         [Column]
@@ -181,7 +181,7 @@ namespace DataAccess.Entity
 
                 this.idLaboratorio = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.IdLaboratorio);
+                this.OnPropertyChanged(fnw.IdLaboratorio);
             }
         }
         [Column]
@@ -198,7 +198,7 @@ namespace DataAccess.Entity
 
                 this.numeroDaAmostra = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.NumeroDaAmostra);
+                this.OnPropertyChanged(fnw.NumeroDaAmostra);
             }
         }
         [Column]
@@ -215,7 +215,7 @@ namespace DataAccess.Entity
 
                 this.profundidade = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Profundidade);
+                this.OnPropertyChanged(fnw.Profundidade);
             }
         }
         [Column]
@@ -232,7 +232,7 @@ namespace DataAccess.Entity
 
                 this.numeroDoLaboratorio = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.NumeroDoLaboratorio);
+                this.OnPropertyChanged(fnw.NumeroDoLaboratorio);
             }
         }
         [Column]
@@ -249,7 +249,7 @@ namespace DataAccess.Entity
 
                 this.phCaCl2 = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.PhCaCl2);
+                this.OnPropertyChanged(fnw.PhCaCl2);
             }
         }
         [Column]
@@ -266,7 +266,7 @@ namespace DataAccess.Entity
 
                 this.phSmp = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.PhSmp);
+                this.OnPropertyChanged(fnw.PhSmp);
             }
         }
         [Column]
@@ -283,7 +283,7 @@ namespace DataAccess.Entity
 
                 this.hal = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Hal);
+                this.OnPropertyChanged(fnw.Hal);
             }
         }
         [Column]
@@ -300,7 +300,7 @@ namespace DataAccess.Entity
 
                 this.al = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Al);
+                this.OnPropertyChanged(fnw.Al);
             }
         }
         [Column]
@@ -317,7 +317,7 @@ namespace DataAccess.Entity
 
                 this.c = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.C);
+                this.OnPropertyChanged(fnw.C);
             }
         }
         [Column]
@@ -334,7 +334,7 @@ namespace DataAccess.Entity
 
                 this.n = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.N);
+                this.OnPropertyChanged(fnw.N);
             }
         }
         [Column]
@@ -351,7 +351,7 @@ namespace DataAccess.Entity
 
                 this.mo = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Mo);
+                this.OnPropertyChanged(fnw.Mo);
             }
         }
         [Column]
@@ -368,7 +368,7 @@ namespace DataAccess.Entity
 
                 this.pMehlich = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.PMehlich);
+                this.OnPropertyChanged(fnw.PMehlich);
             }
         }
         [Column]
@@ -385,7 +385,7 @@ namespace DataAccess.Entity
 
                 this.pResina = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.PResina);
+                this.OnPropertyChanged(fnw.PResina);
             }
         }
         [Column]
@@ -402,7 +402,7 @@ namespace DataAccess.Entity
 
                 this.k = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.K);
+                this.OnPropertyChanged(fnw.K);
             }
         }
         [Column]
@@ -419,7 +419,7 @@ namespace DataAccess.Entity
 
                 this.ca = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Ca);
+                this.OnPropertyChanged(fnw.Ca);
             }
         }
         [Column]
@@ -436,7 +436,7 @@ namespace DataAccess.Entity
 
                 this.mg = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Mg);
+                this.OnPropertyChanged(fnw.Mg);
             }
         }
         [Column]
@@ -453,7 +453,7 @@ namespace DataAccess.Entity
 
                 this.s = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.S);
+                this.OnPropertyChanged(fnw.S);
             }
         }
         [Column]
@@ -470,7 +470,7 @@ namespace DataAccess.Entity
 
                 this.ctc = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.Ctc);
+                this.OnPropertyChanged(fnw.Ctc);
             }
         }
         [Column]
@@ -487,7 +487,7 @@ namespace DataAccess.Entity
 
                 this.v = value;
 
-                this.__n07f2e0d28ba9804aacadc75f(fnw.V);
+                this.OnPropertyChanged(fnw.V);
             }
         }
     }

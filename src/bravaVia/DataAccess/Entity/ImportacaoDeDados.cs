@@ -36,7 +36,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._tipo != value)) {
                     this._tipo = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Tipo);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Tipo);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataDaTransacao != value)) {
                     this._dataDaTransacao = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.DataDaTransacao);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataDaTransacao);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataEHora != value)) {
                     this._dataEHora = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.DataEHora);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataEHora);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUsuario != value)) {
                     this._idUsuario = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdUsuario);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUsuario);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUnidadeDeNegocio != value)) {
                     this._idUnidadeDeNegocio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdUnidadeDeNegocio);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUnidadeDeNegocio);
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._sumario != value)) {
                     this._sumario = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Sumario);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Sumario);
                 }
             }
         }

@@ -39,7 +39,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idItemDeConfirmacaoDeEntrega != value)) {
                     this._idItemDeConfirmacaoDeEntrega = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdItemDeConfirmacaoDeEntrega);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdItemDeConfirmacaoDeEntrega);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idVariavel != value)) {
                     this._idVariavel = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdVariavel);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdVariavel);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._quantidadeBase != value)) {
                     this._quantidadeBase = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.QuantidadeBase);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.QuantidadeBase);
                 }
             }
         }
@@ -104,7 +104,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._leitura != value)) {
                     this._leitura = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Leitura);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Leitura);
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._percentagemDesconto != value)) {
                     this._percentagemDesconto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.PercentagemDesconto);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.PercentagemDesconto);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._quantidadeDesconto != value)) {
                     this._quantidadeDesconto = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.QuantidadeDesconto);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.QuantidadeDesconto);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._isDescontoFixado != value)) {
                     this._isDescontoFixado = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IsDescontoFixado);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IsDescontoFixado);
                 }
             }
         }

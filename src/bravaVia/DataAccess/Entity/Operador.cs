@@ -30,7 +30,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
                 }
             }
         }
@@ -43,7 +43,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._nome != value)) {
                     this._nome = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Nome);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Nome);
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._ativo != value)) {
                     this._ativo = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.Ativo);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Ativo);
                 }
             }
         }
@@ -82,7 +82,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idFazenda != value)) {
                     this._idFazenda = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdFazenda);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdFazenda);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idFuncionario != value)) {
                     this._idFuncionario = value;
-                    this.__n07f2e0d28ba9804aacadc75f(global::DataAccess.Entity.fnw.IdFuncionario);
+                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdFuncionario);
                 }
             }
         }

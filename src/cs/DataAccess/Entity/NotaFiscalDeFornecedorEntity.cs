@@ -113,7 +113,7 @@ namespace DataAccess.Entity
 				if (this.id != value)
 				{
 					this.id = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Id);
+					this.OnPropertyChanged(fnw.Id);
 				}
 			}
 		}
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.timeStamp, (object)value))
 				{
 					this.timeStamp = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.TimeStamp);
+					this.OnPropertyChanged(fnw.TimeStamp);
 				}
 			}
 		}
@@ -148,7 +148,7 @@ namespace DataAccess.Entity
 				if (this.dataDeEntrada != value)
 				{
 					this.dataDeEntrada = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.DataDeEntrada);
+					this.OnPropertyChanged(fnw.DataDeEntrada);
 				}
 			}
 		}
@@ -166,7 +166,7 @@ namespace DataAccess.Entity
 				if (this.dataDeEmissao != value)
 				{
 					this.dataDeEmissao = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.DataDeEmissao);
+					this.OnPropertyChanged(fnw.DataDeEmissao);
 				}
 			}
 		}
@@ -184,7 +184,7 @@ namespace DataAccess.Entity
 				if (this.dataDeVencimento != value)
 				{
 					this.dataDeVencimento = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.DataDeVencimento);
+					this.OnPropertyChanged(fnw.DataDeVencimento);
 				}
 			}
 		}
@@ -202,7 +202,7 @@ namespace DataAccess.Entity
 				if (this.numeroNotaFiscal != value)
 				{
 					this.numeroNotaFiscal = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.NumeroNotaFiscal);
+					this.OnPropertyChanged(fnw.NumeroNotaFiscal);
 				}
 			}
 		}
@@ -220,7 +220,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.serieNotaFiscal, (object)value))
 				{
 					this.serieNotaFiscal = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.SerieNotaFiscal);
+					this.OnPropertyChanged(fnw.SerieNotaFiscal);
 				}
 			}
 		}
@@ -238,7 +238,7 @@ namespace DataAccess.Entity
 				if (this.idFornecedor != value)
 				{
 					this.idFornecedor = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdFornecedor);
+					this.OnPropertyChanged(fnw.IdFornecedor);
 				}
 			}
 		}
@@ -256,7 +256,7 @@ namespace DataAccess.Entity
 				if (this.valorLiquido != value)
 				{
 					this.valorLiquido = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ValorLiquido);
+					this.OnPropertyChanged(fnw.ValorLiquido);
 				}
 			}
 		}
@@ -274,7 +274,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.observacao, (object)value))
 				{
 					this.observacao = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Observacao);
+					this.OnPropertyChanged(fnw.Observacao);
 				}
 			}
 		}
@@ -292,7 +292,7 @@ namespace DataAccess.Entity
 				if (this.idEmpresa != value)
 				{
 					this.idEmpresa = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdEmpresa);
+					this.OnPropertyChanged(fnw.IdEmpresa);
 				}
 			}
 		}
@@ -310,7 +310,7 @@ namespace DataAccess.Entity
 				if (this.verificarOrdemDeCompra != value)
 				{
 					this.verificarOrdemDeCompra = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.VerificarOrdemDeCompra);
+					this.OnPropertyChanged(fnw.VerificarOrdemDeCompra);
 				}
 			}
 		}
@@ -328,7 +328,7 @@ namespace DataAccess.Entity
 				if (this.valorTotalDosProdutos != value)
 				{
 					this.valorTotalDosProdutos = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ValorTotalDosProdutos);
+					this.OnPropertyChanged(fnw.ValorTotalDosProdutos);
 				}
 			}
 		}
@@ -346,7 +346,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.chaveDeAcesso, (object)value))
 				{
 					this.chaveDeAcesso = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ChaveDeAcesso);
+					this.OnPropertyChanged(fnw.ChaveDeAcesso);
 				}
 			}
 		}
@@ -364,7 +364,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.naturezaDaOperacao, (object)value))
 				{
 					this.naturezaDaOperacao = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.NaturezaDaOperacao);
+					this.OnPropertyChanged(fnw.NaturezaDaOperacao);
 				}
 			}
 		}
@@ -382,7 +382,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.siglaDoEstadoDeOrigem, (object)value))
 				{
 					this.siglaDoEstadoDeOrigem = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.SiglaDoEstadoDeOrigem);
+					this.OnPropertyChanged(fnw.SiglaDoEstadoDeOrigem);
 				}
 			}
 		}
@@ -400,7 +400,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.siglaDoEstadoDeDestino, (object)value))
 				{
 					this.siglaDoEstadoDeDestino = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.SiglaDoEstadoDeDestino);
+					this.OnPropertyChanged(fnw.SiglaDoEstadoDeDestino);
 				}
 			}
 		}
@@ -418,7 +418,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.tipoDeOperacao, (object)value))
 				{
 					this.tipoDeOperacao = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.TipoDeOperacao);
+					this.OnPropertyChanged(fnw.TipoDeOperacao);
 				}
 			}
 		}
@@ -436,7 +436,7 @@ namespace DataAccess.Entity
 				if (this.idUnidadeDeNegocio != value)
 				{
 					this.idUnidadeDeNegocio = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdUnidadeDeNegocio);
+					this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
 				}
 			}
 		}
@@ -454,7 +454,7 @@ namespace DataAccess.Entity
 				if (this.valorDaBaseDeCalculoDasRetencoes != value)
 				{
 					this.valorDaBaseDeCalculoDasRetencoes = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ValorDaBaseDeCalculoDasRetencoes);
+					this.OnPropertyChanged(fnw.ValorDaBaseDeCalculoDasRetencoes);
 				}
 			}
 		}
@@ -472,7 +472,7 @@ namespace DataAccess.Entity
 				if (this.percentagemTotalDasRetencoes != value)
 				{
 					this.percentagemTotalDasRetencoes = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.PercentagemTotalDasRetencoes);
+					this.OnPropertyChanged(fnw.PercentagemTotalDasRetencoes);
 				}
 			}
 		}
@@ -490,7 +490,7 @@ namespace DataAccess.Entity
 				if (this.valorTotalDasRetencoes != value)
 				{
 					this.valorTotalDasRetencoes = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ValorTotalDasRetencoes);
+					this.OnPropertyChanged(fnw.ValorTotalDasRetencoes);
 				}
 			}
 		}
@@ -508,7 +508,7 @@ namespace DataAccess.Entity
 				if (this.idPesagem != value)
 				{
 					this.idPesagem = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdPesagem);
+					this.OnPropertyChanged(fnw.IdPesagem);
 				}
 			}
 		}
@@ -526,7 +526,7 @@ namespace DataAccess.Entity
 				if (this.valorDoDesconto != value)
 				{
 					this.valorDoDesconto = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ValorDoDesconto);
+					this.OnPropertyChanged(fnw.ValorDoDesconto);
 				}
 			}
 		}
@@ -544,7 +544,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.tag1, (object)value))
 				{
 					this.tag1 = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.Tag1);
+					this.OnPropertyChanged(fnw.Tag1);
 				}
 			}
 		}
@@ -562,7 +562,7 @@ namespace DataAccess.Entity
 				if (this.idTipoDeEntrada != value)
 				{
 					this.idTipoDeEntrada = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdTipoDeEntrada);
+					this.OnPropertyChanged(fnw.IdTipoDeEntrada);
 				}
 			}
 		}
@@ -580,7 +580,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.informacoesComplementares, (object)value))
 				{
 					this.informacoesComplementares = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.InformacoesComplementares);
+					this.OnPropertyChanged(fnw.InformacoesComplementares);
 				}
 			}
 		}
@@ -598,7 +598,7 @@ namespace DataAccess.Entity
 				if (this.idInscricaoEstadual != value)
 				{
 					this.idInscricaoEstadual = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdInscricaoEstadual);
+					this.OnPropertyChanged(fnw.IdInscricaoEstadual);
 				}
 			}
 		}
@@ -616,7 +616,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.codigoDocumentoFiscalIcms, (object)value))
 				{
 					this.codigoDocumentoFiscalIcms = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.CodigoDocumentoFiscalIcms);
+					this.OnPropertyChanged(fnw.CodigoDocumentoFiscalIcms);
 				}
 			}
 		}
@@ -634,7 +634,7 @@ namespace DataAccess.Entity
 				if (this.idRemetente != value)
 				{
 					this.idRemetente = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.IdRemetente);
+					this.OnPropertyChanged(fnw.IdRemetente);
 				}
 			}
 		}
@@ -652,7 +652,7 @@ namespace DataAccess.Entity
 				if (this.modalidadeFrete != value)
 				{
 					this.modalidadeFrete = value;
-					this.__n07f2e0d28ba9804aacadc75f(fnw.ModalidadeFrete);
+					this.OnPropertyChanged(fnw.ModalidadeFrete);
 				}
 			}
 		}

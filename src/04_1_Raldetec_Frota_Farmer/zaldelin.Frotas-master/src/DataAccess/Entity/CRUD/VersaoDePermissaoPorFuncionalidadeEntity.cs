@@ -30,7 +30,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Id);
+                    this.OnPropertyChanged(zaldelin.Id);
                 }
             }
         }
@@ -47,7 +47,7 @@ namespace DataAccess.Entity
                 if (!object.Equals(this.timeStamp, value))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.TimeStamp);
+                    this.OnPropertyChanged(zaldelin.TimeStamp);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace DataAccess.Entity
                 if (!this.dataEHora.Equals(value))
                 {
                     this.dataEHora = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.DataEHora);
+                    this.OnPropertyChanged(zaldelin.DataEHora);
                 }
             }
         }
@@ -81,7 +81,7 @@ namespace DataAccess.Entity
                 if (!this.idUsuario.Equals(value))
                 {
                     this.idUsuario = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdUsuario);
+                    this.OnPropertyChanged(zaldelin.IdUsuario);
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Id);
+                    this.OnPropertyChanged(zaldelin.Id);
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace DataAccess.Entity
                 if (!object.Equals(this.timeStamp, value))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.TimeStamp);
+                    this.OnPropertyChanged(zaldelin.TimeStamp);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if (!string.Equals(this.nome, value, StringComparison.Ordinal))
                 {
                     this.nome = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Nome);
+                    this.OnPropertyChanged(zaldelin.Nome);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity
                 if (!string.Equals(this.senha, value, StringComparison.Ordinal))
                 {
                     this.senha = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Senha);
+                    this.OnPropertyChanged(zaldelin.Senha);
                 }
             }
         }
@@ -108,7 +108,7 @@ namespace DataAccess.Entity
                 if (this.ativo != value)
                 {
                     this.ativo = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Ativo);
+                    this.OnPropertyChanged(zaldelin.Ativo);
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace DataAccess.Entity
                 if (this.idPerfil != value)
                 {
                     this.idPerfil = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdPerfil);
+                    this.OnPropertyChanged(zaldelin.IdPerfil);
                 }
             }
         }
@@ -142,7 +142,7 @@ namespace DataAccess.Entity
                 if (!string.Equals(this.email, value, StringComparison.Ordinal))
                 {
                     this.email = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Email);
+                    this.OnPropertyChanged(zaldelin.Email);
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace DataAccess.Entity
                 if (!this.idUsuarioGestor.Equals(value))
                 {
                     this.idUsuarioGestor = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdUsuarioGestor);
+                    this.OnPropertyChanged(zaldelin.IdUsuarioGestor);
                 }
             }
         }
@@ -176,7 +176,7 @@ namespace DataAccess.Entity
                 if (!this.valorAlcadaCompras.Equals(value))
                 {
                     this.valorAlcadaCompras = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.ValorAlcadaCompras);
+                    this.OnPropertyChanged(zaldelin.ValorAlcadaCompras);
                 }
             }
         }

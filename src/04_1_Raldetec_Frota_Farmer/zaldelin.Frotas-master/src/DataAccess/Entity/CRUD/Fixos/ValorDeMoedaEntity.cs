@@ -34,7 +34,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Id);
+                    this.OnPropertyChanged(zaldelin.Id);
                 }
             }
         }
@@ -51,7 +51,7 @@ namespace DataAccess.Entity
                 if (!object.Equals(this.timeStamp, value))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.TimeStamp);
+                    this.OnPropertyChanged(zaldelin.TimeStamp);
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace DataAccess.Entity
                 if (this.idMoeda != value)
                 {
                     this.idMoeda = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdMoeda);
+                    this.OnPropertyChanged(zaldelin.IdMoeda);
                 }
             }
         }
@@ -85,7 +85,7 @@ namespace DataAccess.Entity
                 if (!this.valorCompra.Equals(value))
                 {
                     this.valorCompra = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.ValorCompra);
+                    this.OnPropertyChanged(zaldelin.ValorCompra);
                 }
             }
         }
@@ -102,7 +102,7 @@ namespace DataAccess.Entity
                 if (!this.valorVenda.Equals(value))
                 {
                     this.valorVenda = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.ValorVenda);
+                    this.OnPropertyChanged(zaldelin.ValorVenda);
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace DataAccess.Entity
                 if (!this.data.Equals(value))
                 {
                     this.data = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Data);
+                    this.OnPropertyChanged(zaldelin.Data);
                 }
             }
         }

@@ -61,7 +61,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Id);
+                    this.OnPropertyChanged(zaldelin.Id);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace DataAccess.Entity
                 if (!object.Equals(this.timeStamp, value))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.TimeStamp);
+                    this.OnPropertyChanged(zaldelin.TimeStamp);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DataAccess.Entity
                 if (this.idOrdemDeServico != value)
                 {
                     this.idOrdemDeServico = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdOrdemDeServico);
+                    this.OnPropertyChanged(zaldelin.IdOrdemDeServico);
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace DataAccess.Entity
                 if (!this.idLavoura.Equals(value))
                 {
                     this.idLavoura = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdLavoura);
+                    this.OnPropertyChanged(zaldelin.IdLavoura);
                 }
             }
         }
@@ -129,7 +129,7 @@ namespace DataAccess.Entity
                 if (!this.idOperador.Equals(value))
                 {
                     this.idOperador = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdOperador);
+                    this.OnPropertyChanged(zaldelin.IdOperador);
                 }
             }
         }
@@ -146,7 +146,7 @@ namespace DataAccess.Entity
                 if (!this.idMaquina.Equals(value))
                 {
                     this.idMaquina = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdMaquina);
+                    this.OnPropertyChanged(zaldelin.IdMaquina);
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace DataAccess.Entity
                 if (!this.idImplemento1.Equals(value))
                 {
                     this.idImplemento1 = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdImplemento1);
+                    this.OnPropertyChanged(zaldelin.IdImplemento1);
                 }
             }
         }
@@ -180,7 +180,7 @@ namespace DataAccess.Entity
                 if (!this.idImplemento2.Equals(value))
                 {
                     this.idImplemento2 = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdImplemento2);
+                    this.OnPropertyChanged(zaldelin.IdImplemento2);
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace DataAccess.Entity
                 if (!this.dataEHoraInicio.Equals(value))
                 {
                     this.dataEHoraInicio = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.DataEHoraInicio);
+                    this.OnPropertyChanged(zaldelin.DataEHoraInicio);
                 }
             }
         }
@@ -214,7 +214,7 @@ namespace DataAccess.Entity
                 if (!this.dataEHoraTermino.Equals(value))
                 {
                     this.dataEHoraTermino = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.DataEHoraTermino);
+                    this.OnPropertyChanged(zaldelin.DataEHoraTermino);
                 }
             }
         }
@@ -231,7 +231,7 @@ namespace DataAccess.Entity
                 if (!this.horimetroInicial.Equals(value))
                 {
                     this.horimetroInicial = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.HorimetroInicial);
+                    this.OnPropertyChanged(zaldelin.HorimetroInicial);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace DataAccess.Entity
                 if (!this.horimetroFinal.Equals(value))
                 {
                     this.horimetroFinal = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.HorimetroFinal);
+                    this.OnPropertyChanged(zaldelin.HorimetroFinal);
                 }
             }
         }
@@ -265,7 +265,7 @@ namespace DataAccess.Entity
                 if (!this.horasTrabalhadas.Equals(value))
                 {
                     this.horasTrabalhadas = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.HorasTrabalhadas);
+                    this.OnPropertyChanged(zaldelin.HorasTrabalhadas);
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace DataAccess.Entity
                 if (!this.areaRealizada.Equals(value))
                 {
                     this.areaRealizada = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.AreaRealizada);
+                    this.OnPropertyChanged(zaldelin.AreaRealizada);
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace DataAccess.Entity
                 if (!this.percentagemRealizada.Equals(value))
                 {
                     this.percentagemRealizada = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.PercentagemRealizada);
+                    this.OnPropertyChanged(zaldelin.PercentagemRealizada);
                 }
             }
         }
@@ -316,7 +316,7 @@ namespace DataAccess.Entity
                 if (!string.Equals(this.observacoes, value, StringComparison.Ordinal))
                 {
                     this.observacoes = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Observacoes);
+                    this.OnPropertyChanged(zaldelin.Observacoes);
                 }
             }
         }
@@ -333,7 +333,7 @@ namespace DataAccess.Entity
                 if (!this.idCombustivel.Equals(value))
                 {
                     this.idCombustivel = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdCombustivel);
+                    this.OnPropertyChanged(zaldelin.IdCombustivel);
                 }
             }
         }
@@ -350,7 +350,7 @@ namespace DataAccess.Entity
                 if (!this.idLocalDeAbastecimento.Equals(value))
                 {
                     this.idLocalDeAbastecimento = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdLocalDeAbastecimento);
+                    this.OnPropertyChanged(zaldelin.IdLocalDeAbastecimento);
                 }
             }
         }
@@ -367,7 +367,7 @@ namespace DataAccess.Entity
                 if (!this.quantidadeDeCombustivel.Equals(value))
                 {
                     this.quantidadeDeCombustivel = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.QuantidadeDeCombustivel);
+                    this.OnPropertyChanged(zaldelin.QuantidadeDeCombustivel);
                 }
             }
         }

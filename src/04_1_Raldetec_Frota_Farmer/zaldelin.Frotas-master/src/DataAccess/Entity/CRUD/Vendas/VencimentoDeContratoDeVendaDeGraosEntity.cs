@@ -35,7 +35,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Id);
+                    this.OnPropertyChanged(zaldelin.Id);
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace DataAccess.Entity
                 if (!object.Equals(this.timeStamp, value))
                 {
                     this.timeStamp = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.TimeStamp);
+                    this.OnPropertyChanged(zaldelin.TimeStamp);
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity
                 if (this.idContratoDeVenda != value)
                 {
                     this.idContratoDeVenda = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.IdContratoDeVenda);
+                    this.OnPropertyChanged(zaldelin.IdContratoDeVenda);
                 }
             }
         }
@@ -86,7 +86,7 @@ namespace DataAccess.Entity
                 if (!this.data.Equals(value))
                 {
                     this.data = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Data);
+                    this.OnPropertyChanged(zaldelin.Data);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace DataAccess.Entity
                 if (this.quantidade != value)
                 {
                     this.quantidade = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.Quantidade);
+                    this.OnPropertyChanged(zaldelin.Quantidade);
                 }
             }
         }
@@ -120,7 +120,7 @@ namespace DataAccess.Entity
                 if (!this.valorEstimado.Equals(value))
                 {
                     this.valorEstimado = value;
-                    this.__n07f2e0d28ba9804aacadc75f(zaldelin.ValorEstimado);
+                    this.OnPropertyChanged(zaldelin.ValorEstimado);
                 }
             }
         }
