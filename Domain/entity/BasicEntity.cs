@@ -118,10 +118,5 @@ namespace Domain.entity
         {
             OnPropertyChanged(propertyName);
         }
-
-        protected void onCodigoChanged(string propertyName)
-        {
-            OnPropertyChanged(propertyName);
-        }
     }
 }

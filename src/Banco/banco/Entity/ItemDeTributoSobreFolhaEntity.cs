@@ -35,7 +35,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace DataAccess.Entity
                 if (this.idTributoSobreFolha != value)
                 {
                     this.idTributoSobreFolha = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdTributoSobreFolha);
+                    this.OnPropertyChanged(NomesDePropriedades.IdTributoSobreFolha);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace DataAccess.Entity
                 if (this.idReceitaESocial != value)
                 {
                     this.idReceitaESocial = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdReceitaESocial);
+                    this.OnPropertyChanged(NomesDePropriedades.IdReceitaESocial);
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace DataAccess.Entity
                 if (decimal.Equals(this.valor, value) == false)
                 {
                     this.valor = value;
-                    this.onCodigoChanged(NomesDePropriedades.Valor);
+                    this.OnPropertyChanged(NomesDePropriedades.Valor);
                 }
             }
         }

@@ -40,7 +40,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -54,7 +54,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity
                 if (this.idFabricacao != value)
                 {
                     this.idFabricacao = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdFabricacao);
+                    this.OnPropertyChanged(NomesDePropriedades.IdFabricacao);
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
                 if (this.idItemDeEstoque != value)
                 {
                     this.idItemDeEstoque = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdItemDeEstoque);
+                    this.OnPropertyChanged(NomesDePropriedades.IdItemDeEstoque);
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace DataAccess.Entity
                 if (this.idLocalDeArmazenagem != value)
                 {
                     this.idLocalDeArmazenagem = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdLocalDeArmazenagem);
+                    this.OnPropertyChanged(NomesDePropriedades.IdLocalDeArmazenagem);
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace DataAccess.Entity
                 if (string.Equals(this.numeroDoLote, value) == false)
                 {
                     this.numeroDoLote = value;
-                    this.onCodigoChanged(NomesDePropriedades.NumeroDoLote);
+                    this.OnPropertyChanged(NomesDePropriedades.NumeroDoLote);
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace DataAccess.Entity
                 if (decimal.Equals(this.quantidade, value) == false)
                 {
                     this.quantidade = value;
-                    this.onCodigoChanged(NomesDePropriedades.Quantidade);
+                    this.OnPropertyChanged(NomesDePropriedades.Quantidade);
                 }
             }
         }

@@ -36,7 +36,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -50,7 +50,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace DataAccess.Entity
                 if (string.Equals(this.nome, value) == false)
                 {
                     this.nome = value;
-                    this.onCodigoChanged(NomesDePropriedades.Nome);
+                    this.OnPropertyChanged(NomesDePropriedades.Nome);
                 }
             }
         }
@@ -79,12 +79,12 @@ namespace DataAccess.Entity
                 if (this.idUnidadeDeMedida != value)
                 {
                     this.idUnidadeDeMedida = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdUnidadeDeMedida);
+                    this.OnPropertyChanged(NomesDePropriedades.IdUnidadeDeMedida);
                 }
             }
         }
 
         [Column(DbType = "int")]
-        public Boolean Ativa { get => ativa; set { if (this.ativa != value) {this.ativa = value; this.onCodigoChanged(NomesDePropriedades.Ativa);} } } [DebuggerBrowsable(DebuggerBrowsableState.Never)] private Boolean ativa = true;
+        public Boolean Ativa { get => ativa; set { if (this.ativa != value) {this.ativa = value; this.OnPropertyChanged(NomesDePropriedades.Ativa);} } } [DebuggerBrowsable(DebuggerBrowsableState.Never)] private Boolean ativa = true;
     }
 }

@@ -31,7 +31,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -45,7 +45,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if (this.idCentroDeCustos != value)
                 {
                     this.idCentroDeCustos = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdCentroDeCustos);
+                    this.OnPropertyChanged(NomesDePropriedades.IdCentroDeCustos);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if (this.idUsuario != value)
                 {
                     this.idUsuario = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdUsuario);
+                    this.OnPropertyChanged(NomesDePropriedades.IdUsuario);
                 }
             }
         }

@@ -31,7 +31,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -45,7 +45,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if (this.idUnidadeDeNegocio != value)
                 {
                     this.idUnidadeDeNegocio = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdUnidadeDeNegocio);
+                    this.OnPropertyChanged(NomesDePropriedades.IdUnidadeDeNegocio);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if (this.idUsuario != value)
                 {
                     this.idUsuario = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdUsuario);
+                    this.OnPropertyChanged(NomesDePropriedades.IdUsuario);
                 }
             }
         }

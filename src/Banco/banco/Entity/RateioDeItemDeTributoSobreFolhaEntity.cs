@@ -35,7 +35,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace DataAccess.Entity
                 if (this.idItemDeTributoSobreFolha != value)
                 {
                     this.idItemDeTributoSobreFolha = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdItemDeTributoSobreFolha);
+                    this.OnPropertyChanged(NomesDePropriedades.IdItemDeTributoSobreFolha);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace DataAccess.Entity
                 if (this.idCentroDeCustos != value)
                 {
                     this.idCentroDeCustos = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdCentroDeCustos);
+                    this.OnPropertyChanged(NomesDePropriedades.IdCentroDeCustos);
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace DataAccess.Entity
                 if (decimal.Equals(this.valor, value) == false)
                 {
                     this.valor = value;
-                    this.onCodigoChanged(NomesDePropriedades.Valor);
+                    this.OnPropertyChanged(NomesDePropriedades.Valor);
                 }
             }
         }

@@ -34,7 +34,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -48,7 +48,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -63,7 +63,7 @@ namespace DataAccess.Entity
                 if (string.Equals(this.codigo, value) == false)
                 {
                     this.codigo = value;
-                    this.onCodigoChanged(NomesDePropriedades.Codigo);
+                    this.OnPropertyChanged(NomesDePropriedades.Codigo);
                 }
             }
         }
@@ -77,7 +77,7 @@ namespace DataAccess.Entity
                 if (string.Equals(this.descricao, value) == false)
                 {
                     this.descricao = value;
-                    this.onCodigoChanged(NomesDePropriedades.Descricao);
+                    this.OnPropertyChanged(NomesDePropriedades.Descricao);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity
                 if (int.Equals(this.idContaDebito, value) == false)
                 {
                     this.idContaDebito = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdContaDebito);
+                    this.OnPropertyChanged(NomesDePropriedades.IdContaDebito);
                 }
             }
         }

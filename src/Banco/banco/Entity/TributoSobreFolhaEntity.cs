@@ -43,7 +43,7 @@ namespace DataAccess.Entity
                 if (this.id != value)
                 {
                     this.id = value;
-                    this.onCodigoChanged(NomesDePropriedades.Id);
+                    this.OnPropertyChanged(NomesDePropriedades.Id);
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace DataAccess.Entity
                 if (Object.Equals(this.timeStamp, value) == false)
                 {
                     this.timeStamp = value;
-                    this.onCodigoChanged(NomesDePropriedades.TimeStamp);
+                    this.OnPropertyChanged(NomesDePropriedades.TimeStamp);
                 }
             }
         }
@@ -72,7 +72,7 @@ namespace DataAccess.Entity
                 if (this.idEmpresa != value)
                 {
                     this.idEmpresa = value;
-                    this.onCodigoChanged(NomesDePropriedades.IdEmpresa);
+                    this.OnPropertyChanged(NomesDePropriedades.IdEmpresa);
                 }
             }
         }
@@ -86,7 +86,7 @@ namespace DataAccess.Entity
                 if (this.anoDeCompetencia != value)
                 {
                     this.anoDeCompetencia = value;
-                    this.onCodigoChanged(NomesDePropriedades.AnoDeCompetencia);
+                    this.OnPropertyChanged(NomesDePropriedades.AnoDeCompetencia);
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace DataAccess.Entity
                 if (this.mesDeCompetencia != value)
                 {
                     this.mesDeCompetencia = value;
-                    this.onCodigoChanged(NomesDePropriedades.MesDeCompetencia);
+                    this.OnPropertyChanged(NomesDePropriedades.MesDeCompetencia);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity
                 if (DateTime.Equals(this.dataDeLancamento, value) == false)
                 {
                     this.dataDeLancamento = value;
-                    this.onCodigoChanged(NomesDePropriedades.DataDeLancamento);
+                    this.OnPropertyChanged(NomesDePropriedades.DataDeLancamento);
                 }
             }
         }
@@ -128,7 +128,7 @@ namespace DataAccess.Entity
                 if (DateTime.Equals(this.dataDeVencimento, value) == false)
                 {
                     this.dataDeVencimento = value;
-                    this.onCodigoChanged(NomesDePropriedades.DataDeVencimento);
+                    this.OnPropertyChanged(NomesDePropriedades.DataDeVencimento);
                 }
             }
         }
@@ -142,7 +142,7 @@ namespace DataAccess.Entity
                 if (decimal.Equals(this.valor, value) == false)
                 {
                     this.valor = value;
-                    this.onCodigoChanged(NomesDePropriedades.Valor);
+                    this.OnPropertyChanged(NomesDePropriedades.Valor);
                 }
             }
         }
