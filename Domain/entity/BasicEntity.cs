@@ -21,8 +21,6 @@ namespace Domain.entity
             updatedProperties = new updatedProperties(this);
         }
 
-        protected Fields fnw => Fields;
-
         protected Fields PropertyNames => Fields;
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -1,6 +1,6 @@
 namespace Domain.entity
 {
-    /// <summary>The names of the entities' properties, as they pass them to the property-change notification (BasicEntity.Fields, fnw, PropertyNames).</summary>
+    /// <summary>The names of the entities' properties, as they pass them to the property-change notification (BasicEntity.Fields, PropertyNames).</summary>
     public class Fields
     {
         public sealed class Property

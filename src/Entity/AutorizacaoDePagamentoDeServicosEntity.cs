@@ -62,7 +62,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.id != value)) {
                     this.id = value;
-                    this.OnPropertyChanged(fnw.Id);
+                    this.OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.timeStamp, value) == false)) {
                     this.timeStamp = value;
-                    this.OnPropertyChanged(fnw.TimeStamp);
+                    this.OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity {
             set {
                 if ((System.DateTime.Equals(this.data, value) == false)) {
                     this.data = System.DateTime.SpecifyKind(value, DateTimeKind.Utc);
-                    this.OnPropertyChanged(fnw.Data);
+                    this.OnPropertyChanged(PropertyNames.Data);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.idEmpresa != value)) {
                     this.idEmpresa = value;
-                    this.OnPropertyChanged(fnw.IdEmpresa);
+                    this.OnPropertyChanged(PropertyNames.IdEmpresa);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.idFornecedor != value)) {
                     this.idFornecedor = value;
-                    this.OnPropertyChanged(fnw.IdFornecedor);
+                    this.OnPropertyChanged(PropertyNames.IdFornecedor);
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.tipoDeServico, value, System.StringComparison.Ordinal) == false)) {
                     this.tipoDeServico = value;
-                    this.OnPropertyChanged(fnw.TipoDeServico);
+                    this.OnPropertyChanged(PropertyNames.TipoDeServico);
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace DataAccess.Entity {
             set {
                 if ((decimal.Equals(this.valorAutorizado, value) == false)) {
                     this.valorAutorizado = value;
-                    this.OnPropertyChanged(fnw.ValorAutorizado);
+                    this.OnPropertyChanged(PropertyNames.ValorAutorizado);
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace DataAccess.Entity {
             set {
                 if ((System.Nullable.Equals<int>(this.idUnidadeDeNegocio, value) == false)) {
                     this.idUnidadeDeNegocio = value;
-                    this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
+                    this.OnPropertyChanged(PropertyNames.IdUnidadeDeNegocio);
                 }
             }
         }
@@ -164,7 +164,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDaUnidadeDeNegocio, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDaUnidadeDeNegocio = value;
-                    this.OnPropertyChanged(fnw.NomeDaUnidadeDeNegocio);
+                    this.OnPropertyChanged(PropertyNames.NomeDaUnidadeDeNegocio);
                 }
             }
         }
@@ -176,7 +176,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDaEmpresa, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDaEmpresa = value;
-                    this.OnPropertyChanged(fnw.NomeDaEmpresa);
+                    this.OnPropertyChanged(PropertyNames.NomeDaEmpresa);
                 }
             }
         }
@@ -188,7 +188,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.nomeDoFornecedor, value, System.StringComparison.Ordinal) == false)) {
                     this.nomeDoFornecedor = value;
-                    this.OnPropertyChanged(fnw.NomeDoFornecedor);
+                    this.OnPropertyChanged(PropertyNames.NomeDoFornecedor);
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.numeroDeParcelas != value)) {
                     this.numeroDeParcelas = value;
-                    this.OnPropertyChanged(fnw.NumeroDeParcelas);
+                    this.OnPropertyChanged(PropertyNames.NumeroDeParcelas);
                 }
             }
         }
@@ -212,7 +212,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.observacoes, value, System.StringComparison.Ordinal) == false)) {
                     this.observacoes = value;
-                    this.OnPropertyChanged(fnw.Observacoes);
+                    this.OnPropertyChanged(PropertyNames.Observacoes);
                 }
             }
         }
@@ -224,7 +224,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.formaDeCobranca, value, System.StringComparison.Ordinal) == false)) {
                     this.formaDeCobranca = value;
-                    this.OnPropertyChanged(fnw.FormaDeCobranca);
+                    this.OnPropertyChanged(PropertyNames.FormaDeCobranca);
                 }
             }
         }
@@ -236,7 +236,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.idsOrigens, value) == false)) {
                     this.idsOrigens = value;
-                    this.OnPropertyChanged(fnw.IdsOrigens);
+                    this.OnPropertyChanged(PropertyNames.IdsOrigens);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.parcelas, value) == false)) {
                     this.parcelas = value;
-                    this.OnPropertyChanged(fnw.Parcelas);
+                    this.OnPropertyChanged(PropertyNames.Parcelas);
                 }
             }
         }

@@ -27,7 +27,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this.id != value)) {
                     this.id = value;
-                    this.OnPropertyChanged(fnw.Id);
+                    this.OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -40,7 +40,7 @@ namespace DataAccess.Entity {
             set {
                 if ((object.Equals(this.timeStamp, value) == false)) {
                     this.timeStamp = value;
-                    this.OnPropertyChanged(fnw.TimeStamp);
+                    this.OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -53,7 +53,7 @@ namespace DataAccess.Entity {
             set {
                 if ((string.Equals(this.versao, value, System.StringComparison.Ordinal) == false)) {
                     this.versao = value;
-                    this.OnPropertyChanged(fnw.Versao);
+                    this.OnPropertyChanged(PropertyNames.Versao);
                 }
             }
         }
@@ -66,7 +66,7 @@ namespace DataAccess.Entity {
             set {
                 if ((DateTime.Equals(this.data, value) == false)) {
                     this.data = value;
-                    this.OnPropertyChanged(fnw.Data);
+                    this.OnPropertyChanged(PropertyNames.Data);
                 }
             }
         }

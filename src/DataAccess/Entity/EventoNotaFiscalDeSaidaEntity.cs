@@ -48,7 +48,7 @@ namespace DataAccess.Entity
 
                 this.id = value;
 
-                this.OnPropertyChanged(fnw.Id);
+                this.OnPropertyChanged(PropertyNames.Id);
             }
         }
 
@@ -66,7 +66,7 @@ namespace DataAccess.Entity
 
                 this.timeStamp = value;
 
-                this.OnPropertyChanged(fnw.TimeStamp);
+                this.OnPropertyChanged(PropertyNames.TimeStamp);
             }
         }
         [Column]
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
 
                 this.idNota = value;
 
-                this.OnPropertyChanged(fnw.IdNota);
+                this.OnPropertyChanged(PropertyNames.IdNota);
             }
         }
         [Column]
@@ -100,7 +100,7 @@ namespace DataAccess.Entity
 
                 this.codigoSituacao = value;
 
-                this.OnPropertyChanged(fnw.CodigoSituacao);
+                this.OnPropertyChanged(PropertyNames.CodigoSituacao);
             }
         }
         [Column]
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
 
                 this.nomeEvento = value;
 
-                this.OnPropertyChanged(fnw.NomeEvento);
+                this.OnPropertyChanged(PropertyNames.NomeEvento);
             }
         }
         [Column]
@@ -134,7 +134,7 @@ namespace DataAccess.Entity
 
                 this.numeroProtocolo = value;
 
-                this.OnPropertyChanged(fnw.NumeroProtocolo);
+                this.OnPropertyChanged(PropertyNames.NumeroProtocolo);
             }
         }
         [Column]
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
 
                 this.dataEHora = value;
 
-                this.OnPropertyChanged(fnw.DataEHora);
+                this.OnPropertyChanged(PropertyNames.DataEHora);
             }
         }
         [Column]
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
 
                 this.arquivoXml = value;
 
-                this.OnPropertyChanged(fnw.ArquivoXml);
+                this.OnPropertyChanged(PropertyNames.ArquivoXml);
             }
         }
 

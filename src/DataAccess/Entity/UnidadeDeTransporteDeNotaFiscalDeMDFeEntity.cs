@@ -38,7 +38,7 @@ namespace DataAccess.Entity {
       set {
         if ((this._id != value)) {
           this._id = value;
-          this.SendPropertyChanged(fnw.Id);
+          this.SendPropertyChanged(PropertyNames.Id);
         }
       }
     }
@@ -51,7 +51,7 @@ namespace DataAccess.Entity {
       set {
         if ((object.Equals(this._timeStamp, value) == false)) {
           this._timeStamp = value;
-          this.SendPropertyChanged(fnw.TimeStamp);
+          this.SendPropertyChanged(PropertyNames.TimeStamp);
         }
       }
     }
@@ -64,7 +64,7 @@ namespace DataAccess.Entity {
       set {
         if ((this._idNotaFiscal != value)) {
           this._idNotaFiscal = value;
-          this.SendPropertyChanged(fnw.IdNotaFiscal);
+          this.SendPropertyChanged(PropertyNames.IdNotaFiscal);
         }
       }
     }
@@ -77,7 +77,7 @@ namespace DataAccess.Entity {
       set {
         if ((this._tipoDeUnidade != value)) {
           this._tipoDeUnidade = value;
-          this.SendPropertyChanged(fnw.TipoDeUnidade);
+          this.SendPropertyChanged(PropertyNames.TipoDeUnidade);
         }
       }
     }
@@ -90,7 +90,7 @@ namespace DataAccess.Entity {
       set {
         if ((string.Equals(this._identificacaoDaUnidade, value) == false)) {
           this._identificacaoDaUnidade = value;
-          this.SendPropertyChanged(fnw.IdentificacaoDaUnidade);
+          this.SendPropertyChanged(PropertyNames.IdentificacaoDaUnidade);
         }
       }
     }
@@ -103,7 +103,7 @@ namespace DataAccess.Entity {
       set {
         if ((this._quantidadeRateada != value)) {
           this._quantidadeRateada = value;
-          this.SendPropertyChanged(fnw.QuantidadeRateada);
+          this.SendPropertyChanged(PropertyNames.QuantidadeRateada);
         }
       }
     }

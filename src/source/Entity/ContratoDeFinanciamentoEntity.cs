@@ -108,7 +108,7 @@ namespace DataAccess.Entity
                  if ((this.idEmpresa != value)) 
                  { 
                         this.idEmpresa = value;
-			            OnPropertyChanged(fnw.IdEmpresa);
+			            OnPropertyChanged(PropertyNames.IdEmpresa);
                  }
             }
         }
@@ -125,7 +125,7 @@ namespace DataAccess.Entity
                  if ((this.idFornecedor != value)) 
                  { 
                         this.idFornecedor = value;
-			            OnPropertyChanged(fnw.IdFornecedor);
+			            OnPropertyChanged(PropertyNames.IdFornecedor);
                  }
             }
         }
@@ -142,7 +142,7 @@ namespace DataAccess.Entity
                  if ((this.dataDaContratacao != value)) 
                  { 
                         this.dataDaContratacao = value;
-			            OnPropertyChanged(fnw.DataDaContratacao);
+			            OnPropertyChanged(PropertyNames.DataDaContratacao);
                  }
             }
         }
@@ -159,7 +159,7 @@ namespace DataAccess.Entity
                  if ((this.numeroDoContrato != value)) 
                  { 
                         this.numeroDoContrato = value;
-			            OnPropertyChanged(fnw.NumeroDoContrato);
+			            OnPropertyChanged(PropertyNames.NumeroDoContrato);
                  }
             }
         }
@@ -176,7 +176,7 @@ namespace DataAccess.Entity
                  if ((this.objeto != value)) 
                  { 
                         this.objeto = value;
-			            OnPropertyChanged(fnw.Objeto);
+			            OnPropertyChanged(PropertyNames.Objeto);
                  }
             }
         }
@@ -193,7 +193,7 @@ namespace DataAccess.Entity
                  if ((this.idMoeda != value)) 
                  { 
                         this.idMoeda = value;
-			            OnPropertyChanged(fnw.IdMoeda);
+			            OnPropertyChanged(PropertyNames.IdMoeda);
                  }
             }
         }
@@ -210,7 +210,7 @@ namespace DataAccess.Entity
                  if ((this.idUnidadeDeNegocio != value)) 
                  { 
                         this.idUnidadeDeNegocio = value;
-			            OnPropertyChanged(fnw.IdUnidadeDeNegocio);
+			            OnPropertyChanged(PropertyNames.IdUnidadeDeNegocio);
                  }
             }
         }
@@ -227,7 +227,7 @@ namespace DataAccess.Entity
                  if ((this.idCategoria != value)) 
                  { 
                         this.idCategoria = value;
-			            OnPropertyChanged(fnw.IdCategoria);
+			            OnPropertyChanged(PropertyNames.IdCategoria);
                  }
             }
         }
@@ -244,7 +244,7 @@ namespace DataAccess.Entity
                  if ((this.valorTomado != value)) 
                  { 
                         this.valorTomado = value;
-			            OnPropertyChanged(fnw.ValorTomado);
+			            OnPropertyChanged(PropertyNames.ValorTomado);
                  }
             }
         }
@@ -261,7 +261,7 @@ namespace DataAccess.Entity
                  if ((this.numeroDeParcelas != value)) 
                  { 
                         this.numeroDeParcelas = value;
-			            OnPropertyChanged(fnw.NumeroDeParcelas);
+			            OnPropertyChanged(PropertyNames.NumeroDeParcelas);
                  }
             }
         }
@@ -278,7 +278,7 @@ namespace DataAccess.Entity
                  if ((this.carencia != value)) 
                  { 
                         this.carencia = value;
-			            OnPropertyChanged(fnw.Carencia);
+			            OnPropertyChanged(PropertyNames.Carencia);
                  }
             }
         }
@@ -295,7 +295,7 @@ namespace DataAccess.Entity
                  if ((this.pagaJurosNaCarencia != value)) 
                  { 
                         this.pagaJurosNaCarencia = value;
-			            OnPropertyChanged(fnw.PagaJurosNaCarencia);
+			            OnPropertyChanged(PropertyNames.PagaJurosNaCarencia);
                  }
             }
         }
@@ -312,7 +312,7 @@ namespace DataAccess.Entity
                  if ((this.taxaAnualDeJuros != value)) 
                  { 
                         this.taxaAnualDeJuros = value;
-			            OnPropertyChanged(fnw.TaxaAnualDeJuros);
+			            OnPropertyChanged(PropertyNames.TaxaAnualDeJuros);
                  }
             }
         }
@@ -329,7 +329,7 @@ namespace DataAccess.Entity
                  if ((this.dataDoPrimeiroVencimento != value)) 
                  { 
                         this.dataDoPrimeiroVencimento = value;
-			            OnPropertyChanged(fnw.DataDoPrimeiroVencimento);
+			            OnPropertyChanged(PropertyNames.DataDoPrimeiroVencimento);
                  }
             }
         }
@@ -346,7 +346,7 @@ namespace DataAccess.Entity
                  if ((this.dataDoPrimeiroVencimentoJuros != value)) 
                  { 
                         this.dataDoPrimeiroVencimentoJuros = value;
-			            OnPropertyChanged(fnw.DataDoPrimeiroVencimentoJuros);
+			            OnPropertyChanged(PropertyNames.DataDoPrimeiroVencimentoJuros);
                  }
             }
         }
@@ -363,7 +363,7 @@ namespace DataAccess.Entity
                  if ((this.frequenciaAmortizacoes != value)) 
                  { 
                         this.frequenciaAmortizacoes = value;
-			            OnPropertyChanged(fnw.FrequenciaAmortizacoes);
+			            OnPropertyChanged(PropertyNames.FrequenciaAmortizacoes);
                  }
             }
         }
@@ -380,7 +380,7 @@ namespace DataAccess.Entity
                  if ((this.frequenciaPgtoJuros != value)) 
                  { 
                         this.frequenciaPgtoJuros = value;
-			            OnPropertyChanged(fnw.FrequenciaPgtoJuros);
+			            OnPropertyChanged(PropertyNames.FrequenciaPgtoJuros);
                  }
             }
         }
@@ -397,7 +397,7 @@ namespace DataAccess.Entity
                  if ((this.sistemaDeAmortizacao != value)) 
                  { 
                         this.sistemaDeAmortizacao = value;
-			            OnPropertyChanged(fnw.SistemaDeAmortizacao);
+			            OnPropertyChanged(PropertyNames.SistemaDeAmortizacao);
                  }
             }
         }
@@ -414,7 +414,7 @@ namespace DataAccess.Entity
                  if ((this.idContaDebitoCapital != value)) 
                  { 
                         this.idContaDebitoCapital = value;
-			            OnPropertyChanged(fnw.IdContaDebitoCapital);
+			            OnPropertyChanged(PropertyNames.IdContaDebitoCapital);
                  }
             }
         }
@@ -431,7 +431,7 @@ namespace DataAccess.Entity
                  if ((this.idContaDebitoProvisaoJuros != value)) 
                  { 
                         this.idContaDebitoProvisaoJuros = value;
-			            OnPropertyChanged(fnw.IdContaDebitoProvisaoJuros);
+			            OnPropertyChanged(PropertyNames.IdContaDebitoProvisaoJuros);
                  }
             }
         }
@@ -450,7 +450,7 @@ namespace DataAccess.Entity
                  if ((this.idContaCredito != value)) 
                  { 
                         this.idContaCredito = value;
-			            OnPropertyChanged(fnw.IdContaCredito);
+			            OnPropertyChanged(PropertyNames.IdContaCredito);
                  }
             }
         }
@@ -467,7 +467,7 @@ namespace DataAccess.Entity
                  if ((this.idImovelRural != value)) 
                  { 
                         this.idImovelRural = value;
-			            OnPropertyChanged(fnw.IdImovelRural);
+			            OnPropertyChanged(PropertyNames.IdImovelRural);
                  }
             }
         }
@@ -484,7 +484,7 @@ namespace DataAccess.Entity
                  if ((this.taxaDeCambioInicial != value)) 
                  { 
                         this.taxaDeCambioInicial = value;
-			            OnPropertyChanged(fnw.TaxaDeCambioInicial);
+			            OnPropertyChanged(PropertyNames.TaxaDeCambioInicial);
                  }
             }
         }
@@ -501,7 +501,7 @@ namespace DataAccess.Entity
                  if ((this.valorTotalDoInvestimento != value)) 
                  { 
                         this.valorTotalDoInvestimento = value;
-			            OnPropertyChanged(fnw.ValorTotalDoInvestimento);
+			            OnPropertyChanged(PropertyNames.ValorTotalDoInvestimento);
                  }
             }
         }
@@ -518,7 +518,7 @@ namespace DataAccess.Entity
                  if ((this.tipoDeRecurso != value)) 
                  { 
                         this.tipoDeRecurso = value;
-			            OnPropertyChanged(fnw.TipoDeRecurso);
+			            OnPropertyChanged(PropertyNames.TipoDeRecurso);
                  }
             }
         }
@@ -535,7 +535,7 @@ namespace DataAccess.Entity
                  if ((this.garantia != value)) 
                  { 
                         this.garantia = value;
-			            OnPropertyChanged(fnw.Garantia);
+			            OnPropertyChanged(PropertyNames.Garantia);
                  }
             }
         }
@@ -552,7 +552,7 @@ namespace DataAccess.Entity
                  if ((this.formaDeCobranca != value)) 
                  { 
                         this.formaDeCobranca = value;
-			            OnPropertyChanged(fnw.FormaDeCobranca);
+			            OnPropertyChanged(PropertyNames.FormaDeCobranca);
                  }
             }
         }

@@ -39,7 +39,7 @@ namespace DataAccess.Entity
                  if ((this.id != value)) 
                  { 
                         this.id = value;
-			            OnPropertyChanged(fnw.Id);
+			            OnPropertyChanged(PropertyNames.Id);
                  }
             }
         }
@@ -55,7 +55,7 @@ namespace DataAccess.Entity
                  if ((this.timeStamp != value)) 
                  { 
                         this.timeStamp = value;
-			            OnPropertyChanged(fnw.TimeStamp);
+			            OnPropertyChanged(PropertyNames.TimeStamp);
                  }
             }
         }
@@ -71,7 +71,7 @@ namespace DataAccess.Entity
                  if ((this.nome != value)) 
                  { 
                         this.nome = value;
-			            OnPropertyChanged(fnw.Nome);
+			            OnPropertyChanged(PropertyNames.Nome);
                  }
             }
         }

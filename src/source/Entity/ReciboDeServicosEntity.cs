@@ -50,7 +50,7 @@ namespace DataAccess.Entity
                  if ((this.id != value)) 
                  { 
                         this.id = value;
-			            OnPropertyChanged(fnw.Id);
+			            OnPropertyChanged(PropertyNames.Id);
                  }
             }
         }
@@ -67,7 +67,7 @@ namespace DataAccess.Entity
                  if ((this.timeStamp != value)) 
                  { 
                         this.timeStamp = value;
-			            OnPropertyChanged(fnw.TimeStamp);
+			            OnPropertyChanged(PropertyNames.TimeStamp);
                  }
             }
         }
@@ -84,7 +84,7 @@ namespace DataAccess.Entity
                  if ((this.dataDeEmissao != value)) 
                  { 
                         this.dataDeEmissao = value;
-			            OnPropertyChanged(fnw.DataDeEmissao);
+			            OnPropertyChanged(PropertyNames.DataDeEmissao);
                  }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity
                  if ((this.dataDeVencimento != value)) 
                  { 
                         this.dataDeVencimento = value;
-			            OnPropertyChanged(fnw.DataDeVencimento);
+			            OnPropertyChanged(PropertyNames.DataDeVencimento);
                  }
             }
         }
@@ -118,7 +118,7 @@ namespace DataAccess.Entity
                  if ((this.idEmpresa != value)) 
                  { 
                         this.idEmpresa = value;
-			            OnPropertyChanged(fnw.IdEmpresa);
+			            OnPropertyChanged(PropertyNames.IdEmpresa);
                  }
             }
         }
@@ -135,7 +135,7 @@ namespace DataAccess.Entity
                  if ((this.idCliente != value)) 
                  { 
                         this.idCliente = value;
-			            OnPropertyChanged(fnw.IdCliente);
+			            OnPropertyChanged(PropertyNames.IdCliente);
                  }
             }
         }
@@ -152,7 +152,7 @@ namespace DataAccess.Entity
                  if ((this.valorDoDesconto != value)) 
                  { 
                         this.valorDoDesconto = value;
-			            OnPropertyChanged(fnw.ValorDoDesconto);
+			            OnPropertyChanged(PropertyNames.ValorDoDesconto);
                  }
             }
         }
@@ -169,7 +169,7 @@ namespace DataAccess.Entity
                  if ((this.observacoes != value)) 
                  { 
                         this.observacoes = value;
-			            OnPropertyChanged(fnw.Observacoes);
+			            OnPropertyChanged(PropertyNames.Observacoes);
                  }
             }
         }

@@ -48,7 +48,7 @@ namespace DataAccess.Entity
                  if ((this.id != value)) 
                  { 
                         this.id = value;
-			            OnPropertyChanged(fnw.Id);
+			            OnPropertyChanged(PropertyNames.Id);
                  }
             }
         }
@@ -65,7 +65,7 @@ namespace DataAccess.Entity
                  if ((this.timeStamp != value)) 
                  { 
                         this.timeStamp = value;
-			            OnPropertyChanged(fnw.TimeStamp);
+			            OnPropertyChanged(PropertyNames.TimeStamp);
                  }
             }
         }
@@ -82,7 +82,7 @@ namespace DataAccess.Entity
                  if ((this.dataDeEmissao != value)) 
                  { 
                         this.dataDeEmissao = value;
-			            OnPropertyChanged(fnw.DataDeEmissao);
+			            OnPropertyChanged(PropertyNames.DataDeEmissao);
                  }
             }
         }
@@ -99,7 +99,7 @@ namespace DataAccess.Entity
                  if ((this.valor != value)) 
                  { 
                         this.valor = value;
-			            OnPropertyChanged(fnw.Valor);
+			            OnPropertyChanged(PropertyNames.Valor);
                  }
             }
         }
@@ -116,7 +116,7 @@ namespace DataAccess.Entity
                  if ((this.origem != value)) 
                  { 
                         this.origem = value;
-			            OnPropertyChanged(fnw.Origem);
+			            OnPropertyChanged(PropertyNames.Origem);
                  }
             }
         }
@@ -133,7 +133,7 @@ namespace DataAccess.Entity
                  if ((this.idOrigem != value)) 
                  { 
                         this.idOrigem = value;
-			            OnPropertyChanged(fnw.IdOrigem);
+			            OnPropertyChanged(PropertyNames.IdOrigem);
                  }
             }
         }
@@ -150,7 +150,7 @@ namespace DataAccess.Entity
                  if ((this.texto != value)) 
                  { 
                         this.texto = value;
-			            OnPropertyChanged(fnw.Texto);
+			            OnPropertyChanged(PropertyNames.Texto);
                  }
             }
         }

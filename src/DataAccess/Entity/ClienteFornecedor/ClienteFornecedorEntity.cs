@@ -36,7 +36,7 @@ namespace DataAccess.Entity
 				if (this.id != value)
 				{
 					this.id = value;
-					this.OnPropertyChanged(fnw.Id);
+					this.OnPropertyChanged(PropertyNames.Id);
 				}
 			}
 		}
@@ -59,7 +59,7 @@ namespace DataAccess.Entity
 				if (!object.Equals(this.timeStamp, value))
 				{
 					this.timeStamp = value;
-					this.OnPropertyChanged(fnw.TimeStamp);
+					this.OnPropertyChanged(PropertyNames.TimeStamp);
 				}
 			}
 		}
@@ -86,7 +86,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.nome, value, StringComparison.Ordinal))
 				{
 					this.nome = value;
-					this.OnPropertyChanged(fnw.Nome);
+					this.OnPropertyChanged(PropertyNames.Nome);
 				}
 			}
 		}
@@ -99,7 +99,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.nomeFantasia, value, StringComparison.Ordinal))
 				{
 					this.nomeFantasia = value;
-					this.OnPropertyChanged(fnw.NomeFantasia);
+					this.OnPropertyChanged(PropertyNames.NomeFantasia);
 				}
 			}
 		}
@@ -112,7 +112,7 @@ namespace DataAccess.Entity
 				if (this.juridica != value)
 				{
 					this.juridica = value;
-					this.OnPropertyChanged(fnw.Juridica);
+					this.OnPropertyChanged(PropertyNames.Juridica);
 				}
 			}
 		}
@@ -131,7 +131,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cnpj = value.Replace(".", "").Replace("/", "").Replace("-", "");
-						this.OnPropertyChanged(fnw.Cnpj);
+						this.OnPropertyChanged(PropertyNames.Cnpj);
 					}
 				}
 			}
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cpf = value.Replace(".", "").Replace("-", "");
-						this.OnPropertyChanged(fnw.Cpf);
+						this.OnPropertyChanged(PropertyNames.Cpf);
 					}
 				}
 			}
@@ -165,7 +165,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.rg, value, StringComparison.Ordinal))
 				{
 					this.rg = value;
-					this.OnPropertyChanged(fnw.Rg);
+					this.OnPropertyChanged(PropertyNames.Rg);
 				}
 			}
 		}
@@ -178,7 +178,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoEstadual, value, StringComparison.Ordinal))
 				{
 					this.inscricaoEstadual = value;
-					this.OnPropertyChanged(fnw.InscricaoEstadual);
+					this.OnPropertyChanged(PropertyNames.InscricaoEstadual);
 				}
 			}
 		}
@@ -191,7 +191,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.logradouro, value, StringComparison.Ordinal))
 				{
 					this.logradouro = value;
-					this.OnPropertyChanged(fnw.Logradouro);
+					this.OnPropertyChanged(PropertyNames.Logradouro);
 				}
 			}
 		}
@@ -204,7 +204,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.numero, value, StringComparison.Ordinal))
 				{
 					this.numero = value;
-					this.OnPropertyChanged(fnw.Numero);
+					this.OnPropertyChanged(PropertyNames.Numero);
 				}
 			}
 		}
@@ -217,7 +217,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.complemento, value, StringComparison.Ordinal))
 				{
 					this.complemento = value;
-					this.OnPropertyChanged(fnw.Complemento);
+					this.OnPropertyChanged(PropertyNames.Complemento);
 				}
 			}
 		}
@@ -230,7 +230,7 @@ namespace DataAccess.Entity
 				if (this.idMunicipio != value)
 				{
 					this.idMunicipio = value;
-					this.OnPropertyChanged(fnw.IdMunicipio);
+					this.OnPropertyChanged(PropertyNames.IdMunicipio);
 				}
 			}
 		}
@@ -249,7 +249,7 @@ namespace DataAccess.Entity
 					if (value != null)
 					{
 						this.cep = value.Replace("-", "");
-						this.OnPropertyChanged(fnw.Cep);
+						this.OnPropertyChanged(PropertyNames.Cep);
 					}
 				}
 			}
@@ -263,7 +263,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.email, value, StringComparison.Ordinal))
 				{
 					this.email = value;
-					this.OnPropertyChanged(fnw.Email);
+					this.OnPropertyChanged(PropertyNames.Email);
 				}
 			}
 		}
@@ -276,7 +276,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.emailNotificacaoPagamentos, value, StringComparison.Ordinal))
 				{
 					this.emailNotificacaoPagamentos = value;
-					this.OnPropertyChanged(fnw.EmailNotificacaoPagamentos);
+					this.OnPropertyChanged(PropertyNames.EmailNotificacaoPagamentos);
 				}
 			}
 		}
@@ -289,7 +289,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone, value, StringComparison.Ordinal))
 				{
 					this.telefone = value;
-					this.OnPropertyChanged(fnw.Telefone);
+					this.OnPropertyChanged(PropertyNames.Telefone);
 				}
 			}
 		}
@@ -302,7 +302,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.fax, value, StringComparison.Ordinal))
 				{
 					this.fax = value;
-					this.OnPropertyChanged(fnw.Fax);
+					this.OnPropertyChanged(PropertyNames.Fax);
 				}
 			}
 		}
@@ -315,7 +315,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone1, value, StringComparison.Ordinal))
 				{
 					this.telefone1 = value;
-					this.OnPropertyChanged(fnw.Telefone1);
+					this.OnPropertyChanged(PropertyNames.Telefone1);
 				}
 			}
 		}
@@ -330,7 +330,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.telefone2, value, StringComparison.Ordinal))
 				{
 					this.telefone2 = value;
-					this.OnPropertyChanged(fnw.Telefone2);
+					this.OnPropertyChanged(PropertyNames.Telefone2);
 				}
 			}
 		}
@@ -343,7 +343,7 @@ namespace DataAccess.Entity
 				if (this.isCliente != value)
 				{
 					this.isCliente = value;
-					this.OnPropertyChanged(fnw.IsCliente);
+					this.OnPropertyChanged(PropertyNames.IsCliente);
 				}
 			}
 		}
@@ -356,7 +356,7 @@ namespace DataAccess.Entity
 				if (this.isFornecedor != value)
 				{
 					this.isFornecedor = value;
-					this.OnPropertyChanged(fnw.IsFornecedor);
+					this.OnPropertyChanged(PropertyNames.IsFornecedor);
 				}
 			}
 		}
@@ -369,7 +369,7 @@ namespace DataAccess.Entity
 				if (this.isFuncionario != value)
 				{
 					this.isFuncionario = value;
-					this.OnPropertyChanged(fnw.IsFuncionario);
+					this.OnPropertyChanged(PropertyNames.IsFuncionario);
 				}
 			}
 		}
@@ -382,7 +382,7 @@ namespace DataAccess.Entity
 				if (this.ativo != value)
 				{
 					this.ativo = value;
-					this.OnPropertyChanged(fnw.Ativo);
+					this.OnPropertyChanged(PropertyNames.Ativo);
 				}
 			}
 		}
@@ -395,7 +395,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaCliente, value))
 				{
 					this.idContaCliente = value;
-					this.OnPropertyChanged(fnw.IdContaCliente);
+					this.OnPropertyChanged(PropertyNames.IdContaCliente);
 				}
 			}
 		}
@@ -410,7 +410,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaFornecedor, value))
 				{
 					this.idContaFornecedor = value;
-					this.OnPropertyChanged(fnw.IdContaFornecedor);
+					this.OnPropertyChanged(PropertyNames.IdContaFornecedor);
 				}
 			}
 		}
@@ -425,7 +425,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaFuncionario, value))
 				{
 					this.idContaFuncionario = value;
-					this.OnPropertyChanged(fnw.IdContaFuncionario);
+					this.OnPropertyChanged(PropertyNames.IdContaFuncionario);
 				}
 			}
 		}
@@ -440,7 +440,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.bairro, value, StringComparison.Ordinal))
 				{
 					this.bairro = value;
-					this.OnPropertyChanged(fnw.Bairro);
+					this.OnPropertyChanged(PropertyNames.Bairro);
 				}
 			}
 		}
@@ -455,7 +455,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoMunicipal, value, StringComparison.Ordinal))
 				{
 					this.inscricaoMunicipal = value;
-					this.OnPropertyChanged(fnw.InscricaoMunicipal);
+					this.OnPropertyChanged(PropertyNames.InscricaoMunicipal);
 				}
 			}
 		}
@@ -470,7 +470,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.formaDeLancamentoDosRebates, value, StringComparison.Ordinal))
 				{
 					this.formaDeLancamentoDosRebates = value;
-					this.OnPropertyChanged(fnw.FormaDeLancamentoDosRebates);
+					this.OnPropertyChanged(PropertyNames.FormaDeLancamentoDosRebates);
 				}
 			}
 		}
@@ -485,7 +485,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.percentagemDeRebateMateriais, value))
 				{
 					this.percentagemDeRebateMateriais = value;
-					this.OnPropertyChanged(fnw.PercentagemDeRebateMateriais);
+					this.OnPropertyChanged(PropertyNames.PercentagemDeRebateMateriais);
 				}
 			}
 		}
@@ -500,7 +500,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.percentagemDeRebateServicos, value))
 				{
 					this.percentagemDeRebateServicos = value;
-					this.OnPropertyChanged(fnw.PercentagemDeRebateServicos);
+					this.OnPropertyChanged(PropertyNames.PercentagemDeRebateServicos);
 				}
 			}
 		}
@@ -515,7 +515,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idModeloNFServicos, value))
 				{
 					this.idModeloNFServicos = value;
-					this.OnPropertyChanged(fnw.IdModeloNFServicos);
+					this.OnPropertyChanged(PropertyNames.IdModeloNFServicos);
 				}
 			}
 		}
@@ -530,7 +530,7 @@ namespace DataAccess.Entity
 				if (!decimal.Equals(this.taxaDeAdministracao, value))
 				{
 					this.taxaDeAdministracao = value;
-					this.OnPropertyChanged(fnw.TaxaDeAdministracao);
+					this.OnPropertyChanged(PropertyNames.TaxaDeAdministracao);
 				}
 			}
 		}
@@ -545,7 +545,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.formaDeCobranca, value, StringComparison.Ordinal))
 				{
 					this.formaDeCobranca = value;
-					this.OnPropertyChanged(fnw.FormaDeCobranca);
+					this.OnPropertyChanged(PropertyNames.FormaDeCobranca);
 				}
 			}
 		}
@@ -560,7 +560,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idContaDeReceita, value))
 				{
 					this.idContaDeReceita = value;
-					this.OnPropertyChanged(fnw.IdContaDeReceita);
+					this.OnPropertyChanged(PropertyNames.IdContaDeReceita);
 				}
 			}
 		}
@@ -575,7 +575,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idUnidadeDeNegocio, value))
 				{
 					this.idUnidadeDeNegocio = value;
-					this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
+					this.OnPropertyChanged(PropertyNames.IdUnidadeDeNegocio);
 				}
 			}
 		}
@@ -590,7 +590,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.emailNFe, value, StringComparison.Ordinal))
 				{
 					this.emailNFe = value;
-					this.OnPropertyChanged(fnw.EmailNFe);
+					this.OnPropertyChanged(PropertyNames.EmailNFe);
 				}
 			}
 		}
@@ -605,7 +605,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.pais, value, StringComparison.Ordinal))
 				{
 					this.pais = value;
-					this.OnPropertyChanged(fnw.Pais);
+					this.OnPropertyChanged(PropertyNames.Pais);
 				}
 			}
 		}
@@ -620,7 +620,7 @@ namespace DataAccess.Entity
 				if (this.isProtestar != value)
 				{
 					this.isProtestar = value;
-					this.OnPropertyChanged(fnw.IsProtestar);
+					this.OnPropertyChanged(PropertyNames.IsProtestar);
 				}
 			}
 		}
@@ -635,7 +635,7 @@ namespace DataAccess.Entity
 				if (this.diasProtesto != value)
 				{
 					this.diasProtesto = value;
-					this.OnPropertyChanged(fnw.DiasProtesto);
+					this.OnPropertyChanged(PropertyNames.DiasProtesto);
 				}
 			}
 		}
@@ -650,7 +650,7 @@ namespace DataAccess.Entity
 				if (this.isEnvioAutomaticoNFSe != value)
 				{
 					this.isEnvioAutomaticoNFSe = value;
-					this.OnPropertyChanged(fnw.IsEnvioAutomaticoNFSe);
+					this.OnPropertyChanged(PropertyNames.IsEnvioAutomaticoNFSe);
 				}
 			}
 		}
@@ -665,7 +665,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.inscricaoSuframa, value, StringComparison.Ordinal))
 				{
 					this.inscricaoSuframa = value;
-					this.OnPropertyChanged(fnw.InscricaoSuframa);
+					this.OnPropertyChanged(PropertyNames.InscricaoSuframa);
 				}
 			}
 		}
@@ -680,7 +680,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.chavesPix, value, StringComparison.Ordinal))
 				{
 					this.chavesPix = value;
-					this.OnPropertyChanged(fnw.ChavesPix);
+					this.OnPropertyChanged(PropertyNames.ChavesPix);
 				}
 			}
 		}
@@ -695,7 +695,7 @@ namespace DataAccess.Entity
 				if (!Nullable.Equals(this.idBancoPix, value))
 				{
 					this.idBancoPix = value;
-					this.OnPropertyChanged(fnw.IdBancoPix);
+					this.OnPropertyChanged(PropertyNames.IdBancoPix);
 				}
 			}
 		}
@@ -710,7 +710,7 @@ namespace DataAccess.Entity
 				if (!string.Equals(this.tipoDeChavePix, value, StringComparison.Ordinal))
 				{
 					this.tipoDeChavePix = value;
-					this.OnPropertyChanged(fnw.TipoDeChavePix);
+					this.OnPropertyChanged(PropertyNames.TipoDeChavePix);
 				}
 			}
 		}

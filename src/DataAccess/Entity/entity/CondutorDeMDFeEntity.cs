@@ -40,7 +40,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -57,7 +57,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    OnPropertyChanged( fnw.IdMDFe );
+                    OnPropertyChanged( PropertyNames.IdMDFe );
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity
                 if ( idCondutor != value )
                 {
                     idCondutor = value;
-                    OnPropertyChanged( fnw.IdCondutor );
+                    OnPropertyChanged( PropertyNames.IdCondutor );
                 }
             }
         }

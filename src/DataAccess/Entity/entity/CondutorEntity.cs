@@ -45,7 +45,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -79,7 +79,7 @@ namespace DataAccess.Entity
                 if ( idFornecedor != value )
                 {
                     idFornecedor = value;
-                    OnPropertyChanged( fnw.IdFornecedor );
+                    OnPropertyChanged( PropertyNames.IdFornecedor );
                 }
             }
         }
@@ -96,7 +96,7 @@ namespace DataAccess.Entity
                 if ( isAtivo != value )
                 {
                     isAtivo = value;
-                    OnPropertyChanged( fnw.IsAtivo );
+                    OnPropertyChanged( PropertyNames.IsAtivo );
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cpf, value, StringComparison.Ordinal ) )
                 {
                     cpf = value;
-                    OnPropertyChanged( fnw.Cpf );
+                    OnPropertyChanged( PropertyNames.Cpf );
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    OnPropertyChanged( fnw.Nome );
+                    OnPropertyChanged( PropertyNames.Nome );
                 }
             }
         }

@@ -41,7 +41,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -55,7 +55,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity
                 if ( idEmpresa != value )
                 {
                     idEmpresa = value;
-                    OnPropertyChanged( fnw.IdEmpresa );
+                    OnPropertyChanged( PropertyNames.IdEmpresa );
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
                 if ( idCliente != value )
                 {
                     idCliente = value;
-                    OnPropertyChanged( fnw.IdCliente );
+                    OnPropertyChanged( PropertyNames.IdCliente );
                 }
             }
         }
@@ -97,7 +97,7 @@ namespace DataAccess.Entity
                 if ( !DateTime.Equals( dataDeEmissao, value ) )
                 {
                     dataDeEmissao = value;
-                    OnPropertyChanged( fnw.DataDeEmissao );
+                    OnPropertyChanged( PropertyNames.DataDeEmissao );
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( numeroDoPedido, value, StringComparison.Ordinal ) )
                 {
                     numeroDoPedido = value;
-                    OnPropertyChanged( fnw.NumeroDoPedido );
+                    OnPropertyChanged( PropertyNames.NumeroDoPedido );
                 }
             }
         }

@@ -52,7 +52,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -66,7 +66,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    OnPropertyChanged( fnw.IdMDFe );
+                    OnPropertyChanged( PropertyNames.IdMDFe );
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace DataAccess.Entity
                 if ( tipoDeCarga != value )
                 {
                     tipoDeCarga = value;
-                    OnPropertyChanged( fnw.TipoDeCarga );
+                    OnPropertyChanged( PropertyNames.TipoDeCarga );
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( descricao, value, StringComparison.Ordinal ) )
                 {
                     descricao = value;
-                    OnPropertyChanged( fnw.Descricao );
+                    OnPropertyChanged( PropertyNames.Descricao );
                 }
             }
         }
@@ -134,7 +134,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( gtin, value, StringComparison.Ordinal ) )
                 {
                     gtin = value;
-                    OnPropertyChanged( fnw.Gtin );
+                    OnPropertyChanged( PropertyNames.Gtin );
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( ncm, value, StringComparison.Ordinal ) )
                 {
                     ncm = value;
-                    OnPropertyChanged( fnw.Ncm );
+                    OnPropertyChanged( PropertyNames.Ncm );
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cepCarregamento, value, StringComparison.Ordinal ) )
                 {
                     cepCarregamento = value;
-                    OnPropertyChanged( fnw.CepCarregamento );
+                    OnPropertyChanged( PropertyNames.CepCarregamento );
                 }
             }
         }
@@ -185,7 +185,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( cepDescarregamento, value, StringComparison.Ordinal ) )
                 {
                     cepDescarregamento = value;
-                    OnPropertyChanged( fnw.CepDescarregamento );
+                    OnPropertyChanged( PropertyNames.CepDescarregamento );
                 }
             }
         }

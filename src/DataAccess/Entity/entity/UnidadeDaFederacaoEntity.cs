@@ -39,7 +39,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -73,7 +73,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( sigla, value, StringComparison.Ordinal ) )
                 {
                     sigla = value;
-                    OnPropertyChanged( fnw.Sigla );
+                    OnPropertyChanged( PropertyNames.Sigla );
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    OnPropertyChanged( fnw.Nome );
+                    OnPropertyChanged( PropertyNames.Nome );
                 }
             }
         }

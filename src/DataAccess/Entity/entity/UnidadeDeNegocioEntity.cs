@@ -42,7 +42,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -59,7 +59,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -76,7 +76,7 @@ namespace DataAccess.Entity
                 if ( !string.Equals( nome, value, StringComparison.Ordinal ) )
                 {
                     nome = value;
-                    OnPropertyChanged( fnw.Nome );
+                    OnPropertyChanged( PropertyNames.Nome );
                 }
             }
         }
@@ -93,7 +93,7 @@ namespace DataAccess.Entity
                 if ( idUnidadeMae != value )
                 {
                     idUnidadeMae = value;
-                    OnPropertyChanged( fnw.IdUnidadeMae );
+                    OnPropertyChanged( PropertyNames.IdUnidadeMae );
                 }
             }
         }
@@ -110,7 +110,7 @@ namespace DataAccess.Entity
                 if ( ativa != value )
                 {
                     ativa = value;
-                    OnPropertyChanged( fnw.Ativa );
+                    OnPropertyChanged( PropertyNames.Ativa );
                 }
             }
         }

@@ -43,7 +43,7 @@ namespace DataAccess.Entity
                 if ( id != value )
                 {
                     id = value;
-                    OnPropertyChanged( fnw.Id );
+                    OnPropertyChanged( PropertyNames.Id );
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if ( !Equals( timeStamp, value ) )
                 {
                     timeStamp = value;
-                    OnPropertyChanged( fnw.TimeStamp );
+                    OnPropertyChanged( PropertyNames.TimeStamp );
                 }
             }
         }
@@ -77,7 +77,7 @@ namespace DataAccess.Entity
                 if ( idMDFe != value )
                 {
                     idMDFe = value;
-                    OnPropertyChanged( fnw.IdMDFe );
+                    OnPropertyChanged( PropertyNames.IdMDFe );
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace DataAccess.Entity
                 if ( idVeiculo != value )
                 {
                     idVeiculo = value;
-                    OnPropertyChanged( fnw.IdVeiculo );
+                    OnPropertyChanged( PropertyNames.IdVeiculo );
                 }
             }
         }
@@ -111,7 +111,7 @@ namespace DataAccess.Entity
                 if ( idProprietario != value )
                 {
                     idProprietario = value;
-                    OnPropertyChanged( fnw.IdProprietario );
+                    OnPropertyChanged( PropertyNames.IdProprietario );
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    OnPropertyChanged(fnw.Id);
+                    OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -60,7 +60,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    OnPropertyChanged(fnw.TimeStamp);
+                    OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity
                 if((idEmpresa != value))
                 {
                     idEmpresa = value;
-                    OnPropertyChanged(fnw.IdEmpresa);
+                    OnPropertyChanged(PropertyNames.IdEmpresa);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity
                 if((idAnoAgricola != value))
                 {
                     idAnoAgricola = value;
-                    OnPropertyChanged(fnw.IdAnoAgricola);
+                    OnPropertyChanged(PropertyNames.IdAnoAgricola);
                 }
             }
         }
@@ -102,7 +102,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataReferencia, value) != true))
                 {
                     dataReferencia = value;
-                    OnPropertyChanged(fnw.DataReferencia);
+                    OnPropertyChanged(PropertyNames.DataReferencia);
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace DataAccess.Entity
                 if((value != historico))
                 {
                     historico = value.LimitLength(150);
-                    OnPropertyChanged(fnw.Historico);
+                    OnPropertyChanged(PropertyNames.Historico);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    OnPropertyChanged(fnw.Valor);
+                    OnPropertyChanged(PropertyNames.Valor);
                 }
             }
         }
@@ -147,7 +147,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    OnPropertyChanged(fnw.NumeroDocumento);
+                    OnPropertyChanged(PropertyNames.NumeroDocumento);
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace DataAccess.Entity
                 if((string.Equals(origem, value) != true))
                 {
                     origem = value;
-                    OnPropertyChanged(fnw.Origem);
+                    OnPropertyChanged(PropertyNames.Origem);
                 }
             }
         }
@@ -175,7 +175,7 @@ namespace DataAccess.Entity
                 if((idOrigem != value))
                 {
                     idOrigem = value;
-                    OnPropertyChanged(fnw.IdOrigem);
+                    OnPropertyChanged(PropertyNames.IdOrigem);
                 }
             }
         }
@@ -189,7 +189,7 @@ namespace DataAccess.Entity
                 if((isPrevisao != value))
                 {
                     isPrevisao = value;
-                    OnPropertyChanged(fnw.IsPrevisao);
+                    OnPropertyChanged(PropertyNames.IsPrevisao);
                 }
             }
         }
@@ -203,7 +203,7 @@ namespace DataAccess.Entity
                 if((isTransferenciaDeSaldo != value))
                 {
                     isTransferenciaDeSaldo = value;
-                    OnPropertyChanged(fnw.IsTransferenciaDeSaldo);
+                    OnPropertyChanged(PropertyNames.IsTransferenciaDeSaldo);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataEHoraAtualizacao, value) != true))
                 {
                     dataEHoraAtualizacao = value;
-                    OnPropertyChanged(fnw.DataEHoraAtualizacao);
+                    OnPropertyChanged(PropertyNames.DataEHoraAtualizacao);
                 }
             }
         }

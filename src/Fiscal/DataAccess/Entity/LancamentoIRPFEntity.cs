@@ -39,7 +39,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    OnPropertyChanged(fnw.Id);
+                    OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -53,7 +53,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    OnPropertyChanged(fnw.TimeStamp);
+                    OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -67,7 +67,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idOrigem, value) != true))
                 {
                     idOrigem = value;
-                    OnPropertyChanged(fnw.IdOrigem);
+                    OnPropertyChanged(PropertyNames.IdOrigem);
                 }
             }
         }
@@ -81,7 +81,7 @@ namespace DataAccess.Entity
                 if((idEmpresa != value))
                 {
                     idEmpresa = value;
-                    OnPropertyChanged(fnw.IdEmpresa);
+                    OnPropertyChanged(PropertyNames.IdEmpresa);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataReferencia, value) != true))
                 {
                     dataReferencia = value;
-                    OnPropertyChanged(fnw.DataReferencia);
+                    OnPropertyChanged(PropertyNames.DataReferencia);
                 }
             }
         }
@@ -109,7 +109,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    OnPropertyChanged(fnw.NumeroDocumento);
+                    OnPropertyChanged(PropertyNames.NumeroDocumento);
                 }
             }
         }
@@ -123,7 +123,7 @@ namespace DataAccess.Entity
                 if((string.Equals(historico, value) != true))
                 {
                     historico = value;
-                    OnPropertyChanged(fnw.Historico);
+                    OnPropertyChanged(PropertyNames.Historico);
                 }
             }
         }
@@ -137,7 +137,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    OnPropertyChanged(fnw.Valor);
+                    OnPropertyChanged(PropertyNames.Valor);
                 }
             }
         }
@@ -151,7 +151,7 @@ namespace DataAccess.Entity
                 if((isEncerramentoDeExercicio != value))
                 {
                     isEncerramentoDeExercicio = value;
-                    OnPropertyChanged(fnw.IsEncerramentoDeExercicio);
+                    OnPropertyChanged(PropertyNames.IsEncerramentoDeExercicio);
                 }
             }
         }
@@ -165,7 +165,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(dataEHoraAtualizacao, value) != true))
                 {
                     dataEHoraAtualizacao = value;
-                    OnPropertyChanged(fnw.DataEHoraAtualizacao);
+                    OnPropertyChanged(PropertyNames.DataEHoraAtualizacao);
                 }
             }
         }

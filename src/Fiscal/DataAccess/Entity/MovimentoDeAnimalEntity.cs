@@ -47,7 +47,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    OnPropertyChanged(fnw.Id);
+                    OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -61,7 +61,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    OnPropertyChanged(fnw.TimeStamp);
+                    OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity
                 if((idMovimento != value))
                 {
                     idMovimento = value;
-                    OnPropertyChanged(fnw.IdMovimento);
+                    OnPropertyChanged(PropertyNames.IdMovimento);
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace DataAccess.Entity
                 if((idAnimal != value))
                 {
                     idAnimal = value;
-                    OnPropertyChanged(fnw.IdAnimal);
+                    OnPropertyChanged(PropertyNames.IdAnimal);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(peso, value) != true))
                 {
                     peso = value;
-                    OnPropertyChanged(fnw.Peso);
+                    OnPropertyChanged(PropertyNames.Peso);
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(valor, value) != true))
                 {
                     valor = value;
-                    OnPropertyChanged(fnw.Valor);
+                    OnPropertyChanged(PropertyNames.Valor);
                 }
             }
         }
@@ -131,7 +131,7 @@ namespace DataAccess.Entity
                 if((idade != value))
                 {
                     idade = value;
-                    OnPropertyChanged(fnw.Idade);
+                    OnPropertyChanged(PropertyNames.Idade);
                 }
             }
         }
@@ -145,7 +145,7 @@ namespace DataAccess.Entity
                 if((string.Equals(faixaEtaria, value) != true))
                 {
                     faixaEtaria = value;
-                    OnPropertyChanged(fnw.FaixaEtaria);
+                    OnPropertyChanged(PropertyNames.FaixaEtaria);
                 }
             }
         }
@@ -159,7 +159,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(pesoCarcaca, value) != true))
                 {
                     pesoCarcaca = value;
-                    OnPropertyChanged(fnw.PesoCarcaca);
+                    OnPropertyChanged(PropertyNames.PesoCarcaca);
                 }
             }
         }
@@ -173,7 +173,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(rendimentoCarcaca, value) != true))
                 {
                     rendimentoCarcaca = value;
-                    OnPropertyChanged(fnw.RendimentoCarcaca);
+                    OnPropertyChanged(PropertyNames.RendimentoCarcaca);
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(valorFrete, value) != true))
                 {
                     valorFrete = value;
-                    OnPropertyChanged(fnw.ValorFrete);
+                    OnPropertyChanged(PropertyNames.ValorFrete);
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(valorComissao, value) != true))
                 {
                     valorComissao = value;
-                    OnPropertyChanged(fnw.ValorComissao);
+                    OnPropertyChanged(PropertyNames.ValorComissao);
                 }
             }
         }
@@ -215,7 +215,7 @@ namespace DataAccess.Entity
                 if((string.Equals(observacoes, value) != true))
                 {
                     observacoes = value;
-                    OnPropertyChanged(fnw.Observacoes);
+                    OnPropertyChanged(PropertyNames.Observacoes);
                 }
             }
         }

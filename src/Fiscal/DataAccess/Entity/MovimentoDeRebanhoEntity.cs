@@ -42,7 +42,7 @@ namespace DataAccess.Entity
                 if((id != value))
                 {
                     id = value;
-                    OnPropertyChanged(fnw.Id);
+                    OnPropertyChanged(PropertyNames.Id);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity
                 if((object.Equals(timeStamp, value) != true))
                 {
                     timeStamp = value;
-                    OnPropertyChanged(fnw.TimeStamp);
+                    OnPropertyChanged(PropertyNames.TimeStamp);
                 }
             }
         }
@@ -70,7 +70,7 @@ namespace DataAccess.Entity
                 if((DateTime.Equals(data, value) != true))
                 {
                     data = value;
-                    OnPropertyChanged(fnw.Data);
+                    OnPropertyChanged(PropertyNames.Data);
                 }
             }
         }
@@ -84,7 +84,7 @@ namespace DataAccess.Entity
                 if((idLocal != value))
                 {
                     idLocal = value;
-                    OnPropertyChanged(fnw.IdLocal);
+                    OnPropertyChanged(PropertyNames.IdLocal);
                 }
             }
         }
@@ -98,7 +98,7 @@ namespace DataAccess.Entity
                 if((idTipoDeMovimento != value))
                 {
                     idTipoDeMovimento = value;
-                    OnPropertyChanged(fnw.IdTipoDeMovimento);
+                    OnPropertyChanged(PropertyNames.IdTipoDeMovimento);
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDocumento, value) != true))
                 {
                     numeroDocumento = value;
-                    OnPropertyChanged(fnw.NumeroDocumento);
+                    OnPropertyChanged(PropertyNames.NumeroDocumento);
                 }
             }
         }
@@ -126,7 +126,7 @@ namespace DataAccess.Entity
                 if((decimal.Equals(precoUnitario, value) != true))
                 {
                     precoUnitario = value;
-                    OnPropertyChanged(fnw.PrecoUnitario);
+                    OnPropertyChanged(PropertyNames.PrecoUnitario);
                 }
             }
         }
@@ -140,7 +140,7 @@ namespace DataAccess.Entity
                 if((string.Equals(unidadeDoPreco, value) != true))
                 {
                     unidadeDoPreco = value;
-                    OnPropertyChanged(fnw.UnidadeDoPreco);
+                    OnPropertyChanged(PropertyNames.UnidadeDoPreco);
                 }
             }
         }
@@ -154,7 +154,7 @@ namespace DataAccess.Entity
                 if((string.Equals(numeroDaGTA, value) != true))
                 {
                     numeroDaGTA = value;
-                    OnPropertyChanged(fnw.NumeroDaGTA);
+                    OnPropertyChanged(PropertyNames.NumeroDaGTA);
                 }
             }
         }
@@ -168,7 +168,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idEmpresaGTA, value) != true))
                 {
                     idEmpresaGTA = value;
-                    OnPropertyChanged(fnw.IdEmpresaGTA);
+                    OnPropertyChanged(PropertyNames.IdEmpresaGTA);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace DataAccess.Entity
                 if((System.Nullable.Equals(idPesagemVacinacao, value) != true))
                 {
                     idPesagemVacinacao = value;
-                    OnPropertyChanged(fnw.IdPesagemVacinacao);
+                    OnPropertyChanged(PropertyNames.IdPesagemVacinacao);
                 }
             }
         }

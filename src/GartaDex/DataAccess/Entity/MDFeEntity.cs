@@ -164,7 +164,7 @@ namespace DataAccess.Entity
                 if ((this.id != value))
                 {
                     this.id = value;
-                    this.OnPropertyChanged(this.fnw.Id);
+                    this.OnPropertyChanged(this.PropertyNames.Id);
                 }
             }
         }
@@ -182,7 +182,7 @@ namespace DataAccess.Entity
                             == false))
                 {
                     this.timeStamp = value;
-                    this.OnPropertyChanged(this.fnw.TimeStamp);
+                    this.OnPropertyChanged(this.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -199,7 +199,7 @@ namespace DataAccess.Entity
                 if ((this.idEmpresa != value))
                 {
                     this.idEmpresa = value;
-                    this.OnPropertyChanged(this.fnw.IdEmpresa);
+                    this.OnPropertyChanged(this.PropertyNames.IdEmpresa);
                 }
             }
         }
@@ -216,7 +216,7 @@ namespace DataAccess.Entity
                 if ((this.idInscricaoEstadual != value))
                 {
                     this.idInscricaoEstadual = value;
-                    this.OnPropertyChanged(this.fnw.IdInscricaoEstadual);
+                    this.OnPropertyChanged(this.PropertyNames.IdInscricaoEstadual);
                 }
             }
         }
@@ -233,7 +233,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.ambiente, value) == false))
                 {
                     this.ambiente = value;
-                    this.OnPropertyChanged(this.fnw.Ambiente);
+                    this.OnPropertyChanged(this.PropertyNames.Ambiente);
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.situacaoMDFe, value) == false))
                 {
                     this.situacaoMDFe = value;
-                    this.OnPropertyChanged(this.fnw.SituacaoMDFe);
+                    this.OnPropertyChanged(this.PropertyNames.SituacaoMDFe);
                 }
             }
         }
@@ -267,7 +267,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroReciboSefaz, value) == false))
                 {
                     this.numeroReciboSefaz = value;
-                    this.OnPropertyChanged(this.fnw.NumeroReciboSefaz);
+                    this.OnPropertyChanged(this.PropertyNames.NumeroReciboSefaz);
                 }
             }
         }
@@ -284,7 +284,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.chaveDeAcesso, value) == false))
                 {
                     this.chaveDeAcesso = value;
-                    this.OnPropertyChanged(this.fnw.ChaveDeAcesso);
+                    this.OnPropertyChanged(this.PropertyNames.ChaveDeAcesso);
                 }
             }
         }
@@ -301,7 +301,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroProtocoloAutorizacao, value) == false))
                 {
                     this.numeroProtocoloAutorizacao = value;
-                    this.OnPropertyChanged(this.fnw.NumeroProtocoloAutorizacao);
+                    this.OnPropertyChanged(this.PropertyNames.NumeroProtocoloAutorizacao);
                 }
             }
         }
@@ -318,7 +318,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDaUFDoEmitente, value) == false))
                 {
                     this.codigoDaUFDoEmitente = value;
-                    this.OnPropertyChanged(this.fnw.CodigoDaUFDoEmitente);
+                    this.OnPropertyChanged(this.PropertyNames.CodigoDaUFDoEmitente);
                 }
             }
         }
@@ -335,7 +335,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDoEmitente != value))
                 {
                     this.tipoDoEmitente = value;
-                    this.OnPropertyChanged(this.fnw.TipoDoEmitente);
+                    this.OnPropertyChanged(this.PropertyNames.TipoDoEmitente);
                 }
             }
         }
@@ -352,7 +352,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDoTransportador != value))
                 {
                     this.tipoDoTransportador = value;
-                    this.OnPropertyChanged(this.fnw.TipoDoTransportador);
+                    this.OnPropertyChanged(this.PropertyNames.TipoDoTransportador);
                 }
             }
         }
@@ -369,7 +369,7 @@ namespace DataAccess.Entity
                 if ((this.modeloDoManifesto != value))
                 {
                     this.modeloDoManifesto = value;
-                    this.OnPropertyChanged(this.fnw.ModeloDoManifesto);
+                    this.OnPropertyChanged(this.PropertyNames.ModeloDoManifesto);
                 }
             }
         }
@@ -386,7 +386,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.serieDoManifesto, value) == false))
                 {
                     this.serieDoManifesto = value;
-                    this.OnPropertyChanged(this.fnw.SerieDoManifesto);
+                    this.OnPropertyChanged(this.PropertyNames.SerieDoManifesto);
                 }
             }
         }
@@ -403,7 +403,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroDoManifesto, value) == false))
                 {
                     this.numeroDoManifesto = value;
-                    this.OnPropertyChanged(this.fnw.NumeroDoManifesto);
+                    this.OnPropertyChanged(this.PropertyNames.NumeroDoManifesto);
                 }
             }
         }
@@ -420,7 +420,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDoManifesto, value) == false))
                 {
                     this.codigoDoManifesto = value;
-                    this.OnPropertyChanged(this.fnw.CodigoDoManifesto);
+                    this.OnPropertyChanged(this.PropertyNames.CodigoDoManifesto);
                 }
             }
         }
@@ -437,7 +437,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.digitoVerificadorDoManifesto, value) == false))
                 {
                     this.digitoVerificadorDoManifesto = value;
-                    this.OnPropertyChanged(this.fnw.DigitoVerificadorDoManifesto);
+                    this.OnPropertyChanged(this.PropertyNames.DigitoVerificadorDoManifesto);
                 }
             }
         }
@@ -454,7 +454,7 @@ namespace DataAccess.Entity
                 if ((this.modal != value))
                 {
                     this.modal = value;
-                    this.OnPropertyChanged(this.fnw.Modal);
+                    this.OnPropertyChanged(this.PropertyNames.Modal);
                 }
             }
         }
@@ -471,7 +471,7 @@ namespace DataAccess.Entity
                 if ((this.dataDeEmissao != value))
                 {
                     this.dataDeEmissao = value;
-                    this.OnPropertyChanged(this.fnw.DataDeEmissao);
+                    this.OnPropertyChanged(this.PropertyNames.DataDeEmissao);
                 }
             }
         }
@@ -488,7 +488,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDeEmissao != value))
                 {
                     this.tipoDeEmissao = value;
-                    this.OnPropertyChanged(this.fnw.TipoDeEmissao);
+                    this.OnPropertyChanged(this.PropertyNames.TipoDeEmissao);
                 }
             }
         }
@@ -505,7 +505,7 @@ namespace DataAccess.Entity
                 if ((this.processoDeEmissao != value))
                 {
                     this.processoDeEmissao = value;
-                    this.OnPropertyChanged(this.fnw.ProcessoDeEmissao);
+                    this.OnPropertyChanged(this.PropertyNames.ProcessoDeEmissao);
                 }
             }
         }
@@ -522,7 +522,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.versaoDoProcessoDeEmissao, value) == false))
                 {
                     this.versaoDoProcessoDeEmissao = value;
-                    this.OnPropertyChanged(this.fnw.VersaoDoProcessoDeEmissao);
+                    this.OnPropertyChanged(this.PropertyNames.VersaoDoProcessoDeEmissao);
                 }
             }
         }
@@ -539,7 +539,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglaDaUFInicio, value) == false))
                 {
                     this.siglaDaUFInicio = value;
-                    this.OnPropertyChanged(this.fnw.SiglaDaUFInicio);
+                    this.OnPropertyChanged(this.PropertyNames.SiglaDaUFInicio);
                 }
             }
         }
@@ -556,7 +556,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglaDaUFFim, value) == false))
                 {
                     this.siglaDaUFFim = value;
-                    this.OnPropertyChanged(this.fnw.SiglaDaUFFim);
+                    this.OnPropertyChanged(this.PropertyNames.SiglaDaUFFim);
                 }
             }
         }
@@ -573,7 +573,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoDoMunicipioInicio, value) == false))
                 {
                     this.codigoDoMunicipioInicio = value;
-                    this.OnPropertyChanged(this.fnw.CodigoDoMunicipioInicio);
+                    this.OnPropertyChanged(this.PropertyNames.CodigoDoMunicipioInicio);
                 }
             }
         }
@@ -590,7 +590,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.nomeDoMunicipioInicio, value) == false))
                 {
                     this.nomeDoMunicipioInicio = value;
-                    this.OnPropertyChanged(this.fnw.NomeDoMunicipioInicio);
+                    this.OnPropertyChanged(this.PropertyNames.NomeDoMunicipioInicio);
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.versaoModal, value) == false))
                 {
                     this.versaoModal = value;
-                    this.OnPropertyChanged(this.fnw.VersaoModal);
+                    this.OnPropertyChanged(this.PropertyNames.VersaoModal);
                 }
             }
         }
@@ -624,7 +624,7 @@ namespace DataAccess.Entity
                 if ((this.isTransportadorTerceirizado != value))
                 {
                     this.isTransportadorTerceirizado = value;
-                    this.OnPropertyChanged(this.fnw.IsTransportadorTerceirizado);
+                    this.OnPropertyChanged(this.PropertyNames.IsTransportadorTerceirizado);
                 }
             }
         }
@@ -641,7 +641,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.ciot, value) == false))
                 {
                     this.ciot = value;
-                    this.OnPropertyChanged(this.fnw.Ciot);
+                    this.OnPropertyChanged(this.PropertyNames.Ciot);
                 }
             }
         }
@@ -658,7 +658,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfResponsavelCiot, value) == false))
                 {
                     this.cpfResponsavelCiot = value;
-                    this.OnPropertyChanged(this.fnw.CpfResponsavelCiot);
+                    this.OnPropertyChanged(this.PropertyNames.CpfResponsavelCiot);
                 }
             }
         }
@@ -675,7 +675,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjResponsavelCiot, value) == false))
                 {
                     this.cnpjResponsavelCiot = value;
-                    this.OnPropertyChanged(this.fnw.CnpjResponsavelCiot);
+                    this.OnPropertyChanged(this.PropertyNames.CnpjResponsavelCiot);
                 }
             }
         }
@@ -692,7 +692,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfContratante, value) == false))
                 {
                     this.cpfContratante = value;
-                    this.OnPropertyChanged(this.fnw.CpfContratante);
+                    this.OnPropertyChanged(this.PropertyNames.CpfContratante);
                 }
             }
         }
@@ -709,7 +709,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjContratante, value) == false))
                 {
                     this.cnpjContratante = value;
-                    this.OnPropertyChanged(this.fnw.CnpjContratante);
+                    this.OnPropertyChanged(this.PropertyNames.CnpjContratante);
                 }
             }
         }
@@ -726,7 +726,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.siglasDasUFsDoPercurso, value) == false))
                 {
                     this.siglasDasUFsDoPercurso = value;
-                    this.OnPropertyChanged(this.fnw.SiglasDasUFsDoPercurso);
+                    this.OnPropertyChanged(this.PropertyNames.SiglasDasUFsDoPercurso);
                 }
             }
         }
@@ -743,7 +743,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.codigoAgendamentoPorto, value) == false))
                 {
                     this.codigoAgendamentoPorto = value;
-                    this.OnPropertyChanged(this.fnw.CodigoAgendamentoPorto);
+                    this.OnPropertyChanged(this.PropertyNames.CodigoAgendamentoPorto);
                 }
             }
         }
@@ -760,7 +760,7 @@ namespace DataAccess.Entity
                 if ((this.isPossuiSeguro != value))
                 {
                     this.isPossuiSeguro = value;
-                    this.OnPropertyChanged(this.fnw.IsPossuiSeguro);
+                    this.OnPropertyChanged(this.PropertyNames.IsPossuiSeguro);
                 }
             }
         }
@@ -777,7 +777,7 @@ namespace DataAccess.Entity
                 if ((this.tipoDeResponsavelSeguro != value))
                 {
                     this.tipoDeResponsavelSeguro = value;
-                    this.OnPropertyChanged(this.fnw.TipoDeResponsavelSeguro);
+                    this.OnPropertyChanged(this.PropertyNames.TipoDeResponsavelSeguro);
                 }
             }
         }
@@ -794,7 +794,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjResponsavelSeguro, value) == false))
                 {
                     this.cnpjResponsavelSeguro = value;
-                    this.OnPropertyChanged(this.fnw.CnpjResponsavelSeguro);
+                    this.OnPropertyChanged(this.PropertyNames.CnpjResponsavelSeguro);
                 }
             }
         }
@@ -811,7 +811,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cpfResponsavelSeguro, value) == false))
                 {
                     this.cpfResponsavelSeguro = value;
-                    this.OnPropertyChanged(this.fnw.CpfResponsavelSeguro);
+                    this.OnPropertyChanged(this.PropertyNames.CpfResponsavelSeguro);
                 }
             }
         }
@@ -828,7 +828,7 @@ namespace DataAccess.Entity
                 if ((this.idSeguradora != value))
                 {
                     this.idSeguradora = value;
-                    this.OnPropertyChanged(this.fnw.IdSeguradora);
+                    this.OnPropertyChanged(this.PropertyNames.IdSeguradora);
                 }
             }
         }
@@ -845,7 +845,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.cnpjSeguradora, value) == false))
                 {
                     this.cnpjSeguradora = value;
-                    this.OnPropertyChanged(this.fnw.CnpjSeguradora);
+                    this.OnPropertyChanged(this.PropertyNames.CnpjSeguradora);
                 }
             }
         }
@@ -862,7 +862,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.nomeSeguradora, value) == false))
                 {
                     this.nomeSeguradora = value;
-                    this.OnPropertyChanged(this.fnw.NomeSeguradora);
+                    this.OnPropertyChanged(this.PropertyNames.NomeSeguradora);
                 }
             }
         }
@@ -879,7 +879,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.numeroDaApolice, value) == false))
                 {
                     this.numeroDaApolice = value;
-                    this.OnPropertyChanged(this.fnw.NumeroDaApolice);
+                    this.OnPropertyChanged(this.PropertyNames.NumeroDaApolice);
                 }
             }
         }
@@ -896,7 +896,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.averbacoesDoSeguro, value) == false))
                 {
                     this.averbacoesDoSeguro = value;
-                    this.OnPropertyChanged(this.fnw.AverbacoesDoSeguro);
+                    this.OnPropertyChanged(this.PropertyNames.AverbacoesDoSeguro);
                 }
             }
         }
@@ -913,7 +913,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.infoAdicionaisFisco, value) == false))
                 {
                     this.infoAdicionaisFisco = value;
-                    this.OnPropertyChanged(this.fnw.InfoAdicionaisFisco);
+                    this.OnPropertyChanged(this.PropertyNames.InfoAdicionaisFisco);
                 }
             }
         }
@@ -930,7 +930,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.infoComplementaresContribuinte, value) == false))
                 {
                     this.infoComplementaresContribuinte = value;
-                    this.OnPropertyChanged(this.fnw.InfoComplementaresContribuinte);
+                    this.OnPropertyChanged(this.PropertyNames.InfoComplementaresContribuinte);
                 }
             }
         }
@@ -947,7 +947,7 @@ namespace DataAccess.Entity
                 if ((string.Equals(this.arquivoXml, value) == false))
                 {
                     this.arquivoXml = value;
-                    this.OnPropertyChanged(this.fnw.ArquivoXml);
+                    this.OnPropertyChanged(this.PropertyNames.ArquivoXml);
                 }
             }
         }

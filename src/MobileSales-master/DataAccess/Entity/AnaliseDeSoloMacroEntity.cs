@@ -95,7 +95,7 @@ namespace DataAccess.Entity
 
                 this.id = value;
 
-                this.OnPropertyChanged(fnw.Id);
+                this.OnPropertyChanged(PropertyNames.Id);
             }
         }
 
@@ -113,7 +113,7 @@ namespace DataAccess.Entity
 
                 this.timeStamp = value;
 
-                this.OnPropertyChanged(fnw.TimeStamp);
+                this.OnPropertyChanged(PropertyNames.TimeStamp);
             }
         }
         [Column]
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
 
                 this.idTalhao = value;
 
-                this.OnPropertyChanged(fnw.IdTalhao);
+                this.OnPropertyChanged(PropertyNames.IdTalhao);
             }
         }
         [Column]
@@ -147,7 +147,7 @@ namespace DataAccess.Entity
 
                 this.dataDaAmostragem = value;
 
-                this.OnPropertyChanged(fnw.DataDaAmostragem);
+                this.OnPropertyChanged(PropertyNames.DataDaAmostragem);
             }
         }
         [Column]
@@ -164,7 +164,7 @@ namespace DataAccess.Entity
 
                 this.dataDoLaudo = value;
 
-                this.OnPropertyChanged(fnw.DataDoLaudo);
+                this.OnPropertyChanged(PropertyNames.DataDoLaudo);
             }
         }
         [Column]
@@ -181,7 +181,7 @@ namespace DataAccess.Entity
 
                 this.idLaboratorio = value;
 
-                this.OnPropertyChanged(fnw.IdLaboratorio);
+                this.OnPropertyChanged(PropertyNames.IdLaboratorio);
             }
         }
         [Column]
@@ -198,7 +198,7 @@ namespace DataAccess.Entity
 
                 this.numeroDaAmostra = value;
 
-                this.OnPropertyChanged(fnw.NumeroDaAmostra);
+                this.OnPropertyChanged(PropertyNames.NumeroDaAmostra);
             }
         }
         [Column]
@@ -215,7 +215,7 @@ namespace DataAccess.Entity
 
                 this.profundidade = value;
 
-                this.OnPropertyChanged(fnw.Profundidade);
+                this.OnPropertyChanged(PropertyNames.Profundidade);
             }
         }
         [Column]
@@ -232,7 +232,7 @@ namespace DataAccess.Entity
 
                 this.numeroDoLaboratorio = value;
 
-                this.OnPropertyChanged(fnw.NumeroDoLaboratorio);
+                this.OnPropertyChanged(PropertyNames.NumeroDoLaboratorio);
             }
         }
         [Column]
@@ -249,7 +249,7 @@ namespace DataAccess.Entity
 
                 this.phCaCl2 = value;
 
-                this.OnPropertyChanged(fnw.PhCaCl2);
+                this.OnPropertyChanged(PropertyNames.PhCaCl2);
             }
         }
         [Column]
@@ -266,7 +266,7 @@ namespace DataAccess.Entity
 
                 this.phSmp = value;
 
-                this.OnPropertyChanged(fnw.PhSmp);
+                this.OnPropertyChanged(PropertyNames.PhSmp);
             }
         }
         [Column]
@@ -283,7 +283,7 @@ namespace DataAccess.Entity
 
                 this.hal = value;
 
-                this.OnPropertyChanged(fnw.Hal);
+                this.OnPropertyChanged(PropertyNames.Hal);
             }
         }
         [Column]
@@ -300,7 +300,7 @@ namespace DataAccess.Entity
 
                 this.al = value;
 
-                this.OnPropertyChanged(fnw.Al);
+                this.OnPropertyChanged(PropertyNames.Al);
             }
         }
         [Column]
@@ -317,7 +317,7 @@ namespace DataAccess.Entity
 
                 this.c = value;
 
-                this.OnPropertyChanged(fnw.C);
+                this.OnPropertyChanged(PropertyNames.C);
             }
         }
         [Column]
@@ -334,7 +334,7 @@ namespace DataAccess.Entity
 
                 this.n = value;
 
-                this.OnPropertyChanged(fnw.N);
+                this.OnPropertyChanged(PropertyNames.N);
             }
         }
         [Column]
@@ -351,7 +351,7 @@ namespace DataAccess.Entity
 
                 this.mo = value;
 
-                this.OnPropertyChanged(fnw.Mo);
+                this.OnPropertyChanged(PropertyNames.Mo);
             }
         }
         [Column]
@@ -368,7 +368,7 @@ namespace DataAccess.Entity
 
                 this.pMehlich = value;
 
-                this.OnPropertyChanged(fnw.PMehlich);
+                this.OnPropertyChanged(PropertyNames.PMehlich);
             }
         }
         [Column]
@@ -385,7 +385,7 @@ namespace DataAccess.Entity
 
                 this.pResina = value;
 
-                this.OnPropertyChanged(fnw.PResina);
+                this.OnPropertyChanged(PropertyNames.PResina);
             }
         }
         [Column]
@@ -402,7 +402,7 @@ namespace DataAccess.Entity
 
                 this.k = value;
 
-                this.OnPropertyChanged(fnw.K);
+                this.OnPropertyChanged(PropertyNames.K);
             }
         }
         [Column]
@@ -419,7 +419,7 @@ namespace DataAccess.Entity
 
                 this.ca = value;
 
-                this.OnPropertyChanged(fnw.Ca);
+                this.OnPropertyChanged(PropertyNames.Ca);
             }
         }
         [Column]
@@ -436,7 +436,7 @@ namespace DataAccess.Entity
 
                 this.mg = value;
 
-                this.OnPropertyChanged(fnw.Mg);
+                this.OnPropertyChanged(PropertyNames.Mg);
             }
         }
         [Column]
@@ -453,7 +453,7 @@ namespace DataAccess.Entity
 
                 this.s = value;
 
-                this.OnPropertyChanged(fnw.S);
+                this.OnPropertyChanged(PropertyNames.S);
             }
         }
         [Column]
@@ -470,7 +470,7 @@ namespace DataAccess.Entity
 
                 this.ctc = value;
 
-                this.OnPropertyChanged(fnw.Ctc);
+                this.OnPropertyChanged(PropertyNames.Ctc);
             }
         }
         [Column]
@@ -487,7 +487,7 @@ namespace DataAccess.Entity
 
                 this.v = value;
 
-                this.OnPropertyChanged(fnw.V);
+                this.OnPropertyChanged(PropertyNames.V);
             }
         }
     }

@@ -36,7 +36,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Id);
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._tipo != value)) {
                     this._tipo = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Tipo);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Tipo);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataDaTransacao != value)) {
                     this._dataDaTransacao = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataDaTransacao);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.DataDaTransacao);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataEHora != value)) {
                     this._dataEHora = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataEHora);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.DataEHora);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUsuario != value)) {
                     this._idUsuario = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUsuario);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdUsuario);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUnidadeDeNegocio != value)) {
                     this._idUnidadeDeNegocio = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUnidadeDeNegocio);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdUnidadeDeNegocio);
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._sumario != value)) {
                     this._sumario = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Sumario);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Sumario);
                 }
             }
         }

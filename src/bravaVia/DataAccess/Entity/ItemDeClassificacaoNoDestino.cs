@@ -39,7 +39,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Id);
                 }
             }
         }
@@ -52,7 +52,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -65,7 +65,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idItemDeConfirmacaoDeEntrega != value)) {
                     this._idItemDeConfirmacaoDeEntrega = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdItemDeConfirmacaoDeEntrega);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdItemDeConfirmacaoDeEntrega);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idVariavel != value)) {
                     this._idVariavel = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdVariavel);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdVariavel);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._quantidadeBase != value)) {
                     this._quantidadeBase = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.QuantidadeBase);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.QuantidadeBase);
                 }
             }
         }
@@ -104,7 +104,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._leitura != value)) {
                     this._leitura = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Leitura);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Leitura);
                 }
             }
         }
@@ -117,7 +117,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._percentagemDesconto != value)) {
                     this._percentagemDesconto = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.PercentagemDesconto);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.PercentagemDesconto);
                 }
             }
         }
@@ -130,7 +130,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._quantidadeDesconto != value)) {
                     this._quantidadeDesconto = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.QuantidadeDesconto);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.QuantidadeDesconto);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._isDescontoFixado != value)) {
                     this._isDescontoFixado = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IsDescontoFixado);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IsDescontoFixado);
                 }
             }
         }

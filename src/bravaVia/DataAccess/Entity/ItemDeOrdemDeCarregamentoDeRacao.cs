@@ -36,7 +36,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Id);
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -62,7 +62,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idOrdem != value)) {
                     this._idOrdem = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdOrdem);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdOrdem);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idItemDePedido != value)) {
                     this._idItemDePedido = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdItemDePedido);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdItemDePedido);
                 }
             }
         }
@@ -88,7 +88,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._quantidade != value)) {
                     this._quantidade = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Quantidade);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Quantidade);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idBatelada != value)) {
                     this._idBatelada = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdBatelada);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdBatelada);
                 }
             }
         }
@@ -114,7 +114,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._numeroDaCaixa != value)) {
                     this._numeroDaCaixa = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.NumeroDaCaixa);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.NumeroDaCaixa);
                 }
             }
         }
@@ -127,7 +127,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._numeroDoLacre != value)) {
                     this._numeroDoLacre = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.NumeroDoLacre);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.NumeroDoLacre);
                 }
             }
         }

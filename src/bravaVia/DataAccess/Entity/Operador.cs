@@ -30,7 +30,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Id);
                 }
             }
         }
@@ -43,7 +43,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._nome != value)) {
                     this._nome = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Nome);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Nome);
                 }
             }
         }
@@ -69,7 +69,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._ativo != value)) {
                     this._ativo = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Ativo);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Ativo);
                 }
             }
         }
@@ -82,7 +82,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idFazenda != value)) {
                     this._idFazenda = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdFazenda);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdFazenda);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idFuncionario != value)) {
                     this._idFuncionario = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdFuncionario);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdFuncionario);
                 }
             }
         }

@@ -48,7 +48,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._id != value)) {
                     this._id = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.Id);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.Id);
                 }
             }
         }
@@ -61,7 +61,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._timeStamp != value)) {
                     this._timeStamp = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.TimeStamp);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.TimeStamp);
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idGranja != value)) {
                     this._idGranja = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdGranja);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdGranja);
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataDeEmissao != value)) {
                     this._dataDeEmissao = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataDeEmissao);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.DataDeEmissao);
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUsuarioDeEmissao != value)) {
                     this._idUsuarioDeEmissao = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUsuarioDeEmissao);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdUsuarioDeEmissao);
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataDeEmbarque != value)) {
                     this._dataDeEmbarque = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataDeEmbarque);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.DataDeEmbarque);
                 }
             }
         }
@@ -126,7 +126,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUsuarioDeEmbarque != value)) {
                     this._idUsuarioDeEmbarque = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUsuarioDeEmbarque);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdUsuarioDeEmbarque);
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._dataDeEntrega != value)) {
                     this._dataDeEntrega = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.DataDeEntrega);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.DataDeEntrega);
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idUsuarioDeEntrega != value)) {
                     this._idUsuarioDeEntrega = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdUsuarioDeEntrega);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdUsuarioDeEntrega);
                 }
             }
         }
@@ -165,7 +165,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._nomeDoMotorista != value)) {
                     this._nomeDoMotorista = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.NomeDoMotorista);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.NomeDoMotorista);
                 }
             }
         }
@@ -178,7 +178,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._placaDoVeiculo != value)) {
                     this._placaDoVeiculo = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.PlacaDoVeiculo);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.PlacaDoVeiculo);
                 }
             }
         }
@@ -191,7 +191,7 @@ namespace DataAccess.Entity {
             set {
                 if ((this._idPesagem != value)) {
                     this._idPesagem = value;
-                    this.OnPropertyChanged(global::DataAccess.Entity.fnw.IdPesagem);
+                    this.OnPropertyChanged(global::DataAccess.PropertyNames.IdPesagem);
                 }
             }
         }

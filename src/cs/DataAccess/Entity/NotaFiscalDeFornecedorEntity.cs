@@ -113,7 +113,7 @@ namespace DataAccess.Entity
 				if (this.id != value)
 				{
 					this.id = value;
-					this.OnPropertyChanged(fnw.Id);
+					this.OnPropertyChanged(PropertyNames.Id);
 				}
 			}
 		}
@@ -130,7 +130,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.timeStamp, (object)value))
 				{
 					this.timeStamp = value;
-					this.OnPropertyChanged(fnw.TimeStamp);
+					this.OnPropertyChanged(PropertyNames.TimeStamp);
 				}
 			}
 		}
@@ -148,7 +148,7 @@ namespace DataAccess.Entity
 				if (this.dataDeEntrada != value)
 				{
 					this.dataDeEntrada = value;
-					this.OnPropertyChanged(fnw.DataDeEntrada);
+					this.OnPropertyChanged(PropertyNames.DataDeEntrada);
 				}
 			}
 		}
@@ -166,7 +166,7 @@ namespace DataAccess.Entity
 				if (this.dataDeEmissao != value)
 				{
 					this.dataDeEmissao = value;
-					this.OnPropertyChanged(fnw.DataDeEmissao);
+					this.OnPropertyChanged(PropertyNames.DataDeEmissao);
 				}
 			}
 		}
@@ -184,7 +184,7 @@ namespace DataAccess.Entity
 				if (this.dataDeVencimento != value)
 				{
 					this.dataDeVencimento = value;
-					this.OnPropertyChanged(fnw.DataDeVencimento);
+					this.OnPropertyChanged(PropertyNames.DataDeVencimento);
 				}
 			}
 		}
@@ -202,7 +202,7 @@ namespace DataAccess.Entity
 				if (this.numeroNotaFiscal != value)
 				{
 					this.numeroNotaFiscal = value;
-					this.OnPropertyChanged(fnw.NumeroNotaFiscal);
+					this.OnPropertyChanged(PropertyNames.NumeroNotaFiscal);
 				}
 			}
 		}
@@ -220,7 +220,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.serieNotaFiscal, (object)value))
 				{
 					this.serieNotaFiscal = value;
-					this.OnPropertyChanged(fnw.SerieNotaFiscal);
+					this.OnPropertyChanged(PropertyNames.SerieNotaFiscal);
 				}
 			}
 		}
@@ -238,7 +238,7 @@ namespace DataAccess.Entity
 				if (this.idFornecedor != value)
 				{
 					this.idFornecedor = value;
-					this.OnPropertyChanged(fnw.IdFornecedor);
+					this.OnPropertyChanged(PropertyNames.IdFornecedor);
 				}
 			}
 		}
@@ -256,7 +256,7 @@ namespace DataAccess.Entity
 				if (this.valorLiquido != value)
 				{
 					this.valorLiquido = value;
-					this.OnPropertyChanged(fnw.ValorLiquido);
+					this.OnPropertyChanged(PropertyNames.ValorLiquido);
 				}
 			}
 		}
@@ -274,7 +274,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.observacao, (object)value))
 				{
 					this.observacao = value;
-					this.OnPropertyChanged(fnw.Observacao);
+					this.OnPropertyChanged(PropertyNames.Observacao);
 				}
 			}
 		}
@@ -292,7 +292,7 @@ namespace DataAccess.Entity
 				if (this.idEmpresa != value)
 				{
 					this.idEmpresa = value;
-					this.OnPropertyChanged(fnw.IdEmpresa);
+					this.OnPropertyChanged(PropertyNames.IdEmpresa);
 				}
 			}
 		}
@@ -310,7 +310,7 @@ namespace DataAccess.Entity
 				if (this.verificarOrdemDeCompra != value)
 				{
 					this.verificarOrdemDeCompra = value;
-					this.OnPropertyChanged(fnw.VerificarOrdemDeCompra);
+					this.OnPropertyChanged(PropertyNames.VerificarOrdemDeCompra);
 				}
 			}
 		}
@@ -328,7 +328,7 @@ namespace DataAccess.Entity
 				if (this.valorTotalDosProdutos != value)
 				{
 					this.valorTotalDosProdutos = value;
-					this.OnPropertyChanged(fnw.ValorTotalDosProdutos);
+					this.OnPropertyChanged(PropertyNames.ValorTotalDosProdutos);
 				}
 			}
 		}
@@ -346,7 +346,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.chaveDeAcesso, (object)value))
 				{
 					this.chaveDeAcesso = value;
-					this.OnPropertyChanged(fnw.ChaveDeAcesso);
+					this.OnPropertyChanged(PropertyNames.ChaveDeAcesso);
 				}
 			}
 		}
@@ -364,7 +364,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.naturezaDaOperacao, (object)value))
 				{
 					this.naturezaDaOperacao = value;
-					this.OnPropertyChanged(fnw.NaturezaDaOperacao);
+					this.OnPropertyChanged(PropertyNames.NaturezaDaOperacao);
 				}
 			}
 		}
@@ -382,7 +382,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.siglaDoEstadoDeOrigem, (object)value))
 				{
 					this.siglaDoEstadoDeOrigem = value;
-					this.OnPropertyChanged(fnw.SiglaDoEstadoDeOrigem);
+					this.OnPropertyChanged(PropertyNames.SiglaDoEstadoDeOrigem);
 				}
 			}
 		}
@@ -400,7 +400,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.siglaDoEstadoDeDestino, (object)value))
 				{
 					this.siglaDoEstadoDeDestino = value;
-					this.OnPropertyChanged(fnw.SiglaDoEstadoDeDestino);
+					this.OnPropertyChanged(PropertyNames.SiglaDoEstadoDeDestino);
 				}
 			}
 		}
@@ -418,7 +418,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.tipoDeOperacao, (object)value))
 				{
 					this.tipoDeOperacao = value;
-					this.OnPropertyChanged(fnw.TipoDeOperacao);
+					this.OnPropertyChanged(PropertyNames.TipoDeOperacao);
 				}
 			}
 		}
@@ -436,7 +436,7 @@ namespace DataAccess.Entity
 				if (this.idUnidadeDeNegocio != value)
 				{
 					this.idUnidadeDeNegocio = value;
-					this.OnPropertyChanged(fnw.IdUnidadeDeNegocio);
+					this.OnPropertyChanged(PropertyNames.IdUnidadeDeNegocio);
 				}
 			}
 		}
@@ -454,7 +454,7 @@ namespace DataAccess.Entity
 				if (this.valorDaBaseDeCalculoDasRetencoes != value)
 				{
 					this.valorDaBaseDeCalculoDasRetencoes = value;
-					this.OnPropertyChanged(fnw.ValorDaBaseDeCalculoDasRetencoes);
+					this.OnPropertyChanged(PropertyNames.ValorDaBaseDeCalculoDasRetencoes);
 				}
 			}
 		}
@@ -472,7 +472,7 @@ namespace DataAccess.Entity
 				if (this.percentagemTotalDasRetencoes != value)
 				{
 					this.percentagemTotalDasRetencoes = value;
-					this.OnPropertyChanged(fnw.PercentagemTotalDasRetencoes);
+					this.OnPropertyChanged(PropertyNames.PercentagemTotalDasRetencoes);
 				}
 			}
 		}
@@ -490,7 +490,7 @@ namespace DataAccess.Entity
 				if (this.valorTotalDasRetencoes != value)
 				{
 					this.valorTotalDasRetencoes = value;
-					this.OnPropertyChanged(fnw.ValorTotalDasRetencoes);
+					this.OnPropertyChanged(PropertyNames.ValorTotalDasRetencoes);
 				}
 			}
 		}
@@ -508,7 +508,7 @@ namespace DataAccess.Entity
 				if (this.idPesagem != value)
 				{
 					this.idPesagem = value;
-					this.OnPropertyChanged(fnw.IdPesagem);
+					this.OnPropertyChanged(PropertyNames.IdPesagem);
 				}
 			}
 		}
@@ -526,7 +526,7 @@ namespace DataAccess.Entity
 				if (this.valorDoDesconto != value)
 				{
 					this.valorDoDesconto = value;
-					this.OnPropertyChanged(fnw.ValorDoDesconto);
+					this.OnPropertyChanged(PropertyNames.ValorDoDesconto);
 				}
 			}
 		}
@@ -544,7 +544,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.tag1, (object)value))
 				{
 					this.tag1 = value;
-					this.OnPropertyChanged(fnw.Tag1);
+					this.OnPropertyChanged(PropertyNames.Tag1);
 				}
 			}
 		}
@@ -562,7 +562,7 @@ namespace DataAccess.Entity
 				if (this.idTipoDeEntrada != value)
 				{
 					this.idTipoDeEntrada = value;
-					this.OnPropertyChanged(fnw.IdTipoDeEntrada);
+					this.OnPropertyChanged(PropertyNames.IdTipoDeEntrada);
 				}
 			}
 		}
@@ -580,7 +580,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.informacoesComplementares, (object)value))
 				{
 					this.informacoesComplementares = value;
-					this.OnPropertyChanged(fnw.InformacoesComplementares);
+					this.OnPropertyChanged(PropertyNames.InformacoesComplementares);
 				}
 			}
 		}
@@ -598,7 +598,7 @@ namespace DataAccess.Entity
 				if (this.idInscricaoEstadual != value)
 				{
 					this.idInscricaoEstadual = value;
-					this.OnPropertyChanged(fnw.IdInscricaoEstadual);
+					this.OnPropertyChanged(PropertyNames.IdInscricaoEstadual);
 				}
 			}
 		}
@@ -616,7 +616,7 @@ namespace DataAccess.Entity
 				if (!object.Equals((object)this.codigoDocumentoFiscalIcms, (object)value))
 				{
 					this.codigoDocumentoFiscalIcms = value;
-					this.OnPropertyChanged(fnw.CodigoDocumentoFiscalIcms);
+					this.OnPropertyChanged(PropertyNames.CodigoDocumentoFiscalIcms);
 				}
 			}
 		}
@@ -634,7 +634,7 @@ namespace DataAccess.Entity
 				if (this.idRemetente != value)
 				{
 					this.idRemetente = value;
-					this.OnPropertyChanged(fnw.IdRemetente);
+					this.OnPropertyChanged(PropertyNames.IdRemetente);
 				}
 			}
 		}
@@ -652,7 +652,7 @@ namespace DataAccess.Entity
 				if (this.modalidadeFrete != value)
 				{
 					this.modalidadeFrete = value;
-					this.OnPropertyChanged(fnw.ModalidadeFrete);
+					this.OnPropertyChanged(PropertyNames.ModalidadeFrete);
 				}
 			}
 		}
