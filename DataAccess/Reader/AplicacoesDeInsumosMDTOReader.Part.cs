@@ -9,8 +9,8 @@ namespace DataAccess.Reader
 {
     public partial class AplicacoesDeInsumosMDTOReader
     {
-        /// <summary>The applications recorded on the open crop fields (those of qrb), with their sheet's date and storage place.</summary>
-        private List<AplicacoesDeInsumosMDTO.Aplicacao> qra()
+        /// <summary>The applications recorded on the open crop fields (those of ListaLavouras), with their sheet's date and storage place.</summary>
+        private List<AplicacoesDeInsumosMDTO.Aplicacao> ListaAplicacoesDeInsumos()
         {
             var idsLavouras = QueryLavourasAbertas.Select(l => l.Id);
             return (from a in Db.GetTable<AplicacaoDeInsumoEntity>()
@@ -25,7 +25,7 @@ namespace DataAccess.Reader
         }
 
         /// <summary>The open crop fields (Situacao) of the active agricultural years.</summary>
-        private List<AplicacoesDeInsumosMDTO.Lavoura> qrb()
+        private List<AplicacoesDeInsumosMDTO.Lavoura> ListaLavouras()
         {
             return (from l in QueryLavourasAbertas
                     join ano in Db.GetTable<AnoAgricolaEntity>() on l.IdAnoAgricola equals ano.Id
@@ -38,7 +38,7 @@ namespace DataAccess.Reader
         }
 
         /// <summary>The balances other than zero of the inputs and fuels in the storage places the user may use.</summary>
-        private List<AplicacoesDeInsumosMDTO.Estoque> qrc()
+        private List<AplicacoesDeInsumosMDTO.Estoque> ListaEstoques()
         {
             var idsLocais = repositorio.LocaisDeArmazenagem.ListaIdsDosLocaisPermitidos();
             return (from m in Db.GetTable<MovimentoDeEstoque>()
@@ -51,7 +51,7 @@ namespace DataAccess.Reader
         }
 
         /// <summary>What the open purchase orders of the companies of those storage places still have to deliver, per input or fuel.</summary>
-        private List<AplicacoesDeInsumosMDTO.CompraAReceber> qrd()
+        private List<AplicacoesDeInsumosMDTO.CompraAReceber> ListaComprasAReceber()
         {
             var idsLocais = repositorio.LocaisDeArmazenagem.ListaIdsDosLocaisPermitidos();
             var idsEmpresas = repositorio.LocaisDeArmazenagem.ListaLocais().Where(l => idsLocais.Contains(l.Id)).Select(l => l.IdEmpresa).Distinct().ToList();
@@ -64,7 +64,7 @@ namespace DataAccess.Reader
         }
 
         /// <summary>The plots of the open crop fields.</summary>
-        private List<AplicacoesDeInsumosMDTO.Talhao> qrg()
+        private List<AplicacoesDeInsumosMDTO.Talhao> ListaTalhoes()
         {
             var idsTalhoes = aplicacoes.Lavouras.Where(l => l.IdTalhao.HasValue).Select(l => l.IdTalhao.Value).Distinct().ToList();
             return Db.GetTable<Talhao>().Where(t => idsTalhoes.Contains(t.Id))

@@ -13,13 +13,13 @@ namespace DataAccess.Reader
         public AplicacoesDeInsumosMDTO ListaAplicacoes()
         {
 
-            aplicacoes.Aplicacoes = qra();
-            aplicacoes.Lavouras = qrb();
-            aplicacoes.Estoques = qrc();
-            aplicacoes.ComprasAReceber = qrd();
+            aplicacoes.Aplicacoes = ListaAplicacoesDeInsumos();
+            aplicacoes.Lavouras = ListaLavouras();
+            aplicacoes.Estoques = ListaEstoques();
+            aplicacoes.ComprasAReceber = ListaComprasAReceber();
             aplicacoes.AnosAgricolas = ListaAnosAgricolas();
             aplicacoes.Fazendas = ListaFazendas();
-            aplicacoes.Talhoes = qrg();
+            aplicacoes.Talhoes = ListaTalhoes();
             aplicacoes.Culturas = ListaCulturas();
             aplicacoes.Variedades = ListaVariedades();
             aplicacoes.LocaisDeArmazenagem = ListaLocaisDeArmazenagem();
