@@ -73,7 +73,7 @@ namespace DataAccess.Repository
       var repositorio = new Repositorio();
       foreach (var _ficha in fichas)
       {
-        var lancamentosContabeis = new LancamentoContabil1Factory()
+        var lancamentosContabeis = new LancamentoContabilDeFichaDeAplicacaoDeInsumosFactory()
             .Cria(_ficha);
         repositorio.LancamentosContabeis.Salva(lancamentosContabeis);
       }

@@ -9,7 +9,7 @@ using Domain.entity;
 namespace DataTransfer.DTO
 {
     /// <summary>Builds the accounting entry of an application sheet of inputs (FichaDeAplicacaoDeInsumos).</summary>
-    public class LancamentoContabil1Factory
+    public class LancamentoContabilDeFichaDeAplicacaoDeInsumosFactory
     {
         public const string Origem = "FichaDeAplicacaoDeInsumos";
 
