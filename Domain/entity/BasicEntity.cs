@@ -14,11 +14,11 @@ namespace Domain.entity
 
         public static readonly Fields Fields = new Fields();
 
-        protected readonly updatedProperties updatedProperties;
+        protected readonly UpdatedProperties updatedProperties;
 
         public BasicEntity()
         {
-            updatedProperties = new updatedProperties(this);
+            updatedProperties = new UpdatedProperties(this);
         }
 
         protected Fields PropertyNames => Fields;

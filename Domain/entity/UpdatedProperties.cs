@@ -1,11 +1,11 @@
 namespace Domain.entity
 {
     /// <summary>Where an entity records the properties it changed: each one added is notified as changed.</summary>
-    public class updatedProperties
+    public class UpdatedProperties
     {
         private readonly BasicEntity entity;
 
-        public updatedProperties(BasicEntity entity)
+        public UpdatedProperties(BasicEntity entity)
         {
             this.entity = entity;
         }
