@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.ReadersFluxo
 {
-    /// <summary>Contas a pagar por vencimento, balanço financeiro e fluxos de caixa (issues 9 and 10).</summary>
+    /// <summary>Contas a pagar por vencimento, balanço financeiro e fluxos de caixa.</summary>
     [Collection("Database")]
     public class FluxoDeCaixaTests
     {

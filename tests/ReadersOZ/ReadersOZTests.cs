@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.ReadersOZ
 {
-    /// <summary>Readers O to Z: reports and look-ups whose absent parts (Query…, recupera…, monta…) were written for issue 11.</summary>
+    /// <summary>Readers O to Z: reports and look-ups over their absent parts (Query…, recupera…, monta…).</summary>
     [Collection("Database")]
     public class ReadersOZTests
     {
