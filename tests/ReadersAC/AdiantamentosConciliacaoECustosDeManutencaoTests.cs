@@ -8,13 +8,13 @@ using Xunit;
 
 namespace Tests.ReadersAC
 {
-    /// <summary>Readers A to C of the second sprint: suppliers' advance balances, the bank-to-IRPF reconciliation and the maintenance costs.</summary>
+    /// <summary>Readers A to C: suppliers' advance balances, the bank-to-IRPF reconciliation and the maintenance costs.</summary>
     [Collection("Database")]
-    public class Sprint1Tests
+    public class AdiantamentosConciliacaoECustosDeManutencaoTests
     {
         private readonly DatabaseFixture fixture;
 
-        public Sprint1Tests(DatabaseFixture fixture)
+        public AdiantamentosConciliacaoECustosDeManutencaoTests(DatabaseFixture fixture)
         {
             this.fixture = fixture;
         }

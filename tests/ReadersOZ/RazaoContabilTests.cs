@@ -9,13 +9,13 @@ using Xunit;
 
 namespace Tests.ReadersOZ
 {
-    /// <summary>RazaoContabilReader and DesempenhoPorAnimalReader: readers over PartidaContabil with its (required) date.</summary>
+    /// <summary>RazaoContabilReader: the ledger over PartidaContabil with its (required) date.</summary>
     [Collection("Database")]
-    public class Sprint4Tests
+    public class RazaoContabilTests
     {
         private readonly DatabaseFixture fixture;
 
-        public Sprint4Tests(DatabaseFixture fixture)
+        public RazaoContabilTests(DatabaseFixture fixture)
         {
             this.fixture = fixture;
         }

@@ -11,13 +11,13 @@ using Xunit;
 
 namespace Tests.ReadersAC
 {
-    /// <summary>Readers A to C, second batch: feed costs per formula and crop costs.</summary>
+    /// <summary>Readers A to C: feed costs per formula and crop costs.</summary>
     [Collection("Database")]
-    public class Sprint2Tests
+    public class CustosPorFormulaEAgricolasTests
     {
         private readonly DatabaseFixture fixture;
 
-        public Sprint2Tests(DatabaseFixture fixture)
+        public CustosPorFormulaEAgricolasTests(DatabaseFixture fixture)
         {
             this.fixture = fixture;
         }

@@ -9,13 +9,13 @@ using Xunit;
 
 namespace Tests.ReadersDN
 {
-    /// <summary>Readers D to N, third sprint: the filter of the follow-up of service orders.</summary>
+    /// <summary>Readers D to N: the filter of the follow-up of service orders, the feed inventory of the farms and the details of the result per plot.</summary>
     [Collection("Database")]
-    public class Sprint3Tests
+    public class AcompanhamentoInventarioEResultadoPorTalhaoTests
     {
         private readonly DatabaseFixture fixture;
 
-        public Sprint3Tests(DatabaseFixture fixture)
+        public AcompanhamentoInventarioEResultadoPorTalhaoTests(DatabaseFixture fixture)
         {
             this.fixture = fixture;
         }
