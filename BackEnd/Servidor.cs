@@ -66,13 +66,13 @@ namespace BackEnd
                     corpo = leitor.ReadToEnd();
                 var partes = contexto.Request.Url.AbsolutePath.Trim('/').Split('/');
                 if (contexto.Request.HttpMethod != "POST")
-                    (status, resposta) = (405, (object)"Use POST.");
+                    (status, resposta) = (405, "Use POST.");
                 else if (partes.Length == 1 && partes[0] == "login")
                     (status, resposta) = login(JsonConvert.DeserializeObject<CredenciaisDeUsuario>(corpo));
                 else if (partes.Length == 2)
                     (status, resposta) = executa(contexto.Request.Headers["Session"], partes[0], partes[1], corpo);
                 else
-                    (status, resposta) = (404, (object)"Caminho desconhecido.");
+                    (status, resposta) = (404, "Caminho desconhecido.");
             }
             catch (Exception e)
             {
