@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Constants.VO;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DO;
@@ -220,7 +221,7 @@ namespace Tests.ReadersContas
                 var empresa = Empresa(w);
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Cerealista", Cnpj = "77777777000177", IsCliente = true, Ativo = true });
                 var ano = w.Seed(new AnoAgricolaEntity { AnoInicial = 2094, AnoFinal = 2095, AnoFormatado = "H4 94/95", DataInicial = new DateTime(2094, 7, 1), DataFinal = new DateTime(2095, 6, 30), Ativo = true });
-                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 3 });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.ProdutoAgricola.Id });
                 ContratoDeVendaDeGraosEntity contrato(string numero, int idEmpresa) => w.Seed(new ContratoDeVendaDeGraosEntity
                 {
                     IdEmpresa = idEmpresa, IdCliente = cliente.Id, IdAnoAgricola = ano.Id, IdItemDeEstoque = soja.Id, IdUnidadeDeNegocio = 1, Numero = numero, DataDoContrato = new DateTime(2094, 8, 1),
@@ -439,7 +440,7 @@ namespace Tests.ReadersContas
             using (var w = new Work(fixture))
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "H4 Agro", RazaoSocial = "H4 Agro Ltda", CnpjCpf = "98700000000194" });
-                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 3 });
+                var soja = w.Seed(new ItemDeEstoqueEntity { Nome = "H4 Soja", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.ProdutoAgricola.Id });
                 var cliente = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Trading", Cnpj = "66666666000166", Juridica = true, IsCliente = true, Ativo = true });
                 var transportadora = w.Seed(new ClienteFornecedorEntity { Nome = "H4 Transportes", Cnpj = "55555555000155", Juridica = true, IsFornecedor = true, Ativo = true });
                 var conta = w.Seed(new ContaContabilEntity { CodigoReduzido = 9441, Classificacao = "H4.1", SequenciaClassificacao = "H4.1", Nome = "H4 Fretes", Grau = 99, Natureza = "DEVEDORA", Ativa = true });

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Constants.VO;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DTO;
@@ -21,7 +22,7 @@ namespace Tests.ReadersCustos
         }
 
         private static ItemDeEstoqueEntity item(Work w, string nome) =>
-            w.Seed(new ItemDeEstoqueEntity { Nome = nome, Codigo = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = 5 });
+            w.Seed(new ItemDeEstoqueEntity { Nome = nome, Codigo = nome, Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.Racao.Id });
 
         private static void saida(Work w, string origem, int idItem, int idLocal, decimal quantidade, decimal valor, DateTime data) =>
             w.Seed(new MovimentoDeEstoque { IdItem = idItem, IdLocal = idLocal, Origem = origem, Natureza = "SAIDA", Quantidade = quantidade, Valor = valor, DataReferencia = data, DataEHora = DateTime.Now });

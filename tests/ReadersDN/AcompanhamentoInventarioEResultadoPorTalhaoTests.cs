@@ -59,8 +59,8 @@ namespace Tests.ReadersDN
                 var local = w.Seed(new LocalDeArmazenagemEntity { Nome = "S3 Silo", IdEmpresa = 1 });
                 var granja = w.Seed(new Granja { Nome = "S3 Granja", IdLocalDeArmazenagem = local.Id, Situacao = true });
                 var racao = w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Ração", Ativo = true, IdGrupo = 1, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.Racao.Id });
-                var milho = w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Milho úmido", Ativo = true, IdGrupo = 987301, IdUnidade = 1, IdTipo = 1 });
-                w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Parado", Ativo = true, IdGrupo = 987301, IdUnidade = 1, IdTipo = 1 });
+                var milho = w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Milho úmido", Ativo = true, IdGrupo = 987301, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.Insumo.Id });
+                w.Seed(new ItemDeEstoqueEntity { Nome = "S3 Parado", Ativo = true, IdGrupo = 987301, IdUnidade = 1, IdTipo = TipoDeEstoqueVO.Insumo.Id });
                 void movimento(ItemDeEstoqueEntity item, string natureza, decimal quantidade, int mes, int dia, string origem = "S3") => w.Seed(new MovimentoDeEstoque
                     { IdItem = item.Id, IdLocal = local.Id, Natureza = natureza, Quantidade = quantidade, Valor = quantidade, DataReferencia = new DateTime(2098, mes, dia), DataEHora = DateTime.Now, Origem = origem, Multiplo = 1 });
                 movimento(racao, "ENTRADA", 100, 2, 10);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Constants.VO;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using DataTransfer.DTO;
@@ -35,7 +36,7 @@ namespace Tests.ReadersDN
                 parcela(marco, 6);
                 parcela(marco, 5);
                 var saco = w.Seed(new UnidadeDeMedidaEntity { Abreviatura = "sc", Multiplo = 1 });
-                ItemDeEstoqueEntity produto(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = saco.Id, IdTipo = 3 });
+                ItemDeEstoqueEntity produto(string nome) => w.Seed(new ItemDeEstoqueEntity { Nome = nome, Ativo = true, IdGrupo = 1, IdUnidade = saco.Id, IdTipo = TipoDeEstoqueVO.ProdutoAgricola.Id });
                 var soja = produto("DN Soja");
                 var milho = produto("DN Milho");
                 void venda(FaturaEntity f, ItemDeEstoqueEntity item, decimal quantidade)

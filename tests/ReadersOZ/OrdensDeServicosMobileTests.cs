@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Constants.VO;
 using DataAccess.Entity;
 using DataAccess.Reader;
 using Xunit;
@@ -34,9 +35,9 @@ namespace Tests.ReadersOZ
                 w.Seed(new MaquinaDeOrdemDeServicoEntity { IdOrdemDeServico = pulverizacao.Id, IdItemDeImobilizado = trator.Id });
                 w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdLavoura = 71, Sequencia = 2, Area = 4m });
                 w.Seed(new LavouraDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdLavoura = 70, Sequencia = 1, Area = 6m });
-                var semente = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Semente", Ativo = true, IdGrupo = 1, IdUnidade = 3, IdTipo = 1 });
-                var herbicida = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Herbicida", Ativo = true, IdGrupo = 1, IdUnidade = 2, IdTipo = 1 });
-                var diesel = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Diesel", Ativo = true, IdGrupo = 1, IdUnidade = 2, IdTipo = 4 });
+                var semente = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Semente", Ativo = true, IdGrupo = 1, IdUnidade = 3, IdTipo = TipoDeEstoqueVO.Insumo.Id });
+                var herbicida = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Herbicida", Ativo = true, IdGrupo = 1, IdUnidade = 2, IdTipo = TipoDeEstoqueVO.Insumo.Id });
+                var diesel = w.Seed(new ItemDeEstoqueEntity { Nome = "OZ Diesel", Ativo = true, IdGrupo = 1, IdUnidade = 2, IdTipo = TipoDeEstoqueVO.Combustivel.Id });
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = plantio.Id, IdItemDeEstoque = semente.Id, Dose = 60m, QuantidadeTotal = 600m });
                 w.Seed(new InsumoDeOrdemDeServicoEntity { IdOrdemDeServico = fechada.Id, IdItemDeEstoque = herbicida.Id, Dose = 2m, QuantidadeTotal = 20m });
                 var deposito = Estoques.Local(w, 1);
