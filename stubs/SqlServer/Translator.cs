@@ -154,15 +154,15 @@ static class Translator
         int from = toks.Count > 2 ? toks.FindIndex(2, x => x.Is("FROM")) : -1;
         if (verb == "DELETE" && toks.Count > 2 && toks[1].IsName && !toks[1].Is("FROM") && from > 1)
         {   // T-SQL "DELETE t FROM t JOIN ...": delete the rows of t that the join selects
-            string target = Q(toks[1].V);
-            tr.Sql = $"DELETE FROM {target} WHERE ctid IN (SELECT {target}.ctid FROM " + X(toks.Skip(from + 1).ToList(), ctx) + ")";
+            string target = QuoteName(toks[1].V);
+            tr.Sql = $"DELETE FROM {target} WHERE ctid IN (SELECT {target}.ctid FROM " + TranslateTokens(toks.Skip(from + 1).ToList(), ctx) + ")";
             return tr;
         }
         if (verb == "DELETE" && toks.Count > 1 && !toks[1].Is("FROM")) toks = toks.Take(1).Append(new Tok { K = TK.Ident, V = "FROM" }).Concat(toks.Skip(1)).ToList();
         if (verb == "CREATE" || verb == "ALTER" || verb == "DROP" || verb == "TRUNCATE") { ctx.Ddl = true; tr.Sql = Ddl(toks, ctx); return tr; }
         if (verb is "EXEC" or "EXECUTE" or "IF" or "DECLARE" or "MERGE" or "SAVE" or "BEGIN")
             throw new SqlError(50000, $"The SQL Server stand-in does not support {verb} statements.");
-        tr.Sql = X(toks, ctx);
+        tr.Sql = TranslateTokens(toks, ctx);
         return tr;
     }
 
@@ -173,7 +173,7 @@ static class Translator
         string table = Name(toks, ref i);
         string idcol = ctx.C.IdentityOf?.Invoke(table);
         var body = toks.Skip(i).ToList();
-        tr.Sql = "INSERT INTO " + table + " " + X(body, ctx);
+        tr.Sql = "INSERT INTO " + table + " " + TranslateTokens(body, ctx);
         if (idcol != null)
         {
             tr.Sql += " RETURNING \"" + idcol + "\""; tr.ReturnsIdentity = true;
@@ -194,13 +194,13 @@ static class Translator
             if (i < toks.Count && Dot(toks[i])) { while (i < toks.Count && Dot(toks[i])) i++; } else break;
         }
         if (last == null) throw new SqlError(102, "Incorrect syntax: object name expected.");
-        return Q(last);
+        return QuoteName(last);
     }
 
-    static string Q(string name) => "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+    static string QuoteName(string name) => "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
 
     /// <summary>Translates a token sequence (one nesting level).</summary>
-    static string X(List<Tok> t, Ctx ctx, bool keyList = false)
+    static string TranslateTokens(List<Tok> t, Ctx ctx, bool keyList = false)
     {
         var o = new Out(); string limit = null;
         for (int i = 0; i < t.Count; i++)
@@ -211,7 +211,7 @@ static class Translator
             {
                 case TK.QIdent:
                     if (next != null && next.K == TK.Op && next.V == "." && IsSchema(t, i)) { i++; continue; }
-                    ctx.T.Names[k.V.ToLowerInvariant()] = k.V; o.Add(Q(k.V)); continue;
+                    ctx.T.Names[k.V.ToLowerInvariant()] = k.V; o.Add(QuoteName(k.V)); continue;
                 case TK.Str: case TK.Num: case TK.Comma: o.Add(k.V); continue;
                 case TK.Param:
                     {
@@ -232,7 +232,7 @@ static class Translator
                 case TK.Group:
                     {
                         bool keys = i > 0 && (t[i - 1].Is("KEY") || t[i - 1].Is("UNIQUE") || t[i - 1].Is("CLUSTERED") || t[i - 1].Is("NONCLUSTERED"));
-                        o.Add("(" + X(k.Kids, ctx, keys) + ")"); continue;
+                        o.Add("(" + TranslateTokens(k.Kids, ctx, keys) + ")"); continue;
                     }
                 case TK.Op: o.Add(k.V); continue;
             }
@@ -242,30 +242,30 @@ static class Translator
             switch (u)
             {
                 case "TOP":
-                    if (next != null) { limit = next.K == TK.Group ? X(next.Kids, ctx) : next.V; i++; }
+                    if (next != null) { limit = next.K == TK.Group ? TranslateTokens(next.Kids, ctx) : next.V; i++; }
                     if (i + 1 < t.Count && t[i + 1].Is("PERCENT")) { limit = null; i++; }
                     continue;
                 case "ISNULL": o.Add("COALESCE"); continue;
-                case "COUNT" when g != null: o.Add("CAST(COUNT(" + X(g.Kids, ctx) + ") AS integer)"); i++; continue;
-                case "COUNT_BIG" when g != null: o.Add("COUNT(" + X(g.Kids, ctx) + ")"); i++; continue;
+                case "COUNT" when g != null: o.Add("CAST(COUNT(" + TranslateTokens(g.Kids, ctx) + ") AS integer)"); i++; continue;
+                case "COUNT_BIG" when g != null: o.Add("COUNT(" + TranslateTokens(g.Kids, ctx) + ")"); i++; continue;
                 case "SCOPE_IDENTITY" when g != null: o.Add(Ident(ctx)); i++; continue;
                 case "CONVERT" when g != null: o.Add(Convert(g.Kids, ctx)); i++; continue;
                 case "TRY_CONVERT" when g != null: o.Add(Convert(g.Kids, ctx)); i++; continue;
                 case "CAST" when g != null:
                     {
                         int as_ = g.Kids.FindLastIndex(x => x.Is("AS"));
-                        o.Add("CAST(" + X(g.Kids.Take(as_).ToList(), ctx) + " AS " + MapType(g.Kids, as_ + 1, out _) + ")"); i++; continue;
+                        o.Add("CAST(" + TranslateTokens(g.Kids.Take(as_).ToList(), ctx) + " AS " + MapType(g.Kids, as_ + 1, out _) + ")"); i++; continue;
                     }
                 case "DATEADD" or "DATEPART" or "DATEDIFF" or "DATENAME" when g != null && g.Kids.Count > 0:
                     {
                         var rest = g.Kids.Skip(1).ToList();
                         string fn = u == "DATENAME" ? "datepart" : u.ToLowerInvariant();
-                        o.Add(fn + "('" + DatePart(g.Kids[0].V) + "'" + X(rest, ctx) + ")"); i++; continue;
+                        o.Add(fn + "('" + DatePart(g.Kids[0].V) + "'" + TranslateTokens(rest, ctx) + ")"); i++; continue;
                     }
                 case "IIF" when g != null:
                     {
                         var a = Args(g.Kids);
-                        o.Add("(CASE WHEN " + X(a[0], ctx) + " THEN " + X(a[1], ctx) + " ELSE " + X(a[2], ctx) + " END)"); i++; continue;
+                        o.Add("(CASE WHEN " + TranslateTokens(a[0], ctx) + " THEN " + TranslateTokens(a[1], ctx) + " ELSE " + TranslateTokens(a[2], ctx) + " END)"); i++; continue;
                     }
                 case "CHAR" or "NCHAR" when g != null && !ctx.Ddl: o.Add("chr"); continue;
                 case "CEILING": o.Add("ceil"); continue;
@@ -274,9 +274,9 @@ static class Translator
                 case "OUTER" when next != null && next.Is("APPLY"):
                     {
                         o.Add("LEFT JOIN LATERAL"); i += 2;
-                        if (i < t.Count) o.Add(t[i].K == TK.Group ? "(" + X(t[i].Kids, ctx) + ")" : Q(t[i].V));
+                        if (i < t.Count) o.Add(t[i].K == TK.Group ? "(" + TranslateTokens(t[i].Kids, ctx) + ")" : QuoteName(t[i].V));
                         if (i + 1 < t.Count && t[i + 1].Is("AS")) { o.Add("AS"); i++; }
-                        if (i + 1 < t.Count && t[i + 1].IsName && t[i + 1].K == TK.QIdent) { o.Add(Q(t[i + 1].V)); i++; }
+                        if (i + 1 < t.Count && t[i + 1].IsName && t[i + 1].K == TK.QIdent) { o.Add(QuoteName(t[i + 1].V)); i++; }
                         o.Add("ON TRUE"); continue;
                     }
                 case "WITH" when g != null: i++; continue; // table hints, index options
@@ -294,7 +294,7 @@ static class Translator
                         o.Add("ORDER BY"); i += 2; int end = i;
                         while (end < t.Count && !(t[end].K == TK.Ident && t[end].U is "OFFSET" or "FETCH" or "FOR" or "OPTION" or "UNION" or "EXCEPT" or "INTERSECT")) end++;
                         var items = Args(t.GetRange(i, end - i));
-                        o.Add(string.Join(", ", items.Select(it => X(it, ctx) + (it.Count > 0 && it[^1].Is("DESC") ? " NULLS LAST" : " NULLS FIRST"))));
+                        o.Add(string.Join(", ", items.Select(it => TranslateTokens(it, ctx) + (it.Count > 0 && it[^1].Is("DESC") ? " NULLS LAST" : " NULLS FIRST"))));
                         i = end - 1; continue;
                     }
             }
@@ -327,7 +327,7 @@ static class Translator
     {
         var a = Args(kids);
         string type = MapType(a[0], 0, out string baseType);
-        string expr = X(a[1], ctx);
+        string expr = TranslateTokens(a[1], ctx);
         if (a.Count > 2 && int.TryParse(a[2].FirstOrDefault()?.V, out int style) && DateStyles.TryGetValue(style % 100, out var fmt) && style != 0)
         {
             if (type == "citext") return $"CAST(to_char({expr}, '{fmt}') AS citext)";
@@ -381,21 +381,21 @@ static class Translator
             string table = Name(t, ref i);
             if (i >= t.Count || t[i].K != TK.Group) throw new SqlError(102, "Incorrect syntax near CREATE TABLE.");
             var items = Args(t[i].Kids).Select(it => Item(it, table, ctx));
-            return $"CREATE TABLE {table} (" + string.Join(", ", items) + ")" + X(t.Skip(i + 1).ToList(), ctx);
+            return $"CREATE TABLE {table} (" + string.Join(", ", items) + ")" + TranslateTokens(t.Skip(i + 1).ToList(), ctx);
         }
         if (v == "CREATE" && (what == "INDEX" || what == "UNIQUE" || what == "NONCLUSTERED" || what == "CLUSTERED"))
         {
             int at = t.FindIndex(x => x.Is("INDEX")); int on = t.FindIndex(x => x.Is("ON"));
             int j = on + 1; string table = Name(t, ref j);
-            string ix = Q(table.Trim('"') + "_" + t[at + 1].V);
-            return "CREATE " + (t.Any(x => x.Is("UNIQUE")) ? "UNIQUE " : "") + "INDEX " + ix + " ON " + table + " " + X(t.Skip(j).ToList(), ctx);
+            string ix = QuoteName(table.Trim('"') + "_" + t[at + 1].V);
+            return "CREATE " + (t.Any(x => x.Is("UNIQUE")) ? "UNIQUE " : "") + "INDEX " + ix + " ON " + table + " " + TranslateTokens(t.Skip(j).ToList(), ctx);
         }
         if (v == "DROP" && what == "INDEX" && t.Any(x => x.Is("ON")))
         {
             int on = t.FindIndex(x => x.Is("ON")); int j = on + 1; string table = Name(t, ref j);
-            return "DROP INDEX IF EXISTS " + Q(table.Trim('"') + "_" + t[on - 1].V);
+            return "DROP INDEX IF EXISTS " + QuoteName(table.Trim('"') + "_" + t[on - 1].V);
         }
-        if (v == "TRUNCATE") return X(t, ctx) + " RESTART IDENTITY";
+        if (v == "TRUNCATE") return TranslateTokens(t, ctx) + " RESTART IDENTITY";
         if (v == "ALTER" && what == "TABLE")
         {
             string table = Name(t, ref i);
@@ -405,11 +405,11 @@ static class Translator
             if (rest.Count > 4 && rest[0].Is("ADD") && rest[1].Is("CONSTRAINT") && rest[3].Is("DEFAULT"))
             {
                 int f = rest.FindIndex(x => x.Is("FOR"));
-                return $"ALTER TABLE {table} ALTER COLUMN {Q(rest[f + 1].V)} SET DEFAULT " + X(rest.GetRange(4, f - 4), ctx);
+                return $"ALTER TABLE {table} ALTER COLUMN {QuoteName(rest[f + 1].V)} SET DEFAULT " + TranslateTokens(rest.GetRange(4, f - 4), ctx);
             }
             if (rest.Count > 3 && rest[0].Is("ALTER") && rest[1].Is("COLUMN"))
             {
-                string col = Q(rest[2].V), type = MapType(rest, 3, out _);
+                string col = QuoteName(rest[2].V), type = MapType(rest, 3, out _);
                 string sql = $"ALTER TABLE {table} ALTER COLUMN {col} TYPE {type} USING {col}::{type}";
                 if (rest.Any(x => x.Is("NOT"))) sql += $", ALTER COLUMN {col} SET NOT NULL";
                 else if (rest.Any(x => x.Is("NULL"))) sql += $", ALTER COLUMN {col} DROP NOT NULL";
@@ -417,18 +417,18 @@ static class Translator
             }
             if (rest.Count > 0 && rest[0].Is("DROP") && rest.Count > 1 && rest[1].IsName && !rest[1].Is("COLUMN") && !rest[1].Is("CONSTRAINT"))
                 rest.Insert(1, new Tok { K = TK.Ident, V = "COLUMN" });
-            return $"ALTER TABLE {table} " + X(rest, ctx);
+            return $"ALTER TABLE {table} " + TranslateTokens(rest, ctx);
         }
         if (v == "DROP" && (what == "TABLE" || what == "VIEW"))
-            return X(t, ctx);
-        return X(t, ctx);
+            return TranslateTokens(t, ctx);
+        return TranslateTokens(t, ctx);
     }
 
     /// <summary>One item of a CREATE TABLE list (or ALTER TABLE ADD): a column definition or a table constraint.</summary>
     static string Item(List<Tok> it, string table, Ctx ctx, bool alter = false)
     {
-        if (it.Count == 0 || (it[0].K == TK.Ident && TableItems.Contains(it[0].U))) return X(it, ctx);
-        string col = Q(it[0].V);
+        if (it.Count == 0 || (it[0].K == TK.Ident && TableItems.Contains(it[0].U))) return TranslateTokens(it, ctx);
+        string col = QuoteName(it[0].V);
         if (it.Count > 1 && it[1].Is("AS")) throw new SqlError(50000, "Computed columns are not supported by the SQL Server stand-in.");
         string type = MapType(it, 1, out string baseName);
         int i = 2; if (i < it.Count && it[i].K == TK.Group) i++;
@@ -441,7 +441,7 @@ static class Translator
             if (id + 1 < rest.Count && rest[id + 1].K == TK.Group)
             {
                 var a = Args(rest[id + 1].Kids);
-                if (a.Count == 2) gen += $" (START WITH {X(a[0], ctx)} INCREMENT BY {X(a[1], ctx)})";
+                if (a.Count == 2) gen += $" (START WITH {TranslateTokens(a[0], ctx)} INCREMENT BY {TranslateTokens(a[1], ctx)})";
                 rest.RemoveAt(id + 1);
             }
             rest.RemoveAt(id); sb.Append(gen);
@@ -450,10 +450,10 @@ static class Translator
         {
             rest.RemoveAll(x => x.Is("NOT") || x.Is("NULL"));
             sb.Append(" NOT NULL DEFAULT int8send(nextval('__rowversion'))");
-            string trg = Q("__rv_" + table.Trim('"'));
+            string trg = QuoteName("__rv_" + table.Trim('"'));
             ctx.T.After.Add($"CREATE OR REPLACE TRIGGER {trg} BEFORE INSERT OR UPDATE ON {table} FOR EACH ROW EXECUTE FUNCTION __rowversion_trg('{it[0].V.ToLowerInvariant()}')");
         }
-        if (rest.Count > 0) sb.Append(' ').Append(X(rest, ctx));
+        if (rest.Count > 0) sb.Append(' ').Append(TranslateTokens(rest, ctx));
         return sb.ToString();
     }
 
