@@ -12,7 +12,7 @@ namespace DataAccess.Reader
         private IQueryable<RelatorioDeFinanciamentosDTO.Parcela> Itens;
 
         /// <summary>Every title payable of a financing contract of the companies the user may see, with its contract, lender, crop year, currency,
-        /// business unit and rural property (from the title, or else from the contract).</summary>
+        /// business unit (from the title, or else from the contract) and the contract's rural property.</summary>
         private void InicializaQueries(FiltroDoRelatorioDeFinanciamentosDTO filtro)
         {
             var idsPermitidos = new Repository.EmpresaRepository().ListaIdsDasEmpresasPermitidas();

@@ -227,7 +227,6 @@ namespace Tests.DaosAndCaches
         [Fact]
         public void ContaIRPFCache_IndexaPeloCodigoSoAsContasDoUltimoGrau()
         {
-            // ContaIRPFRepository, which loads this cache, is still out of the build: the cache is built from the accounts directly.
             var sintetica = new ContaIRPFBO { Id = 1, Grau = 1, CodigoReduzido = 10, TimeStamp = new byte[] { 0, 0, 0, 0, 0, 0, 0, 3 } };
             var analitica = new ContaIRPFBO { Id = 2, Grau = 2, CodigoReduzido = 20, TimeStamp = new byte[] { 0, 0, 0, 0, 0, 0, 0, 7 } };
 
