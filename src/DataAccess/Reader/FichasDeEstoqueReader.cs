@@ -3,6 +3,7 @@ using DataAccess.DAO;
 using DataAccess.Repository;
 using DataTransfer.DTO;
 using Domain.dto;
+using Domain.entity;
 using Domain.Estoques;
 using Domain.interfaces;
 using System;
@@ -68,6 +69,29 @@ namespace DataAccess.Reader
 
          ficha.Detalhes.Add(pSaldoAnterior);
          #endregion Consulta Saldo Anterior em relação à Data Inicial
+
+         #region Movimentos do Período
+         var movimentos = from m in Db.GetTable<MovimentoDeEstoque>()
+                          where m.IdLocal == idLocalDeArmazenagem
+                             && m.IdItem == idItemDeEstoque
+                             && (numeroDoLote == null || numeroDoLote.Length == 0 || string.Equals(m.NumeroDoLote, numeroDoLote))
+                             && (dataInicial == null || m.DataReferencia >= dataInicial)
+                             && (dataFinal == null || m.DataReferencia <= dataFinal)
+                          orderby m.DataReferencia, m.Natureza, m.Id
+                          select m;
+
+         foreach (var m in movimentos)
+         {
+            ficha.Detalhes.Add(new FichaDeEstoqueDTO.Detalhe()
+            {
+               Historico = m.Historico,
+               Movimento = m,
+               QuantidadeEntrada = m.Natureza == "ENTRADA" ? m.Quantidade : 0,
+               QuantidadeSaida = m.Natureza == "ENTRADA" ? 0 : m.Quantidade,
+               ValorEntrada = m.Natureza == "ENTRADA" ? m.Valor : 0
+            });
+         }
+         #endregion Movimentos do Período
 
          #region Saldo Final
          var pSaldoFinal = new FichaDeEstoqueDTO.Detalhe()
