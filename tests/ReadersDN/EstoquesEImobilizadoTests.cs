@@ -122,8 +122,8 @@ namespace Tests.ReadersDN
             {
                 var empresa = w.Seed(new EmpresaEntity { Nome = "DN Imobilizado" });
                 DataAccess.Cache.CacheProvider.RemoveCache(w.Db.Connection.Database);
-                ItemDeImobilizadoEntity bem(string descricao, bool ativo, int? principal = null) => w.Seed(new ItemDeImobilizadoEntity { IdEmpresa = empresa.Id, Descricao = descricao, Ativo = ativo, IdItemPrincipal = principal, DataDeAquisicao = new DateTime(2020, 1, 1) });
-                var trator = bem("DN Trator", true);
+                ItemDeImobilizadoEntity bem(string descricao, bool ativo, int? principal = null, bool consome = false) => w.Seed(new ItemDeImobilizadoEntity { IdEmpresa = empresa.Id, Descricao = descricao, Ativo = ativo, IdItemPrincipal = principal, ConsomeCombustivel = consome, DataDeAquisicao = new DateTime(2020, 1, 1) });
+                var trator = bem("DN Trator", true, consome: true);
                 var pneu = bem("DN Pneu", true, trator.Id);
                 var colheitadeira = bem("DN Colheitadeira", true);
                 var velho = bem("DN Arado", false);
@@ -132,6 +132,7 @@ namespace Tests.ReadersDN
                 Assert.Equal(new[] { pneu.Id }, reader.Consulta(trator.Id).Componentes.Select(c => c.Id));
                 Assert.Equal(new[] { colheitadeira.Id, pneu.Id }, reader.ListaItensQueNaoPossuemComponentes(empresa.Id).Select(i => i.Id));
                 Assert.Equal(new[] { velho.Id }, reader.ListaItens(false, true).Where(i => i.IdEmpresa == empresa.Id).Select(i => i.Id));
+                Assert.Equal(new[] { trator.Id }, reader.ListaItensQueConsomemCombustivel().Where(i => i.IdEmpresa == empresa.Id).Select(i => i.Id));
                 Assert.Equal(new[] { "DN Arado", "DN Colheitadeira", "DN Pneu", "DN Trator" }, new ItensDeImobilizadoProxyReader().ListaItens().Where(i => i.IdEmpresa == empresa.Id).Select(i => i.Descricao));
 
                 void mov(int item, int tipo, int? ano, int mes, decimal valor) => w.Seed(new MovimentoDeImobilizadoEntity { IdItem = item, IdTipo = tipo, IdAnoAgricola = ano, DataDeReferencia = new DateTime(2024, mes, 1), DataDoMovimento = DateTime.Today, Valor = valor });

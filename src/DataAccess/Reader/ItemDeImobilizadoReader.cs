@@ -34,6 +34,7 @@ namespace DataAccess.Reader
             var query = QueryItens;
             query = query.Where(i => i.IdItemPrincipal == null);
             query = query.Where(i => i.Ativo);
+            query = query.Where(i => i.ConsomeCombustivel);
             return query.ToList();
         }
 
