@@ -172,6 +172,12 @@ namespace Tests.RepositoriesAE
                 Assert.Equal(30000, lida.Itens.Single(i => i.IdItemDeNota == 1).PesoLiquido);
                 Assert.Equal(500, lida.Volumes.Single().Quantidade);
 
+                // saved as read, the classified item keeps its classification
+                Assert.Equal(14, lida.Itens.Single(i => i.IdItemDeNota == 2).ItensDeClassificacao.Single().Leitura);
+                new ConfirmacaoDeEntregaRepository().SalvaConfirmacao(lida);
+                w.Db.SubmitChanges();
+                Assert.True(w.Db.GetTable<ItemDeClassificacaoNoDestinoEntity>().Any(i => i.IdItemDeConfirmacaoDeEntrega == classificado.Id));
+
                 // re-saved without the classified item: its classifications and appropriations go
                 confirmacao.Itens.Remove(classificado);
                 new ConfirmacaoDeEntregaRepository().SalvaConfirmacao(confirmacao);

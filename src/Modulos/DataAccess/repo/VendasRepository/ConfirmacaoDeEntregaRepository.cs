@@ -90,6 +90,26 @@ namespace DataAccess.Repository
             }
         }
 
+        public IQueryable<ConfirmacaoDeEntregaBO.ItemDeClassificacao> QueryItensDeClassificacao
+        {
+            get
+            {
+                return from classificacao in Db.GetTable<ItemDeClassificacaoNoDestinoEntity>()
+                       select new ConfirmacaoDeEntregaBO.ItemDeClassificacao
+                       {
+                           Id = classificacao.Id,
+                           IdItemDeConfirmacaoDeEntrega = classificacao.IdItemDeConfirmacaoDeEntrega,
+                           IdVariavel = classificacao.IdVariavel,
+                           IsDescontoFixado = classificacao.IsDescontoFixado,
+                           Leitura = classificacao.Leitura,
+                           PercentagemDesconto = classificacao.PercentagemDesconto,
+                           QuantidadeBase = classificacao.QuantidadeBase,
+                           QuantidadeDesconto = classificacao.QuantidadeDesconto,
+                           TimeStamp = classificacao.TimeStamp
+                       };
+            }
+        }
+
         public List<ConfirmacaoDeEntregaBO> ListaConfirmacoesDasNotas(IEnumerable<int> idsNotas)
         {
             var confirmacoes = (from confirmacao in QueryConfirmacoes
@@ -105,6 +125,7 @@ namespace DataAccess.Repository
                 var volumesPorConfirmacao = QueryVolumes.Where(v => idsConfirmacoes.Contains(v.IdConfirmacao)).ToLookup(v => v.IdConfirmacao);
 
                 var apropriacoesPorItem = QueryApropriacoes.Where(a => idsItens.Contains(a.IdItemDeConfirmacaoDeEntrega)).ToLookup(a => a.IdItemDeConfirmacaoDeEntrega);
+                var classificacoesPorItem = QueryItensDeClassificacao.Where(c => idsItens.Contains(c.IdItemDeConfirmacaoDeEntrega)).ToLookup(c => c.IdItemDeConfirmacaoDeEntrega);
                 foreach (var confirmacao in confirmacoes) {
 					confirmacao.AdicionaItens(itensPorConfirmacao[confirmacao.Id].ToList());
 					confirmacao.AdicionaVolumes(volumesPorConfirmacao[confirmacao.Id].ToList());
@@ -112,6 +133,7 @@ namespace DataAccess.Repository
 					foreach (var item in confirmacao.Itens)
 					{
 						item.AdicionaApropriacoes(apropriacoesPorItem[item.Id]);
+						item.ItensDeClassificacao.AddRange(classificacoesPorItem[item.Id]);
 					}
                 }
             }
@@ -127,9 +149,11 @@ namespace DataAccess.Repository
                 
                 var idsItens = confirmacao.Itens.Select(i => i.Id);
                 var apropriacoesPorItem = QueryApropriacoes.Where(a => idsItens.Contains(a.IdItemDeConfirmacaoDeEntrega)).ToLookup(a => a.IdItemDeConfirmacaoDeEntrega);
+                var classificacoesPorItem = QueryItensDeClassificacao.Where(c => idsItens.Contains(c.IdItemDeConfirmacaoDeEntrega)).ToLookup(c => c.IdItemDeConfirmacaoDeEntrega);
 
                 foreach (var item in confirmacao.Itens){
                     item.AdicionaApropriacoes(apropriacoesPorItem[item.Id]);
+                    item.ItensDeClassificacao.AddRange(classificacoesPorItem[item.Id]);
                 }
             }
             return confirmacao;
@@ -146,10 +170,12 @@ namespace DataAccess.Repository
 
                 var idsItens = confirmacao.Itens.Select(i => i.Id);
                 var apropriacoesPorItem = QueryApropriacoes.Where(a => idsItens.Contains(a.IdItemDeConfirmacaoDeEntrega)).ToLookup(a => a.IdItemDeConfirmacaoDeEntrega);
+                var classificacoesPorItem = QueryItensDeClassificacao.Where(c => idsItens.Contains(c.IdItemDeConfirmacaoDeEntrega)).ToLookup(c => c.IdItemDeConfirmacaoDeEntrega);
 
                 foreach (var item in confirmacao.Itens)
                 {
                     item.AdicionaApropriacoes(apropriacoesPorItem[item.Id]);
+                    item.ItensDeClassificacao.AddRange(classificacoesPorItem[item.Id]);
                 }
             }
             return confirmacao;
