@@ -55,6 +55,13 @@ namespace Tests.Core
                     var (ok, sessao) = post("login", $"{{\"Banco\":\"{DatabaseFixture.Banco}\",\"Nome\":\"admin\",\"Senha\":\"admin\"}}");
                     Assert.Equal(HttpStatusCode.OK, ok);
 
+                    // saved at shutdown, the sessions keep no password hash; read back at start, they stay valid
+                    SessionController.SaveSessions();
+                    var salvas = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + System.IO.Path.DirectorySeparatorChar + "sessions.xml");
+                    Assert.Contains((string)sessao, salvas);
+                    Assert.DoesNotContain(CryptografyProvider.asMD5("admin"), salvas);
+                    SessionController.ReadSessions();
+
                     var (s1, usuarios) = post("UsuarioRepository/ListaUsuarios", "[]", (string)sessao);
                     Assert.Equal(HttpStatusCode.OK, s1);
                     Assert.Contains(usuarios, u => (string)u["Nome"] == "admin");
